@@ -1,6 +1,6 @@
 using AL4;
 namespace AL4_project {
-public class C_Expr : AL4_object {
+public partial class C_Expr : AL4_object {
 public static int First_localize_item_C_Expr;
 public static C_Expr NoneObj_C_Expr;
 public byte F_Operation;

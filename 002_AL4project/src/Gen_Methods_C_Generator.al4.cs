@@ -2,7 +2,7 @@ using System;
 using AL4;
 
 namespace AL4_project {
-public class Methods_C_Generator : AL4.Methods_AL4_object {
+public partial class Methods_C_Generator : AL4.Methods_AL4_object {
   public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }
   // virtual
   public virtual void M_generate_enum(Ref_obj X_E) {

@@ -7,7 +7,7 @@ namespace AL4_project
  	/// Methods of the compiler object; M_Compile drives a whole run from the command line to the
  	/// generated target project.
  	/// </summary>
- 	public class Methods_C_Compiler : Methods_AL4_object
+ 	public partial class Methods_C_Compiler : Methods_AL4_object
 	{
 		/// <summary>
 		/// Passes run in a fixed order and most later passes rely on results of earlier ones; the

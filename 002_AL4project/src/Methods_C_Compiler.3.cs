@@ -1,6 +1,6 @@
 using System;
 namespace AL4_project {
-public class Methods_C_Compiler:AL4.Methods_AL4_object{
+public partial class Methods_C_Compiler:AL4.Methods_AL4_object{
 public C_Compiler THIS{get;}
 public virtual void M_warn_untested_classes() {
 AL4.DynAStr  X_Names;

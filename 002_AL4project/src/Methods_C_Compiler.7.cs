@@ -2,7 +2,7 @@ namespace AL4_project
 {
   using AL4;
 
-  public class Methods_C_Compiler : Methods_AL4_object
+  public partial class Methods_C_Compiler : Methods_AL4_object
   {
     public C_Compiler THIS { get { return (C_Compiler)hard_link.Obj; } }
     public virtual void M_add_path_with_subdirs(string X_path)

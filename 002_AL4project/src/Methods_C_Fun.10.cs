@@ -4,7 +4,7 @@ namespace AL4_project
   using System.Collections.Generic;
   using System.Linq;
   using AL4;
-  public class Methods_C_Fun : Methods_AL4_object
+  public partial class Methods_C_Fun : Methods_AL4_object
   {
     public C_Fun THIS { get; }
 

@@ -3,7 +3,7 @@ using AL4;
 using AL4_project;
 
 namespace AL4_project {
-    public class Methods_C_Fun : AL4.Methods_AL4_object {
+    public partial class Methods_C_Fun : AL4.Methods_AL4_object {
         public C_Fun THIS {
             get {return (C_Fun)hard_link.Obj;}
         }

@@ -1,7 +1,7 @@
 namespace AL4_project
 {
 using AL4;
-public class Methods_C_Fun : Methods_AL4_object
+public partial class Methods_C_Fun : Methods_AL4_object
 {
 public C_Fun THIS
 {

@@ -8,7 +8,7 @@ namespace AL4_project
 	/// an array, a database table or a type's Write method.
 	/// </summary>
 	public 
-		class Methods_C_Fun : Methods_AL4_object
+		partial class Methods_C_Fun : Methods_AL4_object
 	{
 
 		public new C_Fun THIS

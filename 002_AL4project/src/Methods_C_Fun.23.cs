@@ -2,7 +2,7 @@ using System;
 using AL4;
 
 namespace AL4_project {
- public class Methods_C_Fun : Methods_AL4_object {
+ public partial class Methods_C_Fun : Methods_AL4_object {
   public C_Fun THIS{ get{ return (C_Fun) Me.write; }}
  public virtual void M_extract_new_operations(Ref_obj X_E, ArrayObjHard X_Block, long X_Level){ 
   // Every recursive method here checks the depth before raising the counter. The finally block

@@ -6,7 +6,7 @@ namespace AL4_project {
 /// compatibility of operators, assignments and appends, and compiles output (&lt;&lt;) and input
 /// (&gt;&gt;) chains into assignment steps of a block.
 /// </summary>
-public class Methods_C_Fun : global::AL4.Methods_AL4_object
+public partial class Methods_C_Fun : global::AL4.Methods_AL4_object
 
 
 {

@@ -2,7 +2,7 @@ using AL4;
 
 namespace AL4_project
 {
-	public class Methods_C_Fun : Methods_AL4_object
+	public partial class Methods_C_Fun : Methods_AL4_object
 	{
 		public C_Fun THIS
 		{

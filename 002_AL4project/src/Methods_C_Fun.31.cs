@@ -7,7 +7,7 @@ namespace AL4_project
  /// Holds the teardown for one C_Fun, so a finished function stops holding its lists and links to
  /// other objects.
  /// </summary>
- public class Methods_C_Fun : AL4.Methods_AL4_object
+ public partial class Methods_C_Fun : AL4.Methods_AL4_object
     {
       #region Reference to THIS for current object.
 

@@ -5,7 +5,7 @@ using static AL4.AL4_object;
 
 namespace AL4_project
 {
-public class Methods_C_Fun : Methods_AL4_object
+public partial class Methods_C_Fun : Methods_AL4_object
 {
     public C_Fun THIS { get; }
 

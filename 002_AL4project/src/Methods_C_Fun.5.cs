@@ -1,5 +1,5 @@
 namespace AL4_project {
-public class Methods_C_Fun : AL4.Methods_AL4_object {
+public partial class Methods_C_Fun : AL4.Methods_AL4_object {
 public virtual void M_compile_function() {
 AL4.Ref_obj _dollar_AL4_temp1 = C_Type.NoneObj_C_Type.hard_link;
 AL4.Ref_obj _dollar_AL4_temp2 = C_Var.NoneObj_C_Var.hard_link;

@@ -2,7 +2,7 @@ using System;
 namespace AL4_project
 {
 	using AL4;
-	public class Methods_C_Fun : Methods_AL4_object
+	public partial class Methods_C_Fun : Methods_AL4_object
 	{
 		
 		

@@ -6,7 +6,7 @@ namespace AL4_project
 	/// Wraps a C_Fun entry; every member reads and writes the entry through THIS.hard_link, and
 	/// stores go through .write.
 	/// </summary>
-	public class Methods_C_Fun : Methods_AL4_object
+	public partial class Methods_C_Fun : Methods_AL4_object
 	{
 		public C_Fun THIS
 		{

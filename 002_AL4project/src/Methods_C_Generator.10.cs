@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using AL4;
 
-public class Methods_C_Generator : AL4.Methods_AL4_object
+public partial class Methods_C_Generator : AL4.Methods_AL4_object
 {
 	public Methods_C_Generator(AL4.Ref_obj X_c_generator) : base(X_c_generator) {}
 	public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }

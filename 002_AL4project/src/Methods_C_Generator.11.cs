@@ -22,7 +22,7 @@ using C_Generator = AL4_project.C_Generator;
 
 namespace AL4_project {
 // c_class Methods_C_Generator
-public class Methods_C_Generator : Methods_AL4_object { // _auto
+public partial class Methods_C_Generator : Methods_AL4_object { // _auto
 public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }
 
 // --- Spec functions --- //

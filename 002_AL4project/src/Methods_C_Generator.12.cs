@@ -6,7 +6,7 @@ namespace AL4_project {
 
 // Methods of generator of C
 
-public class Methods_C_Generator : AL4.Methods_AL4_object {
+public partial class Methods_C_Generator : AL4.Methods_AL4_object {
   // Create class file
   public virtual bool M_generate_class_unit(Ref_obj X_Class) {
 // Starts false, so a caught OutOfMemoryException that is not rethrown returns false.

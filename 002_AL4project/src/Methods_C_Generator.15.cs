@@ -1,7 +1,7 @@
 using AL4;
 
 namespace AL4_project {
-public class Methods_C_Generator : AL4.Methods_AL4_object {
+public partial class Methods_C_Generator : AL4.Methods_AL4_object {
 
 // Reference to C_Generator class:
 

@@ -2,7 +2,7 @@ using AL4;
 using System;
 namespace AL4_project
 {
-public class Methods_C_Generator : AL4.Methods_AL4_object
+public partial class Methods_C_Generator : AL4.Methods_AL4_object
 {
 public C_Generator THIS { get { return ((C_Generator)hard_link.Obj); } }
 /// <summary>

@@ -9,7 +9,7 @@ using AL4_project;
 
 namespace AL4_project
 {
-    public class Methods_C_Generator : Methods_AL4_object
+    public partial class Methods_C_Generator : Methods_AL4_object
     {
         public C_Generator THIS { get { return (C_Generator)Obj; } }
         /// <summary>

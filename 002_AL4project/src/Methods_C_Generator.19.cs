@@ -1,7 +1,7 @@
 namespace AL4_project
 {
 using AL4;
-public class Methods_C_Generator : Methods_AL4_object
+public partial class Methods_C_Generator : Methods_AL4_object
 {
  public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }
  public virtual string M_gen_assignments(string X_Prefix, ArrayObjHard X_Assign)

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace AL4_project
 {
-  public class Methods_C_Generator:Methods_AL4_object
+  public partial class Methods_C_Generator:Methods_AL4_object
   {
     public C_Generator THIS {get; }
     

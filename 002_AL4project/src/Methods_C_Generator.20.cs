@@ -1,7 +1,7 @@
 using System;
 using AL4;
 namespace AL4_project {
-	public class Methods_C_Generator : Methods_AL4_object {
+	public partial class Methods_C_Generator : Methods_AL4_object {
 		/// <summary>
 		/// Emits a break for the loop X_Br belongs to. Walking the nesting stack from innermost
 		/// outward, every block with F_Work 13 found before the target loop gets its own flag,

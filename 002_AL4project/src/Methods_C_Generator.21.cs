@@ -5,7 +5,7 @@ using static AL4.AL4_object;
 
 namespace AL4_project {
 
-public class Methods_C_Generator:Methods_AL4_object
+public partial class Methods_C_Generator:Methods_AL4_object
 {public C_Generator THIS {get;}
 
 // -------------- Translated _project/_lib_C/Pascal_compiler.al4: C_Generator::M_gen_case --------------

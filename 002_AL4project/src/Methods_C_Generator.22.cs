@@ -2,7 +2,7 @@ using System;
 using AL4;
 namespace AL4_project
 {
-public class Methods_C_Generator: Methods_AL4_object
+public partial class Methods_C_Generator: Methods_AL4_object
 {
    /// <summary>
    /// Typed view of the generator object that these methods work on.

@@ -5,7 +5,7 @@ using Ref_obj = AL4.Ref_obj;
 namespace AL4_project
 {
         /// <summary>Generation of Pascal code for RTTI</summary>
-public class Methods_C_Generator: AL4.Methods_AL4_object
+public partial class Methods_C_Generator: AL4.Methods_AL4_object
 {
   public C_Generator THIS
   {

@@ -1,7 +1,7 @@
 using System;
 using AL4;
 namespace AL4_project {
-	public class Methods_C_Generator : Methods_AL4_object
+	public partial class Methods_C_Generator : Methods_AL4_object
 	{
 		// Type: class C_Generator
 		public C_Generator THIS => (C_Generator)this.hard_link.Obj;

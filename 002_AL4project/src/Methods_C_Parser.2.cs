@@ -9,7 +9,7 @@ namespace AL4_project {
 /// collects output text per source row and F_a marks rows (0 plain, 1 inside "al4", 2 verbatim
 /// "al4code" text). Intermediate results go to ".pas1al4" and ".pas2al4" beside the source.
 /// </summary>
-public class Methods_C_Parser : Methods_C_Text_parser {
+public partial class Methods_C_Parser : Methods_C_Text_parser {
 public virtual void M_Convert_from_pascal() {
     string sourcePath = "";
     string line = "";

@@ -7,7 +7,7 @@ using Object = System.Object;
 
 namespace AL4_project
 {
-	public class Methods_C_Parser : Methods_C_Text_parser
+	public partial class Methods_C_Parser : Methods_C_Text_parser
 	{
 		public C_Parser THIS
 		{

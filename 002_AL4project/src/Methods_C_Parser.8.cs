@@ -2,7 +2,7 @@ namespace AL4_project
 {
     using SYSTEM=AL4.AL4_system;
 
-    public class Methods_C_Parser:Methods_C_Text_parser
+    public partial class Methods_C_Parser:Methods_C_Text_parser
     {
         public C_Parser THIS
         {

@@ -1,7 +1,7 @@
 using System;
 
 namespace AL4_project {
-	public class Methods_C_Type : AL4.Methods_AL4_object {
+	public partial class Methods_C_Type : AL4.Methods_AL4_object {
 		public C_Type THIS { get { return (C_Type)write_access_check(); } }
 
 		///<summary>XRefs:  S20 </summary>

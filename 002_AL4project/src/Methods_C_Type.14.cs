@@ -5,7 +5,7 @@ using AL4;
 
 namespace AL4_project
 {
-public class Methods_C_Type : Methods_AL4_object
+public partial class Methods_C_Type : Methods_AL4_object
 {
 	public C_Type THIS {
 		get { return ((C_Type)xhard_link.Obj); }

@@ -7,7 +7,7 @@ namespace AL4_project
 	/// Operations on a C_Type object: field lookup with a per-type cache, undefined-name
 	/// diagnostics, assignment of unique output names, and constant evaluation.
 	/// </summary>
-	public class Methods_C_Type : AL4.Methods_AL4_object
+	public partial class Methods_C_Type : AL4.Methods_AL4_object
 	{
 		public C_Type THIS { get { return (C_Type)hard_link.Obj; } }
 		

@@ -8,7 +8,7 @@ namespace AL4_project
     /// with Object_assign_hard is released in a finally block, so every early exit through goto or
     /// return still drops its hard reference.
     /// </summary>
-    public class Methods_C_Type : Methods_AL4_object
+    public partial class Methods_C_Type : Methods_AL4_object
     {
         /// <summary>
         /// Kind value that marks a structure type; table bases and recursive-structure scanning

@@ -2,7 +2,7 @@ using System;
 using AL4;
 
 namespace AL4_project {
-public class Methods_C_Type : AL4.Methods_AL4_object
+public partial class Methods_C_Type : AL4.Methods_AL4_object
 {
 public C_Type THIS
 {

@@ -2,7 +2,7 @@
 // Class methods: C_Type:
 
 namespace AL4_project {
-public class Methods_C_Type : AL4.Methods_AL4_object {
+public partial class Methods_C_Type : AL4.Methods_AL4_object {
    //------------------------
    public C_Type THIS { get { return (C_Type)(THIS_obj()); } }
 

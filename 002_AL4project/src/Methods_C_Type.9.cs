@@ -2,7 +2,7 @@ using System;
 using AL4;
 using AL4_project;
 namespace AL4_project {
-public class Methods_C_Type:Methods_AL4_object
+public partial class Methods_C_Type:Methods_AL4_object
 {
 public C_Type THIS {get{return (C_Type)predef_THIS;}}
 private C_Type Self {get{return (C_Type)(object)this.THIS.hard_link.Obj;}}

@@ -1,5 +1,5 @@
 namespace AL4_project {
-	public class Methods_C_Generator : global::AL4.Methods_AL4_object
+	public partial class Methods_C_Generator : global::AL4.Methods_AL4_object
 		{
 		public C_Generator THIS {get{
 			return (C_Generator)(object)hard_link.Obj;

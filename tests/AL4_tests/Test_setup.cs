@@ -1,0 +1,2 @@
+// The programs keep their state in static fields, so the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
