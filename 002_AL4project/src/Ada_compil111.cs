@@ -4,18 +4,6 @@ using System.Net.Sockets;
 
 namespace AL4_project
 {
-    // General class Date_time (Date and Time of system)
-    //
-
-    public class Noneclass_C_Date_time : Methods_C_Date_time
-    {
-        public Noneclass_C_Date_time(C_Date_time obj_this): base(obj_this) { }
-
-        public override void Erase()
-        {
-        }
-    }
-
     //
     // General class Errors_show (Show Errors of Delphi-Pascal compiler)
     //

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 namespace AL4 {
  //common procedures
-public class AL4_system {
+public partial class AL4_system {
 	public const int Max_recursion_deep = 128;
 	static public int Recursion_counter=0;
 
