@@ -24,6 +24,14 @@ namespace AL4_project
         public static string[] Names_E_rtti_type_info = 
             {"'Dummy'"
             };
+        /// <summary>
+        /// The values of C_Type.F_Kind under the names used here, in the order of
+        /// C_Type.Names_E_kind_type; an enumeration is held as a byte, hence unsigned.
+        /// </summary>
+        public static class E_kind_of_type
+        {
+            public const byte boolean = 0, integer = 1, real = 2, character = 3, unsigned = 4, user1 = 5, user2 = 6;
+        }
         public Ref_obj F_Generator_;
         public DynAStr F_Code;
         public DynAObjHard F_Table_native_f;
@@ -32,12 +40,12 @@ namespace AL4_project
         public DynAObjHard F_Table_callback_f;
         public DynAStr F_Callback_decl;
         public bool F_update_from_shadow_obj;
-        public static FixAStr DATA = new FixAStr("");
+        public static FixAStr DATA = new FixAStr(new string[]{""});
         public static Ref_obj New()
         {
             C_Collect_native_functions Result = new C_Collect_native_functions();
-            Result.hard_link = new Ref_obj(Result, ObjectKind.hard);
-            Result.weak_link = new Ref_obj(Result, ObjectKind.weak);
+            Result.hard_link = new Ref_obj(Result, 0);
+            Result.weak_link = new Ref_obj(Result, 1);
             Result.Write = Result;
             Result.Do.This_obj = Result.weak_link.Obj;
             C_Collect_native_functions.Do_init_fields_simple(Result);
@@ -61,8 +69,8 @@ namespace AL4_project
         public static Ref_obj New_nofields()
         {
             C_Collect_native_functions Result = new C_Collect_native_functions();
-            Result.hard_link = new Ref_obj(Result, ObjectKind.hard_special);
-            Result.weak_link = new Ref_obj(Result, ObjectKind.weak);
+            Result.hard_link = new Ref_obj(Result, 2);
+            Result.weak_link = new Ref_obj(Result, 1);
             Result.Write = Result;
             Result.Do.This_obj = Result.weak_link.Obj;
             return Result.hard_link;
@@ -216,7 +224,7 @@ namespace AL4_project
             int Colon = 0;
             int End = 0;
             string OldS = "";
-            Start=((C_Fun)X_M.Obj).F_Line_start;
+            Start=(int)((C_Fun)X_M.Obj).F_Line_start;
             int tx=((C_Parser)((C_Type)((C_Fun)X_M.Obj).Do.M_Class().Obj).F_Parse.Obj).F_Source.Count-1+1;
             for(int II=Start;II<tx;II++)
               {

@@ -534,7 +534,7 @@ namespace AL4_project {
 		public static void M_Trace_blocks( int X_Deep ) {
 			// The trace depth counts from the current stack length; 0 or less turns block tracing
 			// off.
-			AL4.AL4_system.Level_trace_blocks = X_Deep > 0? AL4.AL4_system.Stack_functions.Length + X_Deep : 0;
+			AL4.AL4_system.Level_trace_blocks = X_Deep > 0? AL4.AL4_system.Stack_ptr_fn + X_Deep : 0;
 		}
 		public static double M_Play_audiofile( string X_Full_path, byte X_Command, double X_Pos ) {
 			double Result = 0.0;

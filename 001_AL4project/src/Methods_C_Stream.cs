@@ -745,7 +745,7 @@ namespace AL4_project
 							return;
 						}
 						_1_sym <<= 1;
-						X_Buffer.Add(C_Basic_types.M_As_byte(0));
+						X_Buffer.Add((byte)0);
 						_3_a.Dispose();
 						_3_a = new AL4.FixAByte(X_Buffer, X_Buffer.Count - 1, X_Buffer.Count - 1);
 						THIS.Do.M_Read_bytes(_3_a);

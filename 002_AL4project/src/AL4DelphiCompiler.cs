@@ -371,6 +371,15 @@ public class Noneclass_C_AL4_compiler : Methods_C_AL4_compiler {
   public override void Erase() {
   } // Erase
 } // Noneclass_C_AL4_compiler
+public class Methods_C_AL4_compiler : Methods_AL4_object {
+  public C_AL4_compiler THIS {
+    get { return (This_obj == null) ? C_AL4_compiler.NoneObj_C_AL4_compiler : (C_AL4_compiler)This_obj; }
+  }
+  public Methods_C_AL4_compiler(C_AL4_compiler obj_this) {
+    This_obj = obj_this;
+  }
+  public Methods_C_AL4_compiler() {}
+} // Methods_C_AL4_compiler
 public class Methods_C_Statement : Methods_AL4_object {
   public new C_Statement THIS {
     // When no object is bound, THIS falls back to the None statement, so calls never see null.

@@ -30,7 +30,7 @@ public partial class C_Expr : AL4_object
             }
             // Modifier bit 0 on the type blocks a direct new. It is still allowed when filling a
             // base (X_Base) or inside a test function.
-            if (((C_Type)X_T.Obj).F_Modifiers.get_bool((Int64)0) && !X_Base && !((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_Is_test)
+            if (((C_Type)X_T.Obj).F_Modifiers.get_bool((int)0) && !X_Base && !((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_Is_test)
             {
                 ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[161 + First_localize_item_C_Expr] + ": " + ((C_Type)X_T.Obj).Do.M_Whole_name());
             }
@@ -175,7 +175,7 @@ public partial class C_Expr : AL4_object
                     Object_assign_hard(ref V_f1, ((C_Type)V_pT.Obj).F_Field.get_obj(C_field).Obj);
                     if ((--AL4_system.global_activity_counter) < 0) AL4_system.check_long_operation();
                     // Modifier bit 1 marks a field that must be set in every new.
-                    if (((C_Var)V_f1.Obj).F_Modifier.get_bool((Int64)1))
+                    if (((C_Var)V_f1.Obj).F_Modifier.get_bool((int)1))
                     {
                         V_args.Add(V_f1);
                     }
@@ -327,7 +327,7 @@ public partial class C_Expr : AL4_object
             }
             // A field with modifier bit 0 and without bit 1 may only be set from its own class, or
             // from a class the created type descends from.
-            V_not_modif = !((C_Var)X_F.Obj).F_Modifier.get_bool((Int64)1) && ((C_Var)X_F.Obj).F_Modifier.get_bool((Int64)0);
+            V_not_modif = !((C_Var)X_F.Obj).F_Modifier.get_bool((int)1) && ((C_Var)X_F.Obj).F_Modifier.get_bool((int)0);
             V_not_modif = V_not_modif && (!object.ReferenceEquals(((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj, ((C_Var)X_F.Obj).F_In_type_.Obj));
             V_not_modif = V_not_modif && (!((C_Type)((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj).Do.M_Is_descend(((C_Expr)X_Obj.Obj).Do.M_Type_expr(), M_comp(X_Parse)));
             if (V_not_modif)
@@ -436,7 +436,7 @@ public partial class C_Expr : AL4_object
                 }
                 // The branch depends on the kind of item 0, not on the widened F_Type_obj_. Only
                 // case 5 compares against F_Type_obj_.
-                switch (((C_Type)((C_Expr)((C_Expr)X_A.Obj).F_Items_.get_obj((Int64)0).Obj).Do.M_Type_expr().Obj).F_Kind)
+                switch (((C_Type)((C_Expr)((C_Expr)X_A.Obj).F_Items_.get_obj((int)0).Obj).Do.M_Type_expr().Obj).F_Kind)
                 {
                 case 0:
                 case 3:
@@ -444,7 +444,7 @@ public partial class C_Expr : AL4_object
                 {
                     // For kinds 0, 3, 4 and 6, every item must have the very same type object as
                     // item 0.
-                    V_compat = object.ReferenceEquals(((C_Expr)V_a.Obj).Do.M_Type_expr().Obj, ((C_Expr)((C_Expr)X_A.Obj).F_Items_.get_obj((Int64)0).Obj).Do.M_Type_expr().Obj);
+                    V_compat = object.ReferenceEquals(((C_Expr)V_a.Obj).Do.M_Type_expr().Obj, ((C_Expr)((C_Expr)X_A.Obj).F_Items_.get_obj((int)0).Obj).Do.M_Type_expr().Obj);
                 }
                 break;
                 case 1:
@@ -465,7 +465,7 @@ public partial class C_Expr : AL4_object
                 break;
                 case 6:
                 {
-                    V_compat = object.ReferenceEquals(((C_Expr)V_a.Obj).Do.M_Type_expr().Obj, ((C_Expr)((C_Expr)X_A.Obj).F_Items_.get_obj((Int64)0).Obj).Do.M_Type_expr().Obj);
+                    V_compat = object.ReferenceEquals(((C_Expr)V_a.Obj).Do.M_Type_expr().Obj, ((C_Expr)((C_Expr)X_A.Obj).F_Items_.get_obj((int)0).Obj).Do.M_Type_expr().Obj);
                 }
                 break;
                 }

@@ -1,17 +1,6 @@
 using AL4;
 namespace AL4_project {
 public partial class C_Expr : AL4_object {
-public static int First_localize_item_C_Expr;
-public static C_Expr NoneObj_C_Expr;
-public byte F_Operation;
-public Ref_obj F_Arg1_;
-public Ref_obj F_Arg2_;
-public Ref_obj F_Fun_;
-public Ref_obj F_This_;
-public Ref_obj F_Var_arg;
-public DynAObjWeak F_Items_;
-public Ref_obj F_Original_variable_expr_;
-public Methods_C_Expr Do { get {return new Methods_C_Expr(this, write_access);} }
 public static Ref_obj M_obtain_operand1(Ref_obj X_Parse) {
 //all_control_regs
 if (AL4_system.Recursion_counter > AL4_system.Max_recursion_deep) { throw new TooDeepRecursionException();}
@@ -217,7 +206,7 @@ Object_assign_weak(ref ((C_Expr)Result.Obj.write).F_Original_variable_expr_, X_E
 ((C_Fun)((C_Var)((C_Expr)((C_Expr)X_Ex.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_read_.Obj.write).F_Usage_count = ((C_Fun)((C_Var)((C_Expr)((C_Expr)X_Ex.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_read_.Obj).F_Usage_count + 1;
 enough: ;
 return Result;
-} catch (OutOfMemoryException exc) {
+} catch (System.OutOfMemoryException exc) {
 AL4_system.Any_exception(exc); if (AL4_system.Recursion_counter > 1) throw; Result = NoneObj_C_Expr.hard_link; goto enough_1;
 } finally{
 //all_control_regs

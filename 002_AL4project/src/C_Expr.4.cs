@@ -28,7 +28,7 @@ namespace AL4_project
 				case "TEST":
 					// TEST returns early, so Lv_V stays none and no constant node is built.
 					AL4.AL4_object.Object_assign_hard(ref Lv_Ins,New().Obj);
-					(Lv_Ins.Obj.write as C_Expr).F_Operation=(byte)(OP.OP_TEST);
+					(Lv_Ins.Obj.write as C_Expr).F_Operation=(byte)(2 /*FUN*/);
 					AL4.AL4_object.Object_assign_weak(ref (Lv_Ins.Obj.write as C_Expr).F_Fun_,((C_Compiler)(M_comp(X_Parse).Obj)).F_TEST_f.Obj);
 					(Lv_Ins.Obj.write as C_Expr).F_At_line=(long)((X_Parse.Obj as C_Parser).F_Line);
 					(Lv_Ins.Obj.write as C_Expr).F_At_pos=X_pos;
@@ -40,7 +40,7 @@ namespace AL4_project
 			if(! AL4.AL4_system.Is_none(Lv_V))
 			{
 				AL4.AL4_object.Object_assign_hard(ref Lv_Ins,New().Obj);
-				(Lv_Ins.Obj.write as C_Expr).F_Operation=(byte)(OP.OP_CONST);
+				(Lv_Ins.Obj.write as C_Expr).F_Operation=(byte)(11 /*CONST*/);
 				AL4.AL4_object.Object_assign_hard(ref (Lv_Ins.Obj.write as C_Expr).F_Var_arg,Lv_V.Obj);
 				(Lv_Ins.Obj.write as C_Expr).F_At_line=(long)((X_Parse.Obj as C_Parser).F_Line);
 				(Lv_Ins.Obj.write as C_Expr).F_At_pos=X_pos;

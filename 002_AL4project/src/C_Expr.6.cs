@@ -102,29 +102,29 @@ namespace AL4_project
 					((C_Var)(((C_Expr)(X_Obj.Obj)).F_Var_arg.Obj.write)).F_Passed_as_param.Add(0);
 				}
 				if ((((C_Var)(((C_Expr)(X_Obj.Obj)).F_Var_arg.Obj)).F_Is_array) && ((C_Var)(((C_Expr)(X_Obj.Obj)).F_Var_arg.Obj)).Do.M_Is_weak()) {
-					((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Passing_arrays.Add(((C_Parser)(X_Parse.Obj)).F_Line);
+					((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Passing_arrays.Add((int)((C_Parser)(X_Parse.Obj)).F_Line);
 					((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Weak_arrays_passing.Add(((C_Expr)(X_Obj.Obj)).F_Var_arg);
 					((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Passing_to_function_.Add(X_F);
 					((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Passing_as_param.Add(0);
 				}
 				AL4.AL4_object.Object_assign_weak(ref ((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Last_fun_, X_F.Obj);
 				AL4.AL4_object.Object_assign_hard(ref Result, New().Obj);
-				((C_Expr)(Result.Obj.write)).F_Operation = ((int)(APL_operation.Fun_call));
+				((C_Expr)(Result.Obj.write)).F_Operation = ((int)(2 /*FUN*/));
 				AL4.AL4_object.Object_assign_weak(ref ((C_Expr)(Result.Obj.write)).F_Fun_, X_F.Obj);
 				AL4.AL4_object.Object_assign_weak(ref ((C_Expr)(Result.Obj.write)).F_This_, X_Obj.Obj);
 				((C_Expr)(Result.Obj.write)).F_At_line = ((C_Parser)(X_Parse.Obj)).F_Line;
 				((C_Expr)(Result.Obj.write)).F_At_pos = ((C_Parser)(X_Parse.Obj)).F_Pos;
 				((C_Fun)(v_Fun.Obj)).F_All_expr.Add(Result);
-				// A system function changes the operation to System_Fun_call. This happens after
+				// A system function changes the operation to 4 (SYSTEM_FUN). This happens after
 				// the expression has already been added to F_All_expr.
 				if (((C_Fun)(X_F.Obj)).F_Is_system) {
-					((C_Expr)(Result.Obj.write)).F_Operation = ((int)(APL_operation.System_Fun_call));
+					((C_Expr)(Result.Obj.write)).F_Operation = ((int)(4 /*SYSTEM_FUN*/));
 				}
 				// A call on THIS gets a fresh Var expression owned by the call. It is bound to the
 				// compiler's THIS variable and typed as the current function's class.
 				if ("THIS".Equals(((C_Var)(((C_Expr)(X_Obj.Obj)).F_Var_arg.Obj)).F_Names.get_str(0))) {
 					AL4.AL4_object.Object_assign_weak(ref ((C_Expr)(Result.Obj.write)).F_This_, New().Owned_by(Result).Obj);
-					((C_Expr)(((C_Expr)(Result.Obj)).F_This_.Obj).write).F_Operation = ((int)(APL_operation.Var));
+					((C_Expr)(((C_Expr)(Result.Obj)).F_This_.Obj).write).F_Operation = ((int)(5 /*VAR*/));
 					AL4.AL4_object.Object_assign_hard(ref ((C_Expr)(((C_Expr)(Result.Obj)).F_This_.Obj.write)).F_Var_arg, ((C_Compiler)(M_comp(X_Parse).Obj)).F_THIS_var.Obj);
 					AL4.AL4_object.Object_assign_weak(ref ((C_Expr)(((C_Expr)(Result.Obj)).F_This_.Obj.write)).F_Type_obj_, ((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).Do.M_Class().Obj);
 					((C_Expr)(((C_Expr)(Result.Obj)).F_This_.Obj)).F_Type_obj_.Ref_dec_weak();
@@ -140,7 +140,7 @@ namespace AL4_project
 						((C_Parser)(X_Parse.Obj)).Do.M_Err(AL4.AL4_system.Localize_str[72 + First_localize_item_C_Expr] + " " + ((C_Fun)(X_F.Obj)).Do.M_Whole_name() + " " + AL4.AL4_system.Localize_str[73 + First_localize_item_C_Expr]);
 					}
 					AL4.AL4_object.Object_assign_hard(ref v_Self_param, New().Obj);
-					((C_Expr)(v_Self_param.Obj.write)).F_Operation = ((int)(APL_operation.Var));
+					((C_Expr)(v_Self_param.Obj.write)).F_Operation = ((int)(5 /*VAR*/));
 					AL4.AL4_object.Object_assign_hard(ref ((C_Expr)(v_Self_param.Obj.write)).F_Var_arg, ((C_Fun)(X_F.Obj)).F_Param.get_obj(0).Obj);
 					// The object is checked against parameter 0 only when X_F has no overloads.
 					// With overloads, this compatibility check is not made here.
@@ -196,7 +196,7 @@ namespace AL4_project
 							if ((AL4.AL4_system.global_activity_counter--) < 0) {
 								AL4.AL4_system.check_long_operation();
 							}
-							v_Stored_position.Add(((C_Parser)(X_Parse.Obj)).F_Pos);
+							v_Stored_position.Add((int)((C_Parser)(X_Parse.Obj)).F_Pos);
 						}
 						long v_P_a_r_2 = ((C_Parser)(X_Parse.Obj)).F_Pos;
 						bool v_Has_name = false;
@@ -253,7 +253,7 @@ namespace AL4_project
 								// parameter's type while the argument is parsed, and the previous
 								// value is restored afterwards. Ordering matters: it must be set
 								// before M_Recognize and restored after it.
-								if (((C_Type)(((C_Var)(v_Param_for_test.Obj)).F_Type_.Obj)).F_Kind == ((int)(AL4.AL4_types.Enum))) {
+								if (((C_Type)(((C_Var)(v_Param_for_test.Obj)).F_Type_.Obj)).F_Kind == ((int)(4 /*ENUM*/))) {
 									AL4.Ref_obj v_Store_enumeration = C_Type.NoneObj_C_Type.hard_link;
 									AL4.AL4_object.Object_assign_hard(ref v_Store_enumeration, ((C_Compiler)(M_comp(X_Parse).Obj)).F_Enumeration_wait.Obj);
 									try {
@@ -287,12 +287,13 @@ namespace AL4_project
 						}
 						byte v_C_Operand_kind = ((C_Type)(((C_Expr)(v_Check_mutate.Obj)).Do.M_Type_expr().Obj)).F_Kind;
 						// A type mismatch is checked only when the parameter has a type, it is not
-						// the same type object as the argument's, and it is not Unknown.
-						if ((AL4.AL4_system.Is_none(((C_Var)(((C_Fun)(X_F.Obj)).F_Param.get_obj((int)(v_I_par)).Obj)).F_Type_) == false) && ((object)((C_Var)(((C_Fun)(X_F.Obj)).F_Param.get_obj((int)(v_I_par)).Obj)).F_Type_.Obj != (object)((C_Expr)(v_Check_mutate.Obj)).Do.M_Type_expr().Obj) && (((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Param.get_obj((int)(v_I_par)).Obj)).F_Type_.Obj)).F_Kind != ((int)(AL4.AL4_types.Unknown)))) {
+						// the same type object as the argument's, and it is not a class (kind 5, checked by descent
+						// in M_check_actual_parameters).
+						if ((AL4.AL4_system.Is_none(((C_Var)(((C_Fun)(X_F.Obj)).F_Param.get_obj((int)(v_I_par)).Obj)).F_Type_) == false) && ((object)((C_Var)(((C_Fun)(X_F.Obj)).F_Param.get_obj((int)(v_I_par)).Obj)).F_Type_.Obj != (object)((C_Expr)(v_Check_mutate.Obj)).Do.M_Type_expr().Obj) && (((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Param.get_obj((int)(v_I_par)).Obj)).F_Type_.Obj)).F_Kind != ((int)(5 /*CLASS*/)))) {
 							// An Integer argument for a Real parameter is the one mismatch that is
-							// not reported. It is converted later by the Conv_i_to_r wrapper
+							// not reported. It is converted later by the INT2REAL (12) wrapper
 							// instead.
-							if (((((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Param.get_obj((int)(v_I_par)).Obj)).F_Type_.Obj)).F_Kind != ((int)(AL4.AL4_types.Real))) || ((v_C_Operand_kind != ((int)(AL4.AL4_types.Integer)))))) {
+							if (((((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Param.get_obj((int)(v_I_par)).Obj)).F_Type_.Obj)).F_Kind != ((int)(2 /*REAL*/))) || ((v_C_Operand_kind != ((int)(1 /*INT*/)))))) {
 								long v_Position_foi = ((C_Parser)(X_Parse.Obj)).F_Pos;
 								try {
 									((C_Parser)(X_Parse.Obj.write)).F_Pos = v_Position_before;
@@ -311,7 +312,7 @@ namespace AL4_project
 						bool v_Bol9 = ((C_Var)(((C_Expr)(v_Check_mutate.Obj)).F_Var_arg.Obj)).F_Is_array;
 						v_Bol9 = v_Bol9 && (((C_Var)(((C_Expr)(v_Check_mutate.Obj)).F_Var_arg.Obj)).Do.M_Is_weak());
 						if (v_Bol9) {
-							((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Passing_arrays.Add(((C_Parser)(X_Parse.Obj)).F_Line);
+							((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Passing_arrays.Add((int)((C_Parser)(X_Parse.Obj)).F_Line);
 							((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Weak_arrays_passing.Add(((C_Expr)(v_Check_mutate.Obj)).F_Var_arg);
 							((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Passing_to_function_.Add(X_F);
 							((C_Fun)(((C_Fun)(v_Fun.Obj)).write)).F_Passing_as_param.Add((int)(v_I_par));
@@ -350,8 +351,8 @@ namespace AL4_project
 						// and the call receives that array. The one exception is a slice whose
 						// second part is the integer constant 0 and whose third is a star
 						// operation; that slice is passed as is.
-						if ((((C_Expr)(v_Check_mutate.Obj)).Do.M_Is_fixed()) && ((C_Expr)(v_Check_mutate.Obj)).F_Operation == ((int)(APL_operation.Slice)) && (!AL4.AL4_system.Is_none(((C_Expr)(v_Check_mutate.Obj)).F_Arg3_))) {
-							if ((((C_Expr)(((C_Expr)(v_Check_mutate.Obj)).F_Arg2_.Obj)).F_Operation != ((int)(APL_operation.Const))) || ((((C_Type)(((C_Var)(((C_Expr)(((C_Expr)(v_Check_mutate.Obj)).F_Arg2_.Obj)).F_Var_arg.Obj)).F_Type_.Obj)).F_Kind != ((int)(AL4.AL4_types.Integer))) || (((C_Var)(((C_Expr)(((C_Expr)(v_Check_mutate.Obj)).F_Arg2_.Obj)).F_Var_arg.Obj)).F_Int_c != 0) || (((C_Expr)(((C_Expr)(v_Check_mutate.Obj)).F_Arg3_.Obj)).F_Is_star_operation == false))) {
+						if ((((C_Expr)(v_Check_mutate.Obj)).Do.M_Is_fixed()) && ((C_Expr)(v_Check_mutate.Obj)).F_Operation == ((int)(6 /*INDEX*/)) && (!AL4.AL4_system.Is_none(((C_Expr)(v_Check_mutate.Obj)).F_Arg3_))) {
+							if ((((C_Expr)(((C_Expr)(v_Check_mutate.Obj)).F_Arg2_.Obj)).F_Operation != ((int)(11 /*CONST*/))) || ((((C_Type)(((C_Var)(((C_Expr)(((C_Expr)(v_Check_mutate.Obj)).F_Arg2_.Obj)).F_Var_arg.Obj)).F_Type_.Obj)).F_Kind != ((int)(1 /*INT*/))) || (((C_Var)(((C_Expr)(((C_Expr)(v_Check_mutate.Obj)).F_Arg2_.Obj)).F_Var_arg.Obj)).F_Int_c != 0) || (((C_Expr)(((C_Expr)(v_Check_mutate.Obj)).F_Arg3_.Obj)).F_Is_star_operation == false))) {
 								AL4.AL4_object.Object_assign_hard(ref v_Fix_var_stor, C_Var.New().Obj);
 								((C_Var)(v_Fix_var_stor.Obj.write)).F_Line = ((C_Parser)(X_Parse.Obj)).F_Line;
 								((C_Var)(v_Fix_var_stor.Obj.write)).F_Used_for_w = true;
@@ -369,26 +370,26 @@ namespace AL4_project
 								AL4.AL4_object.Object_assign_weak(ref ((C_Assign)(v_Lli_ex_sta.Obj.write)).F_Function_, ((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj);
 								((C_Assign)(v_Lli_ex_sta.Obj.write)).F_Level = ((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Current_level;
 								AL4.AL4_object.Object_assign_hard(ref ((C_Assign)(v_Lli_ex_sta.Obj.write)).F_Dest, New().Obj);
-								((C_Expr)(((C_Assign)(v_Lli_ex_sta.Obj)).F_Dest.Obj.write)).F_Operation = ((int)(APL_operation.Var));
+								((C_Expr)(((C_Assign)(v_Lli_ex_sta.Obj)).F_Dest.Obj.write)).F_Operation = ((int)(5 /*VAR*/));
 								AL4.AL4_object.Object_assign_hard(ref ((C_Expr)(((C_Assign)(v_Lli_ex_sta.Obj)).F_Dest.Obj.write)).F_Var_arg, v_Fix_var_stor.Obj);
 								AL4.AL4_object.Object_assign_hard(ref ((C_Assign)(v_Lli_ex_sta.Obj.write)).F_Source, v_Check_mutate.Obj);
 								((C_Statement)(v_Lli_ex_sta.Obj)).Do.CONSTRUCT();
 								((C_Expr)(Result.Obj.write)).F_Before_assign_.Add(v_Lli_ex_sta);
 								AL4.AL4_object.Object_assign_hard(ref v_Check_mutate, New().Owned_by(v_Fun).Obj);
-								((C_Expr)(v_Check_mutate.Obj.write)).F_Operation = ((int)(APL_operation.Var));
+								((C_Expr)(v_Check_mutate.Obj.write)).F_Operation = ((int)(5 /*VAR*/));
 								AL4.AL4_object.Object_assign_hard(ref ((C_Expr)(v_Check_mutate.Obj.write)).F_Var_arg, v_Fix_var_stor.Obj);
 							}
 						}
 						// A non-array Integer argument passed to a Real parameter is wrapped in a
-						// Conv_i_to_r expression typed REAL. v_To_real keeps the original argument
+						// INT2REAL (12) expression typed REAL. v_To_real keeps the original argument
 						// referenced while the wrapper is created.
 						bool v_Bol3 = ((C_Expr)(v_Check_mutate.Obj)).Do.M_Is_array() == false;
-						v_Bol3 = v_Bol3 && (((C_Type)(((C_Expr)(v_Check_mutate.Obj)).Do.M_Type_expr().Obj)).F_Kind == ((int)(AL4.AL4_types.Integer)));
-						v_Bol3 = v_Bol3 && (((C_Type)(((C_Var)(v_Param_for_test.Obj)).F_Type_.Obj)).F_Kind == ((int)(AL4.AL4_types.Real)));
+						v_Bol3 = v_Bol3 && (((C_Type)(((C_Expr)(v_Check_mutate.Obj)).Do.M_Type_expr().Obj)).F_Kind == ((int)(1 /*INT*/)));
+						v_Bol3 = v_Bol3 && (((C_Type)(((C_Var)(v_Param_for_test.Obj)).F_Type_.Obj)).F_Kind == ((int)(2 /*REAL*/)));
 						if (v_Bol3) {
 							AL4.AL4_object.Object_assign_hard(ref v_To_real, v_Check_mutate.Obj);
 							AL4.AL4_object.Object_assign_hard(ref v_Check_mutate, New().Owned_by(v_Fun).Obj);
-							((C_Expr)(v_Check_mutate.Obj.write)).F_Operation = ((int)(APL_operation.Conv_i_to_r));
+							((C_Expr)(v_Check_mutate.Obj.write)).F_Operation = ((int)(12 /*INT2REAL*/));
 							AL4.AL4_object.Object_assign_weak(ref ((C_Expr)(v_Check_mutate.Obj.write)).F_Arg1_, v_To_real.Obj);
 							AL4.AL4_object.Object_assign_weak(ref ((C_Expr)(v_Check_mutate.Obj.write)).F_Type_obj_, ((C_Compiler)(M_comp(X_Parse).Obj)).F_TYPE_REAL.Obj);
 						}
@@ -426,7 +427,7 @@ namespace AL4_project
 					if ("(".Equals(((C_Parser)(X_Parse.Obj)).Do.M_Next_char())) {
 						// Empty brackets after a call to a Boolean-result function with no
 						// parameters are an error.
-						if (((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind == ((int)(AL4.AL4_types.Boolean))) {
+						if (((C_Type)(((C_Var)(((C_Fun)(X_F.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind == ((int)(0 /*BOOL*/))) {
 							((C_Parser)(X_Parse.Obj)).Do.M_Err(AL4.AL4_system.Localize_str[92 + First_localize_item_C_Expr]);
 						}
 						((C_Parser)(X_Parse.Obj)).Do.M_Wait("(");
@@ -462,7 +463,7 @@ namespace AL4_project
 					// nonzero. Otherwise, the field has no initializer.
 					if (((C_Fun)(X_F.Obj)).F_Stored_initial_value != 0) {
 						AL4.AL4_object.Object_assign_weak(ref ((C_Var)(v_Path_seeking_weak_string.Obj.write)).F_Initial_, New().Owned_by(v_Path_seeking_weak_string).Obj);
-						((C_Expr)(((C_Var)(v_Path_seeking_weak_string.Obj)).F_Initial_.Obj.write)).F_Operation = ((int)(APL_operation.Const));
+						((C_Expr)(((C_Var)(v_Path_seeking_weak_string.Obj)).F_Initial_.Obj.write)).F_Operation = ((int)(11 /*CONST*/));
 						AL4.AL4_object.Object_assign_hard(ref ((C_Expr)(((C_Var)(v_Path_seeking_weak_string.Obj)).F_Initial_.Obj.write)).F_Var_arg, C_Var.New().Obj);
 						((C_Var)(((C_Expr)(((C_Var)(v_Path_seeking_weak_string.Obj)).F_Initial_.Obj)).F_Var_arg.Obj.write)).F_Line = ((C_Parser)(X_Parse.Obj)).F_Line;
 						((C_Var)(((C_Expr)(((C_Var)(v_Path_seeking_weak_string.Obj)).F_Initial_.Obj)).F_Var_arg.Obj.write)).F_Is_const = true;
@@ -473,11 +474,11 @@ namespace AL4_project
 					// The extra argument is the address of THIS._cache_N. THIS is typed as the
 					// current class, and the argument is passed by reference.
 					AL4.AL4_object.Object_assign_hard(ref v_Param_for_global_string, New().Owned_by(v_Path_seeking_weak_string).Obj);
-					((C_Expr)(((C_Expr)(v_Param_for_global_string.Obj)).write)).F_Operation = ((int)(APL_operation.Var));
+					((C_Expr)(((C_Expr)(v_Param_for_global_string.Obj)).write)).F_Operation = ((int)(5 /*VAR*/));
 					AL4.AL4_object.Object_assign_hard(ref ((C_Expr)(((C_Expr)(v_Param_for_global_string.Obj)).write)).F_Var_arg, ((C_Compiler)(M_comp(X_Parse).Obj)).F_THIS_var.Obj);
 					AL4.AL4_object.Object_assign_weak(ref ((C_Expr)(((C_Expr)(v_Param_for_global_string.Obj)).write)).F_Type_obj_, v_Class.Obj);
 					AL4.AL4_object.Object_assign_hard(ref v_Check_mutate, New().Owned_by(v_Fun).Obj);
-					((C_Expr)(v_Check_mutate.Obj.write)).F_Operation = ((int)(APL_operation.Address_of));
+					((C_Expr)(v_Check_mutate.Obj.write)).F_Operation = ((int)(7 /*FIELD*/));
 					AL4.AL4_object.Object_assign_hard(ref ((C_Expr)(((C_Expr)(v_Check_mutate.Obj)).write)).F_Var_arg, v_Path_seeking_weak_string.Obj);
 					((C_Expr)(v_Check_mutate.Obj.write)).F_Pass_by_ref = true;
 					((C_Expr)(v_Check_mutate.Obj.write)).F_Is_param = true;

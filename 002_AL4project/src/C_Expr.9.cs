@@ -127,40 +127,40 @@ namespace AL4_project
 			case 4: //When With_object := Str_operator
 				byte Kind_str;
 				// The Str function is chosen by the argument's kind: Bool, Int and Real each have
-				// their own conversion. String, enum, function and object kinds are reported as
+				// their own conversion. String, enum, class and structure kinds are reported as
 				// errors, and R stays the none object.
 				Kind_str=((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind;
 				switch(Kind_str) {
-				  case C_Type.E_kind_type.Bool_type: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_BoolStr.Obj);}
+				  case 0 /*BOOL*/: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_BoolStr.Obj);}
 				  break;
-				  case C_Type.E_kind_type.Int_type: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Str.Obj);}
+				  case 1 /*INT*/: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Str.Obj);}
 				  break;
-				  case C_Type.E_kind_type.Real_type: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_RealStr.Obj);}
+				  case 2 /*REAL*/: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_RealStr.Obj);}
 				  break;
-				case C_Type.E_kind_type.Str_type:  
-				case C_Type.E_kind_type.Enum_type:  
-				case C_Type.E_kind_type.Function_type:
-				case C_Type.E_kind_type.Object_type:  
+				case 3 /*STR*/:  
+				case 4 /*ENUM*/:  
+				case 5 /*CLASS*/:
+				case 6 /*STRUCTURE*/:  
 					  ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[148 + First_localize_item_C_Expr]+" "+C_Type.Names_E_kind_type[((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind]);
 				  break;
 				}
 				break;
 			case 5: //When With_object := Int_operator
 				byte Kind_int;
-				// Int converts from string, real or enum. Bool, int, function and object arguments
+				// Int converts from string, real or enum. Bool, int, class and structure arguments
 				// are reported as errors.
 				Kind_int=((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind;
 				switch(Kind_int) {
-				  case C_Type.E_kind_type.Str_type: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_StrInt.Obj);}
+				  case 3 /*STR*/: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_StrInt.Obj);}
 				  break;
-				  case C_Type.E_kind_type.Real_type: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_RealInt.Obj);}
+				  case 2 /*REAL*/: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_RealInt.Obj);}
 				  break;
-				  case C_Type.E_kind_type.Enum_type: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_EnumInt.Obj);}
+				  case 4 /*ENUM*/: {AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_EnumInt.Obj);}
 				  break;
-				case C_Type.E_kind_type.Bool_type:  
-				case C_Type.E_kind_type.Int_type:  
-				case C_Type.E_kind_type.Function_type:
-				case C_Type.E_kind_type.Object_type:  
+				case 0 /*BOOL*/:  
+				case 1 /*INT*/:  
+				case 5 /*CLASS*/:
+				case 6 /*STRUCTURE*/:  
 					  ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[149 + First_localize_item_C_Expr]);
 				  break;
 				}
@@ -168,7 +168,7 @@ namespace AL4_project
 			case 6: //When With_object := Byte_operator
 				// A non-integer argument is reported, but R is still set to the Byte function, so
 				// a result comes back even after the error.
-				if (((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.Int_type) {} else ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[150 + First_localize_item_C_Expr]);
+				if (((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind==1 /*INT*/) {} else ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[150 + First_localize_item_C_Expr]);
 				  AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Byte.Obj);
 				break;
 			case 7: //When With_object := {Shl_operator,Shr_operator,Rol_operator,Ror_operator}
@@ -244,12 +244,12 @@ namespace AL4_project
 				 }
 				break;
 			case 9: //When With_object :=Clone_operator
-				// Clone and Dismiss apply only to object-typed arguments. For any other kind, R
+				// Clone and Dismiss apply only to structure-typed (kind 6) arguments. For any other kind, R
 				// silently stays the none object.
-				if (((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.Object_type) { AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Clone.Obj);}
+				if (((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind==6 /*STRUCTURE*/) { AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Clone.Obj);}
 				break;
 			case 10: //When With_object := Dismiss_operator
-				if (((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.Object_type) { AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Dismiss.Obj);}
+				if (((C_Type)((C_Expr)X_V.Obj).Do.M_Type_expr().Obj).F_Kind==6 /*STRUCTURE*/) { AL4.AL4_object.Object_assign_hard(ref R,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Dismiss.Obj);}
 				break;
 		  }
 		  // Hard-assigning into result takes a reference of its own, so the finally block can
@@ -297,7 +297,7 @@ namespace AL4_project
 		  // Ty keeps its own hard reference taken by the assign above, so it can be read
 		  // afterwards; the finally block drops that reference again.
 		  Ty.Ref_dec_hard();
-		  Goes_as_c_str = ((C_Type)Ty.Obj).F_Kind==C_Type.E_kind_type.Str_type;
+		  Goes_as_c_str = ((C_Type)Ty.Obj).F_Kind==3 /*STR*/;
 		   Goes_as_c_str = Goes_as_c_str && ((C_Expr)X_V.Obj).Do.M_Is_constant_expr();
 		   Goes_as_c_str = Goes_as_c_str && !((C_Expr)X_V.Obj).Do.M_Is_array();
 		  if (Goes_as_c_str) {} else ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[154 + First_localize_item_C_Expr]+" "+C_Type.Names_E_kind_type[((C_Type)Ty.Obj).F_Kind]);
@@ -308,7 +308,7 @@ namespace AL4_project
 		//- Register that X_Name is a localized item so that the reverse search of his name is possible
 		  ((C_Type)comp_current_class.Obj.write).F_Localize_n.Add(X_Name);
 		  ((C_Type)comp_current_class.Obj.write).F_Localize_s.Add(X_V);
-		  ((C_Type)comp_current_class.Obj.write).F_Localize_line.Add(((C_Parser)X_Parse.Obj).F_Line);
+		  ((C_Type)comp_current_class.Obj.write).F_Localize_line.Add((int)((C_Parser)X_Parse.Obj).F_Line);
 		  ((C_Expr)X_V.Obj.write).F_Localize_n=X_Name;
 		  ((C_Expr)X_V.Obj.write).F_Localize_i=((C_Type)comp_current_class.Obj).F_Localize_n.Count - 1;
 		} catch (System.OutOfMemoryException Oom_error) { 
@@ -340,15 +340,15 @@ namespace AL4_project
 		  if (((C_Expr)A.Obj).F_Operation==2) { ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[159 + First_localize_item_C_Expr]);}
 		//- Create the term V[*].Len-1
 		  AL4.AL4_object.Object_assign_hard(ref Len,New().Owned_by(((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun).Obj);
-		  ((C_Expr)Len.Obj.write).F_Operation=C_Expr.E_operations.Var_f_op;
+		  ((C_Expr)Len.Obj.write).F_Operation=4 /*SYSTEM_FUN*/;
 		  // Count is the default, and it is replaced by Len when A is not an array.
 		  AL4.AL4_object.Object_assign_weak(ref ((C_Expr)Len.Obj.write).F_Fun_,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Count.Obj);
 		  ((C_Expr)Len.Obj.write).F_Items_.Add(A);
 		//- For a[*] (index to all the elements) use len(a)
 		  if (((C_Expr)A.Obj).Do.M_Is_array()) {} else { AL4.AL4_object.Object_assign_weak(ref ((C_Expr)Len.Obj.write).F_Fun_,((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Len.Obj); }
 		  AL4.AL4_object.Object_assign_hard(ref result,New().Obj);
-		  ((C_Expr)result.Obj.write).F_Operation=C_Expr.E_operations.Binary_op;
-		  ((C_Expr)result.Obj.write).F_Sign=C_Expr.E_binary_operations.Subtract_op;
+		  ((C_Expr)result.Obj.write).F_Operation=1 /*BINARY*/;
+		  ((C_Expr)result.Obj.write).F_Sign=2 /*MINUS*/;
 		  // Arg1 and Arg2 are weak links. Arg2 is owned by result, while Len's ownership stays
 		  // with the current function, so releasing the local Len reference does not free it.
 		  AL4.AL4_object.Object_assign_weak(ref ((C_Expr)result.Obj.write).F_Arg1_,Len.Obj);
@@ -360,7 +360,7 @@ namespace AL4_project
 		  // Arg2 refers to the compiler's F_N1_c variable, which gives Len - 1 as shown in the
 		  // header.
 		  AL4.AL4_object.Object_assign_weak(ref ((C_Expr)result.Obj.write).F_Arg2_,New().Owned_by(result).Obj);
-		  ((C_Expr)((C_Expr)result.Obj).F_Arg2_.Obj.write).F_Operation=C_Expr.E_operations.Var_op;
+		  ((C_Expr)((C_Expr)result.Obj).F_Arg2_.Obj.write).F_Operation=5 /*VAR*/;
 		  AL4.AL4_object.Object_assign_hard(ref ((C_Expr)((C_Expr)result.Obj).F_Arg2_.Obj.write).F_Var_arg,((C_Compiler)M_comp(X_Parse).Obj).F_N1_c.Obj);
 		 // The finally block releases only A and Len. The returned result keeps its reference.
 		 return result;

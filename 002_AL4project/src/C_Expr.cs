@@ -130,11 +130,11 @@ public partial class C_Expr : AL4_object  {  // Expression
       ((C_Parser) X_Parse.Obj.write).F_Pos = Save_pos_1;} 
       }
       #endregion
-      #region if (X_K == E_operand_kinds.K_integer and Result.Do.M_Type_expr.F_Kind == E_type_kind.Real) then       // not an expression for <integer> variable, but for <real> one
-      // An integer expected where a real was found is returned without an error. An inline integer
+      #region if (X_K == 2 and Result.Do.M_Type_expr.F_Kind == 1) then       // an <integer> expression for a <real> variable
+      // A real expected where an integer was found is returned without an error. An integer
       // constant is turned into a real constant in place, so no run-time conversion is needed.
-      if (((int) X_K) == ((int) C_Type.E_operand_kinds.K_integer) && ((int)((C_Type) ((C_Expr) Result.Obj).Do.M_Type_expr().Obj).F_Kind) == ((int) C_Type.E_type_kind.Real)) {
-      if (((C_Expr) Result.Obj).F_Operation == C_Expr.E_operation.Fun_inline) {
+      if (((int) X_K) == 2 /*REAL*/ && ((int)((C_Type) ((C_Expr) Result.Obj).Do.M_Type_expr().Obj).F_Kind) == 1 /*INT*/) {
+      if (((C_Expr) Result.Obj).F_Operation == 11 /*CONST*/) {
          ((C_Var) ((C_Expr) Result.Obj).F_Var_arg.Obj.write).F_Real_c = ((C_Var) ((C_Expr) Result.Obj).F_Var_arg.Obj).F_Int_c;         // use real constant with no conversion from integer constant
          Object_assign_weak(ref ((C_Var) ((C_Expr) Result.Obj).F_Var_arg.Obj.write).F_Type_, ((C_Compiler) ((C_Parser) X_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_REAL.Obj);  // change type to real
       }
@@ -238,8 +238,8 @@ public partial class C_Expr : AL4_object  {  // Expression
                Object_assign_hard(ref F_not_0, ((C_Fun) Fun_not_0.Obj).F_Overloaded_.get_obj(i_overloaded_0).Obj);
                if ((AL4_system.global_activity_counter -= 1) < 0) AL4_system.check_long_operation();
                if (((int)((C_Type) ((C_Var) ((C_Fun) F_not_0.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj).F_Kind) != ((int)((C_Type) ((C_Expr) Var_arg_not_0.Obj).Do.M_Type_expr().Obj).F_Kind)) continue;
-               if (((int)((C_Type) ((C_Expr) Var_arg_not_0.Obj).Do.M_Type_expr().Obj).F_Kind) == ((int) C_Type.E_type_kind.Class) && !((C_Type) ((C_Expr) Var_arg_not_0.Obj).Do.M_Type_expr().Obj).Do.M_Is_descend(((C_Var) ((C_Fun) F_not_0.Obj).F_Param.get_obj(0).Obj).F_Type_, M_comp(X_Parse))) continue;
-               if (((int)((C_Type) ((C_Expr) Var_arg_not_0.Obj).Do.M_Type_expr().Obj).F_Kind) == ((int) C_Type.E_type_kind.Sample) && (object) ((C_Expr) Var_arg_not_0.Obj).Do.M_Type_expr().Obj != (object) ((C_Var) ((C_Fun) F_not_0.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj) continue;
+               if (((int)((C_Type) ((C_Expr) Var_arg_not_0.Obj).Do.M_Type_expr().Obj).F_Kind) == 5 /*CLASS*/ && !((C_Type) ((C_Expr) Var_arg_not_0.Obj).Do.M_Type_expr().Obj).Do.M_Is_descend(((C_Var) ((C_Fun) F_not_0.Obj).F_Param.get_obj(0).Obj).F_Type_, M_comp(X_Parse))) continue;
+               if (((int)((C_Type) ((C_Expr) Var_arg_not_0.Obj).Do.M_Type_expr().Obj).F_Kind) == 6 /*STRUCTURE*/ && (object) ((C_Expr) Var_arg_not_0.Obj).Do.M_Type_expr().Obj != (object) ((C_Var) ((C_Fun) F_not_0.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj) continue;
                Object_assign_hard(ref Fun_not_0, F_not_0.Obj);
                break;}
             // If Fun_not_0 still has overloads here, no overload matched, because each candidate
@@ -249,9 +249,9 @@ public partial class C_Expr : AL4_object  {  // Expression
             Object_assign_weak(ref ((C_E_op) E_op_not_0.Obj.write).F_This_pass_, Params_not_0.get_obj(0).Obj);
             ((C_E_op) E_op_not_0.Obj.write).F_Is_not = ((C_Fun) Cur_fun_1.Obj).F_Count_not > n_not_save_0;
             Operations_1.Add(E_op_not_0);
-            // A negated operator must have a void result. The error is reported at the position
+            // A negated operator must have a boolean result. The error is reported at the position
             // after the "!", then the parser position is put back.
-            if (((C_E_op) Operations_1.get_obj(Operations_1.Count - 1).Obj).F_Is_not && ((int)((C_Type) ((C_Var) ((C_Fun) Fun_not_0.Obj).F_Result.Obj).F_Type_.Obj).F_Kind) != ((int) C_Type.E_type_kind.Void)) {long Save_pos_3 = ((C_Parser) X_Parse.Obj).F_Pos;
+            if (((C_E_op) Operations_1.get_obj(Operations_1.Count - 1).Obj).F_Is_not && ((int)((C_Type) ((C_Var) ((C_Fun) Fun_not_0.Obj).F_Result.Obj).F_Type_.Obj).F_Kind) != 0 /*BOOL*/) {long Save_pos_3 = ((C_Parser) X_Parse.Obj).F_Pos;
                try{((C_Parser) X_Parse.Obj.write).F_Pos = pos_n_not_0;((C_Parser) X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[First_localize_item_C_Expr + 10]);
                } finally {((C_Parser) X_Parse.Obj.write).F_Pos = Save_pos_3;} }}
             finally {((C_Fun) Cur_fun_1.Obj.write).F_Count_not = n_not_save_0;}
@@ -262,12 +262,12 @@ public partial class C_Expr : AL4_object  {  // Expression
          Object_assign_hard(ref Op_not_0, C_E_op.New().Obj);
          ((C_E_op) Op_not_0.Obj.write).F_Sign = ((C_Parser) X_Parse.Obj).Do.M_Binary_op();
          Operations_1.Add(Op_not_0);
-         // Division, modulo and power mark the current class through M_Detect, and And/Or set a
+         // Bitwise and, or and xor mark the current class as BITWISE through M_Detect, and && / || set a
          // compiler-wide flag. Both are side effects of parsing, so they happen even if the
          // expression later fails.
-         if (AL4_system.ArrayContains(new byte[]{ E_bin.Div, E_bin.Mod, E_bin.Pow }, ((C_E_op) Operations_1.get_obj(Operations_1.Count - 1).Obj).F_Sign)) {
-            ((C_Type) ((C_Compiler) M_comp(X_Parse).Obj).F_Current_class.Obj).Do.M_Detect(C_Type.E_detect.Fm_div);
-         } else if (AL4_system.ArrayContains(new byte[]{ E_bin.And, E_bin.Or }, ((C_E_op) Operations_1.get_obj(Operations_1.Count - 1).Obj).F_Sign)) {
+         if (AL4_system.ArrayContains(new byte[]{ 6 /*AND_B*/, 7 /*OR_B*/, 8 /*XOR_B*/ }, ((C_E_op) Operations_1.get_obj(Operations_1.Count - 1).Obj).F_Sign)) {
+            ((C_Type) ((C_Compiler) M_comp(X_Parse).Obj).F_Current_class.Obj).Do.M_Detect(3 /*BITWISE*/);
+         } else if (AL4_system.ArrayContains(new byte[]{ 9 /*AND*/, 10 /*OR*/ }, ((C_E_op) Operations_1.get_obj(Operations_1.Count - 1).Obj).F_Sign)) {
             ((C_Compiler) (M_comp(X_Parse).Obj).write).F_And_or_operations_present = true;
          }
       }
@@ -275,7 +275,7 @@ public partial class C_Expr : AL4_object  {  // Expression
          return Result;
       }
       Object_assign_hard(ref Result, Operands_0.get_obj(0).Obj);
-      if (((C_Expr) Result.Obj).F_Operation == C_Expr.E_operation.Type_op) {
+      if (((C_Expr) Result.Obj).F_Operation == 1 /*BINARY*/) {
          Object_assign_weak(ref ((C_Expr) Result.Obj.write).F_Type_obj_, ((C_Expr) Result.Obj).Do.M_calculate_type(M_comp(X_Parse)).Obj); ((C_Expr) Result.Obj).F_Type_obj_.Ref_dec_weak();
       }
       } finally {((C_Parser) X_Parse.Obj.write).F_Ending_incl = Was_ending_incl_0;}}
@@ -333,19 +333,19 @@ public partial class C_Expr : AL4_object  {  // Expression
          }
       }
       #endregion
-      // In output compiling and tests, operands of Inline operations get M_apply_S unless they are
-      // Infinitesimal. Operation k sits between operands k and k+1, and set_obj plus Ref_dec_hard
+      // In output compiling and tests, operands of sign 21 get M_apply_S unless they are strings
+      // (kind 3). Operation k sits between operands k and k+1, and set_obj plus Ref_dec_hard
       // hands the new reference to the array.
       if (((C_Fun) Cur_fun_0.Obj).F_Compiling_output || ((C_Fun) Cur_fun_0.Obj).F_Is_test) {
          long FromLng2 = 0; long ToLng2 = X_operations.Count - 1; ToLng2 += 1;
          for (long k_for0 = FromLng2; k_for0 < ToLng2; k_for0++) {             // for each operation
             if ((AL4_system.global_activity_counter -= 1) < 0) AL4_system.check_long_operation();
             k_0 = k_for0;
-            if (((C_E_op) X_operations.get_obj((int)k_for0).Obj).F_Sign == E_bin.Inline && ((int)((C_Type) ((C_Expr) X_operands.get_obj((int)k_0).Obj).Do.M_Type_expr().Obj).F_Kind) != ((int) C_Type.E_type_kind.Infinitesimal)) {
+            if (((C_E_op) X_operations.get_obj((int)k_for0).Obj).F_Sign == 21 && ((int)((C_Type) ((C_Expr) X_operands.get_obj((int)k_0).Obj).Do.M_Type_expr().Obj).F_Kind) != 3 /*STR*/) {
                X_operands.set_obj((int)k_0, C_Expr.M_apply_S(X_operands.get_obj((int)k_0), X_Parse) );
                X_operands.get_obj((int)k_0).Ref_dec_hard();
             }
-            if (((C_E_op) X_operations.get_obj((int)k_for0).Obj).F_Sign == E_bin.Inline && ((int)((C_Type) ((C_Expr) X_operands.get_obj((int)(k_0 + 1)).Obj).Do.M_Type_expr().Obj).F_Kind) != ((int) C_Type.E_type_kind.Infinitesimal)) {
+            if (((C_E_op) X_operations.get_obj((int)k_for0).Obj).F_Sign == 21 && ((int)((C_Type) ((C_Expr) X_operands.get_obj((int)(k_0 + 1)).Obj).Do.M_Type_expr().Obj).F_Kind) != 3 /*STR*/) {
                X_operands.set_obj((int)(k_0 + 1), C_Expr.M_apply_S(X_operands.get_obj((int)(k_0 + 1)), X_Parse) );
                X_operands.get_obj((int)(k_0 + 1)).Ref_dec_hard();
             }
@@ -359,70 +359,69 @@ public partial class C_Expr : AL4_object  {  // Expression
          if ((AL4_system.global_activity_counter -= 1) < 0) AL4_system.check_long_operation();
          k_0 = k_for1;
          // A custom operator takes its function's priority. Zero means unset and becomes 100, the
-         // same as Or.
+         // same as ||.
          if (!AL4_system.Is_none(((C_E_op) X_operations.get_obj((int)k_0).Obj).F_Fun_)) {
             ((C_E_op) (X_operations.get_obj((int)k_0).Obj).write).F_Priority = ((C_Fun) ((C_E_op) X_operations.get_obj((int)k_0).Obj).F_Fun_.Obj).F_Priority;
             if (((C_E_op) X_operations.get_obj((int)k_0).Obj).F_Priority == 0) ((C_E_op) (X_operations.get_obj((int)k_0).Obj).write).F_Priority = 100;
             continue;
          }
-         // Higher numbers bind tighter. For example, a + b * c... is not built here, but a + b < c
-         // gives priorities 400 and 300, so the addition is applied first. Shifts share 400 with
-         // Add and Sub.
+         // Higher numbers bind tighter. For example, a + b < c gives priorities 800 and 300, so the
+         // addition is applied first. LIKE and UNLIKE share 400 with IN and NOT_IN.
          Sign_0 = ((C_E_op) X_operations.get_obj((int)k_0).Obj).F_Sign; switch(Sign_0) {
-         case E_bin.Or: {
+         case 10 /*OR*/: {
             Next_priority_1 = 100;
             break;
          }
-         case E_bin.And: {
+         case 9 /*AND*/: {
             Next_priority_1 = 200;
             break;
          }
-         case E_bin.Eq:
-         case E_bin.Neq:
-         case E_bin.Less:
-         case E_bin.Greater:
-         case E_bin.Less_eq:
-         case E_bin.Greater_eq: {
+         case 11 /*EQUAL*/:
+         case 12 /*LESS*/:
+         case 13 /*GREATER*/:
+         case 14 /*NOT_EQ*/:
+         case 15 /*LESS_OR_EQ*/:
+         case 16 /*GREATER_OR_EQ*/: {
             Next_priority_1 = 300;
             break;
          }
-         case E_bin.Shl:
-         case E_bin.Shr: {
+         case 19 /*LIKE*/:
+         case 20 /*UNLIKE*/: {
             Next_priority_1 = 400;
             break;
          }
-         case E_bin.Add:
-         case E_bin.Sub: {
+         case 17 /*IN*/:
+         case 18 /*NOT_IN*/: {
             Next_priority_1 = 400;
             break;
          }
-         case E_bin.Inline: {
+         case 21: {
             Next_priority_1 = 500;
             break;
          }
-         case E_bin.Mod: {
+         case 7 /*OR_B*/: {
             Next_priority_1 = 600;
             break;
          }
-         case E_bin.Div:
-         case E_bin.Pow: {
+         case 6 /*AND_B*/:
+         case 8 /*XOR_B*/: {
             Next_priority_1 = 700;
             break;
          }
-         case E_bin.Inc:
-         case E_bin.Dec: {
+         case 1 /*PLUS*/:
+         case 2 /*MINUS*/: {
             Next_priority_1 = 800;
             break;
          }
-         case E_bin.Minus_unary:
-         case E_bin.Plus_unary:
-         case E_bin.Not_boolean: {
+         case 3 /*MULT*/:
+         case 4 /*DIV*/:
+         case 5 /*REST*/: {
             Next_priority_1 = 900;
             break;
          }
-         // Unknown keeps the priority of the previous operation, because Next_priority_1 is not
+         // UNDEFINED keeps the priority of the previous operation, because Next_priority_1 is not
          // reset between iterations; the first operation gets 0.
-         case E_bin.Unknown: {break;}
+         case 0 /*UNDEFINED*/: {break;}
          }/*end select*/
          ((C_E_op) (X_operations.get_obj((int)k_0).Obj).write).F_Priority = Next_priority_1;
       }

@@ -770,5 +770,128 @@ finally{ // Deletes of local variables
   case1.Ref_dec_hard();
 }
 }
+
+/// <summary>
+/// Checks the indexing of the assignment that was just compiled into X_st, in the same way as an
+/// actual parameter is checked against its formal parameter: when X_st is an assignment (work 0)
+/// into a variable or a field (operations 5 and 7), its source is checked against the index types
+/// of the destination variable. Any other statement, and an assignment without a destination or a
+/// source, is left alone.
+/// </summary>
+virtual public void  M_check_assignment_indexing(AL4.Ref_obj X_st) {
+  AL4.Ref_obj V_assign = C_Assign.NoneObj_C_Assign.hard_link;
+  try {
+    if (((C_Statement)X_st.Obj).F_Work != 0) return;
+    AL4.AL4_object.Object_assign_hard(ref V_assign, AL4.AL4_system.As_obj(X_st, C_Assign.NoneObj_C_Assign.hard_link).Obj);
+    if (AL4.AL4_system.Is_none(V_assign) || AL4.AL4_system.Is_none(((C_Assign)V_assign.Obj).F_Dest) || AL4.AL4_system.Is_none(((C_Assign)V_assign.Obj).F_Source)) return;
+    if (!AL4.AL4_system.ArrayContains(new byte[] { 5, 7 }, ((C_Expr)((C_Assign)V_assign.Obj).F_Dest.Obj).F_Operation)) return;
+    ((C_Expr)((C_Assign)V_assign.Obj).F_Dest.Obj).Do.M_check_assign_indexing(((C_Fun)THIS.hard_link.Obj).F_Parse, ((C_Expr)((C_Assign)V_assign.Obj).F_Dest.Obj).F_Var_arg, ((C_Assign)V_assign.Obj).F_Source);
+  }
+  finally {
+    V_assign.Ref_dec_hard();
+  }
+}
+/// <summary>
+/// Checks the destination X_left of an assignment before it is compiled. An element of a constant
+/// (an index operation 6 whose array, through any further indexing, is a constant or a variable
+/// marked constant) can not be assigned; a whole constant (operation 11) is reported by
+/// M_Compile_assign itself.
+/// </summary>
+virtual public void  M_check_destination_var(AL4.Ref_obj X_left) {
+  AL4.Ref_obj V_base = C_Expr.NoneObj_C_Expr.hard_link;
+  try {
+    if (((C_Expr)X_left.Obj).F_Operation != 6) return;
+    AL4.AL4_object.Object_assign_hard(ref V_base, X_left.Obj);
+    // The walk is bounded so that a cyclic expression can not hang the compiler.
+    for (long V_i = 0; V_i < 1000 && ((C_Expr)V_base.Obj).F_Operation == 6; V_i++) {
+      AL4.AL4_object.Object_assign_hard(ref V_base, ((C_Expr)V_base.Obj).F_Arg1_.Obj);
+    }
+    if (((C_Expr)V_base.Obj).F_Operation == 11 || ((C_Expr)V_base.Obj).F_Operation == 5 && ((C_Var)((C_Expr)V_base.Obj).F_Var_arg.Obj).F_Is_const)
+    {
+      THIS.Do.M_err(AL4.AL4_system.Localize_str[278 + C_Fun.First_localize_item_C_Fun] + ": " + ((C_Var)((C_Expr)V_base.Obj).F_Var_arg.Obj).Do.M_Whole_name());
+    }
+  }
+  finally {
+    V_base.Ref_dec_hard();
+  }
+}
+/// <summary>
+/// Returns the identifier that ends just before the parser position on the current line, spaces
+/// and tabs between them skipped, or "" when none stands there. For the line "abc  = 1" with the
+/// position at "=" it gives "abc".
+/// </summary>
+virtual public string  M_last_ident() {
+  string V_line = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str((int)((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line);
+  long V_end = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos - 1L;
+  if (V_end >= V_line.Length) V_end = V_line.Length - 1;
+  while (V_end >= 0 && (V_line[(int)V_end] == ' ' || V_line[(int)V_end] == '\t')) V_end--;
+  long V_start = V_end;
+  while (V_start >= 0 && (char.IsLetterOrDigit(V_line[(int)V_start]) || V_line[(int)V_start] == '_')) V_start--;
+  return AL4.AL4_system.Substring(V_line, (int)(V_start + 1), (int)V_end);
+}
+/// <summary>
+/// Builds the call of the ancestor method for a BASE statement, as M_compile_simple does: the call
+/// gets the compiler's THIS expression as its receiver (none for a static function), operation 3,
+/// and is kept in F_All_expr. A function without an ancestor gets an error and the result is the
+/// none expression.
+/// </summary>
+virtual public AL4.Ref_obj  M_call_base_method() {
+  AL4.Ref_obj Result = C_Expr.NoneObj_C_Expr.hard_link;
+  AL4.Ref_obj compiler = C_Compiler.NoneObj_C_Compiler.hard_link;
+  try {
+    if (AL4.AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Ancestor_))
+    {
+      ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[255 + C_Fun.First_localize_item_C_Fun] + " " + THIS.Do.M_Whole_name());
+      return Result;
+    }
+    AL4.AL4_object.Object_assign_hard(ref compiler, C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
+    compiler.Ref_dec_hard();
+    ((C_Fun)THIS.hard_link.Obj.write).F_Calls_base = true;
+    if (!((C_Fun)((C_Fun)THIS.hard_link.Obj).F_Ancestor_.Obj).F_Modifiers.get_bool(3))
+    {
+      ((C_Fun)THIS.hard_link.Obj.write).F_This_used = true;
+      AL4.AL4_object.Object_assign_hard(ref Result, C_Expr.M_Operation_call_fun(((C_Fun)THIS.hard_link.Obj).F_Ancestor_, ((C_Compiler)compiler.Obj).F_THIS_expr, ((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
+    }
+    else
+    {
+      AL4.AL4_object.Object_assign_hard(ref Result, C_Expr.M_Operation_call_fun(((C_Fun)THIS.hard_link.Obj).F_Ancestor_, C_Expr.NoneObj_C_Expr.hard_link, ((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
+    }
+    // The count that the call returned is dropped; F_All_expr keeps the expression alive and the
+    // caller gets the count taken by the assign above.
+    Result.Ref_dec_hard();
+    ((C_Fun)THIS.hard_link.Obj).F_All_expr.Add(Result);
+    ((C_Expr)Result.Obj.write).F_Operation = 3;
+    return Result;
+  }
+  catch(System.OutOfMemoryException y){AL4.AL4_system.Any_exception(y); if(AL4.AL4_system.Recursion_counter > 1) throw; return C_Expr.NoneObj_C_Expr.hard_link;}
+}
+/// <summary>
+/// Details added in verbose mode to the error about an unknown identifier X_Id: where it was
+/// searched (the class and the function being compiled) and, when a local variable has the same
+/// name in another letter case, that variable.
+/// </summary>
+virtual public string  M_error_details_unknown(string X_Id) {
+  string Result = "";
+  AL4.Ref_obj V_var = C_Var.NoneObj_C_Var.hard_link;
+  try {
+    Result = " (" + AL4.AL4_system.Localize_str[279 + C_Fun.First_localize_item_C_Fun] + " " + ((C_Type)THIS.Do.M_Class().Obj).Do.M_Whole_name() + "." + THIS.Do.M_Whole_name();
+    for (int i = ((C_Fun)THIS.hard_link.Obj).F_Local_var.Count, j = 0; j < i; j++) {
+      AL4.AL4_object.Object_assign_hard(ref V_var, ((C_Fun)THIS.hard_link.Obj).F_Local_var.get_obj(j).Obj);
+      if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
+        AL4.AL4_system.check_long_operation();
+      ((C_Var)V_var.Obj).Do.M_Provide_names_lowered();
+      if (((C_Var)V_var.Obj).F_Names_low.IndexOf(C_String_functions.M_Lower(X_Id)) >= 0)
+      {
+        Result = Result + "; " + AL4.AL4_system.Localize_str[280 + C_Fun.First_localize_item_C_Fun] + ": " + ((C_Var)V_var.Obj).Do.M_Whole_name();
+        break;
+      }
+    }
+    Result = Result + ")";
+    return Result;
+  }
+  finally {
+    V_var.Ref_dec_hard();
+  }
+}
 }
 }

@@ -5,7 +5,7 @@ namespace AL4_project
 public partial class C_Generator: AL4.AL4_object
 {
 public string F_spaces= "";
-public static int First_localize_item_C_Generator;
+public static int First_localize_item_C_Generator = 994;
 public static C_Generator NoneObj_C_Generator;
 public static C_Generator DummyObj_C_Generator;
 public static string[] Names_E_what_return;
@@ -375,5 +375,115 @@ public bool F_RTTI_decl;
 public AL4.Ref_obj F_RTTI_Class;
 public string F_RTTI_field_prefix= "";
 public static AL4.FixAStr DATA;
+static C_Generator()
+{
+	// DATA holds the templates that the generator copies: the Pascal unit AL4 (AL4.pas), the
+	// Delphi project options (.cfg) and the Delphi project file options (.dof), each between its
+	// marker lines.
+	/* initialize static data */ {
+		string[] v = new string[100];
+		v[0] = "";
+		v[1] = "--AL4.pas--(";
+		v[2] = "unit AL4;";
+		v[3] = "interface";
+		v[4] = "implementation";
+		v[5] = "end.";
+		v[6] = "--AL4.pas--)";
+		v[7] = "--cfg--(";
+		v[8] = "-$A8";
+		v[9] = "-$B-";
+		v[10] = "-$C+";
+		v[11] = "-$D+";
+		v[12] = "-$E-";
+		v[13] = "-$F-";
+		v[14] = "-$G+";
+		v[15] = "-$H+";
+		v[16] = "-$I+";
+		v[17] = "-$J+";
+		v[18] = "-$K-";
+		v[19] = "-$L+";
+		v[20] = "-$M-";
+		v[21] = "-$N+";
+		v[22] = "-$O+";
+		v[23] = "-$P+";
+		v[24] = "-$Q-";
+		v[25] = "-$R-";
+		v[26] = "-$S-";
+		v[27] = "-$T-";
+		v[28] = "-$U-";
+		v[29] = "-$V+";
+		v[30] = "-$W-";
+		v[31] = "-$X+";
+		v[32] = "-$YD";
+		v[33] = "-$Z1";
+		v[34] = "-cg";
+		v[35] = "-H+";
+		v[36] = "-W+";
+		v[37] = "-M";
+		v[38] = "-$M16384,1048576";
+		v[39] = "-K$00400000";
+		v[40] = "-E\".\"";
+		v[41] = "-N\".\"";
+		v[42] = "#KOL:-U\"%KOLPATH%\"";
+		v[43] = "#KOL:-DKOL_MCK;KOL;KOL_EXCEPTIONS;PAS_VERSION";
+		v[44] = "#VCL:-DVCL";
+		v[45] = "--cfg--)";
+		v[46] = "--dof--(";
+		v[47] = "[FileVersion]";
+		v[48] = "Version=7.0";
+		v[49] = "[Compiler]";
+		v[50] = "A=8";
+		v[51] = "B=0";
+		v[52] = "C=1";
+		v[53] = "D=1";
+		v[54] = "E=0";
+		v[55] = "F=0";
+		v[56] = "G=1";
+		v[57] = "H=1";
+		v[58] = "I=1";
+		v[59] = "J=1";
+		v[60] = "K=0";
+		v[61] = "L=1";
+		v[62] = "M=0";
+		v[63] = "N=1";
+		v[64] = "O=1";
+		v[65] = "P=1";
+		v[66] = "Q=0";
+		v[67] = "R=0";
+		v[68] = "S=0";
+		v[69] = "T=0";
+		v[70] = "U=0";
+		v[71] = "V=1";
+		v[72] = "W=0";
+		v[73] = "X=1";
+		v[74] = "Y=1";
+		v[75] = "Z=1";
+		v[76] = "ShowHints=1";
+		v[77] = "ShowWarnings=1";
+		v[78] = "UnitAliases=WinTypes=Windows;WinProcs=Windows;DbiTypes=BDE;DbiProcs=BDE;";
+		v[79] = "[Linker]";
+		v[80] = "MapFile=0";
+		v[81] = "OutputObjs=0";
+		v[82] = "ConsoleApp=1";
+		v[83] = "DebugInfo=0";
+		v[84] = "RemoteSymbols=0";
+		v[85] = "MinStackSize=16384";
+		v[86] = "MaxStackSize=1048576";
+		v[87] = "ImageBase=4194304";
+		v[88] = "ExeDescription=";
+		v[89] = "[Directories]";
+		v[90] = "OutputDir=";
+		v[91] = "UnitOutputDir=";
+		v[92] = "PackageDLLOutputDir=";
+		v[93] = "PackageDCPOutputDir=";
+		v[94] = "#KOL:SearchPath=";
+		v[95] = "Packages=";
+		v[96] = "#KOL:Conditionals=KOL_MCK;KOL;KOL_EXCEPTIONS;PAS_VERSION";
+		v[97] = "DebugSourceDirs=";
+		v[98] = "UsePackages=0";
+		v[99] = "--dof--)";
+		DATA = new AL4.FixAStr(v);
+	}
+}
 }
 }

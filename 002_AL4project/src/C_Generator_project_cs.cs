@@ -597,7 +597,7 @@ namespace AL4_project {
 							// The shell script must be executable before it is run.
 							C_System_functions.M_Execute_program( "/bin/chmod", "0777 " + '\"' + Comp + '\"', 0 );
 						}
-						str = C_System_functions.M_Execute_program( Comp, "", ChDir_Ok );
+						str = C_System_functions.M_Execute_program( Comp, "", (int)ChDir_Ok );
 						if ( ChDir_Ok_set == true ) {
 							// The pause line is added only after the run, so the saved script
 							// waits for a key when run by hand but not during the run above.
@@ -662,7 +662,7 @@ namespace AL4_project {
 						if ( ( (C_Compiler)X_C.Obj ).F_Verbose ) {
 							AL4_system.Write( AL4_system.Localize_str[48 + First_localize_item_C_Generator] + ":" + '\r' + '\n' + program_ + " " + Destination + '\r' + '\n' );
 						}
-						str = C_System_functions.M_Execute_program( program_, Destination, ChDir_Ok );
+						str = C_System_functions.M_Execute_program( program_, Destination, (int)ChDir_Ok );
 						// The compiler output is split on LF only, so each line may keep a
 						// trailing CR.
 						C_String_functions.M_Split( Lines, str, '\n'.ToString() );
@@ -725,7 +725,7 @@ namespace AL4_project {
 				compmessages.Ref_dec_hard();
 				// The program's output is split on CRLF, shown, and saved to _running_output.txt
 				// in the output folder.
-				str = C_System_functions.M_Execute_program( exe_path, program_, recurs );
+				str = C_System_functions.M_Execute_program( exe_path, program_, (int)recurs );
 				C_String_functions.M_Split( Lines, str, "\r\n" );
 				( (C_Generator)G.Obj ).Do.M_out_messages_to_console( Lines );
 				C_Text_file.M_Text_save( C_String_functions.M_Trailing_slash( ( (C_Compiler)X_C.Obj ).F_Destination ) + "_running_output.txt", Lines );

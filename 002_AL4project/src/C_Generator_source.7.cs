@@ -12,7 +12,7 @@ namespace AL4_project
         /// </summary>
         public static void M_wait_exists(string X_Path, long X_Millisecond)
         {
-            {long I = 0;long Binder = Safe_div_int(X_Millisecond + 9, 10) + 1; I = 1; for (; I < Binder; I++){
+            {long I = 0;long Binder = Safe_div_int((int)(X_Millisecond + 9), 10) + 1; I = 1; for (; I < Binder; I++){
                     if (global_activity_counter-- < 0) check_long_operation();
               if ( C_File_path.M_Exists(X_Path))
             {
@@ -377,14 +377,14 @@ namespace AL4_project
         {
             long Result = 0;
             Result = X_C + 999;
-            Result -= Safe_rest(Result, 1000);
+            Result -= Safe_rest((int)Result, 1000);
             return Result;
         }
 
         public static string M_sp(long X_Count)
         {
             string Result = "";
-            Result = C_Text_parser.M_Sp(X_Count);
+            Result = C_Text_parser.M_Sp((int)X_Count);
             return Result;
         }
 

@@ -220,8 +220,6 @@ public class Noneclass_C_Generator  : Methods_C_Generator {
   }
   public override void M_add_localize_data ( AL4.ArrayStr X_o) {
   }
-  public override void M_check_fields_all_libraries () {
-  }
   public override void M_implementation_of_trap ( AL4.Ref_obj X_F, bool X_Read) {
   }
   public override void M_method_implementation ( AL4.Ref_obj X_M, string X_Inh) {

@@ -456,7 +456,7 @@ public class C_Type : AL4_object {
        Result=true;
        return Result;
       }
-      i_p_2=AL4.AL4_system.Safe_div_int(i_p_2,2);
+      i_p_2=i_p_2/2;
      }
      return Result;
     }

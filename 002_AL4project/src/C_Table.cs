@@ -259,8 +259,8 @@ public class C_Table:AL4.AL4_object {
       long j_var11b; 
       try {
          AL4_object.Object_assign_hard(ref Result,C_Expr.New().Obj);
-         ((C_Expr)Result.Obj.write).F_Operation=(C_Expr.E_operation)1;
-         ((C_Expr)Result.Obj.write).F_Sign=(C_Type.E_arrange)21;
+         ((C_Expr)Result.Obj.write).F_Operation=(byte)1;
+         ((C_Expr)Result.Obj.write).F_Sign=(byte)21;
    
          AL4_object.Object_assign_hard(ref tst,((C_Compiler)C_Table.M_comp_of(X_Parse).Obj).F_Current_class.Obj);
          AL4_object.Object_assign_hard(ref fun,((C_Compiler)C_Table.M_comp_of(X_Parse).Obj).F_Current_fun.Obj);
@@ -290,7 +290,7 @@ public class C_Table:AL4.AL4_object {
                      ((C_Parser)X_Parse.Obj).Do.M_Fin();
                   }
                   AL4_object.Object_assign_hard(ref exx,C_Expr.New().Obj);
-                  ((C_Expr)exx.Obj.write).F_Operation=(C_Expr.E_operation)11;
+                  ((C_Expr)exx.Obj.write).F_Operation=(byte)11;
                   ((C_Expr)exx.Obj.write).F_Is_const=true;
                   AL4_object.Object_assign_hard(ref ((C_Expr)exx.Obj.write).F_Var_arg,C_Var.New().Obj);
                   ((C_Var)((C_Expr)exx.Obj).F_Var_arg.Obj.write).F_Line=0;
@@ -428,8 +428,8 @@ public class C_Table:AL4.AL4_object {
          comm_arg.Ref_dec_hard();
    
          AL4_object.Object_assign_hard(ref Result,C_Expr.New().Owned_by(fun).Obj);
-         ((C_Expr)Result.Obj.write).F_Operation=(C_Expr.E_operation)1;
-         ((C_Expr)Result.Obj.write).F_Sign=(C_Type.E_arrange)21;
+         ((C_Expr)Result.Obj.write).F_Operation=(byte)1;
+         ((C_Expr)Result.Obj.write).F_Sign=(byte)21;
          ((C_Expr)Result.Obj.write).F_Items_.Add(comm_arg);
          //cr2lf:BEGIN CASE push("key");
          int Casevar2=-1; //-1=OTHERCASE
@@ -491,7 +491,7 @@ public class C_Table:AL4.AL4_object {
       Ref_obj ex=C_Expr.NoneObj_C_Expr.hard_link;
       try {
          Result=C_Expr.Names_E_operation[(int)((C_Expr)X_X.Obj).F_Operation];
-         if (((C_Expr)X_X.Obj).F_Operation==(C_Expr.E_operation)11) {
+         if (((C_Expr)X_X.Obj).F_Operation==(byte)11) {
             Result=Result+", ";
             //cr2lf:BEGIN CASE push("%Casevar3");
             Ref_obj Casevar3=((C_Expr)X_X.Obj).F_Var_arg; //with block variable
@@ -516,7 +516,7 @@ public class C_Table:AL4.AL4_object {
             }//case
             return Result;
          }//with Casevar3
-         if (((C_Expr)X_X.Obj).F_Operation==(C_Expr.E_operation)1&&((C_Expr)X_X.Obj).F_Sign==(C_Type.E_arrange)21) {
+         if (((C_Expr)X_X.Obj).F_Operation==(byte)1&&((C_Expr)X_X.Obj).F_Sign==(byte)21) {
             Result=Result+", 'CONCAT', ";
             long g2b=((C_Expr)X_X.Obj).F_Items_.Count; 
             for (int j_var11=0; j_var11<g2b; j_var11++) {
@@ -764,7 +764,7 @@ public class C_Table:AL4.AL4_object {
                AL4_object.Object_assign_hard(ref fld,fields.get_obj(j_var16c).Obj);
                if ((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0) { AL4_system.check_long_operation(); }
                AL4_object.Object_assign_hard(ref conv,C_Expr.New().Owned_by(fun).Obj);
-               ((C_Expr)conv.Obj.write).F_Operation=(C_Expr.E_operation)7;
+               ((C_Expr)conv.Obj.write).F_Operation=(byte)7;
                AL4_object.Object_assign_weak(ref ((C_Expr)conv.Obj.write).F_Arg1_,from_bulk.Obj);
                AL4_object.Object_assign_hard(ref ((C_Expr)conv.Obj.write).F_Var_arg,fld.Obj);
                //* GENERATED sql string for v and add them to the sql call parameter list
@@ -847,7 +847,7 @@ public class C_Table:AL4.AL4_object {
                   waited_bracket=false;
                   if (((C_Parser)X_Parse.Obj).Do.M_Symbol("SQL")) {
                      ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-                     AL4_object.Object_assign_hard(ref sqlarg,C_Expr.M_Recognize_typed(X_Parse,(C_Type.E_kind_type)3).Obj);
+                     AL4_object.Object_assign_hard(ref sqlarg,C_Expr.M_Recognize_typed(X_Parse,(byte)3).Obj);
                      ((C_Fun)fun.Obj).F_All_expr.Add(sqlarg);
                      sqlarg.Ref_dec_hard();
                      C_Table.M_arrays_are_not_allowed(sqlarg,X_Parse);
@@ -941,12 +941,12 @@ public class C_Table:AL4.AL4_object {
    
          if (!AL4_system.Is_none(comm_arg)) {
             AL4_object.Object_assign_hard(ref exp2,C_Expr.New().Obj);
-            ((C_Expr)exp2.Obj.write).F_Operation=(C_Expr.E_operation)1;
-            ((C_Expr)exp2.Obj.write).F_Sign=(C_Type.E_arrange)21;
+            ((C_Expr)exp2.Obj.write).F_Operation=(byte)1;
+            ((C_Expr)exp2.Obj.write).F_Sign=(byte)21;
             AL4_object.Object_assign_weak(ref ((C_Expr)exp2.Obj.write).F_Type_obj_,((C_Compiler)((C_Parser)X_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
             ((C_Fun)fun.Obj).F_All_expr.Add(exp2);
             AL4_object.Object_assign_hard(ref exp1,C_Expr.New().Obj);
-            ((C_Expr)exp1.Obj.write).F_Operation=(C_Expr.E_operation)2;
+            ((C_Expr)exp1.Obj.write).F_Operation=(byte)2;
             AL4_object.Object_assign_weak(ref ((C_Expr)exp1.Obj.write).F_Fun_,((C_Type)translator_type.Obj).Do.M_Find_fun("Remove_comma_1",true).Obj);
             ((C_Expr)exp1.Obj).F_Fun_.Ref_dec_weak();
             ((C_Expr)exp1.Obj.write).F_Items_.Add(exp2);
@@ -972,7 +972,7 @@ public class C_Table:AL4.AL4_object {
                      ((C_Var)((C_Expr)exxc.Obj).F_Var_arg.Obj.write).F_Str_c=","+((C_Var)((C_Expr)exxc.Obj).F_Var_arg.Obj).F_Str_c;
                   }
                   AL4_object.Object_assign_hard(ref exp3,C_Expr.New().Obj);
-                  ((C_Expr)exp3.Obj.write).F_Operation=(C_Expr.E_operation)2;
+                  ((C_Expr)exp3.Obj.write).F_Operation=(byte)2;
                   AL4_object.Object_assign_weak(ref ((C_Expr)exp3.Obj.write).F_Fun_,((C_Type)translator_type.Obj).Do.M_Find_fun("Skip_field",true).Obj);
                   ((C_Expr)exp3.Obj).F_Fun_.Ref_dec_weak();
                   ((C_Expr)exp3.Obj.write).F_Items_.Add(exxc);
@@ -1019,12 +1019,12 @@ public class C_Table:AL4.AL4_object {
    
          if (!AL4_system.Is_none(comm_arg)) {
             AL4_object.Object_assign_hard(ref exp2,C_Expr.New().Obj);
-            ((C_Expr)exp2.Obj.write).F_Operation=(C_Expr.E_operation)1;
-            ((C_Expr)exp2.Obj.write).F_Sign=(C_Type.E_arrange)21;
+            ((C_Expr)exp2.Obj.write).F_Operation=(byte)1;
+            ((C_Expr)exp2.Obj.write).F_Sign=(byte)21;
             AL4_object.Object_assign_weak(ref ((C_Expr)exp2.Obj.write).F_Type_obj_,((C_Compiler)((C_Parser)X_Parse.Obj).Do.M_Compiler().Obj).F_TYPE_STR.Obj);
             ((C_Fun)fun.Obj).F_All_expr.Add(exp2);
             AL4_object.Object_assign_hard(ref exp1,C_Expr.New().Obj);
-            ((C_Expr)exp1.Obj.write).F_Operation=(C_Expr.E_operation)2;
+            ((C_Expr)exp1.Obj.write).F_Operation=(byte)2;
             AL4_object.Object_assign_weak(ref ((C_Expr)exp1.Obj.write).F_Fun_,((C_Type)translator_type.Obj).Do.M_Find_fun("Remove_comma_1",true).Obj);
             ((C_Expr)exp1.Obj).F_Fun_.Ref_dec_weak();
             ((C_Expr)exp1.Obj.write).F_Items_.Add(exp2);
@@ -1035,7 +1035,7 @@ public class C_Table:AL4.AL4_object {
            //**************************************
          comm_appeared=false;
          AL4_object.Object_assign_hard(ref  exp3,C_Expr.New().Obj);
-         ((C_Expr)exp3.Obj.write).F_Operation=(C_Expr.E_operation)11;
+         ((C_Expr)exp3.Obj.write).F_Operation=(byte)11;
          AL4_object.Object_assign_hard(ref ((C_Expr)exp3.Obj.write).F_Var_arg,C_Var.New().Obj);
          ((C_Var)((C_Expr)exp3.Obj).F_Var_arg.Obj.write).F_Line=0;
          ((C_Var)((C_Expr)exp3.Obj).F_Var_arg.Obj.write).F_Is_const=true;
@@ -1054,15 +1054,15 @@ public class C_Table:AL4.AL4_object {
                   ((C_Fun)fun.Obj).F_All_expr.Add(x);
                   x.Ref_dec_hard();
                   AL4_object.Object_assign_hard(ref conv2,C_Expr.New().Obj);
-                  ((C_Expr)conv2.Obj.write).F_Operation=(C_Expr.E_operation)1;
-                  ((C_Expr)conv2.Obj.write).F_Sign=(C_Type.E_arrange)21;
+                  ((C_Expr)conv2.Obj.write).F_Operation=(byte)1;
+                  ((C_Expr)conv2.Obj.write).F_Sign=(byte)21;
                   ((C_Expr)conv2.Obj.write).F_Items_.Add(argg);
                   ((C_Fun)fun.Obj).F_All_expr.Add(conv2);
                   if (comm_appeared) {
                      ((C_Expr)conv2.Obj).F_Items_.Insert(0,exp3);//first comma
                   }
                   AL4_object.Object_assign_hard(ref com,C_Expr.New().Obj);
-                  ((C_Expr)com.Obj.write).F_Operation=(C_Expr.E_operation)2;
+                  ((C_Expr)com.Obj.write).F_Operation=(byte)2;
                   AL4_object.Object_assign_weak(ref ((C_Expr)com.Obj.write).F_Fun_,((C_Type)translator_type.Obj).Do.M_Find_fun("Skip_field",true).Obj);
                   ((C_Expr)com.Obj).F_Fun_.Ref_dec_weak();
                   ((C_Expr)com.Obj.write).F_Items_.Add(conv2);
@@ -1299,7 +1299,7 @@ public class C_Table:AL4.AL4_object {
                AL4_object.Object_assign_hard(ref fld,fields.get_obj(j_var26d).Obj);
                if ((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0) { AL4_system.check_long_operation(); }
                AL4_object.Object_assign_hard(ref arglist,C_Expr.New().Owned_by(fun).Obj);
-               ((C_Expr)arglist.Obj.write).F_Operation=(C_Expr.E_operation)7;
+               ((C_Expr)arglist.Obj.write).F_Operation=(byte)7;
                AL4_object.Object_assign_weak(ref ((C_Expr)arglist.Obj.write).F_Arg1_,from_bulk.Obj);
                AL4_object.Object_assign_hard(ref ((C_Expr)arglist.Obj.write).F_Var_arg,fld.Obj);
                AL4_object.Object_assign_hard(ref conv2,C_Table.M_value_to_sql_string(((C_Var)fld.Obj).F_Type_,arglist,translator_type,X_Parse,true).Obj);
@@ -1383,7 +1383,7 @@ public class C_Table:AL4.AL4_object {
                waited_bracket=false;
                if (((C_Parser)X_Parse.Obj).Do.M_Symbol("SQL")) {
                   ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-                  AL4_object.Object_assign_hard(ref sqlarg,C_Expr.M_Recognize_typed(X_Parse,(C_Type.E_kind_type)3).Obj);
+                  AL4_object.Object_assign_hard(ref sqlarg,C_Expr.M_Recognize_typed(X_Parse,(byte)3).Obj);
                   ((C_Fun)fun.Obj).F_All_expr.Add(sqlarg);
                   sqlarg.Ref_dec_hard();
                   C_Table.M_arrays_are_not_allowed(sqlarg,X_Parse);
@@ -1489,14 +1489,14 @@ public class C_Table:AL4.AL4_object {
                   ((C_Fun)fun.Obj).F_All_expr.Add(x);
                   x.Ref_dec_hard();
                   AL4_object.Object_assign_hard(ref conv,C_Expr.New().Obj);
-                  ((C_Expr)conv.Obj.write).F_Operation=(C_Expr.E_operation)1;
-                  ((C_Expr)conv.Obj.write).F_Sign=(C_Type.E_arrange)21;
+                  ((C_Expr)conv.Obj.write).F_Operation=(byte)1;
+                  ((C_Expr)conv.Obj.write).F_Sign=(byte)21;
                   ((C_Expr)conv.Obj.write).F_Items_.Add(exp2);
                   ((C_Expr)conv.Obj.write).F_Items_.Add(sql_args.get_obj(j_var28c));
                   ((C_Fun)fun.Obj).F_All_expr.Add(conv);
    
                   AL4_object.Object_assign_hard(ref skip,C_Expr.New().Obj);
-                  ((C_Expr)skip.Obj.write).F_Operation=(C_Expr.E_operation)2;
+                  ((C_Expr)skip.Obj.write).F_Operation=(byte)2;
                   AL4_object.Object_assign_weak(ref ((C_Expr)skip.Obj.write).F_Fun_,((C_Type)translator_type.Obj).Do.M_Find_fun("Skip_field",true).Obj);
                   ((C_Expr)skip.Obj).F_Fun_.Ref_dec_weak();
                   ((C_Expr)skip.Obj.write).F_Items_.Add(conv);
@@ -1690,7 +1690,7 @@ public class C_Table:AL4.AL4_object {
                      ((C_Parser)X_Parse.Obj).Do.M_Fin();
                   }
                   AL4_object.Object_assign_hard(ref arg3,C_Expr.New().Obj);
-                  ((C_Expr)arg3.Obj.write).F_Operation=(C_Expr.E_operation)11;
+                  ((C_Expr)arg3.Obj.write).F_Operation=(byte)11;
                   AL4_object.Object_assign_hard(ref ((C_Expr)arg3.Obj.write).F_Var_arg,C_Var.New().Obj);
                   ((C_Var)((C_Expr)arg3.Obj).F_Var_arg.Obj.write).F_Is_const=true;
                   ((C_Var)((C_Expr)arg3.Obj).F_Var_arg.Obj.write).F_Str_c=comm;
@@ -1785,7 +1785,7 @@ public class C_Table:AL4.AL4_object {
                }
                if (((C_Parser)X_Parse.Obj).Do.M_Symbol("SQL")) {
                   ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-                  AL4_object.Object_assign_hard(ref arg,C_Expr.M_Recognize_typed(X_Parse,(C_Type.E_kind_type)3).Obj);
+                  AL4_object.Object_assign_hard(ref arg,C_Expr.M_Recognize_typed(X_Parse,(byte)3).Obj);
                   ((C_Fun)fun.Obj).F_All_expr.Add(arg);
                   arg.Ref_dec_hard();
                   C_Table.M_arrays_are_not_allowed(arg,X_Parse);
@@ -2039,7 +2039,7 @@ public class C_Table:AL4.AL4_object {
          //*
          if (((C_Parser)X_Parse.Obj).Do.M_Symbol("TOP")) {
             ((C_Var)((C_Expr)((C_Expr)X_St.Obj).F_Items_.get_obj(0).Obj).F_Var_arg.Obj.write).F_Str_c=((C_Var)((C_Expr)((C_Expr)X_St.Obj).F_Items_.get_obj(0).Obj).F_Var_arg.Obj).F_Str_c+" TOP ";
-            AL4_object.Object_assign_hard(ref arg,C_Expr.M_Recognize_typed(X_Parse,(C_Type.E_kind_type)1).Obj);
+            AL4_object.Object_assign_hard(ref arg,C_Expr.M_Recognize_typed(X_Parse,(byte)1).Obj);
             ((C_Fun)fun.Obj).F_All_expr.Add(arg);
             arg.Ref_dec_hard();
             C_Table.M_arrays_are_not_allowed(arg,X_Parse);
@@ -2240,7 +2240,7 @@ public class C_Table:AL4.AL4_object {
                      ((C_Parser)X_Parse.Obj).Do.M_Fin();
                   }
                   AL4_object.Object_assign_hard(ref arg2,C_Expr.New().Obj);
-                  ((C_Expr)arg2.Obj.write).F_Operation=(C_Expr.E_operation)11;
+                  ((C_Expr)arg2.Obj.write).F_Operation=(byte)11;
                   AL4_object.Object_assign_hard(ref ((C_Expr)arg2.Obj.write).F_Var_arg,C_Var.New().Obj);
                   ((C_Var)((C_Expr)arg2.Obj).F_Var_arg.Obj.write).F_Is_const=true;
                   ((C_Var)((C_Expr)arg2.Obj).F_Var_arg.Obj.write).F_Str_c=comm;
@@ -2335,7 +2335,7 @@ public class C_Table:AL4.AL4_object {
                }
                if (((C_Parser)X_Parse.Obj).Do.M_Symbol("SQL")) {
                   ((C_Parser)X_Parse.Obj).Do.M_Wait("(");
-                  AL4_object.Object_assign_hard(ref arg,C_Expr.M_Recognize_typed(X_Parse,(C_Type.E_kind_type)3).Obj);
+                  AL4_object.Object_assign_hard(ref arg,C_Expr.M_Recognize_typed(X_Parse,(byte)3).Obj);
                   ((C_Fun)fun.Obj).F_All_expr.Add(arg);
                   arg.Ref_dec_hard();
                   C_Table.M_arrays_are_not_allowed(arg,X_Parse);
@@ -2712,7 +2712,7 @@ public class C_Table:AL4.AL4_object {
          }
          
          AL4_object.Object_assign_hard(ref Result,C_Expr.New().Owned_by(X_Value).Obj);
-         ((C_Expr)Result.Obj.write).F_Operation=(C_Expr.E_operation)2;
+         ((C_Expr)Result.Obj.write).F_Operation=(byte)2;
          ((C_Expr)Result.Obj.write).F_Items_.Add(X_Value);
    
          //cr2lf:BEGIN CASE push(" (type as{kind_type}) (type");
@@ -2919,30 +2919,30 @@ public class C_Table:AL4.AL4_object {
 
       try {
 
-      if (((C_Expr)X_E.Obj).F_Operation == (C_Expr.E_operation)11  ||
+      if (((C_Expr)X_E.Obj).F_Operation == (byte)11  ||
             ((C_Type)((C_Var)(((C_Expr)X_E.Obj).F_Var_arg).Obj).F_Type_.Obj).F_Kind == 3) {
         Result = ((C_Var)(((C_Expr)X_E.Obj).F_Var_arg).Obj).F_Str_c;
         return Result;
-      } else if (((C_Expr)X_E.Obj).F_Operation == (C_Expr.E_operation)1 &&
-            ((C_Expr)X_E.Obj).F_Sign == (C_Type.E_arrange)21 &&
+      } else if (((C_Expr)X_E.Obj).F_Operation == (byte)1 &&
+            ((C_Expr)X_E.Obj).F_Sign == (byte)21 &&
             ((C_Expr)X_E.Obj).F_Items_.Count != 0 ) {
         int cnt = ((C_Expr)X_E.Obj).F_Items_.Count;
         for (j=0; j<cnt ; j++) {
           AL4_object.Object_assign_hard(ref oo,((C_Expr)X_E.Obj).F_Items_.get_obj(j).Obj) ;
           if ((AL4_system.global_activity_counter=AL4_system.global_activity_counter-1)<0) { AL4_system.check_long_operation(); }
-          if (((C_Expr)oo.Obj).F_Operation == (C_Expr.E_operation)1 &&
-                  ((C_Expr)oo.Obj).F_Sign == (C_Type.E_arrange)21) {
+          if (((C_Expr)oo.Obj).F_Operation == (byte)1 &&
+                  ((C_Expr)oo.Obj).F_Sign == (byte)21) {
 
             Result = Result + M_SQL_concat(oo);
 
-          } else if (((C_Expr)oo.Obj).F_Operation == (C_Expr.E_operation)11 &&
+          } else if (((C_Expr)oo.Obj).F_Operation == (byte)11 &&
                   ((C_Type)((C_Var)(((C_Expr)oo.Obj).F_Var_arg).Obj).F_Type_.Obj).F_Kind == 3) {
             
             Result = Result + ((C_Var)(((C_Expr)oo.Obj).F_Var_arg).Obj).F_Str_c;
 
           } else {
 
-            if (((C_Expr)oo.Obj).F_Operation ==  (C_Expr.E_operation)2) {
+            if (((C_Expr)oo.Obj).F_Operation ==  (byte)2) {
               if (((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Bool_sql") >=0  ||
                   ((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Bool_sql0") >=0 ) {
                 Result = Result + C_Table.M_bool_sql(((C_Expr)oo.Obj).F_Items_.get_obj(0));
@@ -2950,7 +2950,7 @@ public class C_Table:AL4.AL4_object {
               }
             }
 
-            if (((C_Expr)oo.Obj).F_Operation ==  (C_Expr.E_operation)2) {
+            if (((C_Expr)oo.Obj).F_Operation ==  (byte)2) {
               if (((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Int_sql") >=0  ||
                   ((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Int_sql0") >=0 ) {
                 Result = Result + C_Table.M_int_sql(((C_Expr)oo.Obj).F_Items_.get_obj(0));
@@ -2958,7 +2958,7 @@ public class C_Table:AL4.AL4_object {
               }
             }
 
-            if (((C_Expr)oo.Obj).F_Operation ==  (C_Expr.E_operation)2) {
+            if (((C_Expr)oo.Obj).F_Operation ==  (byte)2) {
               if (((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Real_sql") >=0  ||
                   ((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Real_sql0") >=0 ) {
                 Result = Result + C_Table.M_real_sql(((C_Expr)oo.Obj).F_Items_.get_obj(0));
@@ -2966,7 +2966,7 @@ public class C_Table:AL4.AL4_object {
               }
             }
 
-            if (((C_Expr)oo.Obj).F_Operation ==  (C_Expr.E_operation)2) {
+            if (((C_Expr)oo.Obj).F_Operation ==  (byte)2) {
               if (((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Str_sql") >=0  ||
                   ((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Str_sql0") >=0 ) {
                 Result = Result + C_Table.M_str_sql(((C_Expr)oo.Obj).F_Items_.get_obj(0));
@@ -2974,7 +2974,7 @@ public class C_Table:AL4.AL4_object {
               }
             }
 
-            if (((C_Expr)oo.Obj).F_Operation ==  (C_Expr.E_operation)2) {
+            if (((C_Expr)oo.Obj).F_Operation ==  (byte)2) {
               if (((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Date_sql") >=0  ||
                   ((C_Fun)((C_Expr)oo.Obj).F_Fun_.Obj).F_Names.IndexOf("Date_sql") >=0 ) {
                 Result = Result + C_Table.M_date_sql(((C_Expr)oo.Obj).F_Items_.get_obj(0));
@@ -3022,7 +3022,7 @@ public class C_Table:AL4.AL4_object {
    //Original: class function TAL4C_Table.M_bool_sql$(v: hard_obj): string;
    public static string M_bool_sql (Ref_obj X_V) {
       string Result="";
-      if (((C_Expr)X_V.Obj).F_Operation==(C_Expr.E_operation)11) {
+      if (((C_Expr)X_V.Obj).F_Operation==(byte)11) {
          if (((C_Type)((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==0||((C_Type)((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==4&&"{bool}".Equals(((C_Type)((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Names.get_str(0))) {
             Result=C_String_functions.M_if_else(((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Int_c!=0,"TRUE","FALSE");
          }
@@ -3040,7 +3040,7 @@ public class C_Table:AL4.AL4_object {
    //Original: class function TAL4C_Table.M_int_sql$(v: hard_obj): string;
    public static string M_int_sql (Ref_obj X_V) {
       string Result="";
-      if (((C_Expr)X_V.Obj).F_Operation==(C_Expr.E_operation)11&&((C_Type)((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==1) {
+      if (((C_Expr)X_V.Obj).F_Operation==(byte)11&&((C_Type)((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==1) {
          Result=AL4_system.Str(((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Int_c);
       }
       else {
@@ -3061,7 +3061,7 @@ public class C_Table:AL4.AL4_object {
    //Original: class function TAL4C_Table.M_str_sql$(v: hard_obj): string;
    public static string M_str_sql (Ref_obj X_V) {
       string Result="";
-      if (((C_Expr)X_V.Obj).F_Operation==(C_Expr.E_operation)11&&((C_Type)((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==3) {
+      if (((C_Expr)X_V.Obj).F_Operation==(byte)11&&((C_Type)((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==3) {
               Result="'"+((C_Var)((C_Expr)X_V.Obj).F_Var_arg.Obj).F_Str_c+"'";
       }
       else {
@@ -3074,7 +3074,7 @@ public class C_Table:AL4.AL4_object {
    //Original: class function TAL4C_Table.M_date_sql$(v: hard_obj): string;
    public static string M_date_sql (Ref_obj X_V) {
       string Result="";
-      if (((C_Expr)X_V.Obj).F_Operation==(C_Expr.E_operation)2&&((C_Fun)((C_Expr)X_V.Obj).F_Fun_.Obj).F_Names.IndexOf("Date")>=0&&((C_Expr)X_V.Obj).F_Items_.Count==3) {
+      if (((C_Expr)X_V.Obj).F_Operation==(byte)2&&((C_Fun)((C_Expr)X_V.Obj).F_Fun_.Obj).F_Names.IndexOf("Date")>=0&&((C_Expr)X_V.Obj).F_Items_.Count==3) {
          Result="'"+AL4_system.Str(((C_Var)((C_Expr)((C_Expr)X_V.Obj).F_Items_.get_obj(0).Obj).F_Var_arg.Obj).F_Int_c)+"/"+AL4_system.Str(((C_Var)((C_Expr)((C_Expr)X_V.Obj).F_Items_.get_obj(1).Obj).F_Var_arg.Obj).F_Int_c)+"/"+AL4_system.Str(((C_Var)((C_Expr)((C_Expr)X_V.Obj).F_Items_.get_obj(2).Obj).F_Var_arg.Obj).F_Int_c)+"'";
       }
       else if (((C_Expr)X_V.Obj).F_Items_.Count>0) {

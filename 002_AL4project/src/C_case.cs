@@ -26,7 +26,7 @@ if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 // Only constants are added, so the list can be shorter than F_Values and its positions need not
 // match.
 if (((C_Var)u_Val.Obj).F_Is_const) 
-{ ((C_Case)THIS.hard_link.Obj.write).F_Int_values.Add(((C_Var)u_Val.Obj).F_Int_c);
+{ ((C_Case)THIS.hard_link.Obj.write).F_Int_values.Add((int)((C_Var)u_Val.Obj).F_Int_c);
 }
 }
 } catch(System.OutOfMemoryException e) {

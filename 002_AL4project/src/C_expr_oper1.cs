@@ -4,7 +4,6 @@ namespace AL4_project
     using System;
     using System.Linq;
     using System.Linq.Expressions;
-    using static AL4_project.Util;
     using static AL4.AL4_system;
 
     public partial class C_Expr

@@ -51,7 +51,7 @@ namespace AL4_project
         /// Reads at most two numbers before the 'm' into param1 and param2, filling only a slot
         /// that is still negative, and returns the index of the 'm' or S.Length if there is none.
         /// </summary>
-        private static int scan_to_m(string S, int i, ref int param1, ref int param2) {
+        public static int scan_to_m(string S, int i, ref int param1, ref int param2) {
             bool colon = false;
             for (int ii = i; ii < S.Length; ii++) {
                 if ( S[ii]=='m')

@@ -3,7 +3,6 @@ using AL4;
 
 namespace AL4_project {
 public partial class Methods_C_Generator : AL4.Methods_AL4_object {
-  public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }
   // virtual
   public virtual void M_generate_enum(Ref_obj X_E) {
     // Released in the finally block whatever way the loop ends.

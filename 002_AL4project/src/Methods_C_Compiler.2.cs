@@ -46,7 +46,7 @@ namespace AL4_project
 				AL4_object.Object_assign_hard(ref ((C_Compiler) THIS.hard_link.Obj.write).F_Time_start0, C_Date_time.M_Now().Obj);
 				((C_Compiler) THIS.hard_link.Obj).F_Time_start0.Ref_dec_hard();
 				((C_Compiler) THIS.hard_link.Obj.write).F_stop_html_log = false;
-				C_System_functions.M_Set_maximum_recursion(1024L);
+				C_System_functions.M_Set_maximum_recursion(1024);
 				// Clears the whole list; the range end covers any possible count.
 				paths.Delete_range(0, 2147483647L);
 				dir = C_System_functions.M_Start_dir();

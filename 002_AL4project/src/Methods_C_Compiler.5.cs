@@ -2,11 +2,11 @@ namespace AL4_project
 {
   using System;
   using AL4;
+  using static AL4.AL4_object;
 
 
   public partial class Methods_C_Compiler: Methods_AL4_object
   {
-    public  C_Compiler THIS { get {return (C_Compiler)hard_link.Obj;}}
     /// <summary>
     /// Gives every function in all classes a global number, starting at 1, in class order and then
     /// method order. Functions whose final name is "-" are skipped and keep their old F_Global_n,
@@ -144,7 +144,7 @@ namespace AL4_project
                     if (AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
                     // Odd positions are values and are only read as X_I + 1 together with the
                     // index line before them.
-                    if (AL4_system.Safe_rest(X_I, 2) != 1)
+                    if (AL4_system.Safe_rest((int)X_I, 2) != 1)
                     {
                       X_I2 = C_Compiler.M_string_to_int(X_Loaded.get_str((int)(X_I)));
                       { long ForEnd_1253 = X_I2;
@@ -355,7 +355,7 @@ namespace AL4_project
         X_N = "[E]" + X_Text;
       else if ("W".Equals(X_Flag))
         X_N = "[W]" + X_Text;
-      C_Log_html.M_Log_colored2(((C_Compiler)(THIS.hard_link.Obj)).F_color_log, ((C_Compiler)(THIS.hard_link.Obj)).F_back_color_log, X_N);
+      C_Log_html.M_Log_colored2((int)((C_Compiler)(THIS.hard_link.Obj)).F_color_log, (int)((C_Compiler)(THIS.hard_link.Obj)).F_back_color_log, X_N);
     }
 
 

@@ -50,7 +50,7 @@ namespace AL4_project
                         if (AL4.AL4_system.global_activity_counter < 0) {
                             AL4.AL4_system.check_long_operation();
                         }
-                        VAR_command_line = VAR_command_line + AL4_project.C_System_functions.M_Parameter(VAR_i_C_Methods_C_Compiler_37796) + " ";
+                        VAR_command_line = VAR_command_line + AL4_project.C_System_functions.M_Parameter((int)VAR_i_C_Methods_C_Compiler_37796) + " ";
                     }
                 }
                 if ("".Equals(AL4_project.C_String_functions.M_Trim(VAR_command_line))) {
@@ -490,8 +490,8 @@ namespace AL4_project
                                 ((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Wait(",");
                                 ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_Classes_to_restrict_anc.Add(VAR_description_begin);
                                 VAR_n_descriptions = ((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Number();
-                                ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_N_max_desc.Add(VAR_n_descriptions);
-                                ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_N_desc.Add(0L);
+                                ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_N_max_desc.Add((int)VAR_n_descriptions);
+                                ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_N_desc.Add(0);
                                 ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_All_desc.Add("");
                                 break;
                             // An unknown option name is reported as an error.

@@ -4,7 +4,6 @@ namespace AL4_project
 
   public partial class Methods_C_Compiler : Methods_AL4_object
   {
-    public C_Compiler THIS { get { return (C_Compiler)hard_link.Obj; } }
     public virtual void M_add_path_with_subdirs(string X_path)
     {
       // The shared recursion counter limits folder depth; it is raised before the try so the
@@ -126,7 +125,7 @@ namespace AL4_project
     }
     public virtual void M_Set_N_desc(long X_I, long X_V)
     {
-      ((C_Compiler)THIS.hard_link.Obj.write).F_N_desc.set_int((int)X_I, X_V);
+      ((C_Compiler)THIS.hard_link.Obj.write).F_N_desc.set_int((int)X_I, (int)X_V);
     }
     /// <summary>
     /// Reduces X_Lines in place to the body of the section named by F_section, preceded by the body

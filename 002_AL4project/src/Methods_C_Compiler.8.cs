@@ -5,7 +5,6 @@ namespace AL4_project
 {
     public partial class Methods_C_Compiler : AL4.Methods_AL4_object
     {
-        public C_Compiler THIS { get { return (C_Compiler)hard_link.Obj; } }
 
         /// <summary>
         /// This works in three passes over all classes. Every flag is cleared first, then each

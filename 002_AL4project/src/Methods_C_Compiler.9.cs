@@ -33,11 +33,11 @@ public partial class Methods_C_Compiler : AL4.Methods_AL4_object
                     {
                         AL4.AL4_system.check_long_operation();
                     }
-                    if (((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_Kind==C_Type.eClassLocal&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Var)L_V.Obj).F_Type_)<0))
+                    if (((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_Kind==5&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Var)L_V.Obj).F_Type_)<0))
                     {
                         ((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Var)L_V.Obj).F_Type_);
                     }
-                    else if (((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_Kind==C_Type.eClassImported&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_In_class_)<0))
+                    else if (((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_Kind==6&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_In_class_)<0))
                     {
                         ((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_In_class_);
                     }
@@ -49,20 +49,20 @@ public partial class Methods_C_Compiler : AL4.Methods_AL4_object
                     {
                         AL4.AL4_system.check_long_operation();
                     }
-                    if (((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_Kind==C_Type.eClassLocal&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Var)L_V.Obj).F_Type_)<0))
+                    if (((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_Kind==5&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Var)L_V.Obj).F_Type_)<0))
                     {
                         ((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Var)L_V.Obj).F_Type_);
                     }
-                    else if (((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_Kind==C_Type.eClassImported&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_In_class_)<0))
+                    else if (((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_Kind==6&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_In_class_)<0))
                     {
                         ((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)((C_Var)L_V.Obj).F_Type_.Obj).F_In_class_);
                     }
                 }
-                if (((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind==C_Type.eClassLocal&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_)<0))
+                if (((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind==5&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_)<0))
                 {
                     ((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_);
                 }
-                else if (((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind==C_Type.eClassImported&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_)<0))
+                else if (((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind==6&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_)<0))
                 {
                     ((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_);
                 }
@@ -218,7 +218,7 @@ public partial class Methods_C_Compiler : AL4.Methods_AL4_object
                             {
                                 AL4.AL4_system.check_long_operation();
                             }
-                            if (AL4.AL4_system.ArrayContains(new byte[]{C_Type.eClassLocal,C_Type.eClass,C_Type.eClassImported}, ((C_Type)((C_Var)L_Fv.Obj).F_Type_.Obj).F_Kind))
+                            if (AL4.AL4_system.ArrayContains(new byte[]{5,4,6}, ((C_Type)((C_Var)L_Fv.Obj).F_Type_.Obj).F_Kind))
                             {
                                 THIS.Do.M_collect_class_type_used(((C_Var)L_Fv.Obj).F_Type_);
                             }
@@ -346,7 +346,7 @@ public partial class Methods_C_Compiler : AL4.Methods_AL4_object
                 ((C_Compiler)THIS.hard_link.Obj.write).F_indent_c = ((C_Compiler)THIS.hard_link.Obj).F_indent_c + "e  ";
                 // The class is added before its members are walked, so cycles through fields or
                 // dependencies end at the IndexOf check instead of recursing forever.
-                if (((C_Type)X_T.Obj).F_Kind==C_Type.eClassLocal&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(X_T)<0))
+                if (((C_Type)X_T.Obj).F_Kind==5&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(X_T)<0))
                 {
                     ((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(X_T);
                     String OLD_indent_c_ = ((C_Compiler)THIS.hard_link.Obj).F_indent_c;
@@ -380,9 +380,9 @@ public partial class Methods_C_Compiler : AL4.Methods_AL4_object
                             {
                                 AL4.AL4_system.check_long_operation();
                             }
-                            // Fields of kind eClass are not followed here, unlike the pass in
+                            // Fields of kind 4 (ENUM) are not followed here, unlike the pass in
                             // M_finish_collecting_classes_used, which also follows them.
-                            if (AL4.AL4_system.ArrayContains(new byte[]{C_Type.eClassLocal,C_Type.eClassImported}, ((C_Type)((C_Var)L_A.Obj).F_Type_.Obj).F_Kind))
+                            if (AL4.AL4_system.ArrayContains(new byte[]{5,6}, ((C_Type)((C_Var)L_A.Obj).F_Type_.Obj).F_Kind))
                             {
                                 THIS.Do.M_collect_class_type_used(((C_Var)L_A.Obj).F_Type_);
                             }
@@ -461,7 +461,7 @@ public partial class Methods_C_Compiler : AL4.Methods_AL4_object
                             {
                                 break;
                             }
-                            if (((C_Var)L_A.Obj).F_Modifier.get_bool(C_Modifier.Enmprotected))
+                            if (((C_Var)L_A.Obj).F_Modifier.get_bool(2))
                             {
                                 if (!(AL4.AL4_system.Is_none(((C_Var)L_A.Obj).F_Trap_read_)))
                                 {
@@ -481,7 +481,7 @@ public partial class Methods_C_Compiler : AL4.Methods_AL4_object
                 }
                 // An imported type stands for a member of another class; that enclosing class is
                 // what has to be kept.
-                if (((C_Type)X_T.Obj).F_Kind==C_Type.eClassImported&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Type)X_T.Obj).F_In_class_)<0))
+                if (((C_Type)X_T.Obj).F_Kind==6&&(((C_Compiler)THIS.hard_link.Obj).F_Classes_used.IndexOf(((C_Type)X_T.Obj).F_In_class_)<0))
                 {
                     ((C_Compiler)THIS.hard_link.Obj.write).F_Classes_used.Add(((C_Type)X_T.Obj).F_In_class_);
                 }
@@ -605,7 +605,7 @@ public partial class Methods_C_Compiler : AL4.Methods_AL4_object
                     // protected, not an access method, absent from F_Functions_used, and both the
                     // R1 count and the sum R0 to R4 are under their maxima; once a limit is
                     // reached, no further methods are removed.
-                    if ((!(("-").Equals(((C_Fun)L_F.Obj).F_Final_name)))&&((C_Fun)L_F.Obj).F_Modifiers.get_bool(C_Modifier.Enmstatic)&&!(((C_Fun)L_F.Obj).F_Modifiers.get_bool(C_Modifier.Enmprotected))&&(((C_Compiler)THIS.hard_link.Obj).F_Functions_used.IndexOf(L_F)<0)&&!(((C_Fun)L_F.Obj).F_Modifiers.get_bool(C_Modifier.Enmaccess))&&((C_Compiler)THIS.hard_link.Obj).F_Count_R1<THIS.Do.M_Maximum_op("R1")&&((C_Compiler)THIS.hard_link.Obj).F_Count_R0 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R1 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R2 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R3 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R4<THIS.Do.M_Maximum_op("R"))
+                    if ((!(("-").Equals(((C_Fun)L_F.Obj).F_Final_name)))&&((C_Fun)L_F.Obj).F_Modifiers.get_bool(3)&&!(((C_Fun)L_F.Obj).F_Modifiers.get_bool(19))&&(((C_Compiler)THIS.hard_link.Obj).F_Functions_used.IndexOf(L_F)<0)&&!(((C_Fun)L_F.Obj).F_Modifiers.get_bool(17))&&((C_Compiler)THIS.hard_link.Obj).F_Count_R1<THIS.Do.M_Maximum_op("R1")&&((C_Compiler)THIS.hard_link.Obj).F_Count_R0 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R1 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R2 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R3 + ((C_Compiler)THIS.hard_link.Obj).F_Count_R4<THIS.Do.M_Maximum_op("R"))
                     {
                         ((C_Compiler)THIS.hard_link.Obj.write).F_count_removed_static_f = ((C_Compiler)THIS.hard_link.Obj).F_count_removed_static_f + 1;
                         THIS.Do.M_Console_color(11);

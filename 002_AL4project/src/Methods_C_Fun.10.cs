@@ -6,8 +6,6 @@ namespace AL4_project
   using AL4;
   public partial class Methods_C_Fun : Methods_AL4_object
   {
-    public C_Fun THIS { get; }
-
     public virtual string M_symbol_starting_block(AL4.Ref_obj X_St)
     {
       string R = "";

@@ -4,9 +4,6 @@ using AL4_project;
 
 namespace AL4_project {
     public partial class Methods_C_Fun : AL4.Methods_AL4_object {
-        public C_Fun THIS {
-            get {return (C_Fun)hard_link.Obj;}
-        }
         //=======================================================================================
         public virtual bool M_make_empty_last_square_brackets() {
             bool Result = false;

@@ -4,8 +4,6 @@ namespace AL4_project
 {
     public partial class Methods_C_Fun : AL4.Methods_AL4_object
     {
-        public C_Fun THIS { get; }
-
         /// <summary>
         /// Compiles the ELSE branch of a conditional. It creates a new C_Case of kind else, owned
         /// by X_s, and appends it to X_s's block, then compiles the statements that follow into
@@ -23,7 +21,7 @@ namespace AL4_project
                 try
                 {
                     AL4.AL4_object.Object_assign_hard(ref v_case, C_Case.New().Owned_by(X_s).Obj);
-                    ((C_Case)v_case.Obj.write).F_Work = C_Case.e_Kind_work__e_else;
+                    ((C_Case)v_case.Obj.write).F_Work = 9;
                     AL4.AL4_object.Object_assign_weak(ref ((C_Case)v_case.Obj.write).F_Function_, THIS.hard_link.Obj);
                     ((C_Case)v_case.Obj.write).F_Line = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
                     ((C_Case)v_case.Obj.write).F_Pos = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
@@ -169,14 +167,14 @@ namespace AL4_project
                     switch (v_l)
                     {
                         case 0:
-                            ((C_Limit)v_limit.Obj.write).F_By_what = C_Limit.e_What___time;
+                            ((C_Limit)v_limit.Obj.write).F_By_what = 0;
                             break;
                         case 1:
-                            ((C_Limit)v_limit.Obj.write).F_By_what = C_Limit.e_What___executed_functions;
+                            ((C_Limit)v_limit.Obj.write).F_By_what = 1;
                             ((C_Compiler)((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Compiler().Obj.write).F_Has_LIMIT_FUNC = true;
                             break;
                         case 2:
-                            ((C_Limit)v_limit.Obj.write).F_By_what = C_Limit.e_What___iterated_loops;
+                            ((C_Limit)v_limit.Obj.write).F_By_what = 2;
                             ((C_Compiler)((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Compiler().Obj.write).F_Has_LIMIT_LOOPS = true;
                             break;
                         default:
@@ -192,7 +190,7 @@ namespace AL4_project
                     ((C_Limit)v_limit.Obj).F_Condition.Ref_dec_hard();
                     // A limit value must be numeric, either INT or REAL. Any other type is
                     // reported together with its type-kind name, but parsing still continues.
-                    if (!AL4.AL4_system.ArrayContains(new byte[] { C_Type.e_Kind_type____int, C_Type.e_Kind_type____real }, ((C_Type)((C_Expr)((C_Limit)v_limit.Obj).F_Condition.Obj).Do.M_Type_expr().Obj).F_Kind))
+                    if (!AL4.AL4_system.ArrayContains(new byte[] { 1, 2 }, ((C_Type)((C_Expr)((C_Limit)v_limit.Obj).F_Condition.Obj).Do.M_Type_expr().Obj).F_Kind))
                     {
                         ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[177 + C_Fun.First_localize_item_C_Fun] + ": " + C_Type.Names_E_kind_type[((C_Type)((C_Expr)((C_Limit)v_limit.Obj).F_Condition.Obj).Do.M_Type_expr().Obj).F_Kind]);
                     }
@@ -200,7 +198,7 @@ namespace AL4_project
                     ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(")");
                     // Only TIME limits take a unit word after ')'. FUN and LOOPS limits count
                     // whole calls and iterations, so they have none.
-                    if (((C_Limit)v_limit.Obj).F_By_what == C_Limit.e_What___time)
+                    if (((C_Limit)v_limit.Obj).F_By_what == 0)
                     {
                         int v_u = -1;
                         string v_j = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident();
@@ -273,19 +271,19 @@ namespace AL4_project
                         switch (v_u)
                         {
                             case 0:
-                                ((C_Limit)v_limit.Obj.write).F_Units = C_Limit.e_Units___msec;
+                                ((C_Limit)v_limit.Obj.write).F_Units = 0;
                                 break;
                             case 1:
-                                ((C_Limit)v_limit.Obj.write).F_Units = C_Limit.e_Units___sec;
+                                ((C_Limit)v_limit.Obj.write).F_Units = 1;
                                 break;
                             case 2:
-                                ((C_Limit)v_limit.Obj.write).F_Units = C_Limit.e_Units___min;
+                                ((C_Limit)v_limit.Obj.write).F_Units = 2;
                                 break;
                             case 3:
-                                ((C_Limit)v_limit.Obj.write).F_Units = C_Limit.e_Units___hour;
+                                ((C_Limit)v_limit.Obj.write).F_Units = 3;
                                 break;
                             case 4:
-                                ((C_Limit)v_limit.Obj.write).F_Units = C_Limit.e_Units___day;
+                                ((C_Limit)v_limit.Obj.write).F_Units = 4;
                                 break;
                             default:
                                 ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[178 + C_Fun.First_localize_item_C_Fun] + ": " + ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next20());
@@ -576,12 +574,12 @@ namespace AL4_project
                             {
                                 ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[181 + C_Fun.First_localize_item_C_Fun] + " " + AL4.AL4_system.Str(((C_Fun)v_do.Obj).F_Overloaded_.Count));
                             }
-                            else if (v__switch.IndexOf(v_j) >= 0)
+                            else if (v__switch.IndexOf((int)v_j) >= 0)
                             {
                                 ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[182 + C_Fun.First_localize_item_C_Fun] + ": " + AL4.AL4_system.Str((double)v_j));
                             }
 
-                            v__switch.Add(v_j);
+                            v__switch.Add((int)v_j);
                             // The variant numbers are 1-based, but v_overload is 0-based. For
                             // example, when v_overload is 2, only branches listing 3 are compiled.
                             if (v_j == v_overload + 1)
@@ -753,22 +751,22 @@ namespace AL4_project
                     {
                         switch (((C_Type)((C_Var)v_i.Obj).F_Type_.Obj).F_Kind)
                         {
-                            case C_Type.e_Kind_type____bool:
+                            case 0:
                                 // A bool parameter is written as the literal text "{bool}".
                                 result = result + "/{bool}";
                                 break;
-                            case C_Type.e_Kind_type____int:
+                            case 1:
                                 result = result + "/INT";
                                 break;
-                            case C_Type.e_Kind_type____real:
+                            case 2:
                                 result = result + "/REAL";
                                 break;
-                            case C_Type.e_Kind_type____str:
+                            case 3:
                                 result = result + "/STR";
                                 break;
-                            case C_Type.e_Kind_type____typ:
-                            case C_Type.e_Kind_type____ref:
-                            case C_Type.e_Kind_type____enum:
+                            case 5:
+                            case 6:
+                            case 4:
                                 // Class, reference and enum types are written using their first
                                 // name. Type kinds not listed here add nothing to the signature.
                                 result = result + "/" + ((C_Type)((C_Var)v_i.Obj).F_Type_.Obj).F_Names.get_str(0);

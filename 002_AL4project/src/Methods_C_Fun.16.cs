@@ -140,7 +140,7 @@ try{
        {
     // clear reused flag of comment
     AL4_object.Object_assign_hard ( ref L_Current_class, ((C_Compiler) C_Fun.M_comp ( ((C_Fun) THIS.hard_link.Obj).F_Parse ).Obj).F_Current_class.Obj );
- ((C_Type) L_Current_class.Obj).F_Reused_comments.Remove(((C_Statement) L_s.Obj).F_Line);
+ ((C_Type) L_Current_class.Obj).F_Reused_comments.Remove((int)((C_Statement) L_s.Obj).F_Line);
  // A label that was never marked reused is reported at the label's own line, and the revert still
  // goes ahead.
  if ( ((C_Assign) AL4_system.As_obj ( L_s, C_Assign.NoneObj_C_Assign.hard_link ).Obj).F_Reused==false )

@@ -2,8 +2,6 @@ namespace AL4_project
 {
 	public partial class Methods_C_Fun: AL4.Methods_AL4_object
 	{
-		public C_Fun THIS { get; }
-
 		public virtual void M_Handle_modifier()
 		{
 			// The depth check runs before the increment, so a throw here leaves Recursion_counter

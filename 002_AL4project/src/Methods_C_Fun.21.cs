@@ -3,13 +3,6 @@ namespace AL4_project
 using AL4;
 public partial class Methods_C_Fun : Methods_AL4_object
 {
-public C_Fun THIS
-{
-get
-{
-return (C_Fun) hard_link.Obj;
-}
-}
 public virtual void M_assign_structure_but_list(Ref_obj X_Left, ArrayObjHard X_Block)
 {
 	long I1 = 0;

@@ -11,11 +11,6 @@ namespace AL4_project
 		partial class Methods_C_Fun : Methods_AL4_object
 	{
 
-		public new C_Fun THIS
-		{
-			get { return ((C_Fun)(THIS_base)); }
-		}
-
 
 		/// <summary>
 		/// Parses what follows X_E, which is already recognized. Mark is the parser position before

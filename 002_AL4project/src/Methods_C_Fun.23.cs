@@ -1,9 +1,9 @@
 using System;
 using AL4;
+using static AL4.AL4_object;
 
 namespace AL4_project {
  public partial class Methods_C_Fun : Methods_AL4_object {
-  public C_Fun THIS{ get{ return (C_Fun) Me.write; }}
  public virtual void M_extract_new_operations(Ref_obj X_E, ArrayObjHard X_Block, long X_Level){ 
   // Every recursive method here checks the depth before raising the counter. The finally block
   // always lowers it again and releases all hard links held by the locals.
@@ -23,7 +23,7 @@ namespace AL4_project {
       THIS.Do.M_extract_new_operations( ((C_Expr) X_E.Obj).F_Arg2_, X_Block, X_Level+1 ); 
       THIS.Do.M_extract_new_operations( ((C_Expr) X_E.Obj).F_Arg3_, X_Block, X_Level+1 ); 
       THIS.Do.M_extract_new_operations( ((C_Expr) X_E.Obj).F_This_, X_Block, X_Level+1 ); 
-      {long _d = ((C_Expr) X_E.Obj).F_Items_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_tmp, ((C_Expr) X_E.Obj).F_Items_.get_obj(_i).Obj );
+      {long _d = ((C_Expr) X_E.Obj).F_Items_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_tmp, ((C_Expr) X_E.Obj).F_Items_.get_obj((int)_i).Obj );
             if (AL4_system.global_activity_counter-- < 0) AL4_system.check_long_operation();
           THIS.Do.M_extract_new_operations( D_tmp, X_Block, X_Level+1 ); 
           }}
@@ -55,7 +55,7 @@ namespace AL4_project {
           // The assignment is appended to the block before the statement that holds the
           // expression, so the temporary is set before it is read.
           X_Block.Add( D_assign );
-          {long _d = ((C_Expr) X_E.Obj).F_Assignments_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_ass, ((C_Expr) X_E.Obj).F_Assignments_.get_obj(_i).Obj );
+          {long _d = ((C_Expr) X_E.Obj).F_Assignments_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_ass, ((C_Expr) X_E.Obj).F_Assignments_.get_obj((int)_i).Obj );
             if (AL4_system.global_activity_counter-- < 0) AL4_system.check_long_operation();
           ((C_Expr) ((C_Assign) D_assign.Obj).F_Source.Obj.write).F_Assignments_.Add( D_ass ); }}
           ((C_Expr) X_E.Obj).F_Assignments_.Clear();
@@ -90,11 +90,11 @@ namespace AL4_project {
           Object_assign_hard(ref  ((C_Expr) ((C_Assign) D_assign.Obj).F_Dest.Obj.write).F_Var_arg, D_tmp_var.Obj );
           ((C_Statement) D_assign.Obj).Do.CONSTRUCT();
           X_Block.Add( D_assign );
-          {long _d = ((C_Expr) X_E.Obj).F_Items_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_array_el, ((C_Expr) X_E.Obj).F_Items_.get_obj(_i).Obj );
+          {long _d = ((C_Expr) X_E.Obj).F_Items_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_array_el, ((C_Expr) X_E.Obj).F_Items_.get_obj((int)_i).Obj );
             if (AL4_system.global_activity_counter-- < 0) AL4_system.check_long_operation();
           ((C_Expr) ((C_Assign) D_assign.Obj).F_Source.Obj.write).F_Items_.Add( D_array_el ); }}
           ((C_Expr) X_E.Obj).F_Items_.Clear();
-          {long _d = ((C_Expr) X_E.Obj).F_Assignments_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_ass, ((C_Expr) X_E.Obj).F_Assignments_.get_obj(_i).Obj );
+          {long _d = ((C_Expr) X_E.Obj).F_Assignments_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_ass, ((C_Expr) X_E.Obj).F_Assignments_.get_obj((int)_i).Obj );
             if (AL4_system.global_activity_counter-- < 0) AL4_system.check_long_operation();
           ((C_Expr) ((C_Assign) D_assign.Obj).F_Source.Obj.write).F_Assignments_.Add( D_ass ); }}
           ((C_Expr) X_E.Obj).F_Assignments_.Clear();
@@ -126,7 +126,7 @@ namespace AL4_project {
    THIS.Do.M_disallow_new_operations(((C_Expr) X_E.Obj).F_Arg2_); 
    THIS.Do.M_disallow_new_operations(((C_Expr) X_E.Obj).F_Arg3_); 
    THIS.Do.M_disallow_new_operations(((C_Expr) X_E.Obj).F_This_); 
-   {long _d = ((C_Expr) X_E.Obj).F_Items_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_tmp, ((C_Expr) X_E.Obj).F_Items_.get_obj(_i).Obj );
+   {long _d = ((C_Expr) X_E.Obj).F_Items_.Count; for(long _i = 0; _i < _d; _i ++){ Object_assign_hard(ref  D_tmp, ((C_Expr) X_E.Obj).F_Items_.get_obj((int)_i).Obj );
             if (AL4_system.global_activity_counter-- < 0) AL4_system.check_long_operation();
           THIS.Do.M_disallow_new_operations( D_tmp ); }}
    }
@@ -159,8 +159,8 @@ namespace AL4_project {
    // If the method waits on no names, no group is added at all, not even the none markers.
    if( ((C_Fun) X_M.Obj).F_Wait_names_f.Count == 0) return ;
    ((C_Fun) THIS.hard_link.Obj.write).F_Waiting_.Add( C_Fun.NoneObj_C_Fun.hard_link);
-   ((C_Fun) THIS.hard_link.Obj.write).F_Lines_waiting.Add( ((C_Parser) ((C_Fun) THIS.hard_link.Obj).F_Parse.Obj).F_Line+1);
-   {long _d = ((C_Fun) X_M.Obj).F_Wait_names_f.Count; for(long _i = 0; _i < _d; _i ++){ D_fun_name= ((C_Fun) X_M.Obj).F_Wait_names_f.get_str ( _i );
+   ((C_Fun) THIS.hard_link.Obj.write).F_Lines_waiting.Add( (int)(((C_Parser) ((C_Fun) THIS.hard_link.Obj).F_Parse.Obj).F_Line+1));
+   {long _d = ((C_Fun) X_M.Obj).F_Wait_names_f.Count; for(long _i = 0; _i < _d; _i ++){ D_fun_name= ((C_Fun) X_M.Obj).F_Wait_names_f.get_str ( (int)_i );
             if (AL4_system.global_activity_counter-- < 0) AL4_system.check_long_operation();
           Object_assign_hard(ref  D_fun, ((C_Type) ((C_Fun) X_M.Obj).Do.M_Class().Obj).Do.M_Find_fun( D_fun_name, true).Obj );
           // The hard reference from the lookup is released at once; D_fun only serves to compare

@@ -10,7 +10,6 @@ public partial class Methods_C_Fun : global::AL4.Methods_AL4_object
 
 
 {
-[global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)] public C_Fun THIS {[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)] get {return (C_Fun)Object_pointer;}}
 
 /// <summary>
 /// Builds a binary-operation expression from X_L, sign X_B and X_R, reports an error if either side

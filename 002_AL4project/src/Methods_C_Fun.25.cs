@@ -2,6 +2,7 @@
 
 using System;
 using AL4;
+using static AL4.AL4_object;
 using system = AL4.AL4_system;
 
 namespace AL4_project

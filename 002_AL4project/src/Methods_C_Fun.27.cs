@@ -5,8 +5,6 @@ namespace AL4_project
 {
     public partial class Methods_C_Fun : AL4.Methods_AL4_object
     {
-        public C_Fun THIS => ((C_Fun)base.THIS.Obj);
-
         private C_Fun Self => (C_Fun)(object)THIS.hard_link.Obj;
 
         private C_Fun Self_w => (C_Fun)(object)THIS.hard_link.Obj.write;

@@ -3,7 +3,6 @@ using System;
 using AL4;
 namespace AL4_project {
 	public partial class Methods_C_Fun : Methods_AL4_object {
-		public C_Fun THIS { get { return (C_Fun)obj; } }
 			public virtual Ref_obj M_Copy_expr (Ref_obj X_Source) {
 				// A recursion guard; the counter is decremented in the outer finally on every exit
 				// path.

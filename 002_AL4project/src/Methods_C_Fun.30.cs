@@ -4,13 +4,6 @@ namespace AL4_project
 {
 	public partial class Methods_C_Fun : Methods_AL4_object
 	{
-		public C_Fun THIS
-		{
-			get
-			{
-				return (C_Fun)this.object_var;
-			}
-		}
 		/// <summary>
 		/// Copies the statements of X_Source into X_Dest for inlining, giving each copy line
 		/// X_Line, the current level and an inline index suffix. Returns false on a failed

@@ -9,16 +9,6 @@ namespace AL4_project
  /// </summary>
  public partial class Methods_C_Fun : AL4.Methods_AL4_object
     {
-      #region Reference to THIS for current object.
-
-      /// <summary>
-      /// The C_Fun whose fields DESTRUCT resets; it must not be null when DESTRUCT is called, since
-      /// every step reads through it.
-      /// </summary>
-      public C_Fun THIS { get; }
-
-      #endregion // THIS
-
       #region Destructor for C_Fun
       /// <summary>
       /// Reset C_Fun fields for memory management.

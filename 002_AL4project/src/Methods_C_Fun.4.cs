@@ -7,15 +7,13 @@ namespace AL4_project
 {
 public partial class Methods_C_Fun : Methods_AL4_object
 {
-    public C_Fun THIS { get; }
-
     public virtual void M_list_of_values(string X_T, bool X_Flags)
     {
         long X_Count = 0;
         long increment_i = 0;
         X_Count = 0;
-        long X_Start = THIS.hard_link.Obj.F_Parse.Obj.F_Pos;
-        long X_Last = THIS.hard_link.Obj.F_Parse.Obj.Do.M_Last();
+        long X_Start = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+        long X_Last = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Last();
         X_Last++;
         increment_i = X_Start;
 
@@ -31,13 +29,13 @@ public partial class Methods_C_Fun : Methods_AL4_object
          {
             case "BOOL" :
             case "BOOLEAN" :
-                if( !THIS.hard_link.Obj.F_Parse.Obj.Do.M_Symbol( "TRUE" ) ) THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait( "FALSE" );
+                if( !((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol( "TRUE" ) ) ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait( "FALSE" );
                 break;
             case "BYTE" :
                 THIS.Do.M_waiting_byte(  );
                 // "X TO Y" is allowed only as the first item. After reading the upper bound the
                 // method returns, so a range cannot be followed by more values.
-                if( X_Count == 1 && THIS.hard_link.Obj.F_Parse.Obj.Do.M_Symbol( "TO" ) ) 
+                if( X_Count == 1 && ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol( "TO" ) ) 
                 {
                     THIS.Do.M_waiting_byte(  );
                     return;
@@ -46,7 +44,7 @@ public partial class Methods_C_Fun : Methods_AL4_object
             case "INT" :
             case "INTEGER" :
                 THIS.Do.M_waiting_int(  );
-                if( X_Count == 1 && THIS.hard_link.Obj.F_Parse.Obj.Do.M_Symbol( "TO" ) ) 
+                if( X_Count == 1 && ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol( "TO" ) ) 
                 {
                     THIS.Do.M_waiting_int(  );
                     return;
@@ -58,12 +56,12 @@ public partial class Methods_C_Fun : Methods_AL4_object
                 break;
             // Any other type name expects a quoted identifier such as 'Name'.
             default :
-                THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("'");
-                THIS.hard_link.Obj.F_Parse.Obj.Do.M_Ident(  );
-                THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("'");
+                ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("'");
+                ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident(  );
+                ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("'");
                 break;
             }
-            if( !THIS.hard_link.Obj.F_Parse.Obj.Do.M_Symbol(",") ) return;
+            if( !((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol(",") ) return;
         }
     }
 
@@ -71,32 +69,32 @@ public partial class Methods_C_Fun : Methods_AL4_object
     public virtual void M_waiting_byte()
     {
         long X_Byte_const = 0;
-        X_Byte_const = THIS.hard_link.Obj.F_Parse.Obj.Do.M_Number(  );
+        X_Byte_const = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Number(  );
         // Bytes must lie in 0..255; a value such as 256 or -1 produces an error.
-        if( X_Byte_const < 0 || X_Byte_const > 255 ) THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err( Localize_str[ 80 + C_Fun.First_localize_item_C_Fun ] + " " + Str( (double)(X_Byte_const) ) + " " + Localize_str[ 81 + C_Fun.First_localize_item_C_Fun ] );
+        if( X_Byte_const < 0 || X_Byte_const > 255 ) ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err( Localize_str[ 80 + C_Fun.First_localize_item_C_Fun ] + " " + Str( (double)(X_Byte_const) ) + " " + Localize_str[ 81 + C_Fun.First_localize_item_C_Fun ] );
     }
 
     public virtual void M_waiting_int()
     {
         string X_Type_name;
         X_Type_name = "";
-        THIS.hard_link.Obj.F_Parse.Obj.Do.M_Skip_sp(  );
+        ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Skip_sp(  );
         // A leading sign or digit means a literal integer. Otherwise the value is an identifier,
         // optionally written as {Type}.Name after the type is looked up.
-        if( THIS.hard_link.Obj.F_Parse.Obj.Do.M_Next_char().Length > 0 && "-+0123456789".IndexOf(THIS.hard_link.Obj.F_Parse.Obj.Do.M_Next_char()) >= 0 ) 
+        if( ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_char().Length > 0 && "-+0123456789".IndexOf(((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_char()) >= 0 ) 
         {
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Integer(  );
+            ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Integer(  );
             return;
         }
-        if( THIS.hard_link.Obj.F_Parse.Obj.Do.M_Symbol("{") )
+        if( ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("{") )
         {
-            X_Type_name = "{" + THIS.hard_link.Obj.F_Parse.Obj.Do.M_Ident(  ) + "}";
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("}");
+            X_Type_name = "{" + ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident(  ) + "}";
+            ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("}");
 
-            THIS.Do.M_Class().Obj.Do.M_Find_type( X_Type_name );
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait(".");
+            ((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_type( X_Type_name );
+            ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(".");
         }
-        THIS.hard_link.Obj.F_Parse.Obj.Do.M_Ident(  );
+        ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident(  );
     }
 
     public virtual void M_Compile()
@@ -121,54 +119,54 @@ public partial class Methods_C_Fun : Methods_AL4_object
 
         // An overloaded function is not compiled itself; the method returns before any state is
         // reset.
-        if( THIS.hard_link.Obj.F_Overloaded_.Count > 0 ) return ;
-        THIS.hard_link.Obj.F_Block.Clear(  );
-        THIS.hard_link.Obj.F_all_id.Clear(  );
-        Object_assign_hard(ref THIS.hard_link.Obj.write.F_Last_expr, C_Expr.NoneObj_C_Expr.hard_link.Obj);
-        Object_assign_weak(ref THIS.hard_link.Obj.write.F_Last_fun_, C_Fun.NoneObj_C_Fun.hard_link.Obj);
+        if( ((C_Fun)THIS.hard_link.Obj).F_Overloaded_.Count > 0 ) return ;
+        ((C_Fun)THIS.hard_link.Obj).F_Block.Clear(  );
+        ((C_Fun)THIS.hard_link.Obj).F_all_id.Clear(  );
+        Object_assign_hard(ref ((C_Fun)THIS.hard_link.Obj.write).F_Last_expr, C_Expr.NoneObj_C_Expr.hard_link.Obj);
+        Object_assign_weak(ref ((C_Fun)THIS.hard_link.Obj.write).F_Last_fun_, C_Fun.NoneObj_C_Fun.hard_link.Obj);
 
 
         long X_First_var = 0;
-        long X_Last_var = ((long)(THIS.hard_link.Obj.F_Local_var.Count) - (long)(1));
+        long X_Last_var = ((long)(((C_Fun)THIS.hard_link.Obj).F_Local_var.Count) - (long)(1));
         long X_Stop_var = ((long)(X_First_var) - (long)(1));
         // Walks backwards, so each Delete leaves the indices still to be visited unchanged. Only
         // non-parameter locals with F_Line == -1 are removed, and parameters are always kept.
         for( loop_i = X_Last_var; loop_i > X_Stop_var; loop_i -- )
         {
             if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
-            if( !THIS.hard_link.Obj.F_Local_var.get_obj((int)(loop_i)).Obj.F_Is_param && THIS.hard_link.Obj.F_Local_var.get_obj((int)(loop_i)).Obj.F_Line == -1 ) THIS.hard_link.Obj.F_Local_var.Delete( (int)(loop_i) );
+            if( !((C_Var)((C_Fun)THIS.hard_link.Obj).F_Local_var.get_obj((int)(loop_i)).Obj).F_Is_param && ((C_Var)((C_Fun)THIS.hard_link.Obj).F_Local_var.get_obj((int)(loop_i)).Obj).F_Line == -1 ) ((C_Fun)THIS.hard_link.Obj).F_Local_var.Delete( (int)(loop_i) );
         }
         // Object_assign_hard followed by Ref_dec_hard leaves X_Ccomp without its own extra
         // reference. The finally block below still calls Ref_dec_hard on it, so the counts on this
         // path must stay balanced if either step is changed.
-        Object_assign_hard(ref X_Ccomp, C_Fun.M_comp(THIS.hard_link.Obj.F_Parse).Obj);
+        Object_assign_hard(ref X_Ccomp, C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
         X_Ccomp.Ref_dec_hard();
         Ref_obj X_Saved_class = C_Type.NoneObj_C_Type.hard_link;
         // The compiler's current class is saved here and put back in the finally block below, so a
         // nested compile does not leave the caller's class replaced.
-        Object_assign_hard(ref X_Saved_class, X_Ccomp.Obj.F_Current_class.Obj);
+        Object_assign_hard(ref X_Saved_class, ((C_Compiler)X_Ccomp.Obj).F_Current_class.Obj);
         try
         {
-            Object_assign_hard(ref X_Ccomp.Obj.write.F_Current_class, THIS.Do.M_Class().Obj);
-            X_Ccomp.Obj.F_Current_class.Ref_dec_hard();
+            Object_assign_hard(ref ((C_Compiler)X_Ccomp.Obj.write).F_Current_class, THIS.Do.M_Class().Obj);
+            ((C_Compiler)X_Ccomp.Obj).F_Current_class.Ref_dec_hard();
             // The parser line is moved to F_Line_start so that errors point into this function.
             // The finally block restores it even when M_Err throws.
-            long temp_Line = THIS.hard_link.Obj.F_Parse.Obj.F_Line;
+            long temp_Line = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
             try
             {
-            THIS.hard_link.Obj.F_Parse.Obj.write.F_Line = THIS.hard_link.Obj.F_Line_start;
-            Object_assign_hard(ref X_Called_class, C_Fun.M_comp(THIS.hard_link.Obj.F_Parse).Obj.F_Current_class.Obj);
-            if( X_Ccomp.Obj.F_Verbose2 ) Write( Localize_str[ 82 + C_Fun.First_localize_item_C_Fun ] + ": " + X_Called_class.Obj.F_Names.get_str(0) + "." + THIS.Do.M_Whole_name(  ) + ", " + "Line_start" + " = " + Str( (double)(THIS.hard_link.Obj.F_Line_start) ) + ", " + "Line_end" + " = " + Str( (double)(THIS.hard_link.Obj.F_Line_end) ) + ", " + "Total_fn" + " = " + Str( (double)(THIS.hard_link.Obj.F_Total_fn) ) + "\u000D" + "\u000A");
-            for( int _jj = THIS.hard_link.Obj.F_Wait_names_f.Count, _g = 0; _g < _jj; _g ++ )
+            ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)THIS.hard_link.Obj).F_Line_start;
+            Object_assign_hard(ref X_Called_class, ((C_Compiler)C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj).F_Current_class.Obj);
+            if( ((C_Compiler)X_Ccomp.Obj).F_Verbose2 ) Write( Localize_str[ 82 + C_Fun.First_localize_item_C_Fun ] + ": " + ((C_Type)X_Called_class.Obj).F_Names.get_str(0) + "." + THIS.Do.M_Whole_name(  ) + ", " + "Line_start" + " = " + Str( (double)(((C_Fun)THIS.hard_link.Obj).F_Line_start) ) + ", " + "Line_end" + " = " + Str( (double)(((C_Fun)THIS.hard_link.Obj).F_Line_end) ) + ", " + "Total_fn" + " = " + Str( (double)(((C_Fun)THIS.hard_link.Obj).F_Total_fn) ) + "\u000D" + "\u000A");
+            for( int _jj = ((C_Fun)THIS.hard_link.Obj).F_Wait_names_f.Count, _g = 0; _g < _jj; _g ++ )
             {
-                FnName = THIS.hard_link.Obj.F_Wait_names_f.get_str(_g);
+                FnName = ((C_Fun)THIS.hard_link.Obj).F_Wait_names_f.get_str(_g);
 
                 if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
-                THIS.Do.M_Class().Obj.Do.M_Find_fun( FnName, true );
+                ((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_fun( FnName, true );
             }
-            for( int _gg = THIS.hard_link.Obj.F_Depends.Count, _gd = 0; _gd < _gg; _gd ++ )
+            for( int _gg = ((C_Fun)THIS.hard_link.Obj).F_Depends.Count, _gd = 0; _gd < _gg; _gd ++ )
             {
-                X_Fn_name = THIS.hard_link.Obj.F_Depends.get_str(_gd);
+                X_Fn_name = ((C_Fun)THIS.hard_link.Obj).F_Depends.get_str(_gd);
 
                 if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
                 if( "." .Length > 0 && X_Fn_name.IndexOf(".") >= 0 ) 
@@ -176,98 +174,98 @@ public partial class Methods_C_Fun : Methods_AL4_object
                     // Takes the part before the first dot as the type name. Substring here is
                     // given an end index; this call is kept exactly as written.
                     TName = Substring(X_Fn_name, 0, (int)(X_Fn_name.IndexOf(".") - 1));
-                    Object_assign_hard(ref X_D, THIS.Do.M_Class().Obj.Do.M_Find_type( TName ).Obj);
+                    Object_assign_hard(ref X_D, ((C_Type)THIS.Do.M_Class().Obj).Do.M_Find_type( TName ).Obj);
                     X_D.Ref_dec_hard();
 
                     MName = Substring(X_Fn_name, (int)(X_Fn_name.IndexOf(".") + 1), X_Fn_name.Length - 1);
-                    Object_assign_hard(ref X_F, X_D.Obj.Do.M_Find_fun( MName, true ).Obj);
+                    Object_assign_hard(ref X_F, ((C_Type)X_D.Obj).Do.M_Find_fun( MName, true ).Obj);
                     X_F.Ref_dec_hard();
 
 
                     // The dependency must be declared in the named type itself. A method found
                     // only through inheritance is reported.
-                    if( X_F.Obj.Do.M_Class().Obj != X_D.Obj ) THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err( Localize_str[ 83 + C_Fun.First_localize_item_C_Fun ] + ": " + X_F.Obj.Do.M_Class().Obj.F_Names.get_str(0) + "." + X_F.Obj.Do.M_Whole_name(  ) );
+                    if( ((C_Fun)X_F.Obj).Do.M_Class().Obj != X_D.Obj ) ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err( Localize_str[ 83 + C_Fun.First_localize_item_C_Fun ] + ": " + ((C_Type)((C_Fun)X_F.Obj).Do.M_Class().Obj).F_Names.get_str(0) + "." + ((C_Fun)X_F.Obj).Do.M_Whole_name(  ) );
                 }
             }
             // Remembers how many imports the class had before debug imports are appended. After
             // the body is compiled, everything above this count is removed, so the debug imports
             // last only for this one function.
-            X_Import_count = X_Called_class.Obj.F_Import_.Count;
-            if( THIS.hard_link.Obj.F_Modifiers.get_bool(21) )
+            X_Import_count = ((C_Type)X_Called_class.Obj).F_Import_.Count;
+            if( ((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(21) )
             {
-                for( int _kk = X_Called_class.Obj.F_Debug_import_.Count, _k = 0; _k < _kk; _k ++ )
+                for( int _kk = ((C_Type)X_Called_class.Obj).F_Debug_import_.Count, _k = 0; _k < _kk; _k ++ )
                 {
-                    Object_assign_hard(ref X_Debug_import, X_Called_class.Obj.F_Debug_import_.get_obj(_k).Obj);
+                    Object_assign_hard(ref X_Debug_import, ((C_Type)X_Called_class.Obj).F_Debug_import_.get_obj(_k).Obj);
 
                     if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
-                    X_Called_class.Obj.write.F_Import_.Add(X_Debug_import);
+                    ((C_Type)X_Called_class.Obj.write).F_Import_.Add(X_Debug_import);
                 }
             }
             THIS.Do.M_compile_function(  );
 
             // Removes from the top down, so deleting an entry never moves the index of one that
             // has not been visited yet.
-            long X_Last_import = ((long)(X_Called_class.Obj.F_Import_.Count) - (long)(1));
+            long X_Last_import = ((long)(((C_Type)X_Called_class.Obj).F_Import_.Count) - (long)(1));
             long X_Stop_import = ((long)(X_Import_count) - (long)(1));
             for(  X_Import_index = X_Last_import; X_Import_index > X_Stop_import; X_Import_index -- )
             {
                 if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
-                X_Called_class.Obj.F_Import_.Delete( (int)(X_Import_index) );
+                ((C_Type)X_Called_class.Obj).F_Import_.Delete( (int)(X_Import_index) );
             }
 
-            for( int _xx = THIS.hard_link.Obj.F_Waiting_.Count, _h = 0; _h < _xx; _h ++ )
+            for( int _xx = ((C_Fun)THIS.hard_link.Obj).F_Waiting_.Count, _h = 0; _h < _xx; _h ++ )
             {
-                Object_assign_hard(ref X_Waiting_fun, THIS.hard_link.Obj.F_Waiting_.get_obj(_h).Obj);
+                Object_assign_hard(ref X_Waiting_fun, ((C_Fun)THIS.hard_link.Obj).F_Waiting_.get_obj(_h).Obj);
 
                 if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
                 // A none entry acts as a separator in F_Waiting_. It is reported only when the
                 // next entry is a real function, and the names that follow it up to the next none
                 // entry are collected. F_Lines_waiting is read at the same index as the separator.
-                if( Is_none(X_Waiting_fun) && !Is_none(THIS.hard_link.Obj.F_Waiting_.get_obj(_h + 1)) )
+                if( Is_none(X_Waiting_fun) && !Is_none(((C_Fun)THIS.hard_link.Obj).F_Waiting_.get_obj(_h + 1)) )
                 {
-                    long X_Waiting_line = THIS.hard_link.Obj.F_Lines_waiting.get_int(_h);
+                    long X_Waiting_line = ((C_Fun)THIS.hard_link.Obj).F_Lines_waiting.get_int(_h);
                     position = "";
                     long X_From = ((long)(_h) + 1);
-                    long X_Last_waiting = ((long)(THIS.hard_link.Obj.F_Waiting_.Count) - (long)(1));
+                    long X_Last_waiting = ((long)(((C_Fun)THIS.hard_link.Obj).F_Waiting_.Count) - (long)(1));
                     long X_Stop_waiting = ((long)(X_Last_waiting) + (long)(1));
                     for(  X_Next_index = X_From; X_Next_index < X_Stop_waiting; X_Next_index ++ )
                     {
                         if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
-                        if( Is_none(THIS.hard_link.Obj.F_Waiting_.get_obj((int)(X_Next_index))) ) break;
-                        position = position + THIS.hard_link.Obj.F_Waiting_.get_obj((int)(X_Next_index)).Obj.Do.M_Whole_name(  ) + ", ";
+                        if( Is_none(((C_Fun)THIS.hard_link.Obj).F_Waiting_.get_obj((int)(X_Next_index))) ) break;
+                        position = position + ((C_Fun)((C_Fun)THIS.hard_link.Obj).F_Waiting_.get_obj((int)(X_Next_index)).Obj).Do.M_Whole_name(  ) + ", ";
                     }
                     // Drops the trailing ", " left by the loop above: with names "a, b, " it keeps
                     // "a, b". A comma left after that means more than one name, and the plural
                     // message is chosen.
                     position = Substring(position, 0, position.Length - 1 - 2);
-                    if( "," .Length > 0 && position.IndexOf(",") >= 0 ) THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err( Localize_str[ 84 + C_Fun.First_localize_item_C_Fun ] + ": " + position + " " + Localize_str[ 85 + C_Fun.First_localize_item_C_Fun ] + " " + THIS.Do.M_Whole_name(  ) + " (" + Localize_str[ 86 + C_Fun.First_localize_item_C_Fun ] + " " + Str( (double)(X_Waiting_line) ) + ")");
-                    else THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err( Localize_str[ 87 + C_Fun.First_localize_item_C_Fun ] + " " + position + " " + Localize_str[ 88 + C_Fun.First_localize_item_C_Fun ] + " " + THIS.Do.M_Whole_name(  ) + " (" + Localize_str[ 89 + C_Fun.First_localize_item_C_Fun ] + " " + Str( (double)(X_Waiting_line) ) + ")");
+                    if( "," .Length > 0 && position.IndexOf(",") >= 0 ) ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err( Localize_str[ 84 + C_Fun.First_localize_item_C_Fun ] + ": " + position + " " + Localize_str[ 85 + C_Fun.First_localize_item_C_Fun ] + " " + THIS.Do.M_Whole_name(  ) + " (" + Localize_str[ 86 + C_Fun.First_localize_item_C_Fun ] + " " + Str( (double)(X_Waiting_line) ) + ")");
+                    else ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err( Localize_str[ 87 + C_Fun.First_localize_item_C_Fun ] + " " + position + " " + Localize_str[ 88 + C_Fun.First_localize_item_C_Fun ] + " " + THIS.Do.M_Whole_name(  ) + " (" + Localize_str[ 89 + C_Fun.First_localize_item_C_Fun ] + " " + Str( (double)(X_Waiting_line) ) + ")");
                 }
             }
-            THIS.hard_link.Obj.F_Waiting_.Clear(  );
-            THIS.hard_link.Obj.F_Lines_waiting.Clear(  );
-            if( !Is_none(THIS.hard_link.Obj.F_Ancestor_) && THIS.Do.M_calls_base_method( THIS.hard_link.Obj.F_Block ) )
+            ((C_Fun)THIS.hard_link.Obj).F_Waiting_.Clear(  );
+            ((C_Fun)THIS.hard_link.Obj).F_Lines_waiting.Clear(  );
+            if( !Is_none(((C_Fun)THIS.hard_link.Obj).F_Ancestor_) && THIS.Do.M_calls_base_method( ((C_Fun)THIS.hard_link.Obj).F_Block ) )
             {
                 // The base-method rule is skipped when the first statement is an assignment whose
                 // destination is a call to the ancestor. Otherwise, if the body also contains
                 // return statements, an error is reported.
-                if( THIS.hard_link.Obj.F_Block.get_obj(0).Obj.F_Work != Bloc.Assign || As_obj( THIS.hard_link.Obj.F_Block.get_obj(0), C_Assign.NoneObj_C_Assign.hard_link ).Obj.F_Dest.Obj.F_Operation != Oper.Fc || (object)(As_obj( THIS.hard_link.Obj.F_Block.get_obj(0), C_Assign.NoneObj_C_Assign.hard_link ).Obj.F_Dest.Obj.F_Fun_.Obj) != (object)(THIS.hard_link.Obj.F_Ancestor_.Obj) )
+                if( ((C_Statement)((C_Fun)THIS.hard_link.Obj).F_Block.get_obj(0).Obj).F_Work != 0 || ((C_Expr)((C_Assign)As_obj( ((C_Fun)THIS.hard_link.Obj).F_Block.get_obj(0), C_Assign.NoneObj_C_Assign.hard_link ).Obj).F_Dest.Obj).F_Operation != 3 || (object)(((C_Expr)((C_Assign)As_obj( ((C_Fun)THIS.hard_link.Obj).F_Block.get_obj(0), C_Assign.NoneObj_C_Assign.hard_link ).Obj).F_Dest.Obj).F_Fun_.Obj) != (object)(((C_Fun)THIS.hard_link.Obj).F_Ancestor_.Obj) )
                 {
-                    if( C_Fun.M_return_statements_present( THIS.hard_link.Obj.F_Block ) ) THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err( Localize_str[ 90 + C_Fun.First_localize_item_C_Fun ] );
+                    if( C_Fun.M_return_statements_present( ((C_Fun)THIS.hard_link.Obj).F_Block ) ) ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err( Localize_str[ 90 + C_Fun.First_localize_item_C_Fun ] );
                 }
             }
             // Modifier index 2 turns off the ambiguous-return check.
-            if( !THIS.hard_link.Obj.F_Modifiers.get_bool(2) ) THIS.Do.M_check_ambiguous_ret( false, THIS.hard_link.Obj.F_Block, true );
-            if( X_Ccomp.Obj.F_Verbose2 ) Write( Localize_str[ 91 + C_Fun.First_localize_item_C_Fun ] + ": " + X_Called_class.Obj.F_Names.get_str(0) + "." + THIS.Do.M_Whole_name(  ) + "\u000D" + "\u000A");
+            if( !((C_Fun)THIS.hard_link.Obj).F_Modifiers.get_bool(2) ) THIS.Do.M_check_ambiguous_ret( false, ((C_Fun)THIS.hard_link.Obj).F_Block, true );
+            if( ((C_Compiler)X_Ccomp.Obj).F_Verbose2 ) Write( Localize_str[ 91 + C_Fun.First_localize_item_C_Fun ] + ": " + ((C_Type)X_Called_class.Obj).F_Names.get_str(0) + "." + THIS.Do.M_Whole_name(  ) + "\u000D" + "\u000A");
             }
             finally
             {
-                THIS.hard_link.Obj.F_Parse.Obj.write.F_Line = temp_Line;
+                ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = temp_Line;
             }
         }
          finally
         {
-            Object_assign_hard(ref X_Ccomp.Obj.write.F_Current_class, X_Saved_class.Obj);
+            Object_assign_hard(ref ((C_Compiler)X_Ccomp.Obj.write).F_Current_class, X_Saved_class.Obj);
         }
         }
         catch (OutOfMemoryException X_Exception)
@@ -321,7 +319,7 @@ public partial class Methods_C_Fun : Methods_AL4_object
 
                 // Branches whose kind is 12 or 17 and that have a body are skipped; every other
                 // branch is checked as an ending block.
-                if( !ArrayContains( _arr1, St.Obj.F_Work ) || St.Obj.F_Block_.Count <= 0 ) THIS.Do.M_check_ambiguous_ret( false, St.Obj.F_Block_, true );
+                if( !ArrayContains( _arr1, ((C_Statement)St.Obj).F_Work ) || ((C_Statement)St.Obj).F_Block_.Count <= 0 ) THIS.Do.M_check_ambiguous_ret( false, ((C_Statement)St.Obj).F_Block_, true );
             }
             return ;
         }
@@ -332,19 +330,19 @@ public partial class Methods_C_Fun : Methods_AL4_object
             if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
             // Every If statement inside an ending block is reported as ambiguous. The error line
             // is moved to the statement and restored afterwards.
-            if( St.Obj.F_Work == Bloc.If )
+            if( ((C_Statement)St.Obj).F_Work == 7 )
             {
                 if( X_Is_ending ) 
                 {
-                    X_Saved_line = THIS.hard_link.Obj.F_Parse.Obj.F_Line;
+                    X_Saved_line = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
                     try
                     {
-                        THIS.hard_link.Obj.F_Parse.Obj.write.F_Line = St.Obj.F_Line;
-                        THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err( "Ambiguous ==> statement" );
+                        ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Statement)St.Obj).F_Line;
+                        ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err( "Ambiguous ==> statement" );
                     }
                     finally
                     {
-                        THIS.hard_link.Obj.F_Parse.Obj.write.F_Line = X_Saved_line;
+                        ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = X_Saved_line;
                     }
 
                 }
@@ -353,8 +351,8 @@ public partial class Methods_C_Fun : Methods_AL4_object
         _arr1 = new byte[] {12, 17};
 
         // When the last statement's kind is 12 or 17, the search does not go deeper.
-        if( ArrayContains( _arr1, X_B.get_obj(X_B.Count - 1).Obj.F_Work ) ) return ;
-        THIS.Do.M_check_ambiguous_ret( X_B.get_obj(X_B.Count - 1).Obj.F_Work == Bloc.Case, X_B.get_obj(X_B.Count - 1).Obj.F_Block_, true );
+        if( ArrayContains( _arr1, ((C_Statement)X_B.get_obj(X_B.Count - 1).Obj).F_Work ) ) return ;
+        THIS.Do.M_check_ambiguous_ret( ((C_Statement)X_B.get_obj(X_B.Count - 1).Obj).F_Work == 8, ((C_Statement)X_B.get_obj(X_B.Count - 1).Obj).F_Block_, true );
         }
         catch (TooDeepRecursionException X_Exception)
         {
@@ -389,14 +387,14 @@ public partial class Methods_C_Fun : Methods_AL4_object
             Object_assign_hard(ref St, X_St.get_obj(_u).Obj);
 
             if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
-            if( St.Obj.F_Work == Bloc.Assign && As_obj( St, C_Assign.NoneObj_C_Assign.hard_link ).Obj.F_Dest.Obj.F_Operation == Oper.Fc && (object)(As_obj( St, C_Assign.NoneObj_C_Assign.hard_link ).Obj.F_Dest.Obj.F_Fun_.Obj) == (object)(THIS.hard_link.Obj.F_Ancestor_.Obj) )
+            if( ((C_Statement)St.Obj).F_Work == 0 && ((C_Expr)((C_Assign)As_obj( St, C_Assign.NoneObj_C_Assign.hard_link ).Obj).F_Dest.Obj).F_Operation == 3 && (object)(((C_Expr)((C_Assign)As_obj( St, C_Assign.NoneObj_C_Assign.hard_link ).Obj).F_Dest.Obj).F_Fun_.Obj) == (object)(((C_Fun)THIS.hard_link.Obj).F_Ancestor_.Obj) )
             {
                 Result = true;
                 return Result;
             }
-            if( St.Obj.F_Block_.Count > 0 ) 
+            if( ((C_Statement)St.Obj).F_Block_.Count > 0 ) 
             {
-                Result = THIS.Do.M_calls_base_method( St.Obj.F_Block_ );
+                Result = THIS.Do.M_calls_base_method( ((C_Statement)St.Obj).F_Block_ );
                 if( Result ) return Result;
             }
         }
@@ -418,17 +416,17 @@ public partial class Methods_C_Fun : Methods_AL4_object
 
     public virtual void M_compile_native_function()
     {
-        THIS.hard_link.Obj.F_Parse.Obj.write.F_Line = THIS.hard_link.Obj.F_Line_start;
-        THIS.hard_link.Obj.F_Parse.Obj.write.F_Pos = THIS.hard_link.Obj.F_Pos_start;
-        THIS.hard_link.Obj.write.F_Line_native = THIS.hard_link.Obj.F_Parse.Obj.F_Line;
+        ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Fun)THIS.hard_link.Obj).F_Line_start;
+        ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = ((C_Fun)THIS.hard_link.Obj).F_Pos_start;
+        ((C_Fun)THIS.hard_link.Obj.write).F_Line_native = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
         // The native text is scanned only when it has not been set yet, so calling this again
         // reuses the text already stored.
-        if( "" .Equals(THIS.hard_link.Obj.F_Native_code) ) THIS.hard_link.Obj.write.F_Native_code = THIS.Do.M_Scan_string_const( 12 );
-        THIS.Do.M_Interprete_native_code( C_Fun.M_comp(THIS.hard_link.Obj.F_Parse) );
+        if( "" .Equals(((C_Fun)THIS.hard_link.Obj).F_Native_code) ) ((C_Fun)THIS.hard_link.Obj.write).F_Native_code = THIS.Do.M_Scan_string_const( 12 );
+        THIS.Do.M_Interprete_native_code( C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse) );
         // A trailing end-of-line is consumed before the closing dot is expected.
-        if( THIS.hard_link.Obj.F_Parse.Obj.Do.M_End_of_line() ) THIS.hard_link.Obj.F_Parse.Obj.Do.M_Fin(  );
-        THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait(".");
-        THIS.hard_link.Obj.write.F_Line_end = THIS.hard_link.Obj.F_Parse.Obj.F_Line;
+        if( ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_End_of_line() ) ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Fin(  );
+        ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(".");
+        ((C_Fun)THIS.hard_link.Obj.write).F_Line_end = ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
     }
 
     public virtual void M_Interprete_native_code( Ref_obj X_Ccomp )
@@ -442,7 +440,7 @@ public partial class Methods_C_Fun : Methods_AL4_object
         try
         {
             X_Lines.Delete_range( 0, 2147483647 );
-            C_String_functions.M_Split( X_Lines, THIS.hard_link.Obj.F_Native_code, "" + (char)(13) + (char)(10) );
+            C_String_functions.M_Split( X_Lines, ((C_Fun)THIS.hard_link.Obj).F_Native_code, "" + (char)(13) + (char)(10) );
 
             for( int _jjj = X_Lines.Count, _jj = 0; _jj < _jjj; _jj ++ )
             {
@@ -454,30 +452,30 @@ public partial class Methods_C_Fun : Methods_AL4_object
                 if( C_String_functions.M_Starting( C_String_functions.M_Lower( X_Line ), "///copy" ) && !C_String_functions.M_Starting( C_String_functions.M_Lower( X_Line ), "///copy-" ) ) 
                 {
                     X_Line = C_String_functions.M_Trim( Substring(X_Line,  "///copy ".Length, X_Line.Length - 1) );
-                    X_Copy_count = X_Ccomp.Obj.F_Copy_files.Count;
+                    X_Copy_count = ((C_Compiler)X_Ccomp.Obj).F_Copy_files.Count;
                     Object_assign_hard(ref X_No_class, C_Type.NoneObj_C_Type.hard_link.Obj);
 
                     // F_Copy_for_class is kept parallel to F_Copy_files. Files that were already
                     // listed get a none class entry, and the files added by this directive are
                     // bound to the current class.
-                    long X_First_class = X_Ccomp.Obj.F_Copy_for_class.Count;
+                    long X_First_class = ((C_Compiler)X_Ccomp.Obj).F_Copy_for_class.Count;
                     long X_Stop_class = ((long)(X_Copy_count) - (long)(1)) + 1;
                     for( _i = X_First_class; _i < X_Stop_class; _i ++ )
                     {
                         if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
-                        X_Ccomp.Obj.write.F_Copy_for_class.Add( X_No_class );
+                        ((C_Compiler)X_Ccomp.Obj.write).F_Copy_for_class.Add( X_No_class );
                     }
                     // Called twice, once with false and once with true; both variants are recorded
                     // for the same name.
                     C_Fun.M_file_to_copy( X_Line, X_Ccomp, false );
                     C_Fun.M_file_to_copy( X_Line, X_Ccomp, true );
 
-                    long X_First_new = X_Ccomp.Obj.F_Copy_for_class.Count;
-                    long X_Stop_new = ((long)(X_Ccomp.Obj.F_Copy_files.Count) - (long)(1)) + 1;
+                    long X_First_new = ((C_Compiler)X_Ccomp.Obj).F_Copy_for_class.Count;
+                    long X_Stop_new = ((long)(((C_Compiler)X_Ccomp.Obj).F_Copy_files.Count) - (long)(1)) + 1;
                     for( _ii = X_First_new; _ii < X_Stop_new; _ii ++ )
                     {
                         if ((global_activity_counter -= 1) < 0) { check_long_operation(); }
-                        X_Ccomp.Obj.write.F_Copy_for_class.Add( THIS.Do.M_Class() );
+                        ((C_Compiler)X_Ccomp.Obj.write).F_Copy_for_class.Add( THIS.Do.M_Class() );
                     }
                 }
             }

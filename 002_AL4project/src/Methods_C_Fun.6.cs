@@ -6,14 +6,6 @@ namespace AL4_project
 	{
 		
 		
-		public C_Fun THIS
-		{
-			get
-			{
-				return ((C_Fun) hard_link.Obj);
-			}
-			
-		}
 		/// <summary>
 		/// Makes two passes over the local variables. The first registers every fixed final name
 		/// and invents names for the others; the second copies names into replaced variables.

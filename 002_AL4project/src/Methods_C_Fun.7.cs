@@ -70,9 +70,9 @@ namespace AL4_project
 					if(!((C_Assign)R_Statement.Obj).F_Reused)
 					{
 						// IndexOf < 0 keeps F_Reused_comments free of duplicate line numbers.
-						if(!((C_Compiler)((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Is_silent&&((C_Type)R_Class.Obj).F_Reused_comments.IndexOf(R_Line) < (0)&&AL4.AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Overload_base_)&&((C_Fun)THIS.hard_link.Obj).F_Overloaded_.Count == (0))
+						if(!((C_Compiler)((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Is_silent&&((C_Type)R_Class.Obj).F_Reused_comments.IndexOf((int)R_Line) < (0)&&AL4.AL4_system.Is_none(((C_Fun)THIS.hard_link.Obj).F_Overload_base_)&&((C_Fun)THIS.hard_link.Obj).F_Overloaded_.Count == (0))
 						{
-							((C_Type)R_Class.Obj.write).F_Reused_comments.Add(R_Line);
+							((C_Type)R_Class.Obj.write).F_Reused_comments.Add((int)R_Line);
 						}
 						((C_Assign)R_Statement.Obj.write).F_Reused = true;
 					}

@@ -6,12 +6,6 @@ namespace AL4_project
 {
     public partial class Methods_C_Fun : Methods_AL4_object
     {
-        public C_Fun THIS
-        {
-            get { return (C_Fun)hard_link.Obj; }
-
-        } // THIS
-
         public virtual void M_compile_for_infinite(ArrayObjHard X_Block)
         {
             Ref_obj P_F = C_For.NoneObj_C_For.hard_link;

@@ -323,7 +323,7 @@ public virtual  void M_compile_for(AL4.ArrayObjHard X_Block )
     ((C_Parser)(object)((C_Fun)(object)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("UNROLL");
     ((C_For)(object)ForStm.Obj.write).F_Unroll = true;
     if ( ((C_Parser)(object)((C_Fun)(object)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("(") ) {
-     ((C_For)(object)ForStm.Obj.write).F_Unroll_factor = ((C_Parser)(object)((C_Fun)(object)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Number();
+     ((C_For)(object)ForStm.Obj.write).F_Unroll_factor = (int)((C_Parser)(object)((C_Fun)(object)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Number();
      ((C_Parser)(object)((C_Fun)(object)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(")");
      if ( ((C_For)(object)ForStm.Obj).F_Unroll_factor <= 1 ) {
       ((C_Parser)(object)((C_Fun)(object)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[149 + C_Fun.First_localize_item_C_Fun]);

@@ -96,7 +96,7 @@ namespace AL4_project
 					{
 						Name = ((C_Fun)THIS.hard_link.Obj).F_Names.get_str((int)(i));
 						if ((AL4_system.global_activity_counter = (AL4_system.global_activity_counter - 1)) < 0) { AL4_system.check_long_operation(); }
-						((C_Fun)THIS.hard_link.Obj.write).F_hash_name.Add(C_Calc_hash.M_Calc_hash32(Name));
+						((C_Fun)THIS.hard_link.Obj.write).F_hash_name.Add((int)C_Calc_hash.M_Calc_hash32(Name));
 					}
 				}
 				Result = ((C_Fun)THIS.hard_link.Obj).F_hash_name.get_int((int)(X_Index));
@@ -129,7 +129,7 @@ namespace AL4_project
 					{
 						Name = ((C_Fun)THIS.hard_link.Obj).F_Names.get_str((int)(i));
 						if ((AL4_system.global_activity_counter = (AL4_system.global_activity_counter - 1)) < 0) { AL4_system.check_long_operation(); }
-						((C_Fun)THIS.hard_link.Obj.write).F_hash_low.Add(C_Calc_hash.M_Calc_hash32(C_String_functions.M_Lower(Name)));
+						((C_Fun)THIS.hard_link.Obj.write).F_hash_low.Add((int)C_Calc_hash.M_Calc_hash32(C_String_functions.M_Lower(Name)));
 					}
 				}
 				Result = ((C_Fun)THIS.hard_link.Obj).F_hash_low.get_int((int)(X_Index));

@@ -6,8 +6,6 @@ using AL4;
 
 public partial class Methods_C_Generator : AL4.Methods_AL4_object
 {
-	public Methods_C_Generator(AL4.Ref_obj X_c_generator) : base(X_c_generator) {}
-	public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }
 	
 	// ------------------------------------------ to declare AL4 class as Delphi class:
 
@@ -235,7 +233,7 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object
 		
 		// Structures whose final name starts with "s" get no routines here, and the destructor and
 		// Clone below treat fields of such types by plain copy rather than by reference counting.
-		if(((C_Type)X_obj.Obj).F_Kind == C_Type.g_gen_structure && "s".Equals(AL4.AL4_system.Single_symbol(((C_Type)X_obj.Obj).F_Final_name, 0)))
+		if(((C_Type)X_obj.Obj).F_Kind == 6/*STRUCTURE*/ && "s".Equals(AL4.AL4_system.Single_symbol(((C_Type)X_obj.Obj).F_Final_name, 0)))
 		{
 			return;
 		}	
@@ -274,7 +272,7 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object
 		
 		// Clone is written only for structures in the plain-function form; class-function output
 		// gets no Clone.
-		if(((C_Type)X_obj.Obj).F_Kind == C_Type.g_gen_structure && !X_Is_class_function)
+		if(((C_Type)X_obj.Obj).F_Kind == 6/*STRUCTURE*/ && !X_Is_class_function)
 		{
 			THIS.Do.M_structure_Clone_function_implement(X_C, X_obj);
 		}
@@ -364,17 +362,17 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object
 			// release in the destructor.
 			if(!(((C_Var)ret_obj.Obj).F_Is_fixed && "{".Equals(AL4.AL4_system.Single_symbol(((C_Var)ret_obj.Obj).F_Size_n, 0))))
 			{
-				if(!(((C_Var)ret_obj.Obj).F_Is_fixed && AL4.AL4_system.ArrayContains(new byte[]{C_Type.g_integer, C_Type.g_float, C_Type.g_boolean, C_Type.g_symbol}, ((C_Type)((C_Var)ret_obj.Obj).F_Type_.Obj).F_Kind)))
+				if(!(((C_Var)ret_obj.Obj).F_Is_fixed && AL4.AL4_system.ArrayContains(new byte[]{1/*INT*/, 2/*REAL*/, 0/*BOOL*/, 4/*ENUM*/}, ((C_Type)((C_Var)ret_obj.Obj).F_Type_.Obj).F_Kind)))
 				{
 					if(((C_Var)ret_obj.Obj).F_Is_array)
 					{
 						((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(4) + ((C_Var)ret_obj.Obj).F_Final_name + ".Free;");
 					}
-					else if(AL4.AL4_system.ArrayContains(new byte[]{C_Type.g_object, C_Type.g_gen_structure}, ((C_Type)((C_Var)ret_obj.Obj).F_Type_.Obj).F_Kind) && !"s".Equals(AL4.AL4_system.Single_symbol(((C_Type)((C_Var)ret_obj.Obj).F_Type_.Obj).F_Final_name, 0)))
+					else if(AL4.AL4_system.ArrayContains(new byte[]{5/*CLASS*/, 6/*STRUCTURE*/}, ((C_Type)((C_Var)ret_obj.Obj).F_Type_.Obj).F_Kind) && !"s".Equals(AL4.AL4_system.Single_symbol(((C_Type)((C_Var)ret_obj.Obj).F_Type_.Obj).F_Final_name, 0)))
 					{
 						((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(4) + ((C_Var)ret_obj.Obj).F_Final_name + ".Ref_dec_hard();");
 					}
-					else if(((C_Type)((C_Var)ret_obj.Obj).F_Type_.Obj).F_Kind == C_Type.g_string)
+					else if(((C_Type)((C_Var)ret_obj.Obj).F_Type_.Obj).F_Kind == 3/*STR*/)
 					{
 						// String fields are cleared with := '' when F_kol is set, freed with .Free
 						// only for FPC output, and otherwise left to the compiler.
@@ -484,13 +482,13 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object
 			{
 				switch(((C_Type)((C_Var)t_field.Obj).F_Type_.Obj).F_Kind)
 				{
-					case C_Type.g_integer: 
-					case C_Type.g_float: 
-					case C_Type.g_boolean: 
-					case C_Type.g_symbol: 
+					case 1/*INT*/: 
+					case 2/*REAL*/: 
+					case 0/*BOOL*/: 
+					case 4/*ENUM*/: 
 						((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(12) + "ret." + ((C_Var)t_field.Obj).F_Final_name + " := " + ((C_Var)t_field.Obj).F_Final_name + ";");
 						break;
-					case C_Type.g_string:
+					case 3/*STR*/:
 						// For FPC, string fields are copied with Assign_str; otherwise plain
 						// assignment is used.
 						if(((C_Generator)THIS.hard_link.Obj).F_FPC)
@@ -502,7 +500,7 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object
 							((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(12) + "ret." + ((C_Var)t_field.Obj).F_Final_name + " := " + ((C_Var)t_field.Obj).F_Final_name + ";");
 						}
 						break;
-					case C_Type.g_object:
+					case 5/*CLASS*/:
 						// Weak object fields are copied with a weak assignment so the clone
 						// doesn't add an owning reference.
 						if(((C_Var)t_field.Obj).Do.M_Is_weak())
@@ -515,7 +513,7 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object
 						}
 						((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "ret." + ((C_Var)t_field.Obj).F_Final_name + ", " + ((C_Var)t_field.Obj).F_Final_name + ".Obj);");
 						break;
-					case C_Type.g_gen_structure:
+					case 6/*STRUCTURE*/:
 						// "s"-prefixed structures are copied by value; any other structure field
 						// drops the reference made by New_instance and takes a deep clone of the
 						// source.

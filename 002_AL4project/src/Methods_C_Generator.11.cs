@@ -3,27 +3,13 @@ using AL4;
 using AL4_project;
 using C_Compiler = AL4_project.C_Compiler;
 using C_Type = AL4_project.C_Type;
-using C_Method = AL4_project.C_Method;
 using C_Var = AL4_project.C_Var;
-using C_Int = AL4_project.C_Int;
 using C_Fun = AL4_project.C_Fun;
-using C_Const = AL4_project.C_Const;
-using C_Modifier = AL4_project.C_Modifier;
-using C_Operator = AL4_project.C_Operator;
-using C_Identifier = AL4_project.C_Identifier;
-using C_Include = AL4_project.C_Include;
-using C_Keyword = AL4_project.C_Keyword;
-using C_Alias = AL4_project.C_Alias;
-using C_V_type = AL4_project.C_V_type;
-using C_Stat_inherited = AL4_project.C_Stat_inherited;
-using C_Qq = AL4_project.C_Qq;
-using C_end_of_operand = AL4_project.C_end_of_operand;
 using C_Generator = AL4_project.C_Generator;
 
 namespace AL4_project {
 // c_class Methods_C_Generator
 public partial class Methods_C_Generator : Methods_AL4_object { // _auto
-public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }
 
 // --- Spec functions --- //
 
@@ -45,8 +31,8 @@ public virtual void M_generate_noneclass_methods(Ref_obj X_C, Ref_obj X_Top)
 	}
 
 	// index ADD method begin
-	THIS.write.F_im.Add ("");
-	THIS.write.F_im.Add ("// methods of oNoneclass_" + ((C_Type)X_Top.Obj).F_Final_name + " // NoneClass_" + ((C_Type)X_C.Obj).F_Final_name);// begin
+	((C_Generator)THIS.write).F_im.Add ("");
+	((C_Generator)THIS.write).F_im.Add ("// methods of oNoneclass_" + ((C_Type)X_Top.Obj).F_Final_name + " // NoneClass_" + ((C_Type)X_C.Obj).F_Final_name);// begin
 
 	// process base class
 
@@ -62,11 +48,11 @@ public virtual void M_generate_noneclass_methods(Ref_obj X_C, Ref_obj X_Top)
 	{
 		// Only the root of the chain writes Erase, so it appears once per top class; the 'o'
 		// prefix follows F_kol >= 0, as for the method headers.
-		THIS.write.F_im.Add ("procedure oNoneclass_" + ((C_Type)X_Top.Obj).F_Final_name + ".Erase; begin end;");
+		((C_Generator)THIS.write).F_im.Add ("procedure oNoneclass_" + ((C_Type)X_Top.Obj).F_Final_name + ".Erase; begin end;");
 	}
 	else
 	{
-		THIS.write.F_im.Add ("procedure Noneclass_" + ((C_Type)X_Top.Obj).F_Final_name + ".Erase; begin end;");
+		((C_Generator)THIS.write).F_im.Add ("procedure Noneclass_" + ((C_Type)X_Top.Obj).F_Final_name + ".Erase; begin end;");
 	}
 
 	// process class methods
@@ -80,7 +66,7 @@ public virtual void M_generate_noneclass_methods(Ref_obj X_C, Ref_obj X_Top)
 		if (!AL4_system.Is_none (X_F)
 		&& !"-".Equals (((C_Fun)X_F.Obj).F_Final_name)
 		&& AL4_system.Is_none (((C_Fun)X_F.Obj).F_Ancestor_)
-		&& !(((C_Fun)X_F.Obj).F_Modifiers.get_bool (C_Modifier.V_c_mod_abstract) )
+		&& !(((C_Fun)X_F.Obj).F_Modifiers.get_bool (3/*STATIC*/) )
 		&& ((C_Fun)X_F.Obj).F_Overloaded_.Count <= 0
 		)
 		{
@@ -92,25 +78,25 @@ public virtual void M_generate_noneclass_methods(Ref_obj X_C, Ref_obj X_Top)
 
 		// index ADD method begin
 
-		THIS.write.F_im.Add ("");
-		THIS.write.F_im.Add ("");
+		((C_Generator)THIS.write).F_im.Add ("");
+		((C_Generator)THIS.write).F_im.Add ("");
 
 		if (!AL4_system.Is_none(((C_Fun)X_F.Obj).F_Result) )
 		{
-		THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "function ");
+		((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "function ");
 		}
 		else
 		{
-		THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "procedure ");
+		((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "procedure ");
 		}
 
 		if (THIS.F_kol >= 0)
 		{
 		// The header is built in place on the last line; 'o' must come before the class prefix to
 		// match the Erase naming above.
-		THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, THIS.F_im.get_str(THIS.F_im.Count - 1) + "o");
+		((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, THIS.F_im.get_str(THIS.F_im.Count - 1) + "o");
 		}
-		THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + "Noneclass_" + ((C_Type)X_Top.Obj).F_Final_name + "." + ((C_Fun)X_F.Obj).F_Final_name + "(" );
+		((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + "Noneclass_" + ((C_Type)X_Top.Obj).F_Final_name + "." + ((C_Fun)X_F.Obj).F_Final_name + "(" );
 
 		// process params
 		for (int j =((C_Fun)X_F.Obj).F_Param.Count, F_j = 0; F_j < j; ++F_j)
@@ -119,15 +105,15 @@ public virtual void M_generate_noneclass_methods(Ref_obj X_C, Ref_obj X_Top)
 		if(--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation() ;
 
 			// index ADD param begin
-			THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " " + THIS.Do.M_gen_param(X_P) + ";");
+			((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " " + THIS.Do.M_gen_param(X_P) + ";");
 		}
 
 		// process stored param
-		if (((C_Fun)X_F.Obj).F_Modifiers.get_bool (C_Modifier.V_c_mod_stored) )
+		if (((C_Fun)X_F.Obj).F_Modifiers.get_bool (14/*STORE*/) )
 		{
 
 			// generate stored param
-			THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " var " + ((C_Var)((C_Fun)X_F.Obj).F_Stored_param.Obj).F_Final_name + ": Integer;");
+			((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " var " + ((C_Var)((C_Fun)X_F.Obj).F_Stored_param.Obj).F_Final_name + ": Integer;");
 		}
 
 		// remove ; from the end
@@ -136,20 +122,20 @@ public virtual void M_generate_noneclass_methods(Ref_obj X_C, Ref_obj X_Top)
 		// When the text ends in ';', this cuts two characters, the ';' and the space before it: "
 		// a: T;" becomes " a: T". With no params and no stored param the line ends in '(' and
 		// stays as is.
-		THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, AL4_system.Substring (THIS.F_im.get_str(THIS.F_im.Count - 1),0 , THIS.F_im.get_str(THIS.F_im.Count - 1).Length - 1 - 1));
+		((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, AL4_system.Substring (THIS.F_im.get_str(THIS.F_im.Count - 1),0 , THIS.F_im.get_str(THIS.F_im.Count - 1).Length - 1 - 1));
 		}
 
 		// process parenthes and ;
-		THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + ")");
+		((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + ")");
 
 		// generate return value type
 		if (!AL4_system.Is_none(((C_Fun)X_F.Obj).F_Result) )
 		{
 			// generate return value type
-			THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + ": " + THIS.Do.M_result_type_name (X_F) );
+			((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + ": " + THIS.Do.M_result_type_name (X_F) );
 		}
 		// A stub returns the default value of its result type and does nothing else.
-		THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + ";");
+		((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + ";");
 
 		// Once set, V_small is never reset, so after one header shorter than 100 characters every
 		// later method in this call also keeps "begin" on its header line.
@@ -161,22 +147,22 @@ public virtual void M_generate_noneclass_methods(Ref_obj X_C, Ref_obj X_Top)
 		// generate method begin
 		if (V_small)
 		{
-			THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " begin");
+			((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " begin");
 		}
 		else
 		{
-			THIS.write.F_im.Add (" begin ");
+			((C_Generator)THIS.write).F_im.Add (" begin ");
 		}
 
 		// return none value
 		if (!AL4_system.Is_none(((C_Fun)X_F.Obj).F_Result) )
 		{
-			THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " RESULT := " + C_Generator.M_gen_none_val (((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_ ) + ";");
+			((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " RESULT := " + C_Generator.M_gen_none_val (((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_ ) + ";");
 		}
 
 		// generate method end
 
-		THIS.write.F_im.set_str ( THIS.write.F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " end;");
+		((C_Generator)THIS.write).F_im.set_str ( ((C_Generator)THIS.write).F_im.Count - 1, "" + THIS.F_im.get_str(THIS.F_im.Count - 1) + " end;");
 		}
 
 		}

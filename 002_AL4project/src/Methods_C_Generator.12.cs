@@ -83,7 +83,7 @@ int _rnd18;
 // compiler error count is zero at the end.
 try {
   ((C_Generator)THIS.hard_link.Obj.write).F_total_gen_field=((C_Generator)THIS.hard_link.Obj).F_total_gen_field+99;
-  ((C_Generator)THIS.hard_link.Obj.write).F_total_gen_field=((C_Generator)THIS.hard_link.Obj).F_total_gen_field-AL4_system.Safe_rest(((C_Generator)THIS.hard_link.Obj).F_total_gen_field,100);
+  ((C_Generator)THIS.hard_link.Obj.write).F_total_gen_field=((C_Generator)THIS.hard_link.Obj).F_total_gen_field-AL4_system.Safe_rest((int)((C_Generator)THIS.hard_link.Obj).F_total_gen_field,100);
   ((C_Generator)THIS.hard_link.Obj.write).F_total_init_var=C_Generator.M_next_1000(((C_Generator)THIS.hard_link.Obj).F_total_init_var);
   ((C_Generator)THIS.hard_link.Obj.write).F_total_stmt=C_Generator.M_next_1000(((C_Generator)THIS.hard_link.Obj).F_total_stmt);
   ((C_Generator)THIS.hard_link.Obj.write).F_local_var_index=C_Generator.M_next_1000(((C_Generator)THIS.hard_link.Obj).F_local_var_index);

@@ -1,6 +1,7 @@
 using System;
 
 using AL4;
+using static AL4.AL4_object;
 
 
 namespace AL4_project
@@ -40,14 +41,14 @@ namespace AL4_project
                     BASECLASSNAME = ((       C_Type)(((C_Type)(((C_Fun)(X_F?.Obj)).Do.M_Class()?.Obj)).F_Base_?.Obj)).Do.M_Whole_name();
                     THISFUNNAME   = ((C_Fun)(X_F?.Obj)).Do.M_Whole_name();
                     
-                    THIS?.write.F_im.Add(C_Generator.M_sp(4) + "//--- remove ancestor method " + Ancestor_NAME  );
-                    THIS?.write.F_im.Add(C_Generator.M_sp(4) + "// from test data of class " + BASECLASSNAME     );
-                    THIS?.write.F_im.Add(C_Generator.M_sp(4) + "// (method "                 + THISFUNNAME       + ")");
+                    ((C_Generator)THIS?.write).F_im.Add(C_Generator.M_sp(4) + "//--- remove ancestor method " + Ancestor_NAME  );
+                    ((C_Generator)THIS?.write).F_im.Add(C_Generator.M_sp(4) + "// from test data of class " + BASECLASSNAME     );
+                    ((C_Generator)THIS?.write).F_im.Add(C_Generator.M_sp(4) + "// (method "                 + THISFUNNAME       + ")");
     
                     // The line range comes from the ancestor's own F_Line_start and F_Line_end,
                     // not from this method's lines. For example, start 120 and end 135 give
                     // "AL4.Remove_test_data(unitX.test_lines, 120, 135);".
-                    THIS?.write.F_im.Add(C_Generator.M_sp(4) + "AL4.Remove_test_data(unit"
+                    ((C_Generator)THIS?.write).F_im.Add(C_Generator.M_sp(4) + "AL4.Remove_test_data(unit"
                                         + ((C_Type)(((C_Type)(((C_Fun)(X_F?.Obj)).Do.M_Class()?.Obj)).F_Base_?.Obj)).F_Final_name
                                         + ".test_lines, "
                                         + AL4.AL4_system.Str(((C_Fun)(F_Anc?.Obj)).F_Line_start) + ", " + AL4.AL4_system.Str(((C_Fun)(F_Anc?.Obj)).F_Line_end)+");");
@@ -81,38 +82,38 @@ namespace AL4_project
             {
                     string INIT;
                     
-                    THIS?.write.F_im.Add("function New_"+((C_Type)(X_C?.Obj)).F_Final_name+": ");
+                    ((C_Generator)THIS?.write).F_im.Add("function New_"+((C_Type)(X_C?.Obj)).F_Final_name+": ");
                     
                     // Records whose final name does not start with "s" get a "P" prefix on the
                     // result type when F_kol >= 0. For example, record "Pt" yields "New_Pt: PPt;".
-                    if(((C_Type)(X_C?.Obj)).F_Kind == (int)T_Kind.K_Struct
+                    if(((C_Type)(X_C?.Obj)).F_Kind == (int)6/*STRUCTURE*/
                        && THIS?.F_kol >= 0
                        && ! "s".Equals(AL4.AL4_system.Single_symbol(((       C_Type)(X_C?.Obj)).F_Final_name, 0))
                       )
                     {
                         // Both this line and the next one append to the last line already in F_im,
                         // so the header line written above must still be the last entry.
-                        THIS?.write.F_im.set_str(THIS.F_im.Count - 1, THIS.F_im.get_str(THIS.F_im.Count - 1) + "P");
+                        ((C_Generator)THIS?.write).F_im.set_str(THIS.F_im.Count - 1, THIS.F_im.get_str(THIS.F_im.Count - 1) + "P");
                     }
     
-                    THIS?.write.F_im.set_str(THIS.F_im.Count - 1, THIS.F_im.get_str(THIS.F_im.Count - 1) + ((C_Type)(X_C?.Obj)).F_Final_name+";");
-                    THIS?.write.F_im.Add("begin ");
+                    ((C_Generator)THIS?.write).F_im.set_str(THIS.F_im.Count - 1, THIS.F_im.get_str(THIS.F_im.Count - 1) + ((C_Type)(X_C?.Obj)).F_Final_name+";");
+                    ((C_Generator)THIS?.write).F_im.Add("begin ");
 
                     // Records whose final name starts with "s" are zero-filled with Zero_structure
                     // and Sizeof. Every other type is allocated, either with New(Result, Create)
                     // or with <name>.Create, depending on F_kol.
-                    if(((C_Type)(X_C?.Obj)).F_Kind == (int)T_Kind.K_Struct
+                    if(((C_Type)(X_C?.Obj)).F_Kind == (int)6/*STRUCTURE*/
                        &&"s".Equals(AL4.AL4_system.Single_symbol(((           C_Type)(X_C?.Obj)).F_Final_name, 0))
                       )
                     {                   
-                        THIS?.write.F_im.Add("    Zero_structure(Result, Sizeof("+((C_Type)(X_C?.Obj)).F_Final_name+"));");
+                        ((C_Generator)THIS?.write).F_im.Add("    Zero_structure(Result, Sizeof("+((C_Type)(X_C?.Obj)).F_Final_name+"));");
                     }
                     else
                     {
                         if(THIS?.F_kol >= 0)
-                            THIS?.write.F_im.Add("    New(Result, Create);");
+                            ((C_Generator)THIS?.write).F_im.Add("    New(Result, Create);");
                         else
-                            THIS?.write.F_im.Add("    Result := "+((C_Type)(X_C?.Obj)).F_Final_name+".Create;");
+                            ((C_Generator)THIS?.write).F_im.Add("    Result := "+((C_Type)(X_C?.Obj)).F_Final_name+".Create;");
                     }
                     
                     // Field initialisation comes before the base-part initialisation.
@@ -120,45 +121,45 @@ namespace AL4_project
                     // class down to the class itself.
                     INIT = THIS?.Do.M_gen_init_fields(X_C, false);
     
-                    THIS?.write.F_im.Add(INIT);
+                    ((C_Generator)THIS?.write).F_im.Add(INIT);
                     
                     THIS?.Do.M_gen_create_base(X_C);
                     
-                    THIS?.write.F_im.Add("end;" + '\r' + '\n');
+                    ((C_Generator)THIS?.write).F_im.Add("end;" + '\r' + '\n');
                     
                     if(THIS.Do.M_do_need_none(X_C))
                     {
                         // Records starting with "s" never get a NONE constructor, even when
                         // M_do_need_none asks for one. A comment is written in its place.
-                        if (!(((C_Type)(X_C?.Obj)).F_Kind == (int)T_Kind.K_Struct
+                        if (!(((C_Type)(X_C?.Obj)).F_Kind == (int)6/*STRUCTURE*/
                             &&"s".Equals(AL4.AL4_system.Single_symbol(((       C_Type)(X_C?.Obj)).F_Final_name, 0))
                             )
                         )
                         {
-                            THIS?.write.F_im.Add("function New_Noneclass_" + ((C_Type)(X_C?.Obj)).F_Final_name 
+                            ((C_Generator)THIS?.write).F_im.Add("function New_Noneclass_" + ((C_Type)(X_C?.Obj)).F_Final_name 
                                                     + ": NoneClass_"       + ((C_Type)(X_C?.Obj)).F_Final_name 
                                                     + "; // in class "    + ((C_Type)(X_C?.Obj)).F_Names.get_str(0)
                                             );
-                            THIS?.write.F_im.Add("begin ");
+                            ((C_Generator)THIS?.write).F_im.Add("begin ");
                             
                             if(THIS?.F_kol >= 0)
-                                THIS?.write.F_im.Add("    New(Result, Create);");
+                                ((C_Generator)THIS?.write).F_im.Add("    New(Result, Create);");
                             else
-                                THIS?.write.F_im.Add("    Result := Noneclass_"+((C_Type)(X_C?.Obj)).F_Final_name+".Create;");
+                                ((C_Generator)THIS?.write).F_im.Add("    Result := Noneclass_"+((C_Type)(X_C?.Obj)).F_Final_name+".Create;");
                                 
                             
-                            THIS?.write.F_im.Add("end;");
+                            ((C_Generator)THIS?.write).F_im.Add("end;");
                         }
                         else
                         {
-                            THIS?.write.F_im.Add("// class " + ((C_Type)(X_C?.Obj)).F_Names.get_str(0) + " need not NONE, do not generate");
-                            THIS?.write.F_im.Add("// function New_Noneclass_" + ((C_Type)(X_C?.Obj)).F_Final_name);                            
+                            ((C_Generator)THIS?.write).F_im.Add("// class " + ((C_Type)(X_C?.Obj)).F_Names.get_str(0) + " need not NONE, do not generate");
+                            ((C_Generator)THIS?.write).F_im.Add("// function New_Noneclass_" + ((C_Type)(X_C?.Obj)).F_Final_name);                            
                         }
                     }
                     else
                     {
-                        THIS?.write.F_im.Add("// class " + ((C_Type)(X_C?.Obj)).F_Names.get_str(0) + " need not NONE, do not generate");
-                        THIS?.write.F_im.Add("// function New_Noneclass_" + ((C_Type)(X_C?.Obj)).F_Final_name);
+                        ((C_Generator)THIS?.write).F_im.Add("// class " + ((C_Type)(X_C?.Obj)).F_Names.get_str(0) + " need not NONE, do not generate");
+                        ((C_Generator)THIS?.write).F_im.Add("// function New_Noneclass_" + ((C_Type)(X_C?.Obj)).F_Final_name);
                     }
             }
             catch(OutOfMemoryException except)
@@ -287,12 +288,12 @@ namespace AL4_project
                         // F_Create_base's F_Source is the base-initialisation expression. When it
                         // is NONE, the class has no base init, and the method returns before
                         // anything is emitted.
-                        Object_assign_hard(ref THIS.write.F_new_init, ((C_Assign)(((   C_Type)(X_Class?.Obj)).F_Create_base?.Obj)).F_Source?.Obj);
+                        Object_assign_hard(ref ((C_Generator)THIS.write).F_new_init, ((C_Assign)(((   C_Type)(X_Class?.Obj)).F_Create_base?.Obj)).F_Source?.Obj);
                         if(AL4_system.Is_none(THIS?.F_new_init))
                             return;
         
-                        THIS?.write.F_im.Add("");
-                        THIS?.write.F_im.Add(C_Generator.M_sp(4) + "//-------- init base: "+((C_Type)(X_Class?.Obj)).Do.M_Whole_name());
+                        ((C_Generator)THIS?.write).F_im.Add("");
+                        ((C_Generator)THIS?.write).F_im.Add(C_Generator.M_sp(4) + "//-------- init base: "+((C_Type)(X_Class?.Obj)).Do.M_Whole_name());
                         
                         // A temporary function named "temp" and a synthetic assignment to a member
                         // of X_Class are built, so that M_gen_init_new_obj can generate the code
@@ -314,7 +315,7 @@ namespace AL4_project
                         ((C_Assign)(A.Obj.write)).F_Level = 0;
     
                         Object_assign_hard(ref ((C_Assign)(A.Obj.write)).F_Dest, C_Expr.New().Obj);
-                        ((C_Expr)(((C_Assign)(A.Obj)).F_Dest.Obj.write)).F_Operation = (byte)T_Expr_kind.K_Object_member;
+                        ((C_Expr)(((C_Assign)(A.Obj)).F_Dest.Obj.write)).F_Operation = (byte)7/*FIELD*/;
                         
                         Object_assign_hard(ref ((C_Expr)(((C_Assign)(A.Obj)).F_Dest.Obj.write)).F_Var_arg, C_Var.New().Obj);
                         ((C_Var)(((C_Expr)(((C_Assign)(A.Obj)).F_Dest.Obj)).F_Var_arg.Obj.write)).F_Line = 0;
@@ -326,11 +327,11 @@ namespace AL4_project
                         
                         ((C_Var)(((C_Expr)(((C_Assign)(A.Obj)).F_Dest.Obj)).F_Var_arg.Obj)).Do.M_Set_final_name("Result");
                         
-                        THIS?.write.F_im.Add(THIS?.Do.M_gen_init_new_obj(A));
+                        ((C_Generator)THIS?.write).F_im.Add(THIS?.Do.M_gen_init_new_obj(A));
                     }
                     finally
                     {
-                        Object_assign_hard(ref THIS.write.F_new_init, SAVE_new_init?.Obj);
+                        Object_assign_hard(ref ((C_Generator)THIS.write).F_new_init, SAVE_new_init?.Obj);
                     }
                     
                     
@@ -350,7 +351,7 @@ namespace AL4_project
                             {
                                 // Here P+8-2+1 equals P+7, the first character after ".write)", so
                                 // the kept part begins with ".".
-                                THIS?.write.F_im.set_str((int)I, C_Generator.M_sp(4) + "Result" + AL4_system.Substring(S, (int)(P+8 -2+1), S.Length-1));
+                                ((C_Generator)THIS?.write).F_im.set_str((int)I, C_Generator.M_sp(4) + "Result" + AL4_system.Substring(S, (int)(P+8 -2+1), S.Length-1));
                             }
                         }
                     }
@@ -425,7 +426,7 @@ namespace AL4_project
                             
         
                             // Object types are initialized by NoneObj_<class>.hard_link
-                            if(    AL4_system.ArrayContains(new byte[]{(byte)T_Kind.K_Object, (byte)T_Kind.K_Struct}, ((    C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind)
+                            if(    AL4_system.ArrayContains(new byte[]{(byte)5/*CLASS*/, (byte)6/*STRUCTURE*/}, ((    C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind)
                                 && ! "".Equals(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Path)
                                 && ((C_Compiler)(THIS.F_Comp?.Obj)).F_All_classes.IndexOf(((C_Var)(F?.Obj)).F_Type_) < 0
                             ) // "NONE" declared in included file
@@ -436,7 +437,7 @@ namespace AL4_project
                                 continue;
                             
                             // skip fields not to initilize
-                            if(!(  ! AL4_system.ArrayContains(new byte[]{(byte)T_Kind.K_Bool, (byte)T_Kind.K_Int, (byte)T_Kind.K_Real}, ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind)
+                            if(!(  ! AL4_system.ArrayContains(new byte[]{(byte)0/*BOOL*/, (byte)1/*INT*/, (byte)2/*REAL*/}, ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind)
                                 || ((C_Var)(F?.Obj)).F_Is_array
                                 || ! AL4_system.Is_none(((C_Var)(F?.Obj)).F_Initial_) 
                                     && ! X_Non))
@@ -444,7 +445,7 @@ namespace AL4_project
                                     
                             // A plain string with no initial value needs no code unless the target
                             // is FPC, which takes the New_str branch further down.
-                            if(  ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Str
+                            if(  ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)3/*STR*/
                                 && ! ((C_Var)(F?.Obj)).F_Is_array 
                                 &&   AL4_system.Is_none(((C_Var)(F?.Obj)).F_Initial_) 
                                 && ! THIS.F_FPC)
@@ -452,7 +453,7 @@ namespace AL4_project
                             
                             // Fixed-size record arrays whose size text begins with "{" are left to
                             // M_gen_fixed_array.
-                            if(  ((C_Type)(X_Class?.Obj)).F_Kind == (int)T_Kind.K_Struct
+                            if(  ((C_Type)(X_Class?.Obj)).F_Kind == (int)6/*STRUCTURE*/
                              && ((C_Var)(F?.Obj)).F_Is_fixed
                              && "{".Equals(AL4_system.Single_symbol(((C_Var)(F?.Obj)).F_Size_n, 0))
                             )// init done within M_gen_fixed_array
@@ -462,14 +463,14 @@ namespace AL4_project
                             // INIT holds a numbered comment prefix that goes in front of each
                             // emitted assignment. F_total_init_fld keeps counting across classes
                             // and calls.
-                            INIT = ("\r\n" + C_Generator.M_sp(4) + "// init fld: " + AL4_system.Str(THIS?.F_total_init_fld) + " Total_i: " + AL4_system.Str(((C_Var)(F?.Obj)).F_Total_i) + "\r\n" + C_Generator.M_sp(4));
-                            THIS.write.F_total_init_fld = THIS.F_total_init_fld + 1;
+                            INIT = ("\r\n" + C_Generator.M_sp(4) + "// init fld: " + AL4_system.Str((long)THIS?.F_total_init_fld) + " Total_i: " + AL4_system.Str(((C_Var)(F?.Obj)).F_Total_i) + "\r\n" + C_Generator.M_sp(4));
+                            ((C_Generator)THIS.write).F_total_init_fld = THIS.F_total_init_fld + 1;
                                         
                             MEMBER_NAME = "Result." + ((C_Var)(F?.Obj)).F_Final_name + " := ";
         
                             // DYNARECORD/ARRAY CASE
                             if(((C_Var)(F?.Obj)).F_Is_array && ! ((C_Var)(F?.Obj)).F_Is_fixed
-                               && ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Struct && "s".Equals(AL4_system.Single_symbol(((   C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name, 0)))
+                               && ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)6/*STRUCTURE*/ && "s".Equals(AL4_system.Single_symbol(((   C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name, 0)))
                             {
                                 // A dynamic array of records whose names start with "s" uses
                                 // New_DynARecord with the NONE address and the record size.
@@ -478,7 +479,7 @@ namespace AL4_project
                                 M_gen_init_fields_v = M_gen_init_fields_v + INIT + MEMBER_NAME;
                             }
                             else if(((C_Var)(F?.Obj)).F_Is_array && ! ((C_Var)(F?.Obj)).F_Is_fixed
-                                    && ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Struct && "S".Equals(AL4_system.Single_symbol(((   C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name, 0)))
+                                    && ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)6/*STRUCTURE*/ && "S".Equals(AL4_system.Single_symbol(((   C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name, 0)))
                             {
                                MEMBER_NAME = MEMBER_NAME + "New_DynAStruct(NoneObj_" + ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name + ".hard_link);";
                                M_gen_init_fields_v = M_gen_init_fields_v + INIT + MEMBER_NAME;
@@ -486,10 +487,10 @@ namespace AL4_project
                             else if(((C_Var)(F?.Obj)).F_Is_array)
                             {
                                 if(   (  ! ((C_Var)(F?.Obj)).F_Is_fixed
-                                      || ! AL4_system.ArrayContains(new byte[]{(byte)T_Kind.K_Bool, (byte)T_Kind.K_Int, (byte)T_Kind.K_Real, (byte)T_Kind.K_Byte}, ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind)
-                                      || ((C_Type)(X_Class?.Obj)).F_Kind != (int)T_Kind.K_Struct)
+                                      || ! AL4_system.ArrayContains(new byte[]{(byte)0/*BOOL*/, (byte)1/*INT*/, (byte)2/*REAL*/, (byte)4/*ENUM*/}, ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind)
+                                      || ((C_Type)(X_Class?.Obj)).F_Kind != (int)6/*STRUCTURE*/)
                                    && (  ! ((C_Var)(F?.Obj)).F_Is_fixed
-                                      || ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind != (int)T_Kind.K_Struct
+                                      || ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind != (int)6/*STRUCTURE*/
                                       || ! C_Generator.M_is_simple_struc(((C_Var)(F?.Obj)).F_Type_)))
                                 {
                                     // The kind is mapped to the suffix of the array helper name:
@@ -497,28 +498,28 @@ namespace AL4_project
                                     // ObjWeak or ObjHard depending on M_Is_weak.
                                     switch(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind)
                                     {
-                                    case (int)T_Kind.K_Bool:
+                                    case (int)0/*BOOL*/:
                                         ARRAY_INIT_METHOD_TYPE = "Byte";
                                       break;
                                       
-                                    case (int)T_Kind.K_Byte:
+                                    case (int)4/*ENUM*/:
                                         ARRAY_INIT_METHOD_TYPE = "Byte";
                                       break;
                                       
-                                    case (int)T_Kind.K_Int:
+                                    case (int)1/*INT*/:
                                         ARRAY_INIT_METHOD_TYPE = "Int";
                                       break;
                                       
-                                    case (int)T_Kind.K_Real:
+                                    case (int)2/*REAL*/:
                                         ARRAY_INIT_METHOD_TYPE = "Real";
                                       break;
                                       
-                                    case (int)T_Kind.K_Str:
+                                    case (int)3/*STR*/:
                                          ARRAY_INIT_METHOD_TYPE = "Str";
                                       break;
                                       
-                                    case (int)T_Kind.K_Object:
-                                    case (int)T_Kind.K_Struct:
+                                    case (int)5/*CLASS*/:
+                                    case (int)6/*STRUCTURE*/:
                                         ARRAY_INIT_METHOD_TYPE = "Obj";
                                       break;
                                     }
@@ -551,7 +552,7 @@ namespace AL4_project
                                         
                                         // Only object arrays of the _N form receive a NONE
                                         // element. All other fixed arrays pass nil.
-                                        if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Object && "_N".Equals(S4))
+                                        if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)5/*CLASS*/ && "_N".Equals(S4))
                                         {
                                             M_gen_init_fields_v = M_gen_init_fields_v + "NoneObj_" + ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name + ".hard_link";
                                         }
@@ -565,11 +566,11 @@ namespace AL4_project
                                     else
                                     {
                                         MEMBER_NAME = MEMBER_NAME + "DynA" + ARRAY_INIT_METHOD_TYPE;
-                                        if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Object )
+                                        if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)5/*CLASS*/ )
                                             MEMBER_NAME = MEMBER_NAME + "(" + C_Generator.M_unit_of_type(((C_Var)(F?.Obj)).F_Type_) + ".NoneObjInit_" + ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name + ".hard_link)";
-                                        else if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Struct)
+                                        else if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)6/*STRUCTURE*/)
                                             MEMBER_NAME = MEMBER_NAME + "(NoneObjInit_" + ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name + ".hard_link)";
-                                        else if( ! AL4_system.ArrayContains(new byte[]{(byte)T_Kind.K_Object, (byte)T_Kind.K_Struct}, ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind))
+                                        else if( ! AL4_system.ArrayContains(new byte[]{(byte)5/*CLASS*/, (byte)6/*STRUCTURE*/}, ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind))
                                             MEMBER_NAME = MEMBER_NAME + "()";
                                         
                                         M_gen_init_fields_v = M_gen_init_fields_v + INIT + MEMBER_NAME + ";";
@@ -587,7 +588,7 @@ namespace AL4_project
                             {
                                 // On FPC, strings are assigned through New_str rather than by a
                                 // plain assignment.
-                                if(THIS.F_FPC && ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Str)
+                                if(THIS.F_FPC && ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)3/*STR*/)
                                 {
                                     M_gen_init_fields_v = M_gen_init_fields_v + INIT + "New_str(Result." + ((C_Var)(F?.Obj)).F_Final_name;
                                     M_gen_init_fields_v = M_gen_init_fields_v + ", " + THIS?.Do.M_gen_expr(((C_Var)(F?.Obj)).F_Initial_) + ");";
@@ -597,13 +598,13 @@ namespace AL4_project
                                     M_gen_init_fields_v = M_gen_init_fields_v + INIT + MEMBER_NAME + THIS?.Do.M_gen_expr(((C_Var)(F?.Obj)).F_Initial_) + ";";
                                 }
                             }
-                            else if(! AL4_system.ArrayContains(new byte[]{(byte)T_Kind.K_Bool, (byte)T_Kind.K_Int, (byte)T_Kind.K_Real, (byte)T_Kind.K_Byte}, ((        C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind))
+                            else if(! AL4_system.ArrayContains(new byte[]{(byte)0/*BOOL*/, (byte)1/*INT*/, (byte)2/*REAL*/, (byte)4/*ENUM*/}, ((        C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind))
                             {
-                                if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Object && "AL4_object".Equals(((    C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name))
+                                if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)5/*CLASS*/ && "AL4_object".Equals(((    C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name))
                                     M_gen_init_fields_v = M_gen_init_fields_v + INIT + MEMBER_NAME + "AL4.NoneObjInit_" + ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name + ".hard_link;";
-                                else if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Object)
+                                else if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)5/*CLASS*/)
                                     M_gen_init_fields_v = M_gen_init_fields_v + INIT + MEMBER_NAME + "unit" + ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name + ".NoneObjInit_" + ((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Final_name + ".hard_link;";
-                                else if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Struct)
+                                else if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)6/*STRUCTURE*/)
                                 {
                                     M_gen_init_fields_v = M_gen_init_fields_v + INIT
                                                                         + MEMBER_NAME
@@ -616,7 +617,7 @@ namespace AL4_project
                                         
                                     M_gen_init_fields_v = M_gen_init_fields_v + ";";
                                 }
-                                else if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)T_Kind.K_Str && THIS.F_FPC)
+                                else if(((C_Type)(((C_Var)(F?.Obj)).F_Type_?.Obj)).F_Kind == (int)3/*STR*/ && THIS.F_FPC)
                                 {
                                     M_gen_init_fields_v = M_gen_init_fields_v + INIT + "New_str(Result." + ((C_Var)(F?.Obj)).F_Final_name + ", '');";
                                 }
@@ -636,7 +637,7 @@ namespace AL4_project
                         // For NONE-object init with a base class, the base's NoneObjInitFields is
                         // called on Result cast to the base's NoneClass, because recursion is
                         // skipped when X_Non is set.
-                        if(X_Non && ((C_Type)(X_Class?.Obj)).F_Kind == (int)T_Kind.K_Object && ! AL4.AL4_system.Is_none(((C_Type)(X_Class?.Obj)).F_Base_))
+                        if(X_Non && ((C_Type)(X_Class?.Obj)).F_Kind == (int)5/*CLASS*/ && ! AL4.AL4_system.Is_none(((C_Type)(X_Class?.Obj)).F_Base_))
                         {
                             M_gen_init_fields_v = M_gen_init_fields_v + '\r' + '\n'
                                                         + "    NoneObjInitFields_" 

@@ -42,7 +42,7 @@ namespace AL4_project
 					}
 				}
 				else
-					if (((C_Type) ((C_Var) X_F.Obj).F_Size_type_.Obj).F_Kind == Enum_kind.K_subr)
+					if (((C_Type) ((C_Var) X_F.Obj).F_Size_type_.Obj).F_Kind == 4/*ENUM*/)
 					{
 						// One default value per item of the subrange size type, so the initializer
 						// length matches the subrange.
@@ -62,21 +62,21 @@ namespace AL4_project
 							// and unmanaged elements get the type's none value.
 							switch (((C_Type) ((C_Var) X_F.Obj).F_Type_.Obj).F_Kind)
 							{
-								case Enum_kind.K_real:
+								case 2/*REAL*/:
 									// Real elements get a leading space, so two real elements come
 									// out as " 0,  0" inside the brackets.
 									Result = Result + " 0, ";
 									break;
-								case Enum_kind.K_int:
-								case Enum_kind.K_char:
-								case Enum_kind.K_subr:
+								case 1/*INT*/:
+								case 0/*BOOL*/:
+								case 4/*ENUM*/:
 									Result = Result + "0, ";
 									break;
-								case Enum_kind.K_string:
+								case 3/*STR*/:
 									Result = Result + "'', ";
 									break;
-								case Enum_kind.K_class:
-								case Enum_kind.K_unmanaged:
+								case 5/*CLASS*/:
+								case 6/*STRUCTURE*/:
 									Result = Result + C_Generator.M_gen_none_val(((C_Var) X_F.Obj).F_Type_) + ", ";
 									break;
 							}
@@ -141,7 +141,7 @@ namespace AL4_project
 				Result = true;
 				return Result;
 			}
-			if (((C_Type) X_Class.Obj).F_Kind == Enum_kind.K_unmanaged)
+			if (((C_Type) X_Class.Obj).F_Kind == 6/*STRUCTURE*/)
 			{
 				Result = true;
 				return Result;
@@ -152,7 +152,7 @@ namespace AL4_project
 					!((C_Type) X_Class.Obj).F_Has_instances)
 			{
 				// An abstract standalone class never gets none objects.
-				if (((C_Type) X_Class.Obj).F_Modifiers.get_bool(Index_modifier.I_abstract) == true && !((C_Type) X_Class.Obj).F_Has_descendant && (AL4_system.Is_none(((C_Type) X_Class.Obj).F_Base_)))
+				if (((C_Type) X_Class.Obj).F_Modifiers.get_bool(0/*ABSTRACT*/) == true && !((C_Type) X_Class.Obj).F_Has_descendant && (AL4_system.Is_none(((C_Type) X_Class.Obj).F_Base_)))
 				{
 					return Result;
 				}
@@ -289,7 +289,7 @@ namespace AL4_project
 					((C_Generator) THIS.hard_link.Obj.write).F_im.Add("begin  ");
 					// An abstract standalone class gets an empty init_class body. Its NoneObjInit
 					// is never called.
-					if (((C_Type) X_Class.Obj).F_Modifiers.get_bool(Index_modifier.I_abstract) !=
+					if (((C_Type) X_Class.Obj).F_Modifiers.get_bool(0/*ABSTRACT*/) !=
 							true ||
 							((C_Type) X_Class.Obj).F_Has_descendant ||
 							!AL4_system.Is_none(((C_Type) X_Class.Obj).F_Base_))

@@ -8,9 +8,6 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object {
 #pragma warning disable 436
 #pragma warning disable 108
 
-public new C_Generator THIS {
-    get {return (C_Generator) base.THIS;}
-}
 
 
 /// <summary>
@@ -95,7 +92,7 @@ public virtual  void  M_function_body_in_try_finally( AL4.Ref_obj X_F, AL4.Array
                     v_as ++;
                     for( ; v_x < v_as; v_x ++) {
                         if( (AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0 ) AL4.AL4_system.check_long_operation();
-                        ((C_Generator)(THIS.hard_link.Obj.write)).F_tcl.Add( - (long)1 );
+                        ((C_Generator)(THIS.hard_link.Obj.write)).F_tcl.Add( - (int)1 );
                     }
                     ((C_Generator)(THIS.hard_link.Obj.write)).F_tcl.set_int( (int) v_i, 0 );
                     ((C_Generator)(THIS.hard_link.Obj.write)).F_im.Add( "    test_lines[" + AL4.AL4_system.Str( v_i ) + "] := Test_caller;" );

@@ -4,7 +4,6 @@ namespace AL4_project
 {
 public partial class Methods_C_Generator : AL4.Methods_AL4_object
 {
-public C_Generator THIS { get { return ((C_Generator)hard_link.Obj); } }
 /// <summary>
 /// Emits one release statement for a variable into the output lines: fixed variables are freed,
 /// arrays disposed, records discarded, references decremented, and strings disposed only under FPC.

@@ -1,17 +1,14 @@
 using System;
 using AL4;
 using static AL4.AL4_system;
+using static AL4.AL4_object;
 using System.Runtime.CompilerServices;
-using base_AL4;
-using static base_AL4.Program;
-using static AL4.AL4_compiler;
 using AL4_project;
 
 namespace AL4_project
 {
     public partial class Methods_C_Generator : Methods_AL4_object
     {
-        public C_Generator THIS { get { return (C_Generator)Obj; } }
         /// <summary>
         /// Builds a Pascal string-concatenation tail that dumps every field of structure X_Struc,
         /// labelling each one with X_SN and reading it through the variable path X_VN. Kind-5
@@ -25,11 +22,11 @@ namespace AL4_project
             string Result = "";Ref_obj Of = C_Var.NoneObj_C_Var.hard_link;
             try
             {
-                long IT_1 = RefToInt(((C_Type)X_Struc.Obj).F_Field.Count);
+                long IT_1 = (int)(((C_Type)X_Struc.Obj).F_Field.Count);
                 long I = 0;
                 for (I = 0; I < IT_1; I += 1)
                 {
-                    Object_assign_hard(ref Of, ((C_Type)X_Struc.Obj).F_Field[RefToInt(I)].Obj);
+                    Object_assign_hard(ref Of, ((C_Type)X_Struc.Obj).F_Field[(int)(I)].Obj);
                     if (--AL4_system.global_activity_counter < 0)
                         check_long_operation();
                     if (((C_Type)((C_Var)Of.Obj).F_Type_.Obj).F_Kind != 5)
@@ -152,8 +149,8 @@ namespace AL4_project
                 // range.
                 if (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_TEST_value && !((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Generating_test() && ((C_Statement)X_Stmt.Obj).F_Line > 0 && ((C_Statement)X_Stmt.Obj).F_Work != 8 && ((C_Statement)X_Stmt.Obj).F_Work != 18)
                 {
-                    long IT_1 = RefToInt(((C_Generator)THIS.hard_link.Obj).F_tcl.Count);
-                    long IT_2 = RefToInt(((C_Statement)X_Stmt.Obj).F_Line + 1);
+                    long IT_1 = (int)(((C_Generator)THIS.hard_link.Obj).F_tcl.Count);
+                    long IT_2 = (int)(((C_Statement)X_Stmt.Obj).F_Line + 1);
                     I1 = IT_1;
                     for (; I1 < IT_2; I1 += 1)
                     {
@@ -167,7 +164,7 @@ namespace AL4_project
                     if (!((C_Fun)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Current_fun.Obj).F_Is_trivial || !((C_Type)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Current_class.Obj).F_Modifiers[1])
                     {
                         long IT_3 = ((C_Statement)X_Stmt.Obj).F_Line;
-                        ((C_Generator)THIS.hard_link.Obj.write).F_tcl[RefToInt(IT_3)] = 0;
+                        ((C_Generator)THIS.hard_link.Obj.write).F_tcl[(int)(IT_3)] = 0;
                     }
                     ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "if test_lines[" + Str((double)((C_Statement)X_Stmt.Obj).F_Line) + "] = 0 then test_lines[" + Str((double)((C_Statement)X_Stmt.Obj).F_Line) + "] := Test_caller;");
                 }
@@ -198,11 +195,11 @@ namespace AL4_project
                             ((C_Generator)THIS.hard_link.Obj.write).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1] = ((C_Generator)THIS.hard_link.Obj).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1] + "(RESULT)";
                     }
                     ((C_Generator)THIS.hard_link.Obj.write).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1] = ((C_Generator)THIS.hard_link.Obj).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1] + ");";long HLP_1 = imin(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1 - 2, ((C_Generator)THIS.hard_link.Obj).F_im.Count - 1);
-                    long IT_6 = RefToInt(0);
+                    long IT_6 = (int)(0);
                     IT_6--;
-                    for (I3 = RefToInt(HLP_1); I3 > IT_6; I3 -= 1)
+                    for (I3 = (int)(HLP_1); I3 > IT_6; I3 -= 1)
                     {
-                        S = ((C_Generator)THIS.hard_link.Obj).F_im[RefToInt(I3)];
+                        S = ((C_Generator)THIS.hard_link.Obj).F_im[(int)(I3)];
                         if (--AL4_system.global_activity_counter < 0)
                             check_long_operation();
                         S = C_String_functions.M_Lower(C_String_functions.M_Trim(S));
@@ -222,7 +219,7 @@ namespace AL4_project
                     // ahead of the header.
                     if (Ln_start > 0)
                     {
-                        ((C_Generator)THIS.hard_link.Obj).F_im.Insert(RefToInt(Ln_start), ((C_Generator)THIS.hard_link.Obj).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1]);
+                        ((C_Generator)THIS.hard_link.Obj).F_im.Insert((int)(Ln_start), ((C_Generator)THIS.hard_link.Obj).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1]);
                         ((C_Generator)THIS.hard_link.Obj).F_im.Delete(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1);
                     }
                 }switch (((C_Statement)X_Stmt.Obj).F_Work) //   stmt.work
@@ -315,11 +312,11 @@ namespace AL4_project
                             THIS.Do.M_gen_comment_block(As_obj(X_Stmt, C_Assign.NoneObj_C_Assign.hard_link));
                             break;
                         }
-                }long IT_8 = RefToInt(((C_Generator)THIS.hard_link.Obj).F_post.Count);
-                long IT_9 = RefToInt(0);
+                }long IT_8 = (int)(((C_Generator)THIS.hard_link.Obj).F_post.Count);
+                long IT_9 = (int)(0);
                 for (I1 = IT_9; I1 < IT_8; I1 += 1)
                 {
-                    L = ((C_Generator)THIS.hard_link.Obj).F_post[RefToInt(I1)];
+                    L = ((C_Generator)THIS.hard_link.Obj).F_post[(int)(I1)];
                     if (--AL4_system.global_activity_counter < 0)
                         check_long_operation();
                     ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(L);
@@ -356,14 +353,14 @@ namespace AL4_project
                 // Statements on line 0 or earlier get no trailing stop.
                 if (((C_Statement)X_Stmt.Obj).F_Line <= 0)
                     return;
-                long IT_1 = RefToInt(((C_Statement)X_Stmt.Obj).F_Line);
-                long IT_2 = RefToInt(((C_Parser)((C_Type)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Current_class.Obj).F_Parse.Obj).F_Source.Count - 1 + 1);
+                long IT_1 = (int)(((C_Statement)X_Stmt.Obj).F_Line);
+                long IT_2 = (int)(((C_Parser)((C_Type)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Current_class.Obj).F_Parse.Obj).F_Source.Count - 1 + 1);
                 I = IT_1;
                 for (; I < IT_2; I += 1)
                 {
                     if (--AL4_system.global_activity_counter < 0)
                         check_long_operation();
-                    S = ((C_Parser)((C_Type)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Current_class.Obj).F_Parse.Obj).F_Source[RefToInt(I)];
+                    S = ((C_Parser)((C_Type)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Current_class.Obj).F_Parse.Obj).F_Source[(int)(I)];
                     S = C_String_functions.M_TrimR(S);
                     // A line that trims to empty passes index -1 to Single_symbol.
                     if (".".Equals(Single_symbol(S, S.Length - 1)))
@@ -390,11 +387,11 @@ namespace AL4_project
                             ((C_Generator)THIS.hard_link.Obj.write).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1] = ((C_Generator)THIS.hard_link.Obj).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1] + "(RESULT)";
                     }
                     ((C_Generator)THIS.hard_link.Obj.write).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1] = ((C_Generator)THIS.hard_link.Obj).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1] + ");";long HLP_1 = imin(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1 - 2, ((C_Generator)THIS.hard_link.Obj).F_im.Count - 1);
-                    long IT_6 = RefToInt(0);
+                    long IT_6 = (int)(0);
                     IT_6--;
-                    for (I = RefToInt(HLP_1); I > IT_6; I -= 1)
+                    for (I = (int)(HLP_1); I > IT_6; I -= 1)
                     {
-                        S_2 = ((C_Generator)THIS.hard_link.Obj).F_im[RefToInt(I)];
+                        S_2 = ((C_Generator)THIS.hard_link.Obj).F_im[(int)(I)];
                         if (--AL4_system.global_activity_counter < 0)
                             check_long_operation();
                         S_2 = C_String_functions.M_Lower(C_String_functions.M_Trim(S_2));
@@ -405,7 +402,7 @@ namespace AL4_project
                     };
                     if (Ln_start > 0)
                     {
-                        ((C_Generator)THIS.hard_link.Obj).F_im.Insert(RefToInt(Ln_start), ((C_Generator)THIS.hard_link.Obj).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1]);
+                        ((C_Generator)THIS.hard_link.Obj).F_im.Insert((int)(Ln_start), ((C_Generator)THIS.hard_link.Obj).F_im[((C_Generator)THIS.hard_link.Obj).F_im.Count - 1]);
                         ((C_Generator)THIS.hard_link.Obj).F_im.Delete(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1);
                     }
                 }

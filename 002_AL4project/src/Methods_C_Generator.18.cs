@@ -3,13 +3,6 @@ namespace AL4_project
     using AL4;
     public partial class Methods_C_Generator : AL4.Methods_AL4_object
     {
-        public C_Generator THIS
-        {
-            get
-            {
-                return (C_Generator)(this.write);
-            }
-        }
 
         /// <summary>
         /// Appends a debugger stop check for line X_Line_in_F of X_F to F_im, then may move it

@@ -3,7 +3,6 @@ namespace AL4_project
 using AL4;
 public partial class Methods_C_Generator : Methods_AL4_object
 {
- public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }
  public virtual string M_gen_assignments(string X_Prefix, ArrayObjHard X_Assign)
  {
  // Checked before the counter is incremented; the finally block decrements it on every exit that

@@ -6,7 +6,6 @@ namespace AL4_project
 {
   public partial class Methods_C_Generator:Methods_AL4_object
   {
-    public C_Generator THIS {get; }
     
     // returns true, if the task was successfully generated
     public virtual bool M_do_generate ()
@@ -32,47 +31,47 @@ namespace AL4_project
       try
         {
         // --- preconfigure basic builtin classes in order to generate e.g. from 'INT' the target 'Integer' and from 'BOOL' the targeet 'Boolean' (special pascal convention)
-        THIS.hard_link.Obj.F_Comp.Obj.F_TYPE_INT.Obj.write.F_Final_name = "Integer";
-        THIS.hard_link.Obj.F_Comp.Obj.F_TYPE_BOOL.Obj.write.F_Final_name = "Boolean";
+        ((C_Type)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_TYPE_INT.Obj.write).F_Final_name = "Integer";
+        ((C_Type)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_TYPE_BOOL.Obj.write).F_Final_name = "Boolean";
         // preconfigure basic builtin vars
-        THIS.hard_link.Obj.F_Comp.Obj.F_THIS_var.Obj.Do.M_Set_final_name ("THIS");
+((C_Var)((C_Compiler)        ((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_THIS_var.Obj).Do.M_Set_final_name ("THIS");
         // --- eventually create output dir
-        if (!C_File_path.M_Directory_exists (THIS.hard_link.Obj.F_Comp.Obj.F_Destination))
+        if (!C_File_path.M_Directory_exists (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Destination))
           {
-            C_File_path.M_Create_dir (THIS.hard_link.Obj.F_Comp.Obj.F_Destination);
+            C_File_path.M_Create_dir (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Destination);
           }
         // --- undigit class and attribute names (keep free atomic attribute names for pascal classes) --> we need this for the created Localize database or can be used in notification messages
-        int stop__0 = THIS.hard_link.Obj.F_Comp.Obj.F_All_classes.Count;
+        int stop__0 = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_All_classes.Count;
         for (int C_i = 0; C_i < stop__0; C_i++)
           {
-            AL4_object.Object_assign_hard (ref C, THIS.hard_link.Obj.F_Comp.Obj.F_All_classes.get_obj (C_i).Obj);
+            AL4_object.Object_assign_hard (ref C, ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_All_classes.get_obj (C_i).Obj);
             // just to provide interruption possibility
             if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
               {
                 AL4_system.check_long_operation ();
               }
             // --- eventually adapt attribute DATA
-            int stop__1 = C.Obj.F_Field.Count;
+            int stop__1 = ((C_Type)C.Obj).F_Field.Count;
             for (int V_i = 0; V_i < stop__1; V_i++)
               {
-                AL4_object.Object_assign_hard (ref V, C.Obj.F_Field.get_obj (V_i).Obj);
+                AL4_object.Object_assign_hard (ref V, ((C_Type)C.Obj).F_Field.get_obj (V_i).Obj);
                 // just to provide interruption possibility
                 if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
                   {
                     AL4_system.check_long_operation ();
                   }
                 // have to check name precisely; there might be fString... or fDATA_POSTFIX...
-                if ("DATA".Equals (V.Obj.F_Names.get_str (0)))
+                if ("DATA".Equals (((C_Var)V.Obj).F_Names.get_str (0)))
                   {
-                    V.Obj.Do.M_Set_final_name ("DATA_" + C.Obj.F_Final_name);
+                    ((C_Var)V.Obj).Do.M_Set_final_name ("DATA_" + ((C_Type)C.Obj).F_Final_name);
                     break;
                   }
               }
             // --- eventually adapt Structures_  --> make attribute names unique for all classes
-            int stop__2 = C.Obj.F_Structures_.Count;
+            int stop__2 = ((C_Type)C.Obj).F_Structures_.Count;
             for (int T_i = 0; T_i < stop__2; T_i++)
               {
-                AL4_object.Object_assign_hard (ref T, C.Obj.F_Structures_.get_obj (T_i).Obj);
+                AL4_object.Object_assign_hard (ref T, ((C_Type)C.Obj).F_Structures_.get_obj (T_i).Obj);
                 // just to provide interruption possibility
                 if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
                   {
@@ -80,23 +79,23 @@ namespace AL4_project
                   }
                 // Appends the class name only once. A name that already holds "__" is left alone,
                 // so a second pass does not grow it again.
-                if ("__".Length <= 0 || T.Obj.F_Final_name.IndexOf ("__") < 0)
+                if ("__".Length <= 0 || ((C_Type)T.Obj).F_Final_name.IndexOf ("__") < 0)
                   {
-                    T.Obj.write.F_Final_name = T.Obj.F_Final_name + "__" + C.Obj.F_Final_name;
+                    ((C_Type)T.Obj.write).F_Final_name = ((C_Type)T.Obj).F_Final_name + "__" + ((C_Type)C.Obj).F_Final_name;
                   }
               }
           }
         // --- generate code
-        THIS.hard_link.Obj.write.F_FINAL_CODE = THIS.hard_link.Obj.F_Comp.Obj.F_Final;
+        ((C_Generator)THIS.hard_link.Obj.write).F_FINAL_CODE = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Final;
         // see $KOL here the original value; maybe there was given an extra path
-        THIS.hard_link.Obj.write.F_kol = THIS.hard_link.Obj.F_Comp.Obj.F_Defined_name.IndexOf ("$KOL");
+        ((C_Generator)THIS.hard_link.Obj.write).F_kol = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_name.IndexOf ("$KOL");
         // eventually remember selected functions to observe
-        if (THIS.hard_link.Obj.F_Comp.Obj.F_Defined_name.IndexOf ("$PROFILER") >= 0)
+        if (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_name.IndexOf ("$PROFILER") >= 0)
           {
             // Unwanted combination --> Don't remember, just report
-            if (THIS.hard_link.Obj.F_Comp.Obj.F_Final)
+            if (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Final)
               {
-                THIS.hard_link.Obj.F_Comp.Obj.Do.M_Warning (AL4_system.Localize_str[54 + C_Generator.First_localize_item_C_Generator]);
+                ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Warning (AL4_system.Localize_str[54 + C_Generator.First_localize_item_C_Generator]);
                 // "$$PROFILER is just available for debugging version")
               }
             // remember selected function
@@ -104,31 +103,31 @@ namespace AL4_project
               {
                 // F_Defined_name and F_Defined_value are parallel lists, so the index of
                 // "$PROFILER" selects its value.
-                I = THIS.hard_link.Obj.F_Comp.Obj.F_Defined_name.IndexOf ("$PROFILER");
-                THIS.hard_link.Obj.write.F_use_profiler = C_String_functions.M_Upper (THIS.hard_link.Obj.F_Comp.Obj.F_Defined_value.get_str ((int)I));
-                if ("".Equals (THIS.hard_link.Obj.F_use_profiler))
+                I = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_name.IndexOf ("$PROFILER");
+                ((C_Generator)THIS.hard_link.Obj.write).F_use_profiler = C_String_functions.M_Upper (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_value.get_str ((int)I));
+                if ("".Equals (((C_Generator)THIS.hard_link.Obj).F_use_profiler))
                   {
-                    THIS.hard_link.Obj.write.F_use_profiler = "FUNCTIONS";
+                    ((C_Generator)THIS.hard_link.Obj.write).F_use_profiler = "FUNCTIONS";
                     // none selected --> all available
                   }
                 // Only the first symbol of the selector is checked against F, C, B, L and A. An
                 // empty value was already replaced by "FUNCTIONS" above.
-                if (AL4_system.Single_symbol (THIS.hard_link.Obj.F_use_profiler, 0).Length <= 0 || "FCBLA".IndexOf (AL4_system.Single_symbol (THIS.hard_link.Obj.F_use_profiler, 0)) < 0)
+                if (AL4_system.Single_symbol (((C_Generator)THIS.hard_link.Obj).F_use_profiler, 0).Length <= 0 || "FCBLA".IndexOf (AL4_system.Single_symbol (((C_Generator)THIS.hard_link.Obj).F_use_profiler, 0)) < 0)
                   {
-                    THIS.hard_link.Obj.F_Comp.Obj.Do.M_Warning (AL4_system.Localize_str[55 + C_Generator.First_localize_item_C_Generator] + " " + THIS.hard_link.Obj.F_use_profiler + ", " + AL4_system.Localize_str[56 + C_Generator.First_localize_item_C_Generator]);
+                    ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Warning (AL4_system.Localize_str[55 + C_Generator.First_localize_item_C_Generator] + " " + ((C_Generator)THIS.hard_link.Obj).F_use_profiler + ", " + AL4_system.Localize_str[56 + C_Generator.First_localize_item_C_Generator]);
                   }
                 // "$PROFILER ","Wrong selector: "," should be one of (F, C, B, A ,L)"
               }
           }
         // Cleared once before all units, so array types found in any unit, copied file or
         // All_classes.pas add up for the whole project.
-        THIS.hard_link.Obj.F_defined_arrays.Clear ();
+        ((C_Generator)THIS.hard_link.Obj).F_defined_arrays.Clear ();
         // --- write normal classes
-        THIS.hard_link.Obj.F_suffix.Clear ();
-        int stop__3 = THIS.hard_link.Obj.F_Comp.Obj.F_All_classes.Count;
+        ((C_Generator)THIS.hard_link.Obj).F_suffix.Clear ();
+        int stop__3 = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_All_classes.Count;
         for (int C_i = 0; C_i < stop__3; C_i++)
           {
-            AL4_object.Object_assign_hard (ref C, THIS.hard_link.Obj.F_Comp.Obj.F_All_classes.get_obj (C_i).Obj);
+            AL4_object.Object_assign_hard (ref C, ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_All_classes.get_obj (C_i).Obj);
             // just to provide interruption possibility
             if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
               {
@@ -136,28 +135,28 @@ namespace AL4_project
               }
             // One suffix entry is added per class, even for skipped ones, so F_suffix stays
             // index-aligned with F_All_classes.
-            THIS.hard_link.Obj.write.F_suffix.Add ("");
+            ((C_Generator)THIS.hard_link.Obj.write).F_suffix.Add ("");
             // no suffix
             // was not executed?
-            if (!C.Obj.F_Compiled)
+            if (!((C_Type)C.Obj).F_Compiled)
               {
                 THIS.Do.M_restore_ex_info (C);
                 continue;
               }
             // write unit-file
-            Un = "unit" + C.Obj.F_Final_name + ".pas";
+            Un = "unit" + ((C_Type)C.Obj).F_Final_name + ".pas";
             Ext = ".pas";
             // ---- Eventually shorten comments at the end
-            THIS.hard_link.Obj.F_td.Clear ();
-            THIS.hard_link.Obj.F_fd.Clear ();
-            THIS.hard_link.Obj.F_im.Clear ();
+            ((C_Generator)THIS.hard_link.Obj).F_td.Clear ();
+            ((C_Generator)THIS.hard_link.Obj).F_fd.Clear ();
+            ((C_Generator)THIS.hard_link.Obj).F_im.Clear ();
             Ic = 0;
             // detector for {...*)-pairs
             Touched = false;
-            int stop__4 = C.Obj.F_Ending_lines.Count;
+            int stop__4 = ((C_Type)C.Obj).F_Ending_lines.Count;
             for (int Il = 0; Il < stop__4; Il++)
               {
-                T1 = C.Obj.F_Ending_lines.get_str (Il);
+                T1 = ((C_Type)C.Obj).F_Ending_lines.get_str (Il);
                 // just to provide interruption possibility
                 if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
                   {
@@ -184,7 +183,7 @@ namespace AL4_project
             // --- eventually clear the original comment-lines if they are unused
             if (!Touched)
               {
-                C.Obj.F_Ending_lines.Clear ();
+                ((C_Type)C.Obj).F_Ending_lines.Clear ();
               }
             // create output
             AL4_object.Object_assign_hard (ref a, C_Text_file.NoneObj_C_Text_file.hard_link.Obj);
@@ -199,18 +198,18 @@ namespace AL4_project
               }
             // F_unit_handling is only switched for verbose reports while arrays are collected. The
             // finally block restores it even if collection throws.
-            Old_unit = THIS.hard_link.Obj.F_unit_handling;
+            Old_unit = ((C_Generator)THIS.hard_link.Obj).F_unit_handling;
             try
               {
-              THIS.hard_link.Obj.write.F_unit_handling = C.Obj.F_Final_name + " <-- " + C.Obj.F_Names.get_str (0);
+              ((C_Generator)THIS.hard_link.Obj.write).F_unit_handling = ((C_Type)C.Obj).F_Final_name + " <-- " + ((C_Type)C.Obj).F_Names.get_str (0);
               THIS.Do.M_collect_defined_arrays (C);
               // --- concatenate all "///information output"
               Sh_d.Delete_range (0, 2147483647);
               Sh_d.Clear ();
-              int stop__6 = C.Obj.F_Ex_info.Count;
+              int stop__6 = ((C_Type)C.Obj).F_Ex_info.Count;
               for (int Ei = 0; Ei < stop__6; Ei++)
                 {
-                  S = C.Obj.F_Ex_info.get_str (Ei);
+                  S = ((C_Type)C.Obj).F_Ex_info.get_str (Ei);
                   // just to provide interruption possibility
                   if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
                     {
@@ -226,7 +225,7 @@ namespace AL4_project
             finally
             {
               // go back to original "///"-output
-              THIS.hard_link.Obj.write.F_unit_handling = Old_unit;
+              ((C_Generator)THIS.hard_link.Obj.write).F_unit_handling = Old_unit;
             }
             // --- concat all parts "/comment/code/declaration"
             THIS.Do.M_unite_parts (D);
@@ -252,21 +251,21 @@ namespace AL4_project
             P = C_File_path.M_Extract_file_name (Un);
             P = C_File_path.M_Change_ext (P, Ext);
             AL4_object.Object_assign_hard (ref a, C_Text_file.New ().Obj);
-            a.Obj.write.F_Path = C_String_functions.M_Trailing_slash (THIS.hard_link.Obj.F_Comp.Obj.F_Destination) + P;
+            ((C_Text_file)a.Obj.write).F_Path = C_String_functions.M_Trailing_slash (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Destination) + P;
             // A unit is written only if it does not exist yet or its text differs, so untouched
             // files keep their timestamps.
-            if (!(C_File_path.M_Exists (a.Obj.F_Path)) || THIS.Do.M_file_changed (a, D))
+            if (!(C_File_path.M_Exists (((C_Text_file)a.Obj).F_Path)) || THIS.Do.M_file_changed (a, D))
               {
-                THIS.Do.M_save_text_to_file (D, a.Obj.F_Path);
+                THIS.Do.M_save_text_to_file (D, ((C_Text_file)a.Obj).F_Path);
               }
             // eventually create localization file
-            if (C.Obj.F_Localize_n.Count > 0)
+            if (((C_Type)C.Obj).F_Localize_n.Count > 0)
               {
                 D.Clear ();
-                int stop__9 = C.Obj.F_Localize_n.Count;
+                int stop__9 = ((C_Type)C.Obj).F_Localize_n.Count;
                 for (int Li = 0; Li < stop__9; Li++)
                   {
-                    Cls = C.Obj.F_Localize_n.get_str (Li);
+                    Cls = ((C_Type)C.Obj).F_Localize_n.get_str (Li);
                     // just to provide interruption possibility
                     if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
                       {
@@ -274,19 +273,19 @@ namespace AL4_project
                       }
                     // F_Localize_s is indexed in step with F_Localize_n, so both lists must have
                     // the same length and order.
-                    D.Add (Cls + "=" + C.Obj.F_Localize_s.get_obj (Li).Obj.F_Var_arg.Obj.F_Str_c);
+                    D.Add (Cls + "=" + ((C_Var)((C_Expr)((C_Type)C.Obj).F_Localize_s.get_obj (Li).Obj).F_Var_arg.Obj).F_Str_c);
                   }
                 // The localization file lives beside the unit, e.g. "unitFoo.pas" gets
                 // "unitFoo.pas.localize", one "name=string" line per entry.
-                a.Obj.write.F_Path = a.Obj.F_Path + ".localize";
-                a.Obj.Do.M_Save (D);
+                ((C_Text_file)a.Obj.write).F_Path = ((C_Text_file)a.Obj).F_Path + ".localize";
+                ((C_Text_file)a.Obj).Do.M_Save (D);
               }
           }
         // --- copy files
-        int stop__10 = THIS.hard_link.Obj.F_Comp.Obj.F_Copy_files.Count;
+        int stop__10 = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Copy_files.Count;
         for (int Fi = 0; Fi < stop__10; Fi++)
           {
-            P = THIS.hard_link.Obj.F_Comp.Obj.F_Copy_files.get_str (Fi);
+            P = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Copy_files.get_str (Fi);
             // just to provide interruption possibility
             if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
               {
@@ -301,12 +300,12 @@ namespace AL4_project
               {
                 Cls = C_File_path.M_Extract_file_name (P);
               }
-            THIS.Do.M_copy_file_removing_comments (P, C_String_functions.M_Trailing_slash (THIS.hard_link.Obj.F_Comp.Obj.F_Destination) + Cls);
+            THIS.Do.M_copy_file_removing_comments (P, C_String_functions.M_Trailing_slash (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Destination) + Cls);
             // --- eventually collect references/dependences for $FPC-switch
-            Old_unit = THIS.hard_link.Obj.F_unit_handling;
+            Old_unit = ((C_Generator)THIS.hard_link.Obj).F_unit_handling;
             try
               {
-              THIS.hard_link.Obj.write.F_unit_handling = "///copy: " + P;
+              ((C_Generator)THIS.hard_link.Obj.write).F_unit_handling = "///copy: " + P;
               // The none class means usages in copied files are only added to the global list, not
               // to any class's ex-info.
               THIS.Do.M_collect_defined_arrays (C_Type.NoneObj_C_Type.hard_link);
@@ -314,26 +313,26 @@ namespace AL4_project
             finally
             {
               // go back to original "///"-output
-              THIS.hard_link.Obj.write.F_unit_handling = Old_unit;
+              ((C_Generator)THIS.hard_link.Obj.write).F_unit_handling = Old_unit;
             }
           }
         // --- create All_classes.pas
         // clear dynamic functions
-        THIS.hard_link.Obj.F_td.Clear ();
-        THIS.hard_link.Obj.F_fd.Clear ();
-        THIS.hard_link.Obj.F_im.Clear ();
+        ((C_Generator)THIS.hard_link.Obj).F_td.Clear ();
+        ((C_Generator)THIS.hard_link.Obj).F_fd.Clear ();
+        ((C_Generator)THIS.hard_link.Obj).F_im.Clear ();
         // prepare output file
         AL4_object.Object_assign_hard (ref a, C_Text_file.New ().Obj);
-        a.Obj.write.F_Path = C_String_functions.M_Trailing_slash (THIS.hard_link.Obj.F_Comp.Obj.F_Destination) + "All_classes.pas";
+        ((C_Text_file)a.Obj.write).F_Path = C_String_functions.M_Trailing_slash (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Destination) + "All_classes.pas";
         THIS.Do.M_generate_all_classes ();
         // remove empty lines from import text block
-        int stop__11 = THIS.hard_link.Obj.F_im.Count - 1;
+        int stop__11 = ((C_Generator)THIS.hard_link.Obj).F_im.Count - 1;
         int stop__12 = 0;
         stop__12--;
         // Runs backwards so deleting a blank line does not shift lines still to be checked.
         for (int T_i_ = stop__11; T_i_ > stop__12; T_i_--)
           {
-            T1 = THIS.hard_link.Obj.F_im.get_str (T_i_);
+            T1 = ((C_Generator)THIS.hard_link.Obj).F_im.get_str (T_i_);
             // just to provide interruption possibility
             if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
               {
@@ -341,32 +340,32 @@ namespace AL4_project
               }
             if ("".Equals (T1) || "".Equals (C_String_functions.M_Trim (T1)))
               {
-                THIS.hard_link.Obj.F_im.Delete (T_i_);
+                ((C_Generator)THIS.hard_link.Obj).F_im.Delete (T_i_);
               }
           }
         // create all parts of text
         THIS.Do.M_unite_parts (D);
         // collects array references from output source-code
-        Old_unit = THIS.hard_link.Obj.F_unit_handling;
+        Old_unit = ((C_Generator)THIS.hard_link.Obj).F_unit_handling;
         try
           {
-          THIS.hard_link.Obj.write.F_unit_handling = "All_classes.pas";
+          ((C_Generator)THIS.hard_link.Obj.write).F_unit_handling = "All_classes.pas";
           THIS.Do.M_collect_defined_arrays (C_Type.NoneObj_C_Type.hard_link);
           }
         finally
         {
           // go back to original "///"-output
-          THIS.hard_link.Obj.write.F_unit_handling = Old_unit;
+          ((C_Generator)THIS.hard_link.Obj.write).F_unit_handling = Old_unit;
         }
         // here: all_classes.pas
         if (THIS.Do.M_file_changed (a, D))
           {
-            if (THIS.hard_link.Obj.F_Comp.Obj.F_Verbose)
+            if (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Verbose)
               {
-                AL4_system.Write (AL4_system.Localize_str[57 + C_Generator.First_localize_item_C_Generator] + ": " + a.Obj.F_Path + " ... ");
+                AL4_system.Write (AL4_system.Localize_str[57 + C_Generator.First_localize_item_C_Generator] + ": " + ((C_Text_file)a.Obj).F_Path + " ... ");
               }
-            THIS.Do.M_save_text_to_file (D, a.Obj.F_Path);
-            if (THIS.hard_link.Obj.F_Comp.Obj.F_Verbose)
+            THIS.Do.M_save_text_to_file (D, ((C_Text_file)a.Obj).F_Path);
+            if (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Verbose)
               {
                 AL4_system.Write ("saved" + (char)(13) + (char)(10));
               }
@@ -377,15 +376,15 @@ namespace AL4_project
         THIS.Do.M_copy_AL4_pas ();
         if (THIS.Do.M_Ide_debug ())
           {
-            THIS.hard_link.Obj.F_im.Clear ();
+            ((C_Generator)THIS.hard_link.Obj).F_im.Clear ();
             // With IDE debugging, Breakpoints.txt is rewritten with the single line "*".
-            THIS.hard_link.Obj.write.F_im.Add ("*");
-            THIS.Do.M_save_text_to_file (THIS.hard_link.Obj.F_im, C_String_functions.M_Trailing_slash (THIS.hard_link.Obj.F_Comp.Obj.F_Destination) + "Breakpoints.txt");
+            ((C_Generator)THIS.hard_link.Obj.write).F_im.Add ("*");
+            THIS.Do.M_save_text_to_file (((C_Generator)THIS.hard_link.Obj).F_im, C_String_functions.M_Trailing_slash (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Destination) + "Breakpoints.txt");
           }
         // create project-file
-        THIS.hard_link.Obj.F_td.Clear ();
-        THIS.hard_link.Obj.F_fd.Clear ();
-        THIS.hard_link.Obj.F_im.Clear ();
+        ((C_Generator)THIS.hard_link.Obj).F_td.Clear ();
+        ((C_Generator)THIS.hard_link.Obj).F_fd.Clear ();
+        ((C_Generator)THIS.hard_link.Obj).F_im.Clear ();
         THIS.Do.M_generate_project ();
         Result = true;
         return Result;
@@ -421,8 +420,8 @@ namespace AL4_project
         {
         sh.Delete_range (0, 2147483647);
         AL4_object.Object_assign_hard (ref t, C_Text_file.New ().Obj);
-        t.Obj.write.F_Path = THIS.Do.M_Output_path_class (X_C);
-        t.Obj.Do.M_Load (sh);
+        ((C_Text_file)t.Obj.write).F_Path = THIS.Do.M_Output_path_class (X_C);
+        ((C_Text_file)t.Obj).Do.M_Load (sh);
         int stop__0 = sh.Count;
         for (int li = 0; li < stop__0; li++)
           {
@@ -440,7 +439,7 @@ namespace AL4_project
               }
             // Substring from index 2 removes the "//" prefix, so "//use:DynAInt" is stored as
             // "use:DynAInt".
-            X_C.Obj.write.F_Ex_info.Add (AL4_system.Substring (s, 2, s.Length - 1));
+            ((C_Type)X_C.Obj.write).F_Ex_info.Add (AL4_system.Substring (s, 2, s.Length - 1));
             // used by D... arrays getting arrays
             if ("DynA".Length > 0 && s.IndexOf ("DynA") >= 0)
               {
@@ -477,12 +476,12 @@ namespace AL4_project
       string S = "";
       try
         {
-        if (THIS.hard_link.Obj.F_Comp.Obj.F_Verbose)
+        if (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Verbose)
           {
             AL4_system.Write (AL4_system.Localize_str[58 + C_Generator.First_localize_item_C_Generator] + ": " + X_Path + " (" + AL4_system.Str (X_Lines.Count) + ") ... ");
           }
         // new in rev. 1088, should better support <FPC>
-        t = THIS.hard_link.Obj.F_Comp.Obj.F_Defined_name.IndexOf ("$FPC") < 0 || "linux".Length > 0 && C_System_functions.M_platform_info_lowered ().IndexOf ("linux") >= 0;
+        t = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_name.IndexOf ("$FPC") < 0 || "linux".Length > 0 && C_System_functions.M_platform_info_lowered ().IndexOf ("linux") >= 0;
         // --- choose file encoding
         // By <FPC> (Case insensitive) and Linux we need file encoding UTF8 without BOM,
         // (otherwise compiler error on linux "illegal quali.", "illegal char", ...)
@@ -490,13 +489,13 @@ namespace AL4_project
         if (t)
           {
             AL4_object.Object_assign_hard (ref xt, C_Text_file.New ().Obj);
-            xt.Obj.write.F_Path = X_Path;
+            ((C_Text_file)xt.Obj.write).F_Path = X_Path;
             // This means more "errors" and "warnings" with fpc to ignore (By using FPC-compiler), -- that's it!
-            if (THIS.hard_link.Obj.F_Comp.Obj.F_Defined_name.IndexOf ("$FPC") >= 0)
+            if (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_name.IndexOf ("$FPC") >= 0)
               {
-                xt.Obj.write.F_Encoding = 2;
+                ((C_Text_file)xt.Obj.write).F_Encoding = 2;
               }
-            xt.Obj.Do.M_Save (X_Lines);
+            ((C_Text_file)xt.Obj).Do.M_Save (X_Lines);
           }
         else
           {
@@ -505,7 +504,7 @@ namespace AL4_project
             // stream through the assignment.
             fs.Ref_dec_hard ();
             AL4_object.Object_assign_hard (ref f, fs.Obj);
-            f.Obj.Do.M_Set_encoding (2);
+            ((C_Stream)f.Obj).Do.M_Set_encoding (2);
             int stop__1 = X_Lines.Count;
             for (int li = 0; li < stop__1; li++)
               {
@@ -515,11 +514,11 @@ namespace AL4_project
                   {
                     AL4_system.check_long_operation ();
                   }
-                f.Obj.Do.M_Write_line (S);
+                ((C_Stream)f.Obj).Do.M_Write_line (S);
               }
-            f.Obj.Do.M_Close ();
+            ((C_Stream)f.Obj).Do.M_Close ();
           }
-        if (THIS.hard_link.Obj.F_Comp.Obj.F_Verbose)
+        if (((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Verbose)
           {
             AL4_system.Write ("saved" + (char)(13) + (char)(10));
           }
@@ -537,10 +536,10 @@ namespace AL4_project
     {
       string S = "";
       // with Free Pascal, $ALLARRAYS or test value all array types are added at once
-      if (!AL4_system.Is_none (X_C) && ("Free Pascal".Length > 0 && C_System_functions.M_Platform_info ().IndexOf ("Free Pascal") >= 0 || THIS.hard_link.Obj.F_Comp.Obj.F_Defined_name.IndexOf ("$ALLARRAYS") >= 0 || THIS.hard_link.Obj.F_Comp.Obj.F_TEST_value))
+      if (!AL4_system.Is_none (X_C) && ("Free Pascal".Length > 0 && C_System_functions.M_Platform_info ().IndexOf ("Free Pascal") >= 0 || ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Defined_name.IndexOf ("$ALLARRAYS") >= 0 || ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_TEST_value))
         {
           // already added
-          if (THIS.hard_link.Obj.F_defined_arrays.Count != 0)
+          if (((C_Generator)THIS.hard_link.Obj).F_defined_arrays.Count != 0)
             {
               return;
             }
@@ -557,17 +556,17 @@ namespace AL4_project
           return;
         }
       // collect special defined arrays
-      int stop__2 = THIS.hard_link.Obj.F_im.Count;
+      int stop__2 = ((C_Generator)THIS.hard_link.Obj).F_im.Count;
       for (int I = 0; I < stop__2; I++)
         {
-          S = THIS.hard_link.Obj.F_im.get_str (I);
+          S = ((C_Generator)THIS.hard_link.Obj).F_im.get_str (I);
           // just to provide interruption possibility
           if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
             {
               AL4_system.check_long_operation ();
             }
           // Stored 1-based, only for verbose reports.
-          THIS.hard_link.Obj.write.F_line_handling = I + 1;
+          ((C_Generator)THIS.hard_link.Obj.write).F_line_handling = I + 1;
           // to report the line of the original fine code -- not the real output code!
           if ("DynA".Length > 0 && S.IndexOf ("DynA") >= 0)
             {
@@ -611,26 +610,26 @@ namespace AL4_project
       try
         {
         // The ex-info entry is recorded for every candidate type, whether or not X_S mentions it.
-        if (!AL4_system.Is_none (X_C) && X_C.Obj.F_Ex_info.IndexOf ("use:" + X_Arr) < 0)
+        if (!AL4_system.Is_none (X_C) && ((C_Type)X_C.Obj).F_Ex_info.IndexOf ("use:" + X_Arr) < 0)
           {
-            X_C.Obj.write.F_Ex_info.Add ("use:" + X_Arr);
+            ((C_Type)X_C.Obj.write).F_Ex_info.Add ("use:" + X_Arr);
           }
         // A type is registered only once and only when its name occurs in X_S. This is a plain
         // substring test, so "DynAInt" also matches inside longer names.
-        if (THIS.hard_link.Obj.F_defined_arrays.IndexOf (X_Arr) < 0 && X_Arr.Length > 0 && X_S.IndexOf (X_Arr) >= 0)
+        if (((C_Generator)THIS.hard_link.Obj).F_defined_arrays.IndexOf (X_Arr) < 0 && X_Arr.Length > 0 && X_S.IndexOf (X_Arr) >= 0)
           {
             THIS.Do.M_report_adding_def (X_Arr);
-            THIS.hard_link.Obj.write.F_defined_arrays.Add (X_Arr);
+            ((C_Generator)THIS.hard_link.Obj.write).F_defined_arrays.Add (X_Arr);
             // fix- requires the associated dyn-array
             if (C_String_functions.M_Starting (X_Arr, "FixA"))
               {
                 // fix...
                 sh = "Dyn" + AL4_system.Substring (X_Arr, 3, X_Arr.Length - 1);
                 // ...-->Dyn..
-                if (THIS.hard_link.Obj.F_defined_arrays.IndexOf (sh) < 0)
+                if (((C_Generator)THIS.hard_link.Obj).F_defined_arrays.IndexOf (sh) < 0)
                   {
                     THIS.Do.M_report_adding_def (sh);
-                    THIS.hard_link.Obj.write.F_defined_arrays.Add (sh);
+                    ((C_Generator)THIS.hard_link.Obj.write).F_defined_arrays.Add (sh);
                   }
               }
           }
@@ -647,11 +646,11 @@ namespace AL4_project
     
     public virtual void M_report_adding_def (string X_Arr)
     {
-      if (!THIS.hard_link.Obj.F_Comp.Obj.F_Verbose2)
+      if (!((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Verbose2)
         {
           return;
         }
-      AL4_system.Write (((char)(13)).ToString () + (char)(10) + "Adding reference to array type <" + X_Arr + ">: working under unit " + THIS.hard_link.Obj.F_unit_handling + " (Line: " + AL4_system.Str ((double)THIS.hard_link.Obj.F_line_handling) + ")" + (char)(13) + (char)(10) + (char)(13) + (char)(10));
+      AL4_system.Write (((char)(13)).ToString () + (char)(10) + "Adding reference to array type <" + X_Arr + ">: working under unit " + ((C_Generator)THIS.hard_link.Obj).F_unit_handling + " (Line: " + AL4_system.Str ((double)((C_Generator)THIS.hard_link.Obj).F_line_handling) + ")" + (char)(13) + (char)(10) + (char)(13) + (char)(10));
     }
     
     public virtual bool M_file_changed (Ref_obj X_T, ArrayStr X_Out)
@@ -666,7 +665,7 @@ namespace AL4_project
         {
         // For target LINUX every unit is treated as changed and rewritten, so no old file is
         // loaded or compared.
-        if ("LINUX".Equals (THIS.hard_link.Obj.F_Target))
+        if ("LINUX".Equals (((C_Generator)THIS.hard_link.Obj).F_Target))
           {
             Result = true;
             // all files are generated new
@@ -707,8 +706,8 @@ namespace AL4_project
               }
           }
         Sh.Delete_range (0, 2147483647);
-        X_T.Obj.Do.M_Load (Sh);
-        AL4_system.Write ("compare to old version (" + X_T.Obj.F_Path + ") size " + AL4_system.Str (Sh.Count) + " --> " + AL4_system.Str (X_Out.Count) + (char)(13) + (char)(10));
+        ((C_Text_file)X_T.Obj).Do.M_Load (Sh);
+        AL4_system.Write ("compare to old version (" + ((C_Text_file)X_T.Obj).F_Path + ") size " + AL4_system.Str (Sh.Count) + " --> " + AL4_system.Str (X_Out.Count) + (char)(13) + (char)(10));
         // A different line count decides the result without any content comparison. Equal counts
         // fall through to a line-by-line, case-sensitive compare.
         if (Sh.Count != X_Out.Count)

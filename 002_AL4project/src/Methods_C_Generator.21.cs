@@ -6,7 +6,7 @@ using static AL4.AL4_object;
 namespace AL4_project {
 
 public partial class Methods_C_Generator:Methods_AL4_object
-{public C_Generator THIS {get;}
+{
 
 // -------------- Translated _project/_lib_C/Pascal_compiler.al4: C_Generator::M_gen_case --------------
 // case M_gen_case(Ref_obj X_Sw)
@@ -30,26 +30,26 @@ switch ( ((C_Type)(((C_Expr)(((C_Case)(X_Sw.Obj)).F_Condition.Obj)).Do.M_Type_ex
 S_condition = C_Text_parser.M_Remove_br(THIS.Do.M_gen_expr(((C_Case)(X_Sw.Obj)).F_Condition));
 // F_post holds statements that must run after the condition is evaluated. The value is stored in
 // temp_bool_var first, so those statements run before the if tests it.
-if ( THIS.hard_link.Obj.F_post.Count > 0 )
+if ( ((C_Generator)THIS.hard_link.Obj).F_post.Count > 0 )
 {THIS.Do.M_gen_temp_bool();
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "temp_bool_var := " + S_condition + ";");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "temp_bool_var := " + S_condition + ";");
 {int Post_i;
 int Post_j;
-for(Post_i = THIS.hard_link.Obj.F_post.Count, Post_j = 0; Post_j < Post_i; Post_j++){Str_post = THIS.hard_link.Obj.F_post.get_str(Post_j);
+for(Post_i = ((C_Generator)THIS.hard_link.Obj).F_post.Count, Post_j = 0; Post_j < Post_i; Post_j++){Str_post = ((C_Generator)THIS.hard_link.Obj).F_post.get_str(Post_j);
 if ( (global_activity_counter = global_activity_counter - 1) < 0 )
 {check_long_operation();
 }
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + Str_post);
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + Str_post);
 }
 }
-THIS.hard_link.Obj.F_post.Clear();
+((C_Generator)THIS.hard_link.Obj).F_post.Clear();
 S_condition = "temp_bool_var";
 }
 #region scope
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "if " + S_condition + " then begin");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "if " + S_condition + " then begin");
 // A first block of kind 9 is treated as the else part, so no then body is emitted for it.
 if ( ((C_Statement)(((C_Case)(X_Sw.Obj)).F_Block_.get_obj(0).Obj)).F_Work != (int)9 )
-{if ( Single_symbol(THIS.hard_link.Obj.F_use_profiler,0).Length > 0 && "BA".IndexOf(Single_symbol(THIS.hard_link.Obj.F_use_profiler,0)) >= 0 && !THIS.hard_link.Obj.F_FINAL_CODE )
+{if ( Single_symbol(((C_Generator)THIS.hard_link.Obj).F_use_profiler,0).Length > 0 && "BA".IndexOf(Single_symbol(((C_Generator)THIS.hard_link.Obj).F_use_profiler,0)) >= 0 && !((C_Generator)THIS.hard_link.Obj).F_FINAL_CODE )
 {THIS.Do.M_make_cnt(((C_Statement)(((C_Case)(X_Sw.Obj)).F_Block_.get_obj(0).Obj)).F_Line);
 }
 THIS.Do.M_generate_block(((C_Statement)(((C_Case)(X_Sw.Obj)).F_Block_.get_obj(0).Obj)).F_Block_);
@@ -57,8 +57,8 @@ THIS.Do.M_generate_block(((C_Statement)(((C_Case)(X_Sw.Obj)).F_Block_.get_obj(0)
 // Only the last block is checked for kind 9. Blocks between the first and the last are not emitted
 // in the boolean case.
 if ( ((C_Statement)(((C_Case)(X_Sw.Obj)).F_Block_.get_obj(((C_Case)(X_Sw.Obj)).F_Block_.Count - 1).Obj)).F_Work == (int)9 )
-{THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "end else begin");
-if ( Single_symbol(THIS.hard_link.Obj.F_use_profiler,0).Length > 0 && "BA".IndexOf(Single_symbol(THIS.hard_link.Obj.F_use_profiler,0)) >= 0 && !THIS.hard_link.Obj.F_FINAL_CODE )
+{((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "end else begin");
+if ( Single_symbol(((C_Generator)THIS.hard_link.Obj).F_use_profiler,0).Length > 0 && "BA".IndexOf(Single_symbol(((C_Generator)THIS.hard_link.Obj).F_use_profiler,0)) >= 0 && !((C_Generator)THIS.hard_link.Obj).F_FINAL_CODE )
 {THIS.Do.M_make_cnt(((C_Statement)(((C_Case)(X_Sw.Obj)).F_Block_.get_obj(((C_Case)(X_Sw.Obj)).F_Block_.Count - 1).Obj)).F_Line);
 }
 THIS.Do.M_generate_block(((C_Statement)(((C_Case)(X_Sw.Obj)).F_Block_.get_obj(((C_Case)(X_Sw.Obj)).F_Block_.Count - 1).Obj)).F_Block_);
@@ -70,29 +70,29 @@ case 3: // T_str:
 // The suffix comes from a counter shared across the generator and is incremented at once, so every
 // string switch gets its own tmpN/strN pair. The inline index is added to keep inlined copies
 // apart.
-S_make_str_index = Str((double)THIS.hard_link.Obj.F_total_case_index);
-THIS.hard_link.Obj.write.F_total_case_index = THIS.hard_link.Obj.F_total_case_index + 1;
+S_make_str_index = Str((double)((C_Generator)THIS.hard_link.Obj).F_total_case_index);
+((C_Generator)THIS.hard_link.Obj.write).F_total_case_index = ((C_Generator)THIS.hard_link.Obj).F_total_case_index + 1;
 if ( !"".Equals(((C_Case)(X_Sw.Obj)).F_Inline_index) )
 {S_make_str_index += "_inline" + ((C_Case)(X_Sw.Obj)).F_Inline_index;
 }
 THIS.Do.M_declare_local_var(("tmp" + S_make_str_index),"Integer",false);
 THIS.Do.M_declare_local_var(("str" + S_make_str_index),"String",false);
 // -1 means no label matched, and it falls to the else branch or to no branch of the case below.
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "tmp" + S_make_str_index + " := -1;");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "tmp" + S_make_str_index + " := -1;");
 S_condition = THIS.Do.M_gen_expr(((C_Case)(X_Sw.Obj)).F_Condition);
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "str" + S_make_str_index + " := " + S_condition + ";");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "str" + S_make_str_index + " := " + S_condition + ";");
 {int Post_i;
 int Post_j;
-for(Post_i = THIS.hard_link.Obj.F_post.Count, Post_j = 0; Post_j < Post_i; Post_j++){Str_post = THIS.hard_link.Obj.F_post.get_str(Post_j);
+for(Post_i = ((C_Generator)THIS.hard_link.Obj).F_post.Count, Post_j = 0; Post_j < Post_i; Post_j++){Str_post = ((C_Generator)THIS.hard_link.Obj).F_post.get_str(Post_j);
 if ( (global_activity_counter = global_activity_counter - 1) < 0 )
 {check_long_operation();
 }
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + Str_post);
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + Str_post);
 }
 }
-THIS.hard_link.Obj.F_post.Clear();
+((C_Generator)THIS.hard_link.Obj).F_post.Clear();
 THIS.Do.M_gen_calc_str_index(X_Sw,S_make_str_index);
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "case tmp" + S_make_str_index + " of");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "case tmp" + S_make_str_index + " of");
 {int X_case1_i;
 int X_case1_j;
 for(X_case1_i = ((C_Case)(X_Sw.Obj)).F_Block_.Count, X_case1_j = 0; X_case1_j < X_case1_i; X_case1_j++){AL4_object.Object_assign_hard(ref X_case1,((C_Case)(X_Sw.Obj)).F_Block_.get_obj(X_case1_j).Obj);
@@ -101,25 +101,25 @@ if ( (global_activity_counter = global_activity_counter - 1) < 0 )
 }
 #region scope
 if ( ((C_Statement)(X_case1.Obj)).F_Work != (int)9 )
-{THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + C_Generator.M_sp(4) + Str(X_case1_j) + ":");
+{((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + Str(X_case1_j) + ":");
 }
 else
-{THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + C_Generator.M_sp(4) + "else");
+{((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "else");
 }
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + C_Generator.M_sp(4) + "begin");
-if ( Single_symbol(THIS.hard_link.Obj.F_use_profiler,0).Length > 0 && "BA".IndexOf(Single_symbol(THIS.hard_link.Obj.F_use_profiler,0)) >= 0 && !THIS.hard_link.Obj.F_FINAL_CODE )
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "begin");
+if ( Single_symbol(((C_Generator)THIS.hard_link.Obj).F_use_profiler,0).Length > 0 && "BA".IndexOf(Single_symbol(((C_Generator)THIS.hard_link.Obj).F_use_profiler,0)) >= 0 && !((C_Generator)THIS.hard_link.Obj).F_FINAL_CODE )
 {THIS.Do.M_make_cnt(((C_Statement)(X_case1.Obj)).F_Line);
 }
 // Str_post is reused here to save the indentation, and finally restores it even if block
 // generation throws.
-Str_post = THIS.hard_link.Obj.F_spaces;
+Str_post = ((C_Generator)THIS.hard_link.Obj).F_spaces;
 try{
-THIS.hard_link.Obj.write.F_spaces = THIS.hard_link.Obj.F_spaces + C_Generator.M_sp(8);
+((C_Generator)THIS.hard_link.Obj.write).F_spaces = ((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(8);
 THIS.Do.M_generate_block(((C_Statement)(X_case1.Obj)).F_Block_);
 }
-finally{THIS.hard_link.Obj.write.F_spaces = Str_post;
+finally{((C_Generator)THIS.hard_link.Obj.write).F_spaces = Str_post;
 }
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + C_Generator.M_sp(4) + "end;");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "end;");
 #endregion scope
 }
 }
@@ -130,23 +130,23 @@ case 4: // T_enum:
 S_condition = THIS.Do.M_gen_expr(((C_Case)(X_Sw.Obj)).F_Condition);
 // Same reason as the boolean case: pending post-statements force the value into temp_int_var
 // before the case selector uses it.
-if ( THIS.hard_link.Obj.F_post.Count > 0 )
+if ( ((C_Generator)THIS.hard_link.Obj).F_post.Count > 0 )
 {THIS.Do.M_gen_temp_int();
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "temp_int_var := " + S_condition + ";");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "temp_int_var := " + S_condition + ";");
 {int Post_i;
 int Post_j;
-for(Post_i = THIS.hard_link.Obj.F_post.Count, Post_j = 0; Post_j < Post_i; Post_j++){Str_post = THIS.hard_link.Obj.F_post.get_str(Post_j);
+for(Post_i = ((C_Generator)THIS.hard_link.Obj).F_post.Count, Post_j = 0; Post_j < Post_i; Post_j++){Str_post = ((C_Generator)THIS.hard_link.Obj).F_post.get_str(Post_j);
 if ( (global_activity_counter = global_activity_counter - 1) < 0 )
 {check_long_operation();
 }
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + Str_post);
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + Str_post);
 }
 }
-THIS.hard_link.Obj.F_post.Clear();
+((C_Generator)THIS.hard_link.Obj).F_post.Clear();
 S_condition = "temp_int_var";
 }
 #region scope
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "case " + S_condition + " of");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "case " + S_condition + " of");
 THIS.Do.M_gen_switch_int_enum_cases(X_Sw);
 #endregion scope
 break;
@@ -157,7 +157,7 @@ break;
 }
 // Closes the if/begin, case or case-of-string block opened above. For real and object kinds
 // nothing was opened, yet this end; is still emitted.
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "end;");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "end;");
 }
 catch(System.OutOfMemoryException Cex){Any_exception(Cex);
 // An out-of-memory error is reported here and rethrown only when nested, so the outermost call
@@ -258,7 +258,7 @@ return;
 }
 }
 ((C_Generator)(THIS.hard_link.Obj)).F_im.Insert((int)Str_loop_new_i,"var " + X_N + ": " + X_T + "; // local var: " + Str(((C_Generator)(THIS.hard_link.Obj)).F_local_var_index));
-THIS.hard_link.Obj.write.F_local_var_index = THIS.hard_link.Obj.F_local_var_index + 1;
+((C_Generator)THIS.hard_link.Obj.write).F_local_var_index = ((C_Generator)THIS.hard_link.Obj).F_local_var_index + 1;
 #endregion scope
 }
 catch(System.OutOfMemoryException Cex){Any_exception(Cex);
@@ -385,9 +385,9 @@ DynAByte Loop_str_bytes = new DynAByte();
 try{
 // Emits a Pascal case on the first character of the string value; appending #0 first means an
 // empty string still has a character at index 1, so indexing it does not fail.
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "case ((str" + X_T + " + #0)[");
-THIS.hard_link.Obj.write.F_im.set_str(THIS.hard_link.Obj.F_im.Count - 1,THIS.hard_link.Obj.F_im.get_str(THIS.hard_link.Obj.F_im.Count - 1) + "1");
-THIS.hard_link.Obj.write.F_im.set_str(THIS.hard_link.Obj.F_im.Count - 1,THIS.hard_link.Obj.F_im.get_str(THIS.hard_link.Obj.F_im.Count - 1) + "]) of");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "case ((str" + X_T + " + #0)[");
+((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1,((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "1");
+((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1,((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "]) of");
 Strs.Delete_range(0,2147483647);
 Indexes.Delete_range(0,2147483647);
 #region scope
@@ -424,31 +424,31 @@ if ( (global_activity_counter = global_activity_counter - 1) < 0 )
 if ( Indexes.get_int(Loop_S_j) < 0 )
 {continue;
 }
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces);
-if ( THIS.hard_link.Obj.F_FPC )
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces);
+if ( ((C_Generator)THIS.hard_link.Obj).F_FPC )
 {Cur_ch_bytes.Delete_range(0,2147483647);
 C_String_functions.M_Bytes_from_utf8(Cur_ch_bytes,Single_symbol(U,0));
 }
 // Under FPC a non-ASCII first character is written as char(n), where n is its first UTF-8 byte, so
 // the label matches the byte the string indexing returns. For example, a first character encoded
 // as two bytes gets a label made from its first byte only.
-if ( !THIS.hard_link.Obj.F_FPC || C_String_functions.M_Ord(U) < 128 )
-{THIS.hard_link.Obj.write.F_im.set_str(THIS.hard_link.Obj.F_im.Count - 1,THIS.hard_link.Obj.F_im.get_str(THIS.hard_link.Obj.F_im.Count - 1) + C_Generator.M_as_char(U));
+if ( !((C_Generator)THIS.hard_link.Obj).F_FPC || C_String_functions.M_Ord(U) < 128 )
+{((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1,((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + C_Generator.M_as_char(U));
 }
 else
-{THIS.hard_link.Obj.write.F_im.set_str(THIS.hard_link.Obj.F_im.Count - 1,THIS.hard_link.Obj.F_im.get_str(THIS.hard_link.Obj.F_im.Count - 1) + "char(" + Str((int)Cur_ch_bytes.get_byte(0)) + ")");
+{((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1,((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "char(" + Str((int)Cur_ch_bytes.get_byte(0)) + ")");
 }
-THIS.hard_link.Obj.write.F_im.set_str(THIS.hard_link.Obj.F_im.Count - 1,THIS.hard_link.Obj.F_im.get_str(THIS.hard_link.Obj.F_im.Count - 1) + ": // case " + Str((double)THIS.hard_link.Obj.F_total_case));
-THIS.hard_link.Obj.write.F_total_case = THIS.hard_link.Obj.F_total_case + 1;
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + C_Generator.M_sp(4) + "if (str" + X_T + " = " + C_Text_parser.M_Remove_br(C_Generator.M_as_str(U)) + ") ");
+((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1,((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + ": // case " + Str((double)((C_Generator)THIS.hard_link.Obj).F_total_case));
+((C_Generator)THIS.hard_link.Obj.write).F_total_case = ((C_Generator)THIS.hard_link.Obj).F_total_case + 1;
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "if (str" + X_T + " = " + C_Text_parser.M_Remove_br(C_Generator.M_as_str(U)) + ") ");
 // A label whose text is the single character #0 also has to match the empty string, since an empty
 // selector reads #0 at index 1 after the append.
 if ( ("\0").Equals(U) )
-{THIS.hard_link.Obj.write.F_im.set_str(THIS.hard_link.Obj.F_im.Count - 1,THIS.hard_link.Obj.F_im.get_str(THIS.hard_link.Obj.F_im.Count - 1) + " or (str" + X_T + "= '') ");
+{((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1,((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + " or (str" + X_T + "= '') ");
 }
 // tmpN receives the position of the branch in the case block, not the position of the value, so
 // several values of one branch map to the same number.
-THIS.hard_link.Obj.write.F_im.set_str(THIS.hard_link.Obj.F_im.Count - 1,THIS.hard_link.Obj.F_im.get_str(THIS.hard_link.Obj.F_im.Count - 1) + "then tmp" + X_T + " := " + Str((double)Indexes.get_int(Loop_S_j)));
+((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1,((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "then tmp" + X_T + " := " + Str((double)Indexes.get_int(Loop_S_j)));
 {long Loop_T;
 long Loop_T1;
 Loop_T = Loop_S_j + 1;
@@ -462,20 +462,20 @@ if ( (global_activity_counter = global_activity_counter - 1) < 0 )
 #region scope
 // Without FPC, later labels are grouped with the current one by first character. With FPC, they
 // are grouped by the first UTF-8 byte, because the emitted case label is that single byte.
-if ( !THIS.hard_link.Obj.F_FPC && !Single_symbol(Strs.get_str((int)Str_loop_j),0).Equals(Single_symbol(U,0)) )
+if ( !((C_Generator)THIS.hard_link.Obj).F_FPC && !Single_symbol(Strs.get_str((int)Str_loop_j),0).Equals(Single_symbol(U,0)) )
 {
 continue;
 }
-if ( THIS.hard_link.Obj.F_FPC )
+if ( ((C_Generator)THIS.hard_link.Obj).F_FPC )
 {Loop_str_bytes.Delete_range(0,2147483647);
 C_String_functions.M_Bytes_from_utf8(Loop_str_bytes,Single_symbol(Strs.get_str((int)Str_loop_j),0));
 }
-if ( !THIS.hard_link.Obj.F_FPC || Cur_ch_bytes.get_byte(0) == Loop_str_bytes.get_byte(0) )
-{THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + C_Generator.M_sp(4) + "else if (str" + X_T + " = " + C_Generator.M_as_str(Strs.get_str((int)Str_loop_j)) + ") ");
+if ( !((C_Generator)THIS.hard_link.Obj).F_FPC || Cur_ch_bytes.get_byte(0) == Loop_str_bytes.get_byte(0) )
+{((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "else if (str" + X_T + " = " + C_Generator.M_as_str(Strs.get_str((int)Str_loop_j)) + ") ");
 if ( ("\0").Equals(Strs.get_str((int)Str_loop_j)) )
-{THIS.hard_link.Obj.write.F_im.set_str(THIS.hard_link.Obj.F_im.Count - 1,THIS.hard_link.Obj.F_im.get_str(THIS.hard_link.Obj.F_im.Count - 1) + " or (str" + X_T + " = '') ");
+{((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1,((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + " or (str" + X_T + " = '') ");
 }
-THIS.hard_link.Obj.write.F_im.set_str(THIS.hard_link.Obj.F_im.Count - 1,THIS.hard_link.Obj.F_im.get_str(THIS.hard_link.Obj.F_im.Count - 1) + "then tmp" + X_T + " := " + Str((double)Indexes.get_int((int)Str_loop_j)));
+((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1,((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "then tmp" + X_T + " := " + Str((double)Indexes.get_int((int)Str_loop_j)));
 // Marks this label as consumed so the outer loop does not emit it again.
 Indexes.set_int((int)Str_loop_j,-1);
 }
@@ -483,11 +483,11 @@ Indexes.set_int((int)Str_loop_j,-1);
 }
 }
 // Ends the if/else-if chain for this first-character label.
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + C_Generator.M_sp(4) + ";");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + ";");
 }
 }
 #endregion scope
-THIS.hard_link.Obj.write.F_im.Add(THIS.hard_link.Obj.F_spaces + "end;");
+((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "end;");
 }
 catch(System.OutOfMemoryException Cex){Any_exception(Cex);
 if ( Recursion_counter > 1 )

@@ -7,7 +7,6 @@ public partial class Methods_C_Generator: Methods_AL4_object
    /// <summary>
    /// Typed view of the generator object that these methods work on.
    /// </summary>
-   public C_Generator THIS { get { return (C_Generator)TTHIS; } } 
  //-------------------------------------------------------------------------------
    public virtual void M_gen_switch_int_enum_cases(Ref_obj X_Sw)
    {

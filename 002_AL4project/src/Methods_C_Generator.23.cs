@@ -8,7 +8,7 @@ try {
 // makes every label and local name of this loop unique. Example: loop 7 inside inline copy 2 gives
 // "_7_inline2".
 try {
-((C_For)X_F.Obj.write).F_Total_FOR=((C_Generator)THIS.hard_link.Obj).F_total_for;
+((C_For)X_F.Obj.write).F_Total_FOR=(int)((C_Generator)THIS.hard_link.Obj).F_total_for;
 Pos_str="_"+AL4.AL4_system.Str(((C_For)X_F.Obj).F_Total_FOR);
 ((C_Generator)THIS.hard_link.Obj.write).F_total_for=((C_Generator)THIS.hard_link.Obj).F_total_for+1;
 if ("".Equals(((C_For)X_F.Obj).F_Inline_index)==false) {

@@ -1,10 +1,8 @@
 using System;
 using AL4;
+using static AL4.AL4_object;
 namespace AL4_project {
 public partial class Methods_C_Generator : AL4.Methods_AL4_object {
-public C_Generator THIS {
-get { return (C_Generator)THIS_obj.Obj; }
-}
 /// <summary>
 /// Declares X_Temp as a new local with the Pascal type of X_S, then emits code that stores X_S's
 /// value in it.

@@ -33,7 +33,7 @@ item__name = ((C_Type)((C_Fun)i__Fun.Obj).Do.M_Class().Obj).F_Names.get_str(0) +
 // gives 80-20-30-2 = 28 dashes. The count is never below 3, even for long names.
 spcnt = 80 - (item__name.Length) - ((C_Var)((C_Expr)((C_Assign)X_A.Obj).F_Source.Obj).F_Var_arg.Obj).F_Str_c.Length - 2;
 if (spcnt < 3) { spcnt = 3; }
-((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + item__name + " " + C_String_functions.M_Repeat("-", spcnt) + " ");
+((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + item__name + " " + C_String_functions.M_Repeat("-", (int)spcnt) + " ");
 calc = C_String_functions.M_Replace_all(((C_Var)((C_Expr)((C_Assign)X_A.Obj).F_Source.Obj).F_Var_arg.Obj).F_Str_c, "'", "\u0001");
 ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + C_String_functions.M_Replace_all(calc, "\u0001", "''"));
 ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "');");

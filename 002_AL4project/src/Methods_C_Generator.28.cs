@@ -9,10 +9,10 @@ using String = System.String;
 using Boolean = System.Boolean;
 using Int8 = System.SByte;
 using Ref_obj = AL4.Ref_obj;
+using AL4_system = AL4.AL4_system;
 public partial class Methods_C_Generator:AL4.Methods_AL4_object
 {
 // Generate System_fun
-public C_Generator THIS{ get{ return (C_Generator)HARD_THIS;}}
 public virtual String M_gen_system_fun(Ref_obj X_E)
  {
  String Result = "";
@@ -22,38 +22,38 @@ var Temp_var = C_Var.NoneObj_C_Var.hard_link;
 String Temp_name = "";var Target_var = C_Expr.NoneObj_C_Expr.hard_link;
 var My_for = C_For.NoneObj_C_For.hard_link;try{ 
 switch (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_System_fun ) {
-case Sys.SYSFUN_Length : //
+case 2/*SYSFUN_Len*/ : //
 // Under FPC, only a non-parameter, non-constant operand whose operation is not 2, 3, 4 or 6 may
 // use the .Len form.
 if ( ((C_Generator)THIS.hard_link.Obj).F_FPC && 
 !( ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Var_arg.Obj).F_Is_param) && 
 !( ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Var_arg.Obj).F_Is_const) && 
-!(AL4_system.ArrayContains(( (Types[]) AL4.AL4_arrays.convert_from_array(new int[]{ 6, 2, 3, 4}) ), ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Operation) )) {
+!(AL4_system.ArrayContains(new Types[]{ 6, 2, 3, 4}, ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Operation) )) {
     // A constant whose sign is CH_Q still goes through the string-length function, even under FPC.
-    if ( ( ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Operation != Oper.OPER_CONSTANT) || 
-    ( ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Sign != Ch.CH_Q) ) {
+    if ( ( ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Operation != 11/*CONST*/) || 
+    ( ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Sign != 0) ) {
      Result  = "(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ").Len";} else {
     Result = THIS.Do.M_String_len() + "(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ")";}}
 else
 {
  Result  = THIS.Do.M_String_len() + "(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ")";}
 break;
-case Sys.SYSFUN_Type_name : //
+case 4/*SYSFUN_Name*/ : //
 Result = "get_name(@Names_" + ((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Final_name ;
  Result  = Result + "__" + ((C_Type)((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Base_.Obj).F_Final_name + "[0]";
  Result  = Result + ", ";
  // An operand of int kind is wrapped in an Integer cast before it is passed to get_name.
- if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Kind == Sys.@int) {
+ if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Kind == 4/*ENUM*/) {
   Result  = Result + "Integer";}
  Result  = Result + "(" + C_Text_parser.M_Remove_br(THIS.Do.M_gen_expr(((C_Expr)X_E.Obj).F_Items_[0])) + ")";
  // The last argument is the highest index of the type's item list, for example 3 for a type with 4
  // items.
  Result  = Result + ", " + (AL4_system.Str(((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Items.Count -1)) + ")";
 break;
-case Sys.SYSFUN_Clear : //
+case 10/*SYSFUN_Clear*/ : //
 Result = THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ".Clear()";
 break;
-case Sys.SYSFUN_Count : //
+case 3/*SYSFUN_Count*/ : //
 // Operation 11 is resolved at compile time: the count is the number of items declared on the
 // variable, emitted as a literal.
 if (((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Operation == 11) {
@@ -64,31 +64,30 @@ Is_file = "DATA".Equals( ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_V
  if (!Is_file) {
   Simple = ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Operation == 7;
   Simple = Simple && ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Var_arg.Obj).F_Is_fixed;
-  Simple = Simple && AL4_system.ArrayContains(( (Types[]) AL4.AL4_arrays.convert_from_array(new int[]{ 0, 1, 2, 4, 6}) ), ((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Kind);
-  if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Kind == Sys.sequence) {
+  Simple = Simple && AL4_system.ArrayContains(new Types[]{ 0, 1, 2, 4, 6}, ((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Kind);
+  if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Kind == 6/*STRUCTURE*/) {
    Simple = Simple && C_Generator.M_is_simple_struc(((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr());}
   // A fixed simple operand only gets LENGTH when its Arg1 is itself of sequence kind. In every
   // other case the result falls back to a .Count() call.
-  Simple = Simple && ((C_Type)((C_Expr)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Arg1_.Obj).Do.M_Type_expr().Obj).F_Kind == Sys.sequence;}
+  Simple = Simple && ((C_Type)((C_Expr)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Arg1_.Obj).Do.M_Type_expr().Obj).F_Kind == 6/*STRUCTURE*/;}
  if (Is_file || Simple) {
   Result = "LENGTH(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ")";} else {
   Result = THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ".Count()";}
 break;
-case Sys.SYSFUN_Order : //
+case 6/*SYSFUN_Insert*/ : //
 Result = THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ".Add";
 // The hard assignment followed by Ref_dec_hard leaves TT as a non-owning view of the type. The
 // finally block then calls Ref_dec_hard again on whatever TT holds.
 AL4.AL4_object.Object_assign_hard(ref TT, ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj);
 TT.Ref_dec_hard();
- if (((C_Type)TT.Obj).F_Kind == Sys.@int) {
+ if (((C_Type)TT.Obj).F_Kind == 4/*ENUM*/) {
   Result = Result + "(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[1]);
   Result = Result + ", Byte(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[2]) + "))";} else {
- if ((((C_Type)TT.Obj).F_Kind == Sys.sequence) && ("s".Equals( AL4_system.Single_symbol(((C_Type)TT.Obj).F_Final_name, 0 ) ) ) ) {
+ if ((((C_Type)TT.Obj).F_Kind == 6/*STRUCTURE*/) && ("s".Equals( AL4_system.Single_symbol(((C_Type)TT.Obj).F_Final_name, 0 ) ) ) ) {
   Result = Result + "_record(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[1] );
  // Only operands whose operation is 5 or 7 are passed to the record Add directly; any other
  // operand is first copied into a declared local temp.
- if ( AL4_system.ArrayContains( ( ( Types [] ) AL4.AL4_arrays
-.convert_from_array(new int[]{ 5, 7}) ), ((C_Expr)((C_Expr)X_E.Obj).F_Items_[2].Obj).F_Operation)) {
+ if ( AL4_system.ArrayContains( new Types[]{ 5, 7}, ((C_Expr)((C_Expr)X_E.Obj).F_Items_[2].Obj).F_Operation)) {
   Result = Result + ", " + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[2]) + ")";} else {
  ((C_Generator)THIS.hard_link.Obj.write).F_total_t = ((C_Generator)THIS.hard_link.Obj).F_total_t+1;
  AL4.AL4_object.Object_assign_hard(ref Temp_var, (C_Var.New().Obj));
@@ -107,13 +106,13 @@ TT.Ref_dec_hard();
  Temp_name = Temp_name + " := " + THIS.Do.M_gen_expr(((C_Expr)X_E.Obj).F_Items_[2]) + ";" + '\r' + '\n';
  Result = Temp_name + Result;
  Result = Result + ", " + ((C_Var)Temp_var.Obj).F_Final_name + ")";}}
- else if ((((C_Type)TT.Obj).F_Kind == Sys.sequence) && ("S".Equals( AL4_system.Single_symbol(((C_Type)TT.Obj).F_Final_name, 0) ) ) && 
- ((C_Fun)((C_Expr)((C_Expr)X_E.Obj).F_Items_[2].Obj).F_Fun_.Obj).F_System_fun != Sys.SYSFUN_Clone) {
+ else if ((((C_Type)TT.Obj).F_Kind == 6/*STRUCTURE*/) && ("S".Equals( AL4_system.Single_symbol(((C_Type)TT.Obj).F_Final_name, 0) ) ) && 
+ ((C_Fun)((C_Expr)((C_Expr)X_E.Obj).F_Items_[2].Obj).F_Fun_.Obj).F_System_fun != 31/*SYSFUN_Clone*/) {
  // When a value of a sequence type whose final name starts with "S" is added, the value is wrapped
  // in a synthetic Clone call. That way the container gets its own copy. A value that is already a
  // Clone call is passed through unchanged.
  AL4.AL4_object.Object_assign_hard(ref Target_var, (C_Expr.New().Obj));
- ((C_Expr)Target_var.Obj.write).F_Operation = Oper.OPER_SYSFUN;
+ ((C_Expr)Target_var.Obj.write).F_Operation = 4/*SYSTEM_FUN*/;
  AL4.AL4_object.Object_assign_weak(ref ((C_Expr)Target_var.Obj.write).F_Fun_, ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_SYSFUN_Clone.Obj );
  ((C_Expr)Target_var.Obj.write).F_Items_.Add(((C_Expr)X_E.Obj).F_Items_[2]);
  ((C_Fun)((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Current_fun.Obj).F_All_expr.Add(Target_var);
@@ -123,11 +122,11 @@ TT.Ref_dec_hard();
  Result = Result + "(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[1] );
  Result = Result + ", " + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[2] ) + ")";}}
 break;
-case Sys.SYSFUN_Create : //
+case 8/*SYSFUN_Allocate*/ : //
 Result  = Result + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] );
  Result  = Result + ".Allocate(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[1] ) + ")";
 break;
-case Sys.SYSFUN_Delete : //
+case 7/*SYSFUN_Delete*/ : //
 Result  = Result + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] );
  Result  = Result + ".Delete(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[1] );
  // With only two arguments, Delete removes a single element, so the count defaults to 1.
@@ -137,11 +136,11 @@ Result  = Result + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] );
 {
  Result  = Result + ", " + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[2] ) + ")";}
 break;
-case Sys.SYSFUN_Remove : //
+case 9/*SYSFUN_Remove*/ : //
 Result = THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] );
  Result  = Result + ".Remove(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[1] ) + ")";
 break;
-case Sys.SYSFUN_Get_pos : //
+case 11/*SYSFUN_Find_item*/ : //
 if (((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Is_array() ) {
   Result = THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] );
  // Search on a DATA array goes through AL4.IndexOfStr and returns at once; other arrays use their
@@ -159,7 +158,7 @@ if (((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Is_array() ) {
  ;}
  Result = Result + ", " + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ")";}
 break;
-case Sys.SYSFUN_For_index : //
+case 1/*SYSFUN_Index*/ : //
 // The innermost matching loop is not preferred: nesting_for is scanned from index 0, and the first
 // loop whose variable matches supplies the index name.
 for ( Integer LV_4=0; LV_4<((C_Generator)THIS.hard_link.Obj).F_nesting_for.Count; LV_4++){
@@ -168,44 +167,44 @@ if (((--AL4_system.global_activity_counter)<0)) { AL4_system.check_long_operatio
 if (((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Var_arg.Obj == ((C_For)My_for.Obj).F_Var.Obj ){
  Result = ((C_For)My_for.Obj).F_Index_var;
 return Result;} }
-((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(AL4_system.Localize_str[Loc_C_Generator.INT_ERR_VAR_OR_FOR_COUNTER_NOT_FOUND_LANG + C_Generator.First_localize_item_C_Generator ]);
+((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(AL4_system.Localize_str[81 + C_Generator.First_localize_item_C_Generator ]);
 break;
-case Sys.SYSFUN_Swap : //
+case 12/*SYSFUN_Swap*/ : //
 Result = THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] );
  Result  = Result + ".Swap(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[1] );
  Result  = Result + ", " + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[2] ) + ")";
 break;
-case Sys.SYSFUN_Line : //
+case 21/*SYSFUN_First*/ : //
 Result = "0";
 break;
-case Sys.SYSFUN_Max_order : //
+case 24/*SYSFUN_Last*/ : //
 Result = AL4_system.Str( ((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Items.Count-1 );
 break;
-case Sys.SYSFUN_Max : //
+case 23/*SYSFUN_Previous*/ : //
 // The result is clamped at 0, so an operand of 0 yields 0 rather than -1.
 Result = "imax(0, " + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + "-1)";
 break;
-case Sys.SYSFUN_Min : //
+case 22/*SYSFUN_Next*/ : //
 // The upper bound is the last item index of the type, so operand+1 never goes past it.
 Result = "imin(" + AL4_system.Str( ((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj).F_Items.Count-1 );
  Result = Result + ", " + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + "+1)";
 break;
-case Sys.SYSFUN_Pom : //
+case 19/*SYSFUN_Byte*/ : //
 Result =  THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] );
 break;
-case Sys.SYSFUN_Clone : //
+case 31/*SYSFUN_Clone*/ : //
 AL4.AL4_object.Object_assign_hard(ref TT, ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj);
 TT.Ref_dec_hard();
  // Sequences whose final name starts with a lowercase "s" are emitted as the plain expression,
  // without an explicit Clone; every other type goes through Structure_any(...).Clone().
- if (((C_Type)TT.Obj).F_Kind == Sys.sequence && "s".Equals( AL4_system.Single_symbol(((C_Type)TT.Obj).F_Final_name, 0 ) ) ) {
+ if (((C_Type)TT.Obj).F_Kind == 6/*STRUCTURE*/ && "s".Equals( AL4_system.Single_symbol(((C_Type)TT.Obj).F_Final_name, 0 ) ) ) {
   Result = THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] );} else {
   Result = "(Structure_any(" + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ".Obj).Clone())";}
 break;
-case Sys.SYSFUN_Dismiss : //
+case 32/*SYSFUN_Dismiss*/ : //
  AL4.AL4_object.Object_assign_hard(ref TT, ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).Do.M_Type_expr().Obj);
  TT.Ref_dec_hard();
- if ( (((C_Type)TT.Obj).F_Kind == Sys.sequence) && ("s".Equals( AL4_system.Single_symbol(((C_Type)TT.Obj).F_Final_name, 0 ) ) ) ){
+ if ( (((C_Type)TT.Obj).F_Kind == 6/*STRUCTURE*/) && ("s".Equals( AL4_system.Single_symbol(((C_Type)TT.Obj).F_Final_name, 0 ) ) ) ){
   Result = THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] );
 } else if (6 == ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Operation) {
   Result = "Dismiss_array_item(";
@@ -215,8 +214,8 @@ case Sys.SYSFUN_Dismiss : //
   Result = "Dismiss_structure(";
  Result  = Result + THIS.Do.M_gen_expr( ((C_Expr)X_E.Obj).F_Items_[0] ) + ")";}
 break;
-case Sys.SYSFUN_Run_mode : //
- ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(AL4_system.Localize_str[Loc_C_Generator.INT_ERR_GEN_GLOBAL_SYSFUN_NOT_ALOWED_LANG + C_Generator.First_localize_item_C_Generator ] + ": "
+default: //
+ ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error(AL4_system.Localize_str[82 + C_Generator.First_localize_item_C_Generator ] + ": "
  + ((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Names[0]);
 break;}
 // Out-of-memory is reported, then rethrown only inside nested recursion; at the top level it
@@ -241,7 +240,7 @@ break;}
  if(((C_Var)XX.Obj).F_Replaced ){
 ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).Do.M_Error("Internal error -- could not generate variable");}
  // Members of a class type are qualified with THIS., except variables whose first name is DATA.
- if (((C_Type)((C_Var)XX.Obj).F_In_type_.Obj).F_Kind == Sys.class_sys && !"DATA".Equals(((C_Var)XX.Obj).F_Names[0])) {
+ if (((C_Type)((C_Var)XX.Obj).F_In_type_.Obj).F_Kind == 5/*CLASS*/ && !"DATA".Equals(((C_Var)XX.Obj).F_Names[0])) {
  return "THIS." + ((C_Var)XX.Obj).F_Final_name;} else {
  return ((C_Var)XX.Obj).F_Final_name;}} finally { XX.Ref_dec_hard();}}
 } // Methods_C_Generator

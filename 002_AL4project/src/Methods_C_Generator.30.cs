@@ -55,7 +55,7 @@ namespace AL4_project
 						// bit pattern as is rather than range-checking a large signed number.
 						if (((C_Generator)THIS.hard_link.Obj).F_generating_bitwise_op == true || (((C_Var)X_V.Obj).F_Int_c & -2147483648L)!=0)
 						{
-							M_gen_const_value = "Integer($" + C_String_functions.M_Hex(((C_Var)X_V.Obj).F_Int_c, 2) + ")";
+							M_gen_const_value = "Integer($" + C_String_functions.M_Hex((int)((C_Var)X_V.Obj).F_Int_c, 2) + ")";
 						}
 						else
 						{
@@ -80,15 +80,15 @@ namespace AL4_project
 						{
 							M_gen_const_value = "Infinity";
 						}
-						else if (AL4.AL4_system.Compare(C_Mathematics.M_Is_INF(((C_Var)X_V.Obj).F_Real_c), false) != 0)
+						else if (C_Mathematics.M_Is_INF(((C_Var)X_V.Obj).F_Real_c) != false)
 						{
 							M_gen_const_value = "Infinity";
-							if (AL4.AL4_system.Compare(((C_Var)X_V.Obj).F_Real_c, 0) < 0)
+							if (((C_Var)X_V.Obj).F_Real_c < 0)
 							{
 								M_gen_const_value = "-" + M_gen_const_value;
 							}
 						}
-						else if (X_V.Obj == ((C_Compiler)(((C_Generator)THIS.hard_link.Obj).F_Comp.Obj)).F_NAN_c.Obj || AL4.AL4_system.Compare(C_Mathematics.M_Is_NAN(((C_Var)X_V.Obj).F_Real_c), false) != 0)
+						else if (X_V.Obj == ((C_Compiler)(((C_Generator)THIS.hard_link.Obj).F_Comp.Obj)).F_NAN_c.Obj || C_Mathematics.M_Is_NAN(((C_Var)X_V.Obj).F_Real_c) != false)
 						{
 							M_gen_const_value = "NAN_constant";
 						}

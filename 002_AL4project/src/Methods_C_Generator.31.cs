@@ -7,10 +7,6 @@ namespace AL4_project
         /// <summary>Generation of Pascal code for RTTI</summary>
 public partial class Methods_C_Generator: AL4.Methods_AL4_object
 {
-  public C_Generator THIS
-  {
-    get {return (C_Generator)base.hard_link.Obj;}
-  }
   public virtual long M_generate_RTTI_fields(AL4.Ref_obj X_Class, long X_Case, byte X_What)
   {
       // Shared recursion guard; the matching decrement is in the finally block, so every path out,
@@ -32,7 +28,7 @@ public partial class Methods_C_Generator: AL4.Methods_AL4_object
         return index1;
       }
       index2 = X_Case;
-      if( ((C_Type)X_Class.Obj).F_Kind == (byte)C_Type_kind.iClass  &&  ! AL4_system.Is_none(((C_Type)X_Class.Obj).F_Base_) )
+      if( ((C_Type)X_Class.Obj).F_Kind == (byte)5/*CLASS*/  &&  ! AL4_system.Is_none(((C_Type)X_Class.Obj).F_Base_) )
       {
         // The base class's fields are numbered first, so a derived class's field indexes continue
         // after its ancestors' indexes; the returned counter is the next free index.
@@ -72,34 +68,34 @@ public partial class Methods_C_Generator: AL4.Methods_AL4_object
             // bytes fields only in mode 4, real fields only in mode 5. On a mismatch the case
             // label just emitted is removed, so the index is skipped and no empty branch is left
             // in the Pascal case.
-            if( ! ( ( ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind != (byte)C_Type_kind.iByte_  ||  X_What == 3 )
-                &&  ( ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind != (byte)C_Type_kind.iReal  ||  X_What == 5 )
-                &&  ( ! AL4_system.ArrayContains(new byte[2]{(byte)C_Type_kind.iInt, (byte)C_Type_kind.iBytes_}, ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind)  ||  X_What == 4 ) ) )
+            if( ! ( ( ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind != (byte)0/*BOOL*/  ||  X_What == 3 )
+                &&  ( ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind != (byte)2/*REAL*/  ||  X_What == 5 )
+                &&  ( ! AL4_system.ArrayContains(new byte[2]{(byte)1/*INT*/, (byte)4/*ENUM*/}, ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind)  ||  X_What == 4 ) ) )
                                         { ((C_Generator)THIS.hard_link.Obj).F_im.Delete(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1); continue; }
             ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(12) + "begin");
             // Single class and strings fields have no setter in these modes, so the label and the
             // "begin" line are both removed.
-            if( ! ((C_Var)var.Obj).F_Is_array  &&  AL4_system.ArrayContains(new byte[2]{(byte)C_Type_kind.iClass, (byte)C_Type_kind.iStrings}, ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind) )
+            if( ! ((C_Var)var.Obj).F_Is_array  &&  AL4_system.ArrayContains(new byte[2]{(byte)5/*CLASS*/, (byte)3/*STR*/}, ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind) )
                             { ((C_Generator)THIS.hard_link.Obj).F_im.Delete(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1); continue; }
-            if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iByte_ )
+            if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)0/*BOOL*/ )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ".SetBools(Index_in_array, Value);");
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "Result := true;");
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(12) + "end;");
             }
-            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iBytes_ )
+            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)4/*ENUM*/ )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ".SetBytes(Index_in_array, Value);");
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "Result := true;");
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(12) + "end;");
             }
-            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iInt )
+            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)1/*INT*/ )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ".SetIntegers(Index_in_array, Value);");
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "Result := true;");
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(12) + "end;");
             }
-            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iReal )
+            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)2/*REAL*/ )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ".SetReals(Index_in_array, Value);");
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "Result := true;");
@@ -113,21 +109,21 @@ public partial class Methods_C_Generator: AL4.Methods_AL4_object
               // through and still gets "Result := true;".
               switch( ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind )
               {
-                case (byte)C_Type_kind.iByte_:
+                case (byte)0/*BOOL*/:
                   ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "Value;");
                   break;
-                case (byte)C_Type_kind.iBytes_:
+                case (byte)4/*ENUM*/:
                   ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "Byte(Value);");
                   break;
-                case (byte)C_Type_kind.iInt:
+                case (byte)1/*INT*/:
                   ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "Value;");
                   break;
-                case (byte)C_Type_kind.iReal:
+                case (byte)2/*REAL*/:
                   ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + "Value;");
                   break;
-                case (byte)C_Type_kind.iStrings:
-                case (byte)C_Type_kind.iClass:
-                case (byte)C_Type_kind.iObject:
+                case (byte)3/*STR*/:
+                case (byte)5/*CLASS*/:
+                case (byte)6/*STRUCTURE*/:
                   ((C_Generator)THIS.hard_link.Obj).F_im.Delete(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1);
                   continue;
               }
@@ -138,15 +134,15 @@ public partial class Methods_C_Generator: AL4.Methods_AL4_object
           // A DATA strings array is read as a plain Pascal array, and only when the class has
           // ending lines; otherwise the label is removed.
           case 6:       // for 'has_strings' - RTTI of GET_Strings(I) for string fields; for each field there will be case, but strings must be non-functions
-            if( ! ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iStrings )
+            if( ! ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)3/*STR*/ )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "Result := " + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ";");
             }
-            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iStrings  &&  ! "DATA".Equals(((C_Var)var.Obj).F_Names.get_str(0)) )
+            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)3/*STR*/  &&  ! "DATA".Equals(((C_Var)var.Obj).F_Names.get_str(0)) )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "Result := " + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ".GetStrings(Index_in_array);");
             }
-            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iStrings  &&  "DATA".Equals(((C_Var)var.Obj).F_Names.get_str(0))  &&  ((C_Type)X_Class.Obj).F_Ending_lines.Count > 0 )
+            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)3/*STR*/  &&  "DATA".Equals(((C_Var)var.Obj).F_Names.get_str(0))  &&  ((C_Type)X_Class.Obj).F_Ending_lines.Count > 0 )
             {  // Var_DATA_Kind + Get_DATA_strings(I)
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "Result := " + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + "[Index_in_array];");
             }
@@ -155,9 +151,9 @@ public partial class Methods_C_Generator: AL4.Methods_AL4_object
             continue;
           case 7:       // for 'set_strings' - RTTI of SET_Strings('field_name, 'VALUE')
             ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(12) + "begin {SET_STRING}");
-            if( ! ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iStrings )
+            if( ! ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)3/*STR*/ )
               ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + C_Generator.M_sp(16) + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + " := Value;");
-            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iStrings  &&  ! "DATA".Equals(((C_Var)var.Obj).F_Names.get_str(0)) )
+            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)3/*STR*/  &&  ! "DATA".Equals(((C_Var)var.Obj).F_Names.get_str(0)) )
               ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + C_Generator.M_sp(16) + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ".SetStrings(Index_in_array, Value);");
             else
             {
@@ -171,20 +167,20 @@ public partial class Methods_C_Generator: AL4.Methods_AL4_object
             // An object field whose type name starts with "s" is returned by address, cast to
             // Ref_obj under FPC, and its reference count is not increased. Other class and object
             // fields get Ref_inc_hard, so the caller owns one reference.
-            if( ! ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iObject  &&  "s".Equals(AL4_system.Single_symbol(((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Final_name, 0)) )
+            if( ! ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)6/*STRUCTURE*/  &&  "s".Equals(AL4_system.Single_symbol(((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Final_name, 0)) )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "begin");
                             ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(20) + "Result := {$IFDEF FPC}Ref_obj{$ENDIF}(@" + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ");");
                             ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "end;");
             }
-            else if( ! ((C_Var)var.Obj).F_Is_array  &&  AL4_system.ArrayContains(new byte[2]{(byte)C_Type_kind.iClass, (byte)C_Type_kind.iObject}, ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind) )
+            else if( ! ((C_Var)var.Obj).F_Is_array  &&  AL4_system.ArrayContains(new byte[2]{(byte)5/*CLASS*/, (byte)6/*STRUCTURE*/}, ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind) )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "begin");
                             ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(20) + "Result := " + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ";");
                             ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(20) + "Result.Ref_inc_hard;");
                             ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "end;");
             }
-            else if( ((C_Var)var.Obj).F_Is_array  &&  AL4_system.ArrayContains(new byte[2]{(byte)C_Type_kind.iClass, (byte)C_Type_kind.iObject}, ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind) )
+            else if( ((C_Var)var.Obj).F_Is_array  &&  AL4_system.ArrayContains(new byte[2]{(byte)5/*CLASS*/, (byte)6/*STRUCTURE*/}, ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind) )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(16) + "begin");
                             ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(20) + "RESULT := " + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ".GetObjects(Index_in_array);");
@@ -196,11 +192,11 @@ public partial class Methods_C_Generator: AL4.Methods_AL4_object
             continue;
           case 9:       // for 'set_objects' - RTTI of SET_Objects(I) for fields of class type only
             ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(C_Generator.M_sp(12) + "begin ");
-            if( ! ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iClass )
+            if( ! ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)5/*CLASS*/ )
             {
               ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + C_Generator.M_sp(16) + "Object_assign_hard(" + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ", Value.Obj);");
             }
-            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)C_Type_kind.iClass )
+            else if( ((C_Var)var.Obj).F_Is_array  &&  ((C_Type)((C_Var)var.Obj).F_Type_.Obj).F_Kind == (byte)5/*CLASS*/ )
               ((C_Generator)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1, ((C_Generator)THIS.hard_link.Obj).F_im.get_str(((C_Generator)THIS.hard_link.Obj).F_im.Count - 1) + C_Generator.M_sp(16) + ((C_Generator)THIS.hard_link.Obj).F_RTTI_field_prefix + ((C_Var)var.Obj).F_Final_name + ".SetObjects(Index_in_array, Value);");
             else
             {

@@ -5,7 +5,6 @@ namespace AL4_project
 {
 	public partial class Methods_C_Generator : Methods_AL4_object
 	{
-		public C_Generator THIS { get { return (C_Generator)hard_link.Obj; } }
 		
 		/// <summary>
 		/// Copies the template between the AL4.pas markers in DATA into AL4.pas. Lines are filtered
@@ -31,12 +30,12 @@ namespace AL4_project
 				begi = C_Generator.DATA.IndexOf("--AL4.pas--(");
 				endi = C_Generator.DATA.IndexOf("--AL4.pas--)");
 				
-				if(THIS.F_Comp.THIS.F_TEST_value)
+				if(((C_Compiler)THIS.F_Comp.Obj).F_TEST_value)
 				{
 					Lines.Add("{$DEFINE TEST_STAGE}");
 				}
 				
-				if(THIS.F_Comp.THIS.F_Debugging || THIS.Do.M_Ide_debug())
+				if(((C_Compiler)THIS.F_Comp.Obj).F_Debugging || THIS.Do.M_Ide_debug())
 				{
 					Lines.Add("{$DEFINE ARRAYDETAILS}");
 					Lines.Add("{$DEFINE ONLY_INTERESTING_THREADS}");
@@ -54,7 +53,7 @@ namespace AL4_project
 					if(C_String_functions.M_Starting(s, "#debug:"))
 					{
 						s = AL4_system.Substring(s, ("#debug:").Length, s.Length - 1);
-						if(! THIS.F_Comp.THIS.F_Debugging)
+						if(! ((C_Compiler)THIS.F_Comp.Obj).F_Debugging)
 						{
 							s = "";
 						}
@@ -64,7 +63,7 @@ namespace AL4_project
 					// variant still leaves an empty line.
 					if(C_String_functions.M_Starting(s, "@int32:"))
 					{
-						if(THIS.F_Comp.THIS.F_Int32)
+						if(((C_Compiler)THIS.F_Comp.Obj).F_Int32)
 						{
 							s = "       " + AL4_system.Substring(s, ("@int32:").Length, s.Length - 1);
 						}
@@ -74,7 +73,7 @@ namespace AL4_project
 					}
 					else if(C_String_functions.M_Starting(s, "@int64:"))
 					{
-						if(! THIS.F_Comp.THIS.F_Int32)
+						if(! ((C_Compiler)THIS.F_Comp.Obj).F_Int32)
 						{
 							s = "       " + AL4_system.Substring(s, ("@int64:").Length, s.Length - 1);
 						}
@@ -99,7 +98,7 @@ namespace AL4_project
 							Skip_this = true;
 						}
 					}
-					else if("//#RTTI_type_info_tables" == C_String_functions.M_Trim(s) && THIS.F_Comp.THIS.F_Defined_name.IndexOf("$NORTTI") < 0)
+					else if("//#RTTI_type_info_tables" == C_String_functions.M_Trim(s) && ((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$NORTTI") < 0)
 					{
 						THIS.Do.M_output_RTTI_info_tables(Lines);
 						continue;
@@ -122,7 +121,7 @@ namespace AL4_project
 					{
 						// Function names are emitted only when debugging, either by option or from
 						// the IDE.
-						if(! THIS.F_Comp.THIS.F_Debugging && ! THIS.Do.M_Ide_debug())
+						if(! ((C_Compiler)THIS.F_Comp.Obj).F_Debugging && ! THIS.Do.M_Ide_debug())
 						{
 							continue;
 						}
@@ -134,15 +133,15 @@ namespace AL4_project
 					}
 					else if("//{$DEFINE WRITE_DIRECT}" == C_String_functions.M_Trim(s))
 					{
-						if(THIS.F_Comp.THIS.F_Defined_name.IndexOf("$WRITE_DIRECT") >= 0 ||
-						THIS.F_Comp.THIS.F_Defined_name.IndexOf("$WRITE") >= 0)
+						if(((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$WRITE_DIRECT") >= 0 ||
+						((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$WRITE") >= 0)
 						{
 							s = C_String_functions.M_Remove_starting(C_String_functions.M_Trim(s), "//");
 						}
 					}
 					else if("//{$DEFINE NO_RTTI}" == C_String_functions.M_Trim(s))
 					{
-						if(THIS.F_Comp.THIS.F_Defined_name.IndexOf("$NORTTI") >= 0)
+						if(((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$NORTTI") >= 0)
 						{
 							s = C_String_functions.M_Remove_starting(C_String_functions.M_Trim(s), "//");
 						}
@@ -180,12 +179,12 @@ namespace AL4_project
 				}
 				
 				AL4_object.Object_assign_hard(ref FF, C_Text_file.New().Obj);
-				((C_Text_file)(FF.Obj.write)).F_Path = C_String_functions.M_Trailing_slash(THIS.F_Comp.THIS.F_Destination) + "AL4.pas";
+				((C_Text_file)(FF.Obj.write)).F_Path = C_String_functions.M_Trailing_slash(((C_Compiler)THIS.F_Comp.Obj).F_Destination) + "AL4.pas";
 				// Saving only on change leaves the file's timestamp untouched when the output is
 				// identical.
 				if(THIS.Do.M_file_changed(FF, Lines))
 				{
-					if(THIS.F_Comp.THIS.F_Verbose)
+					if(((C_Compiler)THIS.F_Comp.Obj).F_Verbose)
 					{
 						AL4_system.Write(AL4_system.Localize_str[71 + C_Generator.First_localize_item_C_Generator] + ": " + ((C_Text_file)(FF.Obj)).F_Path + '\r' + '\n');
 					}
@@ -229,7 +228,7 @@ namespace AL4_project
 			{
 				
 				// With $NORTTI, nothing is emitted and X_o is left unchanged.
-				if(THIS.F_Comp.THIS.F_Defined_name.IndexOf("$NORTTI") >= 0)
+				if(((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$NORTTI") >= 0)
 				{
 					return;
 				}
@@ -239,10 +238,10 @@ namespace AL4_project
 				// afterwards.
 				B_beg = X_o.Count;
 				
-				if(THIS.F_Comp.THIS.F_Defined_name.IndexOf("$RTTIONLY") >= 0)
+				if(((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$RTTIONLY") >= 0)
 				{
 					class_names.Delete_range(0, 2147483647);
-					C_String_functions.M_Split(class_names, THIS.F_Comp.THIS.F_Defined_value[THIS.F_Comp.THIS.F_Defined_name.IndexOf("$RTTIONLY")], ",");
+					C_String_functions.M_Split(class_names, ((C_Compiler)THIS.F_Comp.Obj).F_Defined_value[((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$RTTIONLY")], ",");
 				}
 				//Start generating the big array
 				X_o.Add(C_Generator.M_sp(4) + "const RTTI_type_len = ");
@@ -256,10 +255,10 @@ namespace AL4_project
 				// The fixed entries above occupy indexes 0 to 5.
 				Tot = 6;
 				for(i = 0;
-				i < THIS.F_Comp.THIS.F_All_classes.Count;
+				i < ((C_Compiler)THIS.F_Comp.Obj).F_All_classes.Count;
 				i++)
 				{
-					AL4_object.Object_assign_hard(ref _t, THIS.F_Comp.THIS.F_All_classes.get_obj(i).Obj);
+					AL4_object.Object_assign_hard(ref _t, ((C_Compiler)THIS.F_Comp.Obj).F_All_classes.get_obj((int)i).Obj);
 					if((--AL4_system.global_activity_counter) < 0) AL4_system.check_long_operation();
 					
 					// With $RTTIONLY set, classes whose first name is not in the list get no entry
@@ -276,7 +275,7 @@ namespace AL4_project
 					{
 						// Base indexes use the class position in F_All_classes plus the six fixed
 						// entries. They match F_Type_total_index only when no class is skipped.
-						X_o[X_o.Count - 1] = X_o[X_o.Count - 1] + ",base:" + AL4_system.Str(THIS.F_Comp.THIS.F_All_classes.IndexOf(((C_Type)(_t.Obj)).F_Base_) + 6);
+						X_o[X_o.Count - 1] = X_o[X_o.Count - 1] + ",base:" + AL4_system.Str(((C_Compiler)THIS.F_Comp.Obj).F_All_classes.IndexOf(((C_Type)(_t.Obj)).F_Base_) + 6);
 					}
 					if(((C_Type)(_t.Obj)).F_Structures_.Count + ((C_Type)(_t.Obj)).F_Enums_.Count > 0)
 					{
@@ -284,19 +283,19 @@ namespace AL4_project
 						// into the structure/enum block that is appended after the classes. The
 						// index is computed from the full class count, so it is only exact when no
 						// classes are filtered out by $RTTIONLY.
-						X_o[X_o.Count - 1] = X_o[X_o.Count - 1] + ",struc:" + AL4_system.Str(6 + THIS.F_Comp.THIS.F_All_classes.Count + s1.Count) + ",count:" + AL4_system.Str(((C_Type)(_t.Obj)).F_Enums_.Count);
+						X_o[X_o.Count - 1] = X_o[X_o.Count - 1] + ",struc:" + AL4_system.Str(6 + ((C_Compiler)THIS.F_Comp.Obj).F_All_classes.Count + s1.Count) + ",count:" + AL4_system.Str(((C_Type)(_t.Obj)).F_Enums_.Count);
 						for(long k = 0; k < ((C_Type)(_t.Obj)).F_Structures_.Count; k++)
 						{
-							AL4_object.Object_assign_hard(ref _n, ((C_Type)(_t.Obj)).F_Structures_.get_obj(k).Obj);
+							AL4_object.Object_assign_hard(ref _n, ((C_Type)(_t.Obj)).F_Structures_.get_obj((int)k).Obj);
 							if((--AL4_system.global_activity_counter) < 0) AL4_system.check_long_operation();
-							((C_Type)(_n.Obj.write)).F_Type_total_index = 6 + THIS.F_Comp.THIS.F_All_classes.Count + s1.Count;
+							((C_Type)(_n.Obj.write)).F_Type_total_index = 6 + ((C_Compiler)THIS.F_Comp.Obj).F_All_classes.Count + s1.Count;
 							s1.Add(C_Generator.M_sp(12) + "'" + ((C_Type)(_n.Obj)).Do.M_Whole_name() + "',");
 						}
 						for(long k = 0; k < ((C_Type)(_t.Obj)).F_Enums_.Count; k++)
 						{
-							AL4_object.Object_assign_hard(ref _r, ((C_Type)(_t.Obj)).F_Enums_.get_obj(k).Obj);
+							AL4_object.Object_assign_hard(ref _r, ((C_Type)(_t.Obj)).F_Enums_.get_obj((int)k).Obj);
 							if((--AL4_system.global_activity_counter) < 0) AL4_system.check_long_operation();
-							((C_Type)(_r.Obj.write)).F_Type_total_index = 6 + THIS.F_Comp.THIS.F_All_classes.Count + s1.Count;
+							((C_Type)(_r.Obj.write)).F_Type_total_index = 6 + ((C_Compiler)THIS.F_Comp.Obj).F_All_classes.Count + s1.Count;
 							
 							// The items index is taken before M_add_items_of_enum runs, so it
 							// equals the start of this enum's run in RTTI_enum_items.
@@ -331,7 +330,7 @@ namespace AL4_project
 				// taken before anything was added, so it points at that line.
 				X_o[(int)(B_beg)] = X_o[(int)(B_beg)] + AL4_system.Str(Tot) + ";";
 				
-				if(THIS.F_Comp.THIS.F_Defined_name.IndexOf("$NORTTI") >= 0)
+				if(((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$NORTTI") >= 0)
 				{
 					return;
 				}
@@ -390,7 +389,7 @@ namespace AL4_project
 			try
 			{
 				
-				if(THIS.F_Comp.THIS.F_Defined_name.IndexOf("$NORTTI") >= 0)
+				if(((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$NORTTI") >= 0)
 				{
 					return;
 				}
@@ -401,7 +400,7 @@ namespace AL4_project
 				else {
 					// Implementation headers need the class qualifier, and the class name depends
 					// on whether $KOL is defined.
-					if(THIS.F_Comp.THIS.F_Defined_name.IndexOf("$KOL") >= 0)
+					if(((C_Compiler)THIS.F_Comp.Obj).F_Defined_name.IndexOf("$KOL") >= 0)
 					{
 						var_AL4_object = "TAL4_object.";
 					}

@@ -5,12 +5,6 @@ namespace AL4_project
 
     public partial class Methods_C_Generator : Methods_AL4_object
     {
-        public C_Generator THIS
-        {
-            get
-            { return (C_Generator)(((Ref_obj)tag_object).Obj);
-            }
-        }
         /* 
       FUNCTION Methods_C_Generator.M_output_all_function_names(
     ARRAY_STR X_o)

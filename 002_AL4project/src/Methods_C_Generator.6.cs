@@ -3,7 +3,6 @@ namespace AL4_project
 using AL4;
 public partial class Methods_C_Generator : Methods_AL4_object
 {
-  public C_Generator THIS { get{ return (C_Generator)hardL; }}
 
   private C_Generator Gen { get { return (C_Generator)(object)THIS.hard_link.Obj; } }
   private C_Generator Gen_write { get { return (C_Generator)(object)THIS.hard_link.Obj.write; } }
@@ -214,7 +213,7 @@ public partial class Methods_C_Generator : Methods_AL4_object
             // on its first pass.
             if (!Comp.F_Debugging && !Comp.F_TEST_value) {
               break; }
-            if (((C_Var)E.Obj).F_Modifier.get_bool((long)2)) {
+            if (((C_Var)E.Obj).F_Modifier.get_bool((int)2)) {
               if (!AL4_system.Is_none(((C_Var)E.Obj).F_Trap_read_)) {
                 THIS.Do.M_implementation_of_trap(E,true); }
               if (!AL4_system.Is_none(((C_Var)E.Obj).F_Trap_write_)) {
@@ -441,6 +440,82 @@ public partial class Methods_C_Generator : Methods_AL4_object
       E.Ref_dec_hard();
     }
   } // end of M_add_localize_data
+
+  /// <summary>
+  /// Writes the body of Trap_read_<field> or Trap_write_<field> (declared with the class): it calls
+  /// the field's trap function with the same arguments, then reads or stores the field. Array
+  /// fields take a leading Index argument and go through the Get/Set items routines.
+  /// </summary>
+  public virtual void M_implementation_of_trap(Ref_obj X_F, bool X_Read) {
+    string S = "";
+    string Cls = "";
+    string Items = "";
+    try {
+      Cls = ((C_Type)((C_Var)X_F.Obj).F_In_type_.Obj).F_Final_name;
+      // Array fields are read and stored through the items routines of their kind, as in
+      // C_Generator.M_array_items_name.
+      switch (((C_Type)((C_Var)X_F.Obj).F_Type_.Obj).F_Kind) {
+        case 0: Items = "Bools"; break;
+        case 1: Items = "Integers"; break;
+        case 2: Items = "Reals"; break;
+        case 3: Items = "Strings"; break;
+        case 4: Items = "Bytes"; break;
+        default: Items = "Objects"; break; }
+      if (Gen.F_kol >= 0) {
+        Cls = "o" + Cls; }
+      if (X_Read) {
+        S = "function " + Cls + ".Trap_read_" + ((C_Var)X_F.Obj).F_Final_name;
+        if (((C_Var)X_F.Obj).F_Is_array) {
+          S = S + "(Index: Integer)"; }
+        Gen_write.F_im.Add(S + ": " + ((C_Type)((C_Var)X_F.Obj).F_Type_.Obj).F_Final_name + ";");
+        Gen_write.F_im.Add("begin");
+        S = C_Generator.M_sp(4) + ((C_Fun)((C_Var)X_F.Obj).F_Trap_read_.Obj).F_Final_name;
+        if (((C_Var)X_F.Obj).F_Is_array) {
+          S = S + "(Index)"; }
+        Gen_write.F_im.Add(S + ";");
+        S = C_Generator.M_sp(4) + "Result := " + ((C_Var)X_F.Obj).F_Final_name;
+        if (((C_Var)X_F.Obj).F_Is_array) {
+          S = S + ".Get" + Items + "(Index)"; }
+        Gen_write.F_im.Add(S + ";");
+      }
+      else {
+        S = "procedure " + Cls + ".Trap_write_" + ((C_Var)X_F.Obj).F_Final_name + "(";
+        if (((C_Var)X_F.Obj).F_Is_array) {
+          S = S + "Index: Integer; "; }
+        // Kinds 5 and 6 take the value as Ref_obj, as in the declaration.
+        if (AL4_system.ArrayContains(new byte[] { ((byte)5), ((byte)6) }, ((C_Type)((C_Var)X_F.Obj).F_Type_.Obj).F_Kind)) {
+          S = S + "Value: Ref_obj"; }
+        else {
+          S = S + "const Value: " + ((C_Type)((C_Var)X_F.Obj).F_Type_.Obj).F_Final_name; }
+        Gen_write.F_im.Add(S + ");");
+        Gen_write.F_im.Add("begin");
+        S = C_Generator.M_sp(4) + ((C_Fun)((C_Var)X_F.Obj).F_Trap_write_.Obj).F_Final_name + "(";
+        if (((C_Var)X_F.Obj).F_Is_array) {
+          S = S + "Index, "; }
+        Gen_write.F_im.Add(S + "Value);");
+        if (((C_Var)X_F.Obj).F_Is_array) {
+          Gen_write.F_im.Add(C_Generator.M_sp(4) + ((C_Var)X_F.Obj).F_Final_name + ".Set" + Items + "(Index, Value);"); }
+        // Scalar object fields are stored through Object_assign_weak or Object_assign_hard, the
+        // way the field holds its reference; other fields are assigned directly.
+        else if (AL4_system.ArrayContains(new byte[] { ((byte)5), ((byte)6) }, ((C_Type)((C_Var)X_F.Obj).F_Type_.Obj).F_Kind)) {
+          if (((C_Var)X_F.Obj).Do.M_Is_weak()) {
+            Gen_write.F_im.Add(C_Generator.M_sp(4) + "Object_assign_weak(" + ((C_Var)X_F.Obj).F_Final_name + ", Value.Obj);"); }
+          else {
+            Gen_write.F_im.Add(C_Generator.M_sp(4) + "Object_assign_hard(" + ((C_Var)X_F.Obj).F_Final_name + ", Value.Obj);"); }
+        }
+        else {
+          Gen_write.F_im.Add(C_Generator.M_sp(4) + ((C_Var)X_F.Obj).F_Final_name + " := Value;"); }
+      }
+      Gen_write.F_im.Add("end;");
+      Gen_write.F_im.Add("");
+    }
+    catch( System.OutOfMemoryException e_0 )
+    {
+      AL4_system.Any_exception(e_0);
+      if (2 <= AL4_system.Recursion_counter)  throw;
+      return;
+    }
+  } // end of M_implementation_of_trap
 
 } // end of Methods_C_Generator
 }

@@ -5,7 +5,6 @@ namespace AL4_project
 {
 public partial class Methods_C_Generator : Methods_AL4_object
 { 
-public C_Generator THIS{get;}
 /// <summary>
 /// Writes one method implementation into F_im. The header is built on a single line, and the body
 /// either jumps to or calls the routine that holds the real code, passing Self and every parameter.
@@ -21,7 +20,7 @@ try
 { 
 { 
 // Inline methods produce no implementation when F_kol is not negative.
-if ((((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)C_Modifier.M_Inline))) && (((C_Generator)(THIS.hard_link.Obj)).F_kol >= 0))
+if ((((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)20/*INLINE*/))) && (((C_Generator)(THIS.hard_link.Obj)).F_kol >= 0))
 { 
 return;
 }
@@ -32,7 +31,7 @@ return;
 { 
 // Inline methods are emitted as "class" routines, so this prefix must come before function or
 // procedure.
-if (((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)C_Modifier.M_Inline)))
+if (((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)20/*INLINE*/)))
 { 
 ((C_Generator)(THIS.hard_link.Obj.write)).F_im.set_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1), ((C_Generator)(THIS.hard_link.Obj)).F_im.get_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1)) + "class ");
 }
@@ -79,7 +78,7 @@ AL4_system.check_long_operation();
 { 
 // Methods that call a constructor carry an extra stored Integer parameter. It is declared last,
 // after the ordinary parameters, and is also passed last in the call below.
-if (((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)C_Modifier.M_Calls_C_constructor)))
+if (((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)14/*STORE*/)))
 { 
 ((C_Generator)(THIS.hard_link.Obj.write)).F_im.set_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1), ((C_Generator)(THIS.hard_link.Obj)).F_im.get_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1)) + ("  var " + ((C_Var)(((C_Fun)(X_M.Obj)).F_Stored_param.Obj)).F_Final_name + ": Integer;"));
 }
@@ -112,7 +111,7 @@ if ((((C_Generator)(THIS.hard_link.Obj)).F_Use_jumps && !(((C_Generator)(THIS.ha
 { 
 // Without F_Int32, a one-parameter method qualifies only if its result type is not M_CodePoint;
 // with F_Int32, two parameters are allowed.
-if (((((C_Compiler)(AL4_system.As_obj(((C_Parser)(((C_Type)(Loc_Cur_Class.Obj)).F_Parse.Obj)).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_Int32) || (((C_Fun)(X_M.Obj)).F_Param.Count <= (1) && ((C_Type)(((C_Var)(((C_Fun)(X_M.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind != ((int)C_TypeKind.M_CodePoint))))
+if (((((C_Compiler)(AL4_system.As_obj(((C_Parser)(((C_Type)(Loc_Cur_Class.Obj)).F_Parse.Obj)).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_Int32) || (((C_Fun)(X_M.Obj)).F_Param.Count <= (1) && ((C_Type)(((C_Var)(((C_Fun)(X_M.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind != ((int)4/*ENUM*/))))
 { 
 // Parameters of kind 2 or 6, and array parameters, rule out the jump. Both index 0 and index 1 are
 // read, so this assumes the parameter list holds two entries.
@@ -122,7 +121,7 @@ if (!AL4_system.ArrayContains(new byte[]{((byte)2), ((byte)6)}, ((C_Type)(((C_Va
 // 3, 4, 5 and 6.
 if (!AL4_system.ArrayContains(new byte[]{((byte)2), ((byte)6)}, ((C_Type)(((C_Var)(((C_Fun)(X_M.Obj)).F_Param.get_obj(1).Obj)).F_Type_.Obj)).F_Kind) && !(((C_Var)(((C_Fun)(X_M.Obj)).F_Param.get_obj(1).Obj)).F_Is_array) && !AL4_system.ArrayContains(new byte[]{((byte)2), ((byte)3), ((byte)6), ((byte)5), ((byte)4)}, ((C_Type)(((C_Var)(((C_Fun)(X_M.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind))
 { 
-if (((((C_Compiler)(AL4_system.As_obj(((C_Parser)(((C_Type)(Loc_Cur_Class.Obj)).F_Parse.Obj)).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_Int32) || (((C_Type)(((C_Var)(((C_Fun)(X_M.Obj)).F_Param.get_obj(0).Obj)).F_Type_.Obj)).F_Kind != ((int)C_TypeKind.M_CodePoint) && ((C_Type)(((C_Var)(((C_Fun)(X_M.Obj)).F_Param.get_obj(1).Obj)).F_Type_.Obj)).F_Kind != ((int)C_TypeKind.M_CodePoint))))
+if (((((C_Compiler)(AL4_system.As_obj(((C_Parser)(((C_Type)(Loc_Cur_Class.Obj)).F_Parse.Obj)).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_Int32) || (((C_Type)(((C_Var)(((C_Fun)(X_M.Obj)).F_Param.get_obj(0).Obj)).F_Type_.Obj)).F_Kind != ((int)4/*ENUM*/) && ((C_Type)(((C_Var)(((C_Fun)(X_M.Obj)).F_Param.get_obj(1).Obj)).F_Type_.Obj)).F_Kind != ((int)4/*ENUM*/))))
 { 
 // With an inherited prefix, the jump is taken only if a base type implementing the method is
 // found. Otherwise the code falls through to an ordinary begin/end body.
@@ -203,7 +202,7 @@ else
 { 
 // Non-inline methods called without a prefix receive Self as the first argument, written as @Self
 // when F_kol is not negative.
-if ((!(((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)C_Modifier.M_Inline))) && ("").Equals(X_Inh)))
+if ((!(((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)20/*INLINE*/))) && ("").Equals(X_Inh)))
 { 
 { 
 if (((C_Generator)(THIS.hard_link.Obj)).F_kol >= 0)
@@ -234,7 +233,7 @@ AL4_system.check_long_operation();
 }
 }
 { 
-if (((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)C_Modifier.M_Calls_C_constructor)))
+if (((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)14/*STORE*/)))
 { 
 ((C_Generator)(THIS.hard_link.Obj.write)).F_im.set_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1), ((C_Generator)(THIS.hard_link.Obj)).F_im.get_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1)) + (C_Generator.M_sp(4) + ((C_Var)(((C_Fun)(X_M.Obj)).F_Stored_param.Obj)).F_Final_name + ","));
 }
@@ -314,7 +313,7 @@ AL4_system.check_long_operation();
 }
 { 
 // A structured field type is generated depth-first, before this declaration.
-if (((C_Type)(((C_Var)(Loc_F.Obj)).F_Type_.Obj)).F_Kind == ((int)C_TypeKind.M_Structure) && ((C_Generator)(THIS.hard_link.Obj)).F_structures_generated.IndexOf(((C_Var)(Loc_F.Obj)).F_Type_) < (0))
+if (((C_Type)(((C_Var)(Loc_F.Obj)).F_Type_.Obj)).F_Kind == ((int)6/*STRUCTURE*/) && ((C_Generator)(THIS.hard_link.Obj)).F_structures_generated.IndexOf(((C_Var)(Loc_F.Obj)).F_Type_) < (0))
 { 
 THIS.Do.M_gen_structure_decl(((C_Var)(Loc_F.Obj)).F_Type_);
 }
@@ -388,7 +387,7 @@ if (((C_Var)(Loc_F.Obj)).F_Size_value == 0)
 Loc_Field_type_name = THIS.Do.M_type_gen(((C_Var)(Loc_F.Obj)).F_Type_, C_Generator.St_type_options.New());
 }
 { 
-if (((C_Type)(((C_Var)(Loc_F.Obj)).F_Type_.Obj)).F_Kind == ((int)C_TypeKind.M_Byte))
+if (((C_Type)(((C_Var)(Loc_F.Obj)).F_Type_.Obj)).F_Kind == ((int)4/*ENUM*/))
 { 
 Loc_Field_type_name = "Byte";
 }
@@ -404,13 +403,13 @@ Loc_Field_type_name = THIS.Do.M_var_type_gen(Loc_F, true);
 }
 { 
 // A code-point field that is not an array but has a type index is declared as Integer.
-if (((C_Type)(((C_Var)(Loc_F.Obj)).F_Type_.Obj)).F_Kind == ((int)C_TypeKind.M_CodePoint) && !(((C_Var)(Loc_F.Obj)).F_Is_array) && !(("").Equals(((C_Var)(Loc_F.Obj)).F_Type_indexing)))
+if (((C_Type)(((C_Var)(Loc_F.Obj)).F_Type_.Obj)).F_Kind == ((int)4/*ENUM*/) && !(((C_Var)(Loc_F.Obj)).F_Is_array) && !(("").Equals(((C_Var)(Loc_F.Obj)).F_Type_indexing)))
 { 
 Loc_Field_type_name = "Integer";
 }
 else
 { 
-if (((C_Type)(((C_Var)(Loc_F.Obj)).F_Type_.Obj)).F_Kind == ((int)C_TypeKind.M_Byte) && !(((C_Var)(Loc_F.Obj)).F_Is_array))
+if (((C_Type)(((C_Var)(Loc_F.Obj)).F_Type_.Obj)).F_Kind == ((int)4/*ENUM*/) && !(((C_Var)(Loc_F.Obj)).F_Is_array))
 { 
 Loc_Field_type_name = "Byte";
 }
@@ -433,7 +432,7 @@ finally
 if (!Loc_Is_record)
 { 
 { 
-if (((C_Generator)(THIS.hard_link.Obj)).F_kol < 0 || ((C_Type)(X_St.Obj)).F_Kind != ((int)C_TypeKind.M_Structure))
+if (((C_Generator)(THIS.hard_link.Obj)).F_kol < 0 || ((C_Type)(X_St.Obj)).F_Kind != ((int)6/*STRUCTURE*/))
 { 
 ((C_Generator)(THIS.hard_link.Obj.write)).F_td.Add("      class function New_instance: Ref_obj; override;");
 }

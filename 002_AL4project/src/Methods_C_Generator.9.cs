@@ -4,7 +4,6 @@ namespace AL4_project {
 	public partial class Methods_C_Generator : Methods_AL4_object
 	{
 		// Type: class C_Generator
-		public C_Generator THIS => (C_Generator)this.hard_link.Obj;
 
 		public virtual void M_declare_noneclass_methods_decl(Ref_obj X_C, Ref_obj X_Top)
 		{
@@ -51,7 +50,7 @@ namespace AL4_project {
 					{
 						if (!("-".Equals(((C_Fun)C_met.Obj).F_Final_name)))
 						{
-							if (!(((C_Fun)C_met.Obj).F_Modifiers.get_bool(((int)Enum_modifiers.Em_predefined))))
+							if (!(((C_Fun)C_met.Obj).F_Modifiers.get_bool(((int)3/*STATIC*/))))
 							{
 								if (AL4_system.Is_none(((C_Fun)C_met.Obj).F_Ancestor_))
 								{
@@ -64,7 +63,7 @@ namespace AL4_project {
 											if (Q_is_top_class)
 											{
 												Q_is_top_class = false;
-												((C_Generator)this.THIS.hard_link.Obj.write).F_td.Add("// noneclass methods for top class " + ((C_Type)X_Top.Obj).F_Names.get_str(((int)Enum_language.El_none)) + " (current class = " + ((C_Type)X_C.Obj).F_Names.get_str(((int)Enum_language.El_none)) + ")");
+												((C_Generator)this.THIS.hard_link.Obj.write).F_td.Add("// noneclass methods for top class " + ((C_Type)X_Top.Obj).F_Names.get_str(((int)0)) + " (current class = " + ((C_Type)X_C.Obj).F_Names.get_str(((int)0)) + ")");
 											}// end IF ...
 											((C_Generator)this.THIS.hard_link.Obj.write).F_td.Add(C_Generator.M_sp(4L));
 											if (!(AL4_system.Is_none(((C_Fun)C_met.Obj).F_Result)))
@@ -91,7 +90,7 @@ namespace AL4_project {
 												((C_Generator)this.THIS.hard_link.Obj.write).F_td.Add(C_Generator.M_sp(6L) + this.THIS.Do.M_gen_param(C_p) + ";");
 												n += q;
 											}// end FOR ...
-											if (((C_Fun)C_met.Obj).F_Modifiers.get_bool(((int)Enum_modifiers.Em_supplied)))
+											if (((C_Fun)C_met.Obj).F_Modifiers.get_bool(((int)14/*STORE*/)))
 											{
 												((C_Generator)this.THIS.hard_link.Obj.write).F_td.Add(C_Generator.M_sp(8L) + "var " + ((C_Var)((C_Fun)C_met.Obj).F_Stored_param.Obj).F_Final_name + ": Integer;");
 											}// end IF ...
@@ -191,14 +190,14 @@ namespace AL4_project {
 					return;
 				}// end IF ...
 				// When F_kol is non-negative, predefined methods are not declared at all.
-				if (((C_Generator)this.THIS.hard_link.Obj).F_kol >= 0L && ((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)Enum_modifiers.Em_predefined)))
+				if (((C_Generator)this.THIS.hard_link.Obj).F_kol >= 0L && ((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)3/*STATIC*/)))
 				{
 					return;
 				}// end IF ...
 				((C_Generator)this.THIS.hard_link.Obj.write).F_td.Add(C_Generator.M_sp(4L));
 				// Predefined methods become "class" methods when not written as a type; they also
 				// get no "THIS" parameter and no virtual marker.
-				if (((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)Enum_modifiers.Em_predefined)) && !(X_As_type))
+				if (((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)3/*STATIC*/)) && !(X_As_type))
 				{
 					((C_Generator)this.THIS.hard_link.Obj.write).F_td.set_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1, ((C_Generator)this.THIS.hard_link.Obj).F_td.get_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1) + "class ");
 				}// end IF ...
@@ -215,7 +214,7 @@ namespace AL4_project {
 					((C_Generator)this.THIS.hard_link.Obj.write).F_td.set_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1, ((C_Generator)this.THIS.hard_link.Obj).F_td.get_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1) + ((C_Fun)X_M.Obj).F_Final_name);
 				}// end IF ...
 				((C_Generator)this.THIS.hard_link.Obj.write).F_td.set_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1, ((C_Generator)this.THIS.hard_link.Obj).F_td.get_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1) + "(");
-				if (X_As_type && !(((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)Enum_modifiers.Em_predefined))))
+				if (X_As_type && !(((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)3/*STATIC*/))))
 				{
 					((C_Generator)this.THIS.hard_link.Obj.write).F_td.set_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1, ((C_Generator)this.THIS.hard_link.Obj).F_td.get_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1) + "THIS: " + ((C_Type)((C_Fun)X_M.Obj).Do.M_Class().Obj).F_Final_name + ";");
 				}// end IF ...
@@ -234,7 +233,7 @@ namespace AL4_project {
 					((C_Generator)this.THIS.hard_link.Obj.write).F_td.set_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1, ((C_Generator)this.THIS.hard_link.Obj).F_td.get_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1) + C_Generator.M_sp(8L) + this.THIS.Do.M_gen_param(C_p) + ";");
 					j += L;
 				}// end FOR ...
-				if (((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)Enum_modifiers.Em_supplied)))
+				if (((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)14/*STORE*/)))
 				{
 					((C_Generator)this.THIS.hard_link.Obj.write).F_td.set_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1, ((C_Generator)this.THIS.hard_link.Obj).F_td.get_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1) + C_Generator.M_sp(8L) + "var " + ((C_Var)((C_Fun)X_M.Obj).F_Stored_param.Obj).F_Final_name + ": Integer;");
 				}// end IF ...
@@ -255,7 +254,7 @@ namespace AL4_project {
 					((C_Generator)this.THIS.hard_link.Obj.write).F_td.set_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1, ((C_Generator)this.THIS.hard_link.Obj).F_td.get_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1) + ": " + this.THIS.Do.M_result_type_name(X_M));
 				}// end IF ...
 				((C_Generator)this.THIS.hard_link.Obj.write).F_td.set_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1, ((C_Generator)this.THIS.hard_link.Obj).F_td.get_str(((C_Generator)this.THIS.hard_link.Obj).F_td.Count - 1) + ";");
-				if (!(X_As_type) && !(((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)Enum_modifiers.Em_predefined))))
+				if (!(X_As_type) && !(((C_Fun)X_M.Obj).F_Modifiers.get_bool(((int)3/*STATIC*/))))
 				{
 					if (((C_Compiler)((C_Generator)this.THIS.hard_link.Obj).F_Comp.Obj).F_Functions_used.IndexOf(X_M) >= 0 || X_M.Obj == ((C_Type)((C_Fun)X_M.Obj).Do.M_Class().Obj).F_Construct.Obj || X_M.Obj == ((C_Type)((C_Fun)X_M.Obj).Do.M_Class().Obj).F_Destruct.Obj || !AL4_system.Is_none(((C_Fun)X_M.Obj).F_Ancestor_) || this.THIS.Do.M_there_are_descendants_for_method(X_M))
 					{
@@ -434,10 +433,5 @@ namespace AL4_project {
 				q_TO.Discard_struct();
 			}
 		}// end M_gen_param
-
-		// Constructor...
-		public Methods_C_Generator() : base()
-		{
-		}
 	}
 }

@@ -6,9 +6,6 @@ namespace AL4_project {
 
 public partial class Methods_C_Generator : Methods_AL4_object {
 
-  public C_Generator THIS {
-    get { return (C_Generator)hard_link.Obj; }
-  }
 
   public virtual void M_generate_project() {
     DynAStr a = new DynAStr();

@@ -4,7 +4,6 @@ using System;
 using AL4;
 public partial class Methods_C_Generator : Methods_AL4_object
 {
-public C_Generator THIS {get {return (C_Generator) hard_link;}}
 
 public virtual void M_init_local_vars(Ref_obj X_F, Ref_obj X_Loc)
 {

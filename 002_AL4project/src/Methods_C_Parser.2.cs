@@ -42,25 +42,25 @@ public virtual void M_Convert_from_pascal() {
     try {
       // Parser options are set before any scanning so every later token, error and expression
       // check runs in Pascal mode, case-insensitive with "+" concatenation.
-      As_obj(THIS.hard_link.Obj.F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj.write.F_Error_prefix = "[Pascal]";
-      THIS.hard_link.Obj.write.F_Case_insensitive = true;
-      THIS.hard_link.Obj.write.F_Allow_assign_to_fields = true;
-      THIS.hard_link.Obj.write.F_Concatenate_by_plus = true;
-      THIS.hard_link.Obj.write.F_Allow_omit_array_brackets = true;
-      THIS.hard_link.Obj.write.F_Not_restrict_nesting = true;
-      THIS.hard_link.Obj.write.F_Ignore_function_result = true;
-      THIS.hard_link.Obj.write.F_Clone_by_default = true;
-      THIS.hard_link.Obj.write.F_Can_compare_reals = true;
+      ((C_Compiler)As_obj(((C_Parser)THIS.hard_link.Obj).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj.write).F_Error_prefix = "[Pascal]";
+      ((C_Parser)THIS.hard_link.Obj.write).F_Case_insensitive = true;
+      ((C_Parser)THIS.hard_link.Obj.write).F_Allow_assign_to_fields = true;
+      ((C_Parser)THIS.hard_link.Obj.write).F_Concatenate_by_plus = true;
+      ((C_Parser)THIS.hard_link.Obj.write).F_Allow_omit_array_brackets = true;
+      ((C_Parser)THIS.hard_link.Obj.write).F_Not_restrict_nesting = true;
+      ((C_Parser)THIS.hard_link.Obj.write).F_Ignore_function_result = true;
+      ((C_Parser)THIS.hard_link.Obj.write).F_Clone_by_default = true;
+      ((C_Parser)THIS.hard_link.Obj.write).F_Can_compare_reals = true;
       // A source path containing "kol2al4" switches on the KOL variant, which later makes a
       // "mirror" clause after the interface uses list get skipped. The first match is enough, so
       // the loop stops there.
-      for (int count = THIS.Do.M_Compiler().Obj.F_Source_paths.Count, k = 0; k < count; k++) {
-        sourcePath = THIS.Do.M_Compiler().Obj.F_Source_paths.get_str(k);
+      for (int count = ((C_Compiler)THIS.Do.M_Compiler().Obj).F_Source_paths.Count, k = 0; k < count; k++) {
+        sourcePath = ((C_Compiler)THIS.Do.M_Compiler().Obj).F_Source_paths.get_str(k);
         if ((global_activity_counter = global_activity_counter - 1) < 0) {
           check_long_operation();
         }
         if (C_String_functions.M_Lower(sourcePath).IndexOf("kol2al4") >= 0) {
-          THIS.hard_link.Obj.write.F_from_kol = true;
+          ((C_Parser)THIS.hard_link.Obj.write).F_from_kol = true;
           break;
         }
       }
@@ -69,20 +69,20 @@ public virtual void M_Convert_from_pascal() {
         THIS.Do.M_Fin();
       // Line and position are saved here and restored by the finally blocks further down, so the
       // cursor ends where the header scan left it even if a later stage throws.
-      long savedLine = THIS.hard_link.Obj.F_Line;
+      long savedLine = ((C_Parser)THIS.hard_link.Obj).F_Line;
       try {
-        long savedPos = THIS.hard_link.Obj.F_Pos;
+        long savedPos = ((C_Parser)THIS.hard_link.Obj).F_Pos;
         try {
           // F_r and F_m get one entry per source row so every later pass can index them by the
           // same row number. F_m begins as a copy of the source, where comment characters get
           // masked.
-          for (int count = THIS.hard_link.Obj.F_Source.Count, k = 0; k < count; k++) {
-            line = THIS.hard_link.Obj.F_Source.get_str(k);
+          for (int count = ((C_Parser)THIS.hard_link.Obj).F_Source.Count, k = 0; k < count; k++) {
+            line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(k);
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
-            THIS.hard_link.Obj.write.F_r.Add("");
-            THIS.hard_link.Obj.write.F_m.Add(line);
+            ((C_Parser)THIS.hard_link.Obj.write).F_r.Add("");
+            ((C_Parser)THIS.hard_link.Obj.write).F_m.Add(line);
           }
           THIS.Do.M_Wait("*/");
           if (THIS.Do.M_End_of_line())
@@ -91,8 +91,8 @@ public virtual void M_Convert_from_pascal() {
           if (!THIS.Do.M_End_of_line())
             THIS.Do.M_Err(Localize_str[10 + C_Parser.First_localize_item_C_Parser]);
           THIS.Do.M_Fin();
-          for (int row = (int)imax(THIS.hard_link.Obj.F_Line, 0L), stop = THIS.hard_link.Obj.F_Source.Count; row < stop; row++) {
-            line = THIS.hard_link.Obj.F_Source.get_str(row);
+          for (int row = (int)imax(((C_Parser)THIS.hard_link.Obj).F_Line, 0L), stop = ((C_Parser)THIS.hard_link.Obj).F_Source.Count; row < stop; row++) {
+            line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row);
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
@@ -123,25 +123,25 @@ public virtual void M_Convert_from_pascal() {
               if (commentPos < 0L)
                 commentPos = C_Parser.M_Max(bracePos, quotePos);
               commentPos = C_Parser.M_Min(C_Parser.M_Min(commentPos, bracePos), quotePos);
-              C_Parser.M_mask_1_comment(row, commentPos, THIS.hard_link.Obj.F_m);
-              line = C_Parser.M_clear_commented_chars(line, THIS.hard_link.Obj.F_m.get_str(row));
+              C_Parser.M_mask_1_comment(row, commentPos, ((C_Parser)THIS.hard_link.Obj).F_m);
+              line = C_Parser.M_clear_commented_chars(line, ((C_Parser)THIS.hard_link.Obj).F_m.get_str(row));
             }
           }
           mode = 0L;
           // Header rows get F_a = 0 so F_a keeps one entry per row, matching F_Source.
-          for (int row = 0, stop = (int)(THIS.hard_link.Obj.F_Line - 1L) + 1; row < stop; row++) {
-            line = THIS.hard_link.Obj.F_Source.get_str(row);
+          for (int row = 0, stop = (int)(((C_Parser)THIS.hard_link.Obj).F_Line - 1L) + 1; row < stop; row++) {
+            line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row);
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
-            THIS.hard_link.Obj.write.F_a.Add(0L);
+            ((C_Parser)THIS.hard_link.Obj.write).F_a.Add(0);
           }
-          for (int row = (int)imax(THIS.hard_link.Obj.F_Line, 0L), stop = THIS.hard_link.Obj.F_Source.Count; row < stop; row++) {
-            line = THIS.hard_link.Obj.F_Source.get_str(row);
+          for (int row = (int)imax(((C_Parser)THIS.hard_link.Obj).F_Line, 0L), stop = ((C_Parser)THIS.hard_link.Obj).F_Source.Count; row < stop; row++) {
+            line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row);
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
-            THIS.hard_link.Obj.write.F_a.Add(0L);
+            ((C_Parser)THIS.hard_link.Obj.write).F_a.Add(0);
             trimmed = C_String_functions.M_Lower(C_String_functions.M_Trim(line));
             // Conditional state: 0 is normal, 1 is inside "ifdef al4", 2 is inside "ifdef
             // al4code", and -1 is the "else" branch, which is blanked. Directive rows compare
@@ -150,8 +150,8 @@ public virtual void M_Convert_from_pascal() {
               mode = 1L;
             else if (mode == 0L && "(*$ifdef al4code*)".Equals(trimmed)) {
               mode = 2L;
-              THIS.hard_link.Obj.write.F_a.set_int(row, 2L);
-              THIS.hard_link.Obj.write.F_Source.set_str(row, C_String_functions.M_Lower(line));
+              ((C_Parser)THIS.hard_link.Obj.write).F_a.set_int(row, 2);
+              ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row, C_String_functions.M_Lower(line));
               // The al4code directive row is already marked and lowered, so the normal-row
               // handling below is skipped for it.
               continue;
@@ -160,16 +160,16 @@ public virtual void M_Convert_from_pascal() {
             else if (mode != 0L && "(*$endif*)".Equals(trimmed))
               mode = 0L;
             if (mode == 2L)
-              THIS.hard_link.Obj.write.F_a.set_int(row, mode);
+              ((C_Parser)THIS.hard_link.Obj.write).F_a.set_int(row, (int)mode);
             else if (mode < 0L)
-              THIS.hard_link.Obj.write.F_Source.set_str(row, "");
+              ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row, "");
             else {
               if (THIS.Do.M_End_of_line())
                 THIS.Do.M_Fin();
               // A row with nothing masked and no trailing blanks is just lowered. Otherwise it is
               // lowered character by character, with masked positions taken from the mask.
-              if (line.Equals(THIS.hard_link.Obj.F_m.get_str(row)) && line.Equals(C_String_functions.M_TrimR(line)))
-                THIS.hard_link.Obj.write.F_Source.set_str(row, C_String_functions.M_Lower(line));
+              if (line.Equals(((C_Parser)THIS.hard_link.Obj).F_m.get_str(row)) && line.Equals(C_String_functions.M_TrimR(line)))
+                ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row, C_String_functions.M_Lower(line));
               else {
                 original = line;
                 line = C_String_functions.M_Lower(line);
@@ -178,7 +178,7 @@ public virtual void M_Convert_from_pascal() {
                   if ((global_activity_counter = global_activity_counter - 1) < 0) {
                     check_long_operation();
                   }
-                  string symbol = Single_symbol(THIS.hard_link.Obj.F_m.get_str(row), (int)index);
+                  string symbol = Single_symbol(((C_Parser)THIS.hard_link.Obj).F_m.get_str(row), (int)index);
                   switch ((symbol + "\0")[0]) {
                   // Where the mask has a double quote, the original-case character is put back so
                   // string contents keep their case after lowering. Where the mask has a space, a
@@ -193,28 +193,28 @@ public virtual void M_Convert_from_pascal() {
                     break;
                   }
                 }
-                THIS.hard_link.Obj.write.F_Source.set_str(row, C_String_functions.M_TrimR(line));
+                ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row, C_String_functions.M_TrimR(line));
               }
             }
           }
           // Joining runs bottom-up so a row that was moved up can be joined again onto the row
           // above. The loop stops before the row after F_Line, so row-1 is never a header row.
-          for (int row = THIS.hard_link.Obj.F_Source.Count - 1, stop = (int)imax(THIS.hard_link.Obj.F_Line + 1L, 0L) - 1; row > stop; row--) {
-            line = THIS.hard_link.Obj.F_Source.get_str(row);
+          for (int row = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1, stop = (int)imax(((C_Parser)THIS.hard_link.Obj).F_Line + 1L, 0L) - 1; row > stop; row--) {
+            line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row);
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
             // Rows inside or just after an al4/al4code block are never joined. Embedded line
             // breaks in them become spaces.
-            if (THIS.hard_link.Obj.F_a.get_int(row) > 0L || THIS.hard_link.Obj.F_a.get_int(row - 1) > 0L) {
+            if (((C_Parser)THIS.hard_link.Obj).F_a.get_int(row) > 0L || ((C_Parser)THIS.hard_link.Obj).F_a.get_int(row - 1) > 0L) {
               if (line.IndexOf("\r") >= 0 || line.IndexOf("\n") >= 0)
-                THIS.hard_link.Obj.write.F_Source.set_str(row, C_String_functions.M_Replace_all(C_String_functions.M_Replace_all(line, "\r", " "), "\n", " "));
+                ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row, C_String_functions.M_Replace_all(C_String_functions.M_Replace_all(line, "\r", " "), "\n", " "));
             } else {
               trimmed = C_String_functions.M_Trim(line);
               // Rows that begin with end, a comment, procedure, function or else always stay on
               // their own line.
               if (!(C_String_functions.M_Starting(trimmed, "end") || C_String_functions.M_Starting(trimmed, "(*") || C_String_functions.M_Starting(trimmed, "procedure") || C_String_functions.M_Starting(trimmed, "function") || C_String_functions.M_Starting(trimmed, "else"))) {
-                previous = C_String_functions.M_Trim(THIS.hard_link.Obj.F_Source.get_str(row - 1));
+                previous = C_String_functions.M_Trim(((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row - 1));
                 if (THIS.Do.M_Is_letter(Single_symbol(previous, previous.Length - 1)))
                   previousIdent = C_Parser.M_get_last_ident(previous);
                 else
@@ -238,8 +238,8 @@ public virtual void M_Convert_from_pascal() {
                 if (join) {
                   // The joined row is emptied instead of deleted, so row numbers stay aligned with
                   // F_r, F_a and F_m.
-                  THIS.hard_link.Obj.write.F_Source.set_str(row - 1, THIS.hard_link.Obj.F_Source.get_str(row - 1) + " " + C_String_functions.M_TrimL(line));
-                  THIS.hard_link.Obj.write.F_Source.set_str(row, "");
+                  ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row - 1, ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row - 1) + " " + C_String_functions.M_TrimL(line));
+                  ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row, "");
                 }
               }
             }
@@ -247,59 +247,59 @@ public virtual void M_Convert_from_pascal() {
           // The "ifdef al4" line and its matching "endif" are blanked, so code inside an al4 block
           // is compiled as ordinary text. An al4code block keeps its directives for the scans
           // below.
-          for (int count = THIS.hard_link.Obj.F_Source.Count, k = 0; k < count; k++) {
-            line = THIS.hard_link.Obj.F_Source.get_str(k);
+          for (int count = ((C_Parser)THIS.hard_link.Obj).F_Source.Count, k = 0; k < count; k++) {
+            line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(k);
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
             string directive = C_String_functions.M_Trim(line);
             if (directive == "(*$ifdef al4*)") {
               inAl4Block = true;
-              THIS.hard_link.Obj.write.F_Source.set_str(k, "");
+              ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(k, "");
             } else if (directive == "(*$ifdef al4code*)")
               inAl4Block = false;
             else if (directive == "(*$endif*)" && inAl4Block)
-              THIS.hard_link.Obj.write.F_Source.set_str(k, "");
+              ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(k, "");
           }
-          for (int count = THIS.hard_link.Obj.F_Source.Count, k = 0; k < count; k++) {
-            line = THIS.hard_link.Obj.F_Source.get_str(k);
+          for (int count = ((C_Parser)THIS.hard_link.Obj).F_Source.Count, k = 0; k < count; k++) {
+            line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(k);
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
             // Line breaks left inside non-verbatim rows become spaces, so every row stays a single
             // line in the first intermediate file.
             if (line.IndexOf("\r") >= 0 || line.IndexOf("\n") >= 0) {
-              if (THIS.hard_link.Obj.F_a.get_int(k) <= 0L)
-                THIS.hard_link.Obj.write.F_Source.set_str(k, C_String_functions.M_Replace_all(C_String_functions.M_Replace_all(line, "\r", " "), "\n", " "));
+              if (((C_Parser)THIS.hard_link.Obj).F_a.get_int(k) <= 0L)
+                ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(k, C_String_functions.M_Replace_all(C_String_functions.M_Replace_all(line, "\r", " "), "\n", " "));
             }
           }
-          C_Text_file.M_Unicode_save(THIS.hard_link.Obj.F_Full_path + ".pas1al4", THIS.hard_link.Obj.F_Source);
-          headerLine = THIS.hard_link.Obj.F_Line;
+          C_Text_file.M_Unicode_save(((C_Parser)THIS.hard_link.Obj).F_Full_path + ".pas1al4", ((C_Parser)THIS.hard_link.Obj).F_Source);
+          headerLine = ((C_Parser)THIS.hard_link.Obj).F_Line;
           // A "program" is only accepted when this parser belongs to the first class. Otherwise a
           // "unit" is required.
           if (THIS.Do.M_token("program")) {
-            if (As_obj(THIS.hard_link.Obj.F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj.F_All_classes.get_obj(0).Obj.F_Parse.Obj != THIS.hard_link.Obj)
+            if (((C_Type)((C_Compiler)As_obj(((C_Parser)THIS.hard_link.Obj).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_All_classes.get_obj(0).Obj).F_Parse.Obj != THIS.hard_link.Obj)
               THIS.Do.M_Err(Localize_str[11 + C_Parser.First_localize_item_C_Parser]);
           } else
             THIS.Do.M_Wait("unit");
           unitNames.Delete_range(0, 2147483647L);
           THIS.Do.M_scan_pascal_names(unitNames);
           // The unit name must equal the lowered file name without its extension.
-          if (!C_String_functions.M_Lower(C_File_path.M_Change_ext(C_File_path.M_Extract_file_name(THIS.hard_link.Obj.F_Full_path), "")).Equals(unitNames.get_str(0)))
+          if (!C_String_functions.M_Lower(C_File_path.M_Change_ext(C_File_path.M_Extract_file_name(((C_Parser)THIS.hard_link.Obj).F_Full_path), "")).Equals(unitNames.get_str(0)))
             THIS.Do.M_Err(Localize_str[12 + C_Parser.First_localize_item_C_Parser]);
           THIS.Do.M_Wait(";");
           THIS.Do.M_Fin();
           // The class header is written to the F_r row of the unit line. Options and " :" are
           // appended to the same row below.
-          THIS.hard_link.Obj.write.F_r.set_str((int)headerLine, "CLASS {" + THIS.Do.M_uppercase_first_letter(C_Text_parser.M_Whole_name_of(unitNames)) + "}, UNTESTED");
-          for (int row = (int)imax(THIS.hard_link.Obj.F_Line, 0L), stop = THIS.hard_link.Obj.F_Source.Count; row < stop; row++) {
-            directiveLine = THIS.hard_link.Obj.F_Source.get_str(row);
+          ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)headerLine, "CLASS {" + THIS.Do.M_uppercase_first_letter(C_Text_parser.M_Whole_name_of(unitNames)) + "}, UNTESTED");
+          for (int row = (int)imax(((C_Parser)THIS.hard_link.Obj).F_Line, 0L), stop = ((C_Parser)THIS.hard_link.Obj).F_Source.Count; row < stop; row++) {
+            directiveLine = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row);
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
             if ("".Equals(directiveLine))
               continue;
-            THIS.hard_link.Obj.write.F_Line = row;
+            ((C_Parser)THIS.hard_link.Obj.write).F_Line = row;
             // Each "{@ ... }" line that follows may list options. Only the recognized words are
             // added, in upper case. Scanning stops at the first nonblank line that does not start
             // with "{@".
@@ -312,21 +312,21 @@ public virtual void M_Convert_from_pascal() {
               }
               item = THIS.Do.M_Ident();
               if (ArrayContains(new string[] {"abstract", "bad", "bitwise", "bytes", "destructors", "infinite", "operators", "operations", "recursive", "stopping"}, item))
-                THIS.hard_link.Obj.write.F_r.set_str((int)headerLine, THIS.hard_link.Obj.F_r.get_str((int)headerLine) + ", " + C_String_functions.M_Upper(item));
+                ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)headerLine, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)headerLine) + ", " + C_String_functions.M_Upper(item));
               if (!THIS.Do.M_Symbol(","))
                 break;
             }
             THIS.Do.M_Wait("}");
             THIS.Do.M_Fin();
           }
-          THIS.hard_link.Obj.write.F_r.set_str((int)headerLine, THIS.hard_link.Obj.F_r.get_str((int)headerLine) + " :");
+          ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)headerLine, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)headerLine) + " :");
           THIS.Do.M_Wait("interface");
           THIS.Do.M_Fin();
           if (THIS.Do.M_token("uses")) {
-            headerLine = THIS.hard_link.Obj.F_Line;
+            headerLine = ((C_Parser)THIS.hard_link.Obj).F_Line;
             // The interface uses list overwrites its own F_r row with the IMPORT line. One unit
             // name may map to several comma-separated classes, and each is imported.
-            THIS.hard_link.Obj.write.F_r.set_str((int)headerLine, "IMPORT: ");
+            ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)headerLine, "IMPORT: ");
             importNames.Delete_range(0, 2147483647L);
             long itemsEnd = THIS.Do.M_Last() + 1L;
             for (itemIndex = 0L; itemIndex < itemsEnd; itemIndex++) {
@@ -346,10 +346,10 @@ public virtual void M_Convert_from_pascal() {
               if (!THIS.Do.M_Symbol(","))
                 break;
             }
-            long linesEnd = THIS.hard_link.Obj.F_Source.Count;
+            long linesEnd = ((C_Parser)THIS.hard_link.Obj).F_Source.Count;
             // Extra imports can follow the uses list as "{@ a, b }" lines. The trailing comma is
             // then dropped and the line closed with " .".
-            for (lineIndex = THIS.hard_link.Obj.F_Line; lineIndex < linesEnd; lineIndex++) {
+            for (lineIndex = ((C_Parser)THIS.hard_link.Obj).F_Line; lineIndex < linesEnd; lineIndex++) {
               if ((global_activity_counter = global_activity_counter - 1) < 0) {
                 check_long_operation();
               }
@@ -368,10 +368,10 @@ public virtual void M_Convert_from_pascal() {
                 THIS.Do.M_import_class(headerLine, C_String_functions.M_Trim(importName));
               }
             }
-            THIS.hard_link.Obj.write.F_r.set_str((int)headerLine, C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(THIS.hard_link.Obj.F_r.get_str((int)headerLine)), ",") + " .");
+            ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)headerLine, C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)headerLine)), ",") + " .");
             THIS.Do.M_Wait(";");
             THIS.Do.M_Fin();
-            if (THIS.hard_link.Obj.F_from_kol && THIS.Do.M_token("mirror")) {
+            if (((C_Parser)THIS.hard_link.Obj).F_from_kol && THIS.Do.M_token("mirror")) {
               THIS.Do.M_Skip_to(";");
               THIS.Do.M_Wait(";");
               THIS.Do.M_Fin();
@@ -380,23 +380,23 @@ public virtual void M_Convert_from_pascal() {
           // The implementation uses list is merged into the same IMPORT line by reopening it with
           // ", ". The cursor is saved and restored, so the interface scan still starts right after
           // the interface uses list.
-          long savedImportLine = THIS.hard_link.Obj.F_Line;
+          long savedImportLine = ((C_Parser)THIS.hard_link.Obj).F_Line;
           try {
-            long savedImportPos = THIS.hard_link.Obj.F_Pos;
+            long savedImportPos = ((C_Parser)THIS.hard_link.Obj).F_Pos;
             try {
-              long searchEnd = THIS.hard_link.Obj.F_Source.Count;
-              for (searchLine = THIS.hard_link.Obj.F_Line; searchLine < searchEnd; searchLine++) {
+              long searchEnd = ((C_Parser)THIS.hard_link.Obj).F_Source.Count;
+              for (searchLine = ((C_Parser)THIS.hard_link.Obj).F_Line; searchLine < searchEnd; searchLine++) {
                 if ((global_activity_counter = global_activity_counter - 1) < 0) {
                   check_long_operation();
                 }
                 // Only a line that reads exactly "implementation" after trimming is recognized.
                 // Any text sharing that line would hide it.
-                if ("implementation".Equals(C_String_functions.M_Trim(THIS.hard_link.Obj.F_Source.get_str((int)searchLine)))) {
-                  THIS.hard_link.Obj.write.F_Line = searchLine;
-                  THIS.hard_link.Obj.write.F_Pos = THIS.hard_link.Obj.F_Source.get_str((int)searchLine).Length + 1L;
+                if ("implementation".Equals(C_String_functions.M_Trim(((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)searchLine)))) {
+                  ((C_Parser)THIS.hard_link.Obj.write).F_Line = searchLine;
+                  ((C_Parser)THIS.hard_link.Obj.write).F_Pos = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)searchLine).Length + 1L;
                   THIS.Do.M_Fin();
                   if (THIS.Do.M_token("uses")) {
-                    THIS.hard_link.Obj.write.F_r.set_str((int)headerLine, C_String_functions.M_Remove_ending(THIS.hard_link.Obj.F_r.get_str((int)headerLine), ".") + ", ");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)headerLine, C_String_functions.M_Remove_ending(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)headerLine), ".") + ", ");
                     long itemsEnd = THIS.Do.M_Last() + 1L;
                     for (itemIndex = 0L; itemIndex < itemsEnd; itemIndex++) {
                       if ((global_activity_counter = global_activity_counter - 1) < 0) {
@@ -415,8 +415,8 @@ public virtual void M_Convert_from_pascal() {
                       if (!THIS.Do.M_Symbol(","))
                         break;
                     }
-                    long linesEnd = THIS.hard_link.Obj.F_Source.Count;
-                    for (lineIndex = THIS.hard_link.Obj.F_Line; lineIndex < linesEnd; lineIndex++) {
+                    long linesEnd = ((C_Parser)THIS.hard_link.Obj).F_Source.Count;
+                    for (lineIndex = ((C_Parser)THIS.hard_link.Obj).F_Line; lineIndex < linesEnd; lineIndex++) {
                       if ((global_activity_counter = global_activity_counter - 1) < 0) {
                         check_long_operation();
                       }
@@ -435,24 +435,24 @@ public virtual void M_Convert_from_pascal() {
                         THIS.Do.M_import_class(headerLine, C_String_functions.M_Trim(importName));
                       }
                     }
-                    THIS.hard_link.Obj.write.F_r.set_str((int)headerLine, C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(THIS.hard_link.Obj.F_r.get_str((int)headerLine)), ",") + " .");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)headerLine, C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)headerLine)), ",") + " .");
                     THIS.Do.M_Wait(";");
                   }
                 }
               }
             } finally {
-              THIS.hard_link.Obj.write.F_Pos = savedImportPos;
+              ((C_Parser)THIS.hard_link.Obj.write).F_Pos = savedImportPos;
             }
           } finally {
-            THIS.hard_link.Obj.write.F_Line = savedImportLine;
+            ((C_Parser)THIS.hard_link.Obj.write).F_Line = savedImportLine;
           }
           mode = 0L;
           baseClass = "";
           firstDeclaration = true;
           // The bound is one past the row count so a declaration that reaches the last row can
           // still be finished. The loop normally ends on "implementation".
-          long interfaceEnd = THIS.hard_link.Obj.F_Source.Count + 1L;
-          for (index = THIS.hard_link.Obj.F_Line; index < interfaceEnd; index++) {
+          long interfaceEnd = ((C_Parser)THIS.hard_link.Obj).F_Source.Count + 1L;
+          for (index = ((C_Parser)THIS.hard_link.Obj).F_Line; index < interfaceEnd; index++) {
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
@@ -461,16 +461,16 @@ public virtual void M_Convert_from_pascal() {
             if (mode == 0L && THIS.Do.M_Symbol("(*$ifdef al4code*)")) {
               mode = 2L;
               // Directive tokens are consumed by moving F_Pos past the last character of the row.
-              THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1L;
+              ((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1L;
             } else if (mode != 0L && THIS.Do.M_Symbol("(*$endif*)")) {
               mode = 0L;
-              THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1L;
+              ((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1L;
             } else if (mode == 2L) {
               // Inside al4code each row is copied verbatim into F_r and marked 2.
-              codeLine = THIS.hard_link.Obj.F_Line;
-              THIS.hard_link.Obj.write.F_a.set_int((int)codeLine, mode);
-              THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_Source.get_str((int)THIS.hard_link.Obj.F_Line));
-              THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1L;
+              codeLine = ((C_Parser)THIS.hard_link.Obj).F_Line;
+              ((C_Parser)THIS.hard_link.Obj.write).F_a.set_int((int)codeLine, (int)mode);
+              ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line));
+              ((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1L;
             } else if (!THIS.Do.M_End_of_line()) {
               // A base class may only be given as "{@ base class X }" before any other declaration
               // in the interface.
@@ -480,14 +480,14 @@ public virtual void M_Convert_from_pascal() {
                 baseClass = THIS.Do.M_Ident();
                 baseClass = THIS.Do.M_type_convert(baseClass);
                 THIS.Do.M_Wait("}");
-                if (!"".Equals(THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line)))
-                  THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "\r\n");
-                THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "BASE CLASS " + THIS.Do.M_uppercase_first_letter(baseClass));
-                THIS.hard_link.Obj.write.F_base_line = THIS.hard_link.Obj.F_Line;
+                if (!"".Equals(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)))
+                  ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "\r\n");
+                ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "BASE CLASS " + THIS.Do.M_uppercase_first_letter(baseClass));
+                ((C_Parser)THIS.hard_link.Obj.write).F_base_line = ((C_Parser)THIS.hard_link.Obj).F_Line;
               } else if (THIS.Do.M_token("type")) {
                 // The first type section sets F_base_line unless a base class line already set it.
-                if (THIS.hard_link.Obj.F_base_line <= 0L)
-                  THIS.hard_link.Obj.write.F_base_line = THIS.hard_link.Obj.F_Line;
+                if (((C_Parser)THIS.hard_link.Obj).F_base_line <= 0L)
+                  ((C_Parser)THIS.hard_link.Obj.write).F_base_line = ((C_Parser)THIS.hard_link.Obj).F_Line;
                 THIS.Do.M_pascal_type_definitions();
               } else if (THIS.Do.M_token("function")) {
                 THIS.Do.M_pascal_function_procedure("function", false, true);
@@ -500,18 +500,18 @@ public virtual void M_Convert_from_pascal() {
                   THIS.Do.M_Fin();
                 if (!THIS.Do.M_token("uses"))
                   break;
-                THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1L;
+                ((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1L;
                 break;
               } else if (THIS.Do.M_token("var") || THIS.Do.M_token("threadvar")) {
                 THIS.Do.M_Err(Localize_str[13 + C_Parser.First_localize_item_C_Parser]);
               } else
-                THIS.Do.M_Err(Localize_str[14 + C_Parser.First_localize_item_C_Parser] + ": " + THIS.hard_link.Obj.F_Source.get_str((int)THIS.hard_link.Obj.F_Line));
+                THIS.Do.M_Err(Localize_str[14 + C_Parser.First_localize_item_C_Parser] + ": " + ((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line));
               firstDeclaration = false;
             }
           }
           mode = 0L;
-          long implementationEnd = THIS.hard_link.Obj.F_Source.Count + 1L;
-          for (lineIndex = THIS.hard_link.Obj.F_Line; lineIndex < implementationEnd; lineIndex++) {
+          long implementationEnd = ((C_Parser)THIS.hard_link.Obj).F_Source.Count + 1L;
+          for (lineIndex = ((C_Parser)THIS.hard_link.Obj).F_Line; lineIndex < implementationEnd; lineIndex++) {
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
@@ -519,17 +519,17 @@ public virtual void M_Convert_from_pascal() {
               THIS.Do.M_Fin();
             if (mode == 0L && THIS.Do.M_Symbol("(*$ifdef al4code*)")) {
               mode = 2L;
-              codeLine = THIS.hard_link.Obj.F_Line;
-              THIS.hard_link.Obj.write.F_a.set_int((int)codeLine, mode);
-              THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1L;
+              codeLine = ((C_Parser)THIS.hard_link.Obj).F_Line;
+              ((C_Parser)THIS.hard_link.Obj.write).F_a.set_int((int)codeLine, (int)mode);
+              ((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1L;
             } else if (mode != 0L && THIS.Do.M_Symbol("(*$endif*)")) {
-              THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1L;
+              ((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1L;
               mode = 0L;
             } else if (mode == 2L) {
-              THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_Source.get_str((int)THIS.hard_link.Obj.F_Line));
-              THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1L;
+              ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line));
+              ((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1L;
             } else if (mode < 0L)
-              THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1L;
+              ((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1L;
             else if (!THIS.Do.M_End_of_line()) {
               if (THIS.Do.M_token("const")) {
                 THIS.Do.M_pascal_constants();
@@ -540,33 +540,33 @@ public virtual void M_Convert_from_pascal() {
               } else if (THIS.Do.M_token("constructor")) {
                 // The in-constructor flag is restored even though "continue" leaves the iteration
                 // early, because finally runs on continue as well.
-                bool wasInConstruct = THIS.hard_link.Obj.F_in_construct;
+                bool wasInConstruct = ((C_Parser)THIS.hard_link.Obj).F_in_construct;
                 try {
-                  THIS.hard_link.Obj.write.F_in_construct = true;
+                  ((C_Parser)THIS.hard_link.Obj.write).F_in_construct = true;
                   THIS.Do.M_pascal_implementation_fun("constructor");
                   continue;
                 } finally {
-                  THIS.hard_link.Obj.write.F_in_construct = wasInConstruct;
+                  ((C_Parser)THIS.hard_link.Obj.write).F_in_construct = wasInConstruct;
                 }
               } else if (THIS.Do.M_token("destructor")) {
-                bool wasInDestruct = THIS.hard_link.Obj.F_in_destruct;
+                bool wasInDestruct = ((C_Parser)THIS.hard_link.Obj).F_in_destruct;
                 try {
-                  THIS.hard_link.Obj.write.F_in_destruct = true;
+                  ((C_Parser)THIS.hard_link.Obj.write).F_in_destruct = true;
                   THIS.Do.M_pascal_implementation_fun("destructor");
                   continue;
                 } finally {
-                  THIS.hard_link.Obj.write.F_in_destruct = wasInDestruct;
+                  ((C_Parser)THIS.hard_link.Obj.write).F_in_destruct = wasInDestruct;
                 }
               } else if (THIS.Do.M_token("end")) {
-                long rowsNeeded = THIS.hard_link.Obj.F_Line + 2L;
-                for (index = THIS.hard_link.Obj.F_r.Count; index < rowsNeeded; index++) {
+                long rowsNeeded = ((C_Parser)THIS.hard_link.Obj).F_Line + 2L;
+                for (index = ((C_Parser)THIS.hard_link.Obj).F_r.Count; index < rowsNeeded; index++) {
                   if ((global_activity_counter = global_activity_counter - 1) < 0) {
                     check_long_operation();
                   }
-                  THIS.hard_link.Obj.write.F_r.Add("");
+                  ((C_Parser)THIS.hard_link.Obj.write).F_r.Add("");
                 }
-                THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "END");
-                THIS.hard_link.Obj.write.F_r.set_str((int)(THIS.hard_link.Obj.F_Line + 1L), THIS.hard_link.Obj.F_r.get_str((int)(THIS.hard_link.Obj.F_Line + 1L)) + "*/");
+                ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "END");
+                ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)(((C_Parser)THIS.hard_link.Obj).F_Line + 1L), ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)(((C_Parser)THIS.hard_link.Obj).F_Line + 1L)) + "*/");
                 THIS.Do.M_Wait(".");
                 break;
               } else
@@ -574,72 +574,72 @@ public virtual void M_Convert_from_pascal() {
             }
           }
         } finally {
-          THIS.hard_link.Obj.write.F_Pos = savedPos;
+          ((C_Parser)THIS.hard_link.Obj.write).F_Pos = savedPos;
         }
       } finally {
-        THIS.hard_link.Obj.write.F_Line = savedLine;
+        ((C_Parser)THIS.hard_link.Obj.write).F_Line = savedLine;
       }
       // Converted text replaces the source from the saved header line on. Rows before it keep
       // their source text.
-      for (int row = (int)imax(THIS.hard_link.Obj.F_Line, 0L), stop = THIS.hard_link.Obj.F_r.Count; row < stop; row++) {
-        line = THIS.hard_link.Obj.F_r.get_str(row);
+      for (int row = (int)imax(((C_Parser)THIS.hard_link.Obj).F_Line, 0L), stop = ((C_Parser)THIS.hard_link.Obj).F_r.Count; row < stop; row++) {
+        line = ((C_Parser)THIS.hard_link.Obj).F_r.get_str(row);
         if ((global_activity_counter = global_activity_counter - 1) < 0) {
           check_long_operation();
         }
-        THIS.hard_link.Obj.write.F_Source.set_str(row, C_String_functions.M_TrimR(line));
+        ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row, C_String_functions.M_TrimR(line));
       }
       // Each row is tagged with its 1-based source number before multi-line rows are split, so
       // every split piece keeps the number of the row it came from.
-      THIS.hard_link.Obj.F_Line_numbers.Clear();
-      long lineCount = THIS.hard_link.Obj.F_Source.Count;
+      ((C_Parser)THIS.hard_link.Obj).F_Line_numbers.Clear();
+      long lineCount = ((C_Parser)THIS.hard_link.Obj).F_Source.Count;
       for (index = 0L; index < lineCount; index++) {
         if ((global_activity_counter = global_activity_counter - 1) < 0) {
           check_long_operation();
         }
-        THIS.hard_link.Obj.write.F_Line_numbers.Add(index + 1L);
+        ((C_Parser)THIS.hard_link.Obj.write).F_Line_numbers.Add((int)(index + 1L));
       }
       // Splitting runs bottom-up so inserting pieces does not shift rows not yet visited. The
       // pieces are inserted in reverse at the same index, so they end up in their original order,
       // each marked 0.
-      for (int row = THIS.hard_link.Obj.F_Source.Count - 1; row > -1; row--) {
-        line = THIS.hard_link.Obj.F_Source.get_str(row);
+      for (int row = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1; row > -1; row--) {
+        line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row);
         if ((global_activity_counter = global_activity_counter - 1) < 0) {
           check_long_operation();
         }
         if (line.IndexOf("\r\n") >= 0) {
           splitLines.Delete_range(0, 2147483647L);
           C_String_functions.M_Split(splitLines, line, "\r\n");
-          THIS.hard_link.Obj.F_Source.Delete(row);
-          lineNumber = THIS.hard_link.Obj.F_Line_numbers.get_int(row);
-          THIS.hard_link.Obj.F_Line_numbers.Delete(row);
-          THIS.hard_link.Obj.F_a.Delete(row);
+          ((C_Parser)THIS.hard_link.Obj).F_Source.Delete(row);
+          lineNumber = ((C_Parser)THIS.hard_link.Obj).F_Line_numbers.get_int(row);
+          ((C_Parser)THIS.hard_link.Obj).F_Line_numbers.Delete(row);
+          ((C_Parser)THIS.hard_link.Obj).F_a.Delete(row);
           for (int part = splitLines.Count - 1; part > -1; part--) {
             splitLine = splitLines.get_str(part);
             if ((global_activity_counter = global_activity_counter - 1) < 0) {
               check_long_operation();
             }
-            THIS.hard_link.Obj.F_Source.Insert(row, splitLine);
-            THIS.hard_link.Obj.F_a.Insert(row, 0L);
-            THIS.hard_link.Obj.F_Line_numbers.Insert(row, lineNumber);
+            ((C_Parser)THIS.hard_link.Obj).F_Source.Insert(row, splitLine);
+            ((C_Parser)THIS.hard_link.Obj).F_a.Insert(row, 0);
+            ((C_Parser)THIS.hard_link.Obj).F_Line_numbers.Insert(row, (int)lineNumber);
           }
         }
       }
       // A row ending in "," takes the next row's text, and the next row is left empty so row
       // numbers stay in place. Starting at Count-2 means row+1 always exists.
-      for (int row = THIS.hard_link.Obj.F_Source.Count - 2; row > -1; row--) {
-        line = THIS.hard_link.Obj.F_Source.get_str(row);
+      for (int row = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 2; row > -1; row--) {
+        line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row);
         if ((global_activity_counter = global_activity_counter - 1) < 0) {
           check_long_operation();
         }
-        if (THIS.hard_link.Obj.F_a.get_int(row) <= 0L && THIS.hard_link.Obj.F_a.get_int(row - 1) <= 0L && C_String_functions.M_Ending(C_String_functions.M_TrimR(line), ","))
+        if (((C_Parser)THIS.hard_link.Obj).F_a.get_int(row) <= 0L && ((C_Parser)THIS.hard_link.Obj).F_a.get_int(row - 1) <= 0L && C_String_functions.M_Ending(C_String_functions.M_TrimR(line), ","))
         {
-          THIS.hard_link.Obj.write.F_Source.set_str(row, line + " " + THIS.hard_link.Obj.F_Source.get_str(row + 1));
-          THIS.hard_link.Obj.write.F_Source.set_str(row + 1, "");
+          ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row, line + " " + ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(row + 1));
+          ((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str(row + 1, "");
         }
       }
-      THIS.hard_link.Obj.F_r.Clear();
-      for (int count = THIS.hard_link.Obj.F_Source.Count, k = 0; k < count; k++) {
-        line = THIS.hard_link.Obj.F_Source.get_str(k);
+      ((C_Parser)THIS.hard_link.Obj).F_r.Clear();
+      for (int count = ((C_Parser)THIS.hard_link.Obj).F_Source.Count, k = 0; k < count; k++) {
+        line = ((C_Parser)THIS.hard_link.Obj).F_Source.get_str(k);
         if ((global_activity_counter = global_activity_counter - 1) < 0) {
           check_long_operation();
         }
@@ -651,15 +651,15 @@ public virtual void M_Convert_from_pascal() {
           }
           line = line + " ";
         }
-        line = line + "//# " + Str((double)THIS.hard_link.Obj.F_Line_numbers.get_int(k));
-        long mark = THIS.hard_link.Obj.F_a.get_int(k);
+        line = line + "//# " + Str((double)((C_Parser)THIS.hard_link.Obj).F_Line_numbers.get_int(k));
+        long mark = ((C_Parser)THIS.hard_link.Obj).F_a.get_int(k);
         if (mark == 1L)
           line += " [AL-IV]";
         else if (mark == 2L)
           line += " [AL-IV CODE]";
-        THIS.hard_link.Obj.write.F_r.Add(line);
+        ((C_Parser)THIS.hard_link.Obj.write).F_r.Add(line);
       }
-      C_Text_file.M_Unicode_save(THIS.hard_link.Obj.F_Full_path + ".pas2al4", THIS.hard_link.Obj.F_r);
+      C_Text_file.M_Unicode_save(((C_Parser)THIS.hard_link.Obj).F_Full_path + ".pas2al4", ((C_Parser)THIS.hard_link.Obj).F_r);
     }
     catch (OutOfMemoryException ee) {
       Any_exception(ee);

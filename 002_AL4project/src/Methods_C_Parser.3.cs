@@ -9,13 +9,6 @@ namespace AL4_project
 {
 	public partial class Methods_C_Parser : Methods_C_Text_parser
 	{
-		public C_Parser THIS
-		{
-			get
-			{
-				return (C_Parser) parent;
-			}
-		}
 
 		/// <summary>
 		/// Capitalises only the first letter in the string, skipping leading non-letters, so '_abc'
@@ -42,20 +35,20 @@ namespace AL4_project
 				// Empty names and units already imported, in either plain or braced form, are
 				// ignored. Names are compared in lower case.
 				if ("".Equals(X_Class)
-				|| THIS.hard_link.Obj.F_imported_units.IndexOf(C_String_functions.M_Lower(X_Class)) >= 0
-				|| THIS.hard_link.Obj.F_imported_units.IndexOf("{" + C_String_functions.M_Lower(X_Class) + "}") >= 0) return;
-				THIS.hard_link.Obj.write.F_imported_units.Add(C_String_functions.M_Lower(X_Class));
+				|| ((C_Parser)THIS.hard_link.Obj).F_imported_units.IndexOf(C_String_functions.M_Lower(X_Class)) >= 0
+				|| ((C_Parser)THIS.hard_link.Obj).F_imported_units.IndexOf("{" + C_String_functions.M_Lower(X_Class) + "}") >= 0) return;
+				((C_Parser)THIS.hard_link.Obj.write).F_imported_units.Add(C_String_functions.M_Lower(X_Class));
 
 				if ("delphi2al4".Equals(X_Class)) {
-					THIS.hard_link.Obj.write.F_delphi2al4 = true;
+					((C_Parser)THIS.hard_link.Obj.write).F_delphi2al4 = true;
 				};
 				// A name that is already braced is written as it is. Otherwise it is braced and
 				// its first letter is capitalised, so 'sysutils' becomes '{Sysutils}'.
 				if ("{".Equals(AL4_system.Single_symbol(X_Class,0))) {
-					THIS.hard_link.Obj.write.F_r.set_str((int)X_y,THIS.hard_link.Obj.F_r.get_str((int)X_y) + X_Class + ", ");
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)X_y,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)X_y) + X_Class + ", ");
 					THIS.Do.M_append_import(X_Class); 
 				} else {
-					THIS.hard_link.Obj.write.F_r.set_str((int)X_y,THIS.hard_link.Obj.F_r.get_str((int)X_y) + "{" + 
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)X_y,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)X_y) + "{" + 
 						C_String_functions.M_Upper(AL4_system.Single_symbol(X_Class,0)) + 
 						AL4_system.Substring(X_Class,1,X_Class.Length - 1) + "}, ");
 					THIS.Do.M_append_import("{" + C_String_functions.M_Upper(AL4_system.Single_symbol(X_Class,0)) + 
@@ -83,7 +76,7 @@ namespace AL4_project
 				var Count = Whole.Count; for (var I = 0; I < Count; I++)
 				{
 					Nm = Whole.get_str(I); if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
-					THIS.hard_link.Obj.write.F_imported_al4.Add(C_String_functions.M_Lower(Nm));
+					((C_Parser)THIS.hard_link.Obj.write).F_imported_al4.Add(C_String_functions.M_Lower(Nm));
 				};
 
 			} catch (OutOfMemoryException e) 
@@ -109,8 +102,8 @@ namespace AL4_project
 				if (!THIS.Do.M_End_of_line()) THIS.Do.M_Err(AL4_system.Localize_str[16 + C_Parser.First_localize_item_C_Parser]);
 				THIS.Do.M_Fin();
 				I = -1;
-				System.Int64 First_line = THIS.hard_link.Obj.F_Line;
-				System.Int64 Last_line = THIS.hard_link.Obj.F_Source.Count - 1;
+				System.Int64 First_line = ((C_Parser)THIS.hard_link.Obj).F_Line;
+				System.Int64 Last_line = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
 				Last_line++; for (Y = First_line; Y < Last_line; Y++)
 				{
 					if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
@@ -118,20 +111,20 @@ namespace AL4_project
 					if (THIS.Do.M_Next_symbol("(*")) return;
 					I++;
 
-					RP_ = THIS.hard_link.Obj.F_Pos;
+					RP_ = ((C_Parser)THIS.hard_link.Obj).F_Pos;
 					P_s = THIS.Do.M_Ident();
 					// Stops at the next section keyword and rewinds so the caller can read it.
 					if (AL4_system.ArrayContains(new string[] {"function","procedure","implementation","type","const","var","threadvar"},P_s)) {
-						THIS.hard_link.Obj.write.F_Pos = RP_;
+						((C_Parser)THIS.hard_link.Obj.write).F_Pos = RP_;
 						return;
 					};
-					THIS.hard_link.Obj.write.F_Pos = RP_;
+					((C_Parser)THIS.hard_link.Obj.write).F_Pos = RP_;
 					Decl_name.Delete_range(0,2147483647);
 					Struct_name = THIS.Do.M_scan_pascal_names(Decl_name);
 					// In KOL mode a 'p' name is a pointer alias such as PX = ^TX. Only the first
 					// alias is checked against its target by comparing the names from their second
 					// character on, for example 'pfoo' against 'tfoo'.
-					if (THIS.hard_link.Obj.F_from_kol && "p".Equals(AL4_system.Single_symbol(Decl_name.get_str(0),0))) {
+					if (((C_Parser)THIS.hard_link.Obj).F_from_kol && "p".Equals(AL4_system.Single_symbol(Decl_name.get_str(0),0))) {
 						THIS.Do.M_Wait("="); THIS.Do.M_Wait("^");
 
 						if ("".Equals(Orig)) {
@@ -162,7 +155,7 @@ namespace AL4_project
 						case "class": THIS.Do.M_class_or_structure_declaration(Struct_name,Decl_name,true); break;
 						case "record": THIS.Do.M_class_or_structure_declaration("",Decl_name,false); break;
 						case "object":
-							if (!THIS.hard_link.Obj.F_from_kol) THIS.Do.M_Err(AL4_system.Localize_str[18 + C_Parser.First_localize_item_C_Parser]);
+							if (!((C_Parser)THIS.hard_link.Obj).F_from_kol) THIS.Do.M_Err(AL4_system.Localize_str[18 + C_Parser.First_localize_item_C_Parser]);
 							THIS.Do.M_class_or_structure_declaration(Struct_name,Decl_name,true); 
 							break;
 						case "packed":
@@ -188,21 +181,21 @@ namespace AL4_project
 			System.Int64 I = 0;
 			var Names = new DynAStr();
 			try {
-				THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "ENUM {" + 
+				((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "ENUM {" + 
 					C_Text_parser.M_Whole_name_of(X_Names) + "}: ");
-				System.Int64 First_pos = THIS.hard_link.Obj.F_Pos;
+				System.Int64 First_pos = ((C_Parser)THIS.hard_link.Obj).F_Pos;
 				System.Int64 Last_pos = THIS.Do.M_Last();
 				Last_pos++; for (I = First_pos; I < Last_pos; I++)
 				{
 					if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
 					Names.Delete_range(0,2147483647);
 					THIS.Do.M_scan_pascal_names(Names);
-					THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "'" + 
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "'" + 
 						C_String_functions.M_Upper(C_Text_parser.M_Whole_name_of(Names)) + "', ");
 					if (!THIS.Do.M_Symbol(",")) break;
 				};
 				// Removes the trailing comma that was left after the last member.
-				THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line)),",") + " .");
+				((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)),",") + " .");
 				THIS.Do.M_Wait(")"); THIS.Do.M_Wait(";"); THIS.Do.M_Fin();
 
 			} finally{ Names.Clear(); }
@@ -236,32 +229,32 @@ namespace AL4_project
 					THIS.Do.M_Err(AL4_system.Localize_str[22 + C_Parser.First_localize_item_C_Parser]);
 				};
 				// A base list is an error for records, and also when F_base_line is negative.
-				if (!X_Can_be_class || THIS.hard_link.Obj.F_base_line < 0) THIS.Do.M_Err(AL4_system.Localize_str[23 + C_Parser.First_localize_item_C_Parser]);
+				if (!X_Can_be_class || ((C_Parser)THIS.hard_link.Obj).F_base_line < 0) THIS.Do.M_Err(AL4_system.Localize_str[23 + C_Parser.First_localize_item_C_Parser]);
 				THIS.Do.M_Wait(")");
 				if (THIS.Do.M_End_of_line()) THIS.Do.M_Fin();
 			};
 			// F_base_line must be positive and class syntax must be allowed, otherwise the
 			// declaration is written as a STRUCTURE. The base class is written only once, into an
 			// empty base line, and F_base_line is then reset to 0.
-			if (THIS.hard_link.Obj.F_base_line > 0 && (X_Can_be_class != false)) {
-				if (!"".Equals(R_Base) && "".Equals(THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_base_line))) {
-					THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_base_line,"BASE CLASS: " + R_Base + " .");
-					THIS.hard_link.Obj.write.F_base_line = 0;
+			if (((C_Parser)THIS.hard_link.Obj).F_base_line > 0 && (X_Can_be_class != false)) {
+				if (!"".Equals(R_Base) && "".Equals(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_base_line))) {
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_base_line,"BASE CLASS: " + R_Base + " .");
+					((C_Parser)THIS.hard_link.Obj.write).F_base_line = 0;
 				};
 				Initialized = true;
-				THIS.hard_link.Obj.write.F_original_class = X_Original;
+				((C_Parser)THIS.hard_link.Obj.write).F_original_class = X_Original;
 			} else {
 				Made_structure = true;
 			};
 			if (Made_structure) {
-				THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "STRUCTURE {" + 
+				((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "STRUCTURE {" + 
 					C_Text_parser.M_Whole_name_of(X_Names) + "} :");
 			};
 			Class_public = true;
 			Can_be_public = true;
 			P_i = 0;
-			Par_line = THIS.hard_link.Obj.F_Line;
-			System.Int64 Last_line = THIS.hard_link.Obj.F_Source.Count - 1;
+			Par_line = ((C_Parser)THIS.hard_link.Obj).F_Line;
+			System.Int64 Last_line = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
 			Last_line++; for (Line_nr = Par_line; Line_nr < Last_line; Line_nr++)
 			{
 				if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
@@ -270,28 +263,28 @@ namespace AL4_project
 				// The first four member lines of a KOL form get fixed handling. Adding 1000 to P_i
 				// moves the counter past those special cases, so the remaining lines are parsed as
 				// ordinary members.
-				if (THIS.hard_link.Obj.F_from_kol && P_i == 1) {
-					RP_ = THIS.hard_link.Obj.F_Pos;
+				if (((C_Parser)THIS.hard_link.Obj).F_from_kol && P_i == 1) {
+					RP_ = ((C_Parser)THIS.hard_link.Obj).F_Pos;
 					P_s = THIS.Do.M_Ident();
 					if ("form".Equals(P_s)) {
 						THIS.Do.M_Wait(":"); THIS.Do.M_Wait("pcontrol"); THIS.Do.M_Wait(";");
 						continue;
 					};
-					THIS.hard_link.Obj.write.F_Pos = RP_;
+					((C_Parser)THIS.hard_link.Obj.write).F_Pos = RP_;
 					// The first token was not 'form', so the position is rewound and this line is
 					// parsed as a normal member.
 					P_i += 1000;
-				} else if (THIS.hard_link.Obj.F_from_kol && P_i == 2) {
+				} else if (((C_Parser)THIS.hard_link.Obj).F_from_kol && P_i == 2) {
 					THIS.Do.M_Ident(); THIS.Do.M_Wait("="); THIS.Do.M_Ident(); THIS.Do.M_Wait("(");
 					R_Base = THIS.Do.M_Ident();
 					R_Base = THIS.Do.M_type_convert(R_Base);
 					if ("{Form}".Equals(R_Base)) R_Base = "{Form_KOL}";
-					if (THIS.hard_link.Obj.F_base_line > 0) {
-						THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_base_line,"BASE CLASS: " + R_Base + " .");
+					if (((C_Parser)THIS.hard_link.Obj).F_base_line > 0) {
+						((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_base_line,"BASE CLASS: " + R_Base + " .");
 					};
 					THIS.Do.M_Wait(")");
 					continue;
-				} else if (THIS.hard_link.Obj.F_from_kol && P_i == 3) {
+				} else if (((C_Parser)THIS.hard_link.Obj).F_from_kol && P_i == 3) {
 					if (THIS.Do.M_token("kolproject1")) {
 						THIS.Do.M_Wait(":"); THIS.Do.M_Wait("tkolproject"); THIS.Do.M_Wait(";");
 						continue;
@@ -300,11 +293,11 @@ namespace AL4_project
 						P_i += 1000;
 						continue;
 					};
-				} else if (THIS.hard_link.Obj.F_from_kol && P_i == 4) {
+				} else if (((C_Parser)THIS.hard_link.Obj).F_from_kol && P_i == 4) {
 					THIS.Do.M_Ident(); THIS.Do.M_Wait(":"); THIS.Do.M_Wait("tkolform"); THIS.Do.M_Wait(";");
 					continue;
 				};
-				Super_pos = THIS.hard_link.Obj.F_Pos;
+				Super_pos = ((C_Parser)THIS.hard_link.Obj).F_Pos;
 				Procedure_kwd = THIS.Do.M_Ident();
 				int Kind;
 				switch (Procedure_kwd) {
@@ -340,14 +333,14 @@ namespace AL4_project
 					case 3: THIS.Do.M_pascal_property(); break;
 					case 4: 
 						if (Made_structure)
-							THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + " ."); 
+							((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + " ."); 
 						THIS.Do.M_Wait(";"); THIS.Do.M_Fin();
 						return;
 					default:
 						if (Class_public) {
 							// Rewinds to the start of the identifier, because the field name
 							// itself was consumed as a possible keyword.
-							THIS.hard_link.Obj.write.F_Pos = Super_pos;
+							((C_Parser)THIS.hard_link.Obj.write).F_Pos = Super_pos;
 							THIS.Do.M_declare_field(Initialized,Can_be_public);
 						};
 						break;
@@ -363,24 +356,24 @@ namespace AL4_project
 			try {
 				Fname.Delete_range(0,2147483647);
 				THIS.Do.M_scan_pascal_names(Fname);
-				System.Int64 Last = THIS.hard_link.Obj.F_all_fun.Count - 1;
+				System.Int64 Last = ((C_Parser)THIS.hard_link.Obj).F_all_fun.Count - 1;
 				// Every earlier declaration with the same first name is reported, together with
 				// its source line. The new declaration is still added afterwards.
 				Last++; for (I = 0; I < Last; I++)
 				{ if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
-					if (((C_Parser.St_function_decl)THIS.hard_link.Obj.F_all_fun.get_obj((int)I).Obj).f_Name.Equals(Fname.get_str(0))) {
+					if (((C_Parser.St_function_decl)((C_Parser)THIS.hard_link.Obj).F_all_fun.get_obj((int)I).Obj).f_Name.Equals(Fname.get_str(0))) {
 						THIS.Do.M_Err(AL4_system.Localize_str[26 + C_Parser.First_localize_item_C_Parser] + " " + 
-							AL4_system.Str((double)((C_Parser.St_function_decl)THIS.hard_link.Obj.F_all_fun.get_obj((int)I).Obj).f_Line) + ")");
+							AL4_system.Str((double)((C_Parser.St_function_decl)((C_Parser)THIS.hard_link.Obj).F_all_fun.get_obj((int)I).Obj).f_Line) + ")");
 					};
 				};
 				AL4_object.Object_assign_hard(ref Function_decl,C_Parser.St_function_decl.New().Obj);
 				((C_Parser.St_function_decl)Function_decl.Obj.write).f_Name = Fname.get_str(0);
-				((C_Parser.St_function_decl)Function_decl.Obj.write).f_Line = THIS.hard_link.Obj.F_Line;
+				((C_Parser.St_function_decl)Function_decl.Obj.write).f_Line = ((C_Parser)THIS.hard_link.Obj).F_Line;
 				((C_Parser.St_function_decl)Function_decl.Obj.write).f_Is_method = X_Is_method;
 				((C_Parser.St_function_decl)Function_decl.Obj.write).f_Is_public = X_Is_public;
 				// The record is cloned before it is stored, because Function_decl is discarded in
 				// the finally block. Without the clone the list would hold a discarded object.
-				THIS.hard_link.Obj.write.F_all_fun.Add(((AL4.Structure_any)((AL4.Structure_any)Function_decl.Obj).Clone().Obj).Clone());
+				((C_Parser)THIS.hard_link.Obj.write).F_all_fun.Add(((AL4.Structure_any)((AL4.Structure_any)Function_decl.Obj).Clone().Obj).Clone());
 				if (THIS.Do.M_Symbol("(")) {
 					// The parameter list may continue onto later lines. The parser moves to the
 					// first later line containing ')' before skipping to it.
@@ -434,15 +427,15 @@ namespace AL4_project
 				THIS.Do.M_Wait("read"); SGetter = THIS.Do.M_Ident();
 				if (THIS.Do.M_Symbol("write")) SPutter = THIS.Do.M_Ident();
 				THIS.Do.M_Wait(";");
-				THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,"METHOD " + C_Text_parser.M_Whole_name_of(Whole));
-				if (!"".Equals(PPar_name)) THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "(INT " + PPar_name + ")");
-				THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + 
+				((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,"METHOD " + C_Text_parser.M_Whole_name_of(Whole));
+				if (!"".Equals(PPar_name)) ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "(INT " + PPar_name + ")");
+				((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + 
 					" ==> " + TConv + " := " + SGetter + " .");
 				if (!"".Equals(SPutter)) {
-					THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + '\r' + '\n' + 
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + '\r' + '\n' + 
 						"METHOD __write_" + Whole.get_str(0) + "(");
-					if (!"".Equals(PPar_name)) THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "INT " + PPar_name + ",");
-					THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + 
+					if (!"".Equals(PPar_name)) ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "INT " + PPar_name + ",");
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + 
 						TConv + " Value|_to_set), SETTER FOR " + Whole.get_str(0) + " : " + SPutter + " = Value .");
 				};
 
@@ -457,14 +450,14 @@ namespace AL4_project
 		public virtual void M_go_to_line_containing(string X_S)
 		{
 			System.Int64 I = 0;
-			System.Int64 First_line = THIS.hard_link.Obj.F_Line + 1;
-			System.Int64 Last_line = THIS.hard_link.Obj.F_Source.Count - 1;
+			System.Int64 First_line = ((C_Parser)THIS.hard_link.Obj).F_Line + 1;
+			System.Int64 Last_line = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
 			Last_line++; for (I = First_line; I < Last_line; I++)
 			{
 				if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
-				THIS.hard_link.Obj.write.F_Line = I;
-				THIS.hard_link.Obj.write.F_Pos = 0;
-				if (X_S.Length > 0 && THIS.hard_link.Obj.F_Source.get_str((int)I).IndexOf(X_S) >= 0) {
+				((C_Parser)THIS.hard_link.Obj.write).F_Line = I;
+				((C_Parser)THIS.hard_link.Obj.write).F_Pos = 0;
+				if (X_S.Length > 0 && ((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)I).IndexOf(X_S) >= 0) {
 					return;
 				};
 			};
@@ -478,13 +471,13 @@ namespace AL4_project
 				if (THIS.Do.M_Symbol(",")) {
 					// Skips ahead to the shared ':' type, then restores both line and position
 					// through finally blocks, even if M_declare_1_field throws.
-					System.Int64 RPl_ = THIS.hard_link.Obj.F_Pos;
-					try{ System.Int64 RPn_ = THIS.hard_link.Obj.F_Line;
+					System.Int64 RPl_ = ((C_Parser)THIS.hard_link.Obj).F_Pos;
+					try{ System.Int64 RPn_ = ((C_Parser)THIS.hard_link.Obj).F_Line;
 						try{ THIS.Do.M_Skip_to(":"); 
 							THIS.Do.M_declare_1_field(X_Is_public,Name);
-						} finally { THIS.hard_link.Obj.write.F_Line = RPn_;}
-					} finally { THIS.hard_link.Obj.write.F_Pos = RPl_;}
-					if (!THIS.hard_link.Obj.F_in_param) THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line,THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + '\r' + '\n');
+						} finally { ((C_Parser)THIS.hard_link.Obj.write).F_Line = RPn_;}
+					} finally { ((C_Parser)THIS.hard_link.Obj.write).F_Pos = RPl_;}
+					if (!((C_Parser)THIS.hard_link.Obj).F_in_param) ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line,((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + '\r' + '\n');
 					return;
 				};
 				THIS.Do.M_declare_1_field(X_Is_public,Name);
@@ -493,6 +486,5 @@ namespace AL4_project
 			;
 		}
 
-		public Methods_C_Parser() {}
 	};//Methods_C_Parser
 }//namespace AL4_project

@@ -538,7 +538,7 @@ namespace AL4_project {
     THIS.Do.M_Skip_char();
     // Hex values are re-emitted as 0x with at least two digits, so "$A" becomes "0xA" padded to
     // two digits.
-    Ret = "0x" + C_String_functions.M_Hex(THIS.Do.M_scan_hex(), 2L);
+    Ret = "0x" + C_String_functions.M_Hex((int)THIS.Do.M_scan_hex(), 2);
     }
     break;
     case 2:
@@ -615,7 +615,7 @@ namespace AL4_project {
     } else {
     N = THIS.Do.M_Number();
     }
-    Ret = Ret + C_String_functions.M_Char(N);
+    Ret = Ret + C_String_functions.M_Char((int)N);
     } else if (THIS.Do.M_Symbol("\'")) {
     Ret = Ret + THIS.Do.M_Skip_to("\'");
     THIS.Do.M_Skip_char();

@@ -56,9 +56,9 @@ namespace AL4_project
 						{
 							THIS.Do.M_Err(AL4_system.Localize_str[37 + C_Parser.First_localize_item_C_Parser]);
 						}
-						if (THIS.hard_link.Obj.F_original_class != fun_names.get_str(0))
+						if (((C_Parser)THIS.hard_link.Obj).F_original_class != fun_names.get_str(0))
 						{
-							THIS.Do.M_Err(AL4_system.Localize_str[38 + C_Parser.First_localize_item_C_Parser] + ": " + THIS.hard_link.Obj.F_original_class);
+							THIS.Do.M_Err(AL4_system.Localize_str[38 + C_Parser.First_localize_item_C_Parser] + ": " + ((C_Parser)THIS.hard_link.Obj).F_original_class);
 						}
 						// Reads the rest of the line before the routine names are scanned again.
 						// This gives the raw header text that is later compared with the
@@ -75,8 +75,8 @@ namespace AL4_project
 					// lines are joined onto the current line until a ")" appears.
 					if ((("(".Length > 0) && class_name.IndexOf ("(") >= 0) || !((";".Length > 0) && class_name.IndexOf (";") >= 0))
 					{
-						last_line = THIS.hard_link.Obj.F_Source.Count - 1;
-						for (i = THIS.hard_link.Obj.F_Line + 1; i <= last_line; i += 1)
+						last_line = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
+						for (i = ((C_Parser)THIS.hard_link.Obj).F_Line + 1; i <= last_line; i += 1)
 						{
 							if ((AL4_system.global_activity_counter -= 1) < 0)
 							{
@@ -91,12 +91,12 @@ namespace AL4_project
 								// Merges the continuation line into the header line. It then
 								// empties the original line so that the line is not parsed a
 								// second time.
-								THIS.hard_link.Obj.write.F_Source.set_str((int)THIS.hard_link.Obj.F_Line, string.Concat(THIS.hard_link.Obj.F_Source.get_str((int)THIS.hard_link.Obj.F_Line), " ", C_String_functions.M_Trim(THIS.hard_link.Obj.F_Source.get_str((int)i))));
-								class_name = string.Concat(class_name,  " ", C_String_functions.M_Trim(THIS.hard_link.Obj.F_Source.get_str((int)i)));
+								((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, string.Concat(((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line), " ", C_String_functions.M_Trim(((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)i))));
+								class_name = string.Concat(class_name,  " ", C_String_functions.M_Trim(((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)i)));
 								// The text of the current line has just changed, so any cached
 								// scan position for it is no longer valid.
 								THIS.Do.M_Reset_cache_last_pos();
-								THIS.hard_link.Obj.write.F_Source.set_str((int)i, "");
+								((C_Parser)THIS.hard_link.Obj.write).F_Source.set_str((int)i, "");
 							}
 						} /* end for */
 					}
@@ -109,29 +109,29 @@ namespace AL4_project
 					// j stays -1 when no earlier declaration matches. A missing declaration is an
 					// error only for methods.
 					j = -1;
-					for (m = 0; m <= THIS.hard_link.Obj.F_all_fun.Count - 1; m += 1)
+					for (m = 0; m <= ((C_Parser)THIS.hard_link.Obj).F_all_fun.Count - 1; m += 1)
 					{
 						if ((AL4_system.global_activity_counter -= 1) < 0)
 						{
 							AL4_system.check_long_operation();
 						}
-						if (fun_names.get_str(0) == THIS.hard_link.Obj.F_all_fun.get_obj((int)m).Obj.f_Name)
+						if (fun_names.get_str(0) == ((C_Parser.St_function_decl)((C_Parser)THIS.hard_link.Obj).F_all_fun.get_obj((int)m).Obj).f_Name)
 						{
 							// A declaration that spans several lines is completed before the
 							// comparison, just as the header was.
-							fun_decl = C_String_functions.M_Trim(THIS.hard_link.Obj.F_Source.get_str((int)THIS.hard_link.Obj.F_all_fun.get_obj((int)m).Obj.f_Line));
+							fun_decl = C_String_functions.M_Trim(((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)((C_Parser.St_function_decl)((C_Parser)THIS.hard_link.Obj).F_all_fun.get_obj((int)m).Obj).f_Line));
 							if ((("(".Length > 0) && fun_decl.IndexOf ("(") >= 0) || !((";".Length > 0) && fun_decl.IndexOf (";") >= 0))
 							{
-								fun_decl = THIS.Do.M_fullfill_decl(fun_decl, THIS.hard_link.Obj.F_all_fun.get_obj((int)m).Obj.f_Line + 1);
+								fun_decl = THIS.Do.M_fullfill_decl(fun_decl, ((C_Parser.St_function_decl)((C_Parser)THIS.hard_link.Obj).F_all_fun.get_obj((int)m).Obj).f_Line + 1);
 							}
-							THIS.Do.M_compare_declarations(fun_decl, C_String_functions.M_Trim(class_name), THIS.hard_link.Obj.F_all_fun.get_obj((int)m).Obj.f_Line);
-							if (THIS.hard_link.Obj.F_all_fun.get_obj((int)m).Obj.f_Is_method && !is_method)
+							THIS.Do.M_compare_declarations(fun_decl, C_String_functions.M_Trim(class_name), ((C_Parser.St_function_decl)((C_Parser)THIS.hard_link.Obj).F_all_fun.get_obj((int)m).Obj).f_Line);
+							if (((C_Parser.St_function_decl)((C_Parser)THIS.hard_link.Obj).F_all_fun.get_obj((int)m).Obj).f_Is_method && !is_method)
 							{
 								THIS.Do.M_Err(AL4_system.Localize_str[39 + C_Parser.First_localize_item_C_Parser]);
 							}
 							else
 							{
-								if (!THIS.hard_link.Obj.F_all_fun.get_obj((int)m).Obj.f_Is_method)
+								if (!((C_Parser.St_function_decl)((C_Parser)THIS.hard_link.Obj).F_all_fun.get_obj((int)m).Obj).f_Is_method)
 								{
 									if (is_method)
 									{
@@ -152,41 +152,41 @@ namespace AL4_project
 					}
 					if ("constructor" == X_Keyw)
 					{
-						THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "CONSTRUCT");
+						((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "CONSTRUCT");
 					}
 					else
 					{
 						if ("destructor" == X_Keyw)
 						{
-							THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "DESTRUCT");
+							((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "DESTRUCT");
 						}
 						else
 						{
 							if (is_method)
 							{
-								THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "METHOD");
+								((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "METHOD");
 							}
 							else
 							{
-								THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "FUNCTION");
+								((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "FUNCTION");
 							}
 						}
 					}
 					// Constructors and destructors are written without a routine name.
 					if (!AL4_system.ArrayContains(new string[] { "constructor", "destructor"}, X_Keyw))
 					{
-						THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + " " + C_Text_parser.M_Whole_name_of(fun_names));
+						((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + " " + C_Text_parser.M_Whole_name_of(fun_names));
 					}
 					if (THIS.Do.M_Symbol("("))
 					{
 						// Both flags are saved here and restored in the finally blocks. This
 						// happens even when parameter parsing throws, so the enclosing parse sees
 						// its own state again.
-						bool is_in_args = THIS.hard_link.Obj.F_in_param;
+						bool is_in_args = ((C_Parser)THIS.hard_link.Obj).F_in_param;
 						try
 						{
-							THIS.hard_link.Obj.write.F_in_param = true;
-							bool is_event_args = THIS.hard_link.Obj.F_is_event_handler;
+							((C_Parser)THIS.hard_link.Obj.write).F_in_param = true;
+							bool is_event_args = ((C_Parser)THIS.hard_link.Obj).F_is_event_handler;
 							try
 							{
 								if ("destructor" == X_Keyw)
@@ -206,7 +206,7 @@ namespace AL4_project
 								}
 								if (!first_variant_part)
 								{
-									THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + "(");
+									((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "(");
 								}
 								second_variant_part = false;
 								comma = false;
@@ -214,7 +214,7 @@ namespace AL4_project
 								// The bound only limits the number of iterations. Each pass
 								// consumes one parameter group, and the loop stops when neither
 								// "," nor ";" follows.
-								for (k = THIS.hard_link.Obj.F_Pos; k <= last_position; k += 1)
+								for (k = ((C_Parser)THIS.hard_link.Obj).F_Pos; k <= last_position; k += 1)
 								{
 									if ((AL4_system.global_activity_counter -= 1) < 0)
 									{
@@ -279,18 +279,18 @@ namespace AL4_project
 								{
 									// Each parameter was written with a trailing ", ". That
 									// separator is removed before the list is closed with ")".
-									THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line)), ",") + ")");
+									((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, C_String_functions.M_Remove_ending(C_String_functions.M_TrimR(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)), ",") + ")");
 								}
 								THIS.Do.M_Wait(")");
 							}
 							finally
 							{
-								THIS.hard_link.Obj.write.F_is_event_handler = is_event_args;
+								((C_Parser)THIS.hard_link.Obj.write).F_is_event_handler = is_event_args;
 							}
 						}
 						finally
 						{
-							THIS.hard_link.Obj.write.F_in_param = is_in_args;
+							((C_Parser)THIS.hard_link.Obj.write).F_in_param = is_in_args;
 						}
 					}
 					if (THIS.Do.M_Symbol(":"))
@@ -302,29 +302,29 @@ namespace AL4_project
 							THIS.Do.M_Err(AL4_system.Localize_str[45 + C_Parser.First_localize_item_C_Parser]);
 						}
 						s_to_write = " ==> " + THIS.Do.M_type_convert(st);
-						THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + s_to_write);
+						((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + s_to_write);
 						// Records whether the body must produce a result, which depends on whether
 						// the header had a ": type" part.
-						THIS.hard_link.Obj.write.F_result_needed = true;
+						((C_Parser)THIS.hard_link.Obj.write).F_result_needed = true;
 					}
 					else
 					{
-						THIS.hard_link.Obj.write.F_result_needed = false;
+						((C_Parser)THIS.hard_link.Obj.write).F_result_needed = false;
 					}
 					// Attributes and the closing " :" go to the header line. The parse position
 					// moves on to later lines after this point.
-					pos_of_var_decl = THIS.hard_link.Obj.F_Line;
+					pos_of_var_decl = ((C_Parser)THIS.hard_link.Obj).F_Line;
 					if (AL4_system.ArrayContains(new string[] { "procedure", "function"}, X_Keyw))
 					{
 						// Only plain procedures and functions are marked public.
-						THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + ", PUBLIC");
+						((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ", PUBLIC");
 					}
 					THIS.Do.M_Wait(";");
-					last_line = THIS.hard_link.Obj.F_Source.Count - 1;
+					last_line = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
 					// Each "{@ ... }" after the header holds a comma-separated list of attributes.
 					// Only "recursive", "callback" and "new" are accepted. Any other name is
 					// reported but still appended in upper case.
-					for (line_no = THIS.hard_link.Obj.F_Line; line_no <= last_line; line_no += 1)
+					for (line_no = ((C_Parser)THIS.hard_link.Obj).F_Line; line_no <= last_line; line_no += 1)
 					{
 						if ((AL4_system.global_activity_counter -= 1) < 0)
 						{
@@ -339,7 +339,7 @@ namespace AL4_project
 							break;
 						}
 						last_position = THIS.Do.M_Last();
-						for (k = THIS.hard_link.Obj.F_Pos; k <= last_position; k += 1)
+						for (k = ((C_Parser)THIS.hard_link.Obj).F_Pos; k <= last_position; k += 1)
 						{
 							if ((AL4_system.global_activity_counter -= 1) < 0)
 							{
@@ -350,7 +350,7 @@ namespace AL4_project
 							{
 								THIS.Do.M_Err(AL4_system.Localize_str[46 + C_Parser.First_localize_item_C_Parser] + ": " + s);
 							}
-							THIS.hard_link.Obj.write.F_r.set_str ((int)pos_of_var_decl, THIS.hard_link.Obj.F_r.get_str ((int)pos_of_var_decl) + ", " + C_String_functions.M_Upper (s));
+							((C_Parser)THIS.hard_link.Obj.write).F_r.set_str ((int)pos_of_var_decl, ((C_Parser)THIS.hard_link.Obj).F_r.get_str ((int)pos_of_var_decl) + ", " + C_String_functions.M_Upper (s));
 							if (!THIS.Do.M_Symbol (","))
 							{
 								break;
@@ -359,15 +359,15 @@ namespace AL4_project
 						THIS.Do.M_Wait("}");
 						THIS.Do.M_Fin();
 					} /* end for */
-					THIS.hard_link.Obj.write.F_r.set_str ((int)pos_of_var_decl, THIS.hard_link.Obj.F_r.get_str ((int)pos_of_var_decl) + " :");
-					bool declaring_local_var = THIS.hard_link.Obj.F_declaring_local_var;
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str ((int)pos_of_var_decl, ((C_Parser)THIS.hard_link.Obj).F_r.get_str ((int)pos_of_var_decl) + " :");
+					bool declaring_local_var = ((C_Parser)THIS.hard_link.Obj).F_declaring_local_var;
 					try
 					{
 						// While this flag is set, short local names get the "_local_var" form in
 						// M_declare_parameter.
-						THIS.hard_link.Obj.write.F_declaring_local_var = true;
-						last_line = THIS.hard_link.Obj.F_Source.Count - 1;
-						for (line_no = THIS.hard_link.Obj.F_Line; line_no <= last_line; line_no += 1)
+						((C_Parser)THIS.hard_link.Obj.write).F_declaring_local_var = true;
+						last_line = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
+						for (line_no = ((C_Parser)THIS.hard_link.Obj).F_Line; line_no <= last_line; line_no += 1)
 						{
 							if ((AL4_system.global_activity_counter -= 1) < 0)
 							{
@@ -407,7 +407,7 @@ namespace AL4_project
 					}
 					finally
 					{
-						THIS.hard_link.Obj.write.F_declaring_local_var = declaring_local_var;
+						((C_Parser)THIS.hard_link.Obj.write).F_declaring_local_var = declaring_local_var;
 					}
 					if (THIS.Do.M_End_of_line())
 					{
@@ -416,9 +416,9 @@ namespace AL4_project
 					THIS.Do.M_Wait("begin");
 					// The body marker carries the routine's whole name so that the block can be
 					// matched later.
-					THIS.hard_link.Obj.write.F_r.set_str ((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str ((int)THIS.hard_link.Obj.F_Line) + "--------- 'BEGIN (" + C_Text_parser.M_Whole_name_of (fun_names) + ")'");
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str ((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str ((int)((C_Parser)THIS.hard_link.Obj).F_Line) + "--------- 'BEGIN (" + C_Text_parser.M_Whole_name_of (fun_names) + ")'");
 					THIS.Do.M_pascal_block_code("end");
-					THIS.hard_link.Obj.write.F_r.set_str ((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str ((int)THIS.hard_link.Obj.F_Line) + " .");
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str ((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str ((int)((C_Parser)THIS.hard_link.Obj).F_Line) + " .");
 					THIS.Do.M_Wait(";");
 					THIS.Do.M_Fin();
 				}
@@ -449,7 +449,7 @@ namespace AL4_project
 			string res = "";
 			long i = 0;
 			res = X_Decl;
-			long last_line = THIS.hard_link.Obj.F_Source.Count - 1;
+			long last_line = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
 			for (i = X_From; i <= last_line; i += 1)
 			{
 				if ((AL4_system.global_activity_counter -= 1) < 0)
@@ -460,7 +460,7 @@ namespace AL4_project
 				{
 					break;
 				}
-				res = string.Concat(res, " ", C_String_functions.M_Trim(THIS.hard_link.Obj.F_Source.get_str((int)i)));
+				res = string.Concat(res, " ", C_String_functions.M_Trim(((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)i)));
 			} /* end for */
 			return res;
 		}
@@ -474,8 +474,8 @@ namespace AL4_project
 		{
 			long i = 0;
 			string const_value = "";
-			long last_line = THIS.hard_link.Obj.F_Source.Count - 1;
-			for (i = THIS.hard_link.Obj.F_Line; i <= last_line; i += 1)
+			long last_line = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
+			for (i = ((C_Parser)THIS.hard_link.Obj).F_Line; i <= last_line; i += 1)
 			{
 				if ((AL4_system.global_activity_counter -= 1) < 0)
 				{
@@ -486,7 +486,7 @@ namespace AL4_project
 				{
 					THIS.Do.M_Wait("=");
 					const_value = THIS.Do.M_scan_const();
-					THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + " = " + const_value);
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + " = " + const_value);
 				}
 				if (!THIS.Do.M_Symbol(","))
 				{
@@ -542,11 +542,11 @@ namespace AL4_project
 					// context, and the usual event-handler parameters get fixed names.
 					if (param_names.get_str(param_names.Count - 1).Length < 8 && param_names.Count == 1)
 					{
-						if (THIS.hard_link.Obj.F_declaring_local_var)
+						if (((C_Parser)THIS.hard_link.Obj).F_declaring_local_var)
 						{
 							param_names.Add(param_names.get_str(0) + "_local_var");
 						}
-						else if (THIS.hard_link.Obj.F_in_param)
+						else if (((C_Parser)THIS.hard_link.Obj).F_in_param)
 						{
 							if ("Sender" == param_names.get_str(0))
 							{
@@ -554,21 +554,21 @@ namespace AL4_project
 								// A parameter named "Sender" marks the routine as an event
 								// handler. This turns on the special names for Shift, Button, X
 								// and Y that follow.
-								THIS.hard_link.Obj.write.F_is_event_handler = true;
+								((C_Parser)THIS.hard_link.Obj.write).F_is_event_handler = true;
 							}
-							else if (THIS.hard_link.Obj.F_is_event_handler && "Shift" == param_names.get_str(0))
+							else if (((C_Parser)THIS.hard_link.Obj).F_is_event_handler && "Shift" == param_names.get_str(0))
 							{
 								param_names.Add("Shift_state");
 							}
-							else if (THIS.hard_link.Obj.F_is_event_handler && "Button" == param_names.get_str(0))
+							else if (((C_Parser)THIS.hard_link.Obj).F_is_event_handler && "Button" == param_names.get_str(0))
 							{
 								param_names.Add("Button_pressed");
 							}
-							else if (THIS.hard_link.Obj.F_is_event_handler && "X" == param_names.get_str(0))
+							else if (((C_Parser)THIS.hard_link.Obj).F_is_event_handler && "X" == param_names.get_str(0))
 							{
 								param_names.Add("X_coordinate");
 							}
-							else if (THIS.hard_link.Obj.F_is_event_handler && "Y" == param_names.get_str(0))
+							else if (((C_Parser)THIS.hard_link.Obj).F_is_event_handler && "Y" == param_names.get_str(0))
 							{
 								param_names.Add("Y_coordinate");
 							}
@@ -584,8 +584,8 @@ namespace AL4_project
 					// caller can parse "b" next.
 					if (THIS.Do.M_Next_symbol(","))
 					{
-						saved_pos = THIS.hard_link.Obj.F_Pos;
-						saved_line = THIS.hard_link.Obj.F_Line;
+						saved_pos = ((C_Parser)THIS.hard_link.Obj).F_Pos;
+						saved_line = ((C_Parser)THIS.hard_link.Obj).F_Line;
 						THIS.Do.M_Skip_to(":");
 					}
 					if (THIS.Do.M_Symbol(":"))
@@ -626,7 +626,7 @@ namespace AL4_project
 							param_type = "integer";
 						}
 					}
-					if (!is_special_array_type && THIS.hard_link.Obj.F_in_param)
+					if (!is_special_array_type && ((C_Parser)THIS.hard_link.Obj).F_in_param)
 					{
 						// Rules for parameters: open arrays must not be const, bounded arrays must
 						// be const, and a plain string must be const.
@@ -657,19 +657,19 @@ namespace AL4_project
 						array_def = AL4_system.Substring (param_type, param_type.IndexOf ("["), param_type.Length - 1);
 						param_type = C_String_functions.M_Remove_ending (param_type, array_def);
 					}
-					if ("" != THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) && !THIS.hard_link.Obj.F_in_param)
+					if ("" != ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) && !((C_Parser)THIS.hard_link.Obj).F_in_param)
 					{
-						THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + '\r' + '\n');
+						((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + '\r' + '\n');
 					}
-					THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + param_type + " " + C_Text_parser.M_Whole_name_of (param_names) + array_def);
-					if (THIS.hard_link.Obj.F_in_param)
+					((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + param_type + " " + C_Text_parser.M_Whole_name_of (param_names) + array_def);
+					if (((C_Parser)THIS.hard_link.Obj).F_in_param)
 					{
-						THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_r.get_str((int)THIS.hard_link.Obj.F_Line) + ", ");
+						((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ", ");
 					}
 					if (saved_pos > 0)
 					{
-						THIS.hard_link.Obj.write.F_Pos = saved_pos;
-						THIS.hard_link.Obj.write.F_Line = saved_line;
+						((C_Parser)THIS.hard_link.Obj.write).F_Pos = saved_pos;
+						((C_Parser)THIS.hard_link.Obj.write).F_Line = saved_line;
 					}
 				}
 				catch (OutOfMemoryException e)
@@ -764,17 +764,17 @@ namespace AL4_project
 			{
 				try
 				{
-					string saved_indentation = THIS.hard_link.Obj.F_indent;
+					string saved_indentation = ((C_Parser)THIS.hard_link.Obj).F_indent;
 					try
 					{
-						THIS.hard_link.Obj.write.F_indent = THIS.hard_link.Obj.F_indent + "    ";
+						((C_Parser)THIS.hard_link.Obj.write).F_indent = ((C_Parser)THIS.hard_link.Obj).F_indent + "    ";
 						// Conditional-compilation state: 0 means outside any block. 1 means inside
 						// "$ifdef al4", where code is translated, and 2 means inside "$ifdef
 						// al4code", where lines are copied unchanged. -1 means inside "$else",
 						// where code is skipped until "$endif".
 						ifdef_result = 0;
-						long last_line = THIS.hard_link.Obj.F_Source.Count - 1;
-						for (j = THIS.hard_link.Obj.F_Line; j <= last_line; j += 1)
+						long last_line = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
+						for (j = ((C_Parser)THIS.hard_link.Obj).F_Line; j <= last_line; j += 1)
 						{
 							if ((AL4_system.global_activity_counter -= 1) < 0)
 							{
@@ -809,10 +809,10 @@ namespace AL4_project
 							}
 							if (ifdef_result == 2)
 							{
-								THIS.hard_link.Obj.write.F_r.set_str((int)THIS.hard_link.Obj.F_Line, THIS.hard_link.Obj.F_Source.get_str((int)THIS.hard_link.Obj.F_Line));
+								((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_Source.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line));
 								// Jumps past the line's last position so that nothing on the
 								// copied line is parsed.
-								THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1;
+								((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1;
 							}
 							else
 							{
@@ -820,7 +820,7 @@ namespace AL4_project
 								{
 									if (ifdef_result < 0)
 									{
-										THIS.hard_link.Obj.write.F_Pos = THIS.Do.M_Last() + 1;
+										((C_Parser)THIS.hard_link.Obj.write).F_Pos = THIS.Do.M_Last() + 1;
 									}
 									else
 									{
@@ -867,7 +867,7 @@ namespace AL4_project
 					}
 					finally
 					{
-						THIS.hard_link.Obj.write.F_indent = saved_indentation;
+						((C_Parser)THIS.hard_link.Obj.write).F_indent = saved_indentation;
 					}
 				}
 				catch (TooDeepRecursionException e)

@@ -31,7 +31,7 @@ namespace AL4_project
             {
                 ((C_Sorting)THIS.hard_link.Obj).F_levels_stack.Clear();
                 ((C_Sorting)THIS.hard_link.Obj.write).F_levels_stack.Add(0);
-                ((C_Sorting)THIS.hard_link.Obj.write).F_levels_stack.Add(X_Count);
+                ((C_Sorting)THIS.hard_link.Obj.write).F_levels_stack.Add((int)X_Count);
                 {
                     long Local_stop_1 = X_Count + 1;
                     for (Y_Count = 0; Y_Count < Local_stop_1; (Y_Count)++)

@@ -308,7 +308,7 @@ namespace AL4_project
                         // character from M_Encoded_char.
                         if (THIS.Do.M_Next_char().Length > 0 && "0123456789".IndexOf(THIS.Do.M_Next_char()) >= 0)
                         {
-                            M_String_const += C_String_functions.M_Char(THIS.Do.M_Number());
+                            M_String_const += C_String_functions.M_Char((int)THIS.Do.M_Number());
                         }
                         else
                         {
@@ -1585,7 +1585,7 @@ namespace AL4_project
                 }
             }
             M_Wait1 = M_Wait1 + new String((char)13,1) + (char)10 + AL4_system.Str(((C_Text_parser)(object)THIS.hard_link.Obj).F_Line) + ": " + AL4_system.Substring(((C_Text_parser)(object)THIS.hard_link.Obj).F_Source.get_str((int)((C_Text_parser)(object)THIS.hard_link.Obj).F_Line), 0, (int)(((C_Text_parser)(object)THIS.hard_link.Obj).F_Pos - 1)) + "<---------------";
-            M_Wait1 = M_Wait1 + new String((char)13,1) + (char)10 + C_String_functions.M_Repeat(" ", ((C_Text_parser)(object)THIS.hard_link.Obj).F_Pos) + THIS.Do.M_Rest_of_line();
+            M_Wait1 = M_Wait1 + new String((char)13,1) + (char)10 + C_String_functions.M_Repeat(" ", (int)((C_Text_parser)(object)THIS.hard_link.Obj).F_Pos) + THIS.Do.M_Rest_of_line();
             for (i1 = ((C_Text_parser)(object)THIS.hard_link.Obj).F_Line + 1; i1 < ((C_Text_parser)(object)THIS.hard_link.Obj).F_Source.Count - 1 + 1; i1++)
             {
                 if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
@@ -1871,7 +1871,7 @@ namespace AL4_project
                     }
 
             }
-            if (AL4_system.Safe_rest(count_quot, 2L) == 0)
+            if (AL4_system.Safe_rest((int)count_quot, 2) == 0)
             {
                 return;
             }
@@ -2066,7 +2066,7 @@ namespace AL4_project
                     }
 
             }
-            if (AL4_system.Safe_rest(count_quot, 2L) == 0)
+            if (AL4_system.Safe_rest((int)count_quot, 2) == 0)
             {
                 return;
             }

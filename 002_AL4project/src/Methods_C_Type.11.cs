@@ -5,7 +5,6 @@ namespace AL4_project
 {
   public partial class Methods_C_Type : AL4.Methods_AL4_object
   {
-    public C_Type THIS { get { return (C_Type)this.hard_link.Obj; } } //Pointer to this class data
 
     public virtual void M_history_created_updated()
     {

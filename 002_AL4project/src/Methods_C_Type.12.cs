@@ -2,7 +2,6 @@ using System;
 
 namespace AL4_project {
 	public partial class Methods_C_Type : AL4.Methods_AL4_object {
-		public C_Type THIS { get { return (C_Type)write_access_check(); } }
 
 		///<summary>XRefs:  S20 </summary>
 		public virtual void M_method_correspond_types(AL4.Ref_obj X_F) {
@@ -407,7 +406,7 @@ namespace AL4_project {
 					// A cached hit is returned only if its kind matches the request: storage when
 					// structures are wanted, enumeration otherwise. A mismatch falls through to a
 					// full search.
-					if(X_Structures && ((C_Type)(v_result.Obj)).F_Kind == Enum_C_Typekind.Ckind_storage || !X_Structures && ((C_Type)(v_result.Obj)).F_Kind == Enum_C_Typekind.Ckind_enum ) {
+					if(X_Structures && ((C_Type)(v_result.Obj)).F_Kind == 6 /*STRUCTURE*/ || !X_Structures && ((C_Type)(v_result.Obj)).F_Kind == 4 /*ENUM*/ ) {
 						return v_result;
 					}
 					

@@ -231,7 +231,7 @@ namespace AL4_project {
             AL4_object.Object_assign_hard(ref r_res, THIS.Do.M_Find_fun(X_N, true).Obj);
             r_res.Ref_dec_hard();
             // Reports a non-static function used as a value, but still returns it.
-            if (!((C_Fun)r_res.Obj).F_Modifiers.get_bool((int)C_Var.Modifier_variety.Mod_static)) {
+            if (!((C_Fun)r_res.Obj).F_Modifiers.get_bool(3 /*STATIC*/)) {
                 THIS.Do.M_err(AL4_system.Localize_str[137 + C_Type.First_localize_item_C_Type] + " " + X_N + " " + AL4_system.Localize_str[138 + C_Type.First_localize_item_C_Type] + ": " + ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse
                     .Obj).Do.M_Next20());
             }
@@ -291,7 +291,7 @@ namespace AL4_project {
                 // A static function found while compiling this class is checked for a public
                 // static of the same name in an imported class; finding one reports an ambiguity
                 // and returns the first result.
-                if (((C_Fun)r_res.Obj).F_Modifiers.get_bool((int)C_Var.Modifier_variety.Mod_static) && ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_class.Obj == THIS.hard_link.Obj) {
+                if (((C_Fun)r_res.Obj).F_Modifiers.get_bool(3 /*STATIC*/) && ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_class.Obj == THIS.hard_link.Obj) {
                     /* external static properties */
                     {  /*  Process imported classes */
                         long fs = 0;
@@ -317,7 +317,7 @@ namespace AL4_project {
                                 if ((X_Flags & 8) != 0) {
                                     AL4_object.Object_assign_hard(ref v_r2, ((C_Type)v_r.Obj).Do.M_Search_fun(X_N, v_Flags2, X_Usage_inc).Obj);
                                     v_r2.Ref_dec_hard();
-                                    if (!((C_Fun)v_r2.Obj).F_Modifiers.get_bool((int)C_Var.Modifier_variety.Mod_static)) {
+                                    if (!((C_Fun)v_r2.Obj).F_Modifiers.get_bool(3 /*STATIC*/)) {
                                         AL4_object.Object_assign_hard(ref v_r2, C_Fun.NoneObj_C_Fun.hard_link.Obj);
                                     }
                                 }

@@ -7,9 +7,6 @@ namespace AL4_project
 {
 public partial class Methods_C_Type : Methods_AL4_object
 {
-	public C_Type THIS {
-		get { return ((C_Type)xhard_link.Obj); }
-	}
 
 /// <summary>
 /// Binary search over F_Sorted_method, keyed by Single_symbol of each method's first lowered name.
@@ -64,7 +61,7 @@ else if (Name_low.CompareTo(X_L) < 0)
  			1; I < Cnt; I++)
 		{if (AL4_system.global_activity_counter-- < 0) AL4_system.check_long_operation();
 	{
-	retval = AL4_system.Safe_div_int(L + R,  2);
+	retval = AL4_system.Safe_div_int((int)(L + R),  2);
 	Idx = retval;
 	Name_low = AL4_system.Single_symbol(((C_Fun)((C_Type)THIS.hard_link.Obj).F_Sorted_method.get_obj((int)(Idx  )).Obj).F_Names_low.get_str(0), 0);
 	if (Name_low.CompareTo(X_L) < 0)

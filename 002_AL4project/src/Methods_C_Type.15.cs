@@ -9,7 +9,6 @@ namespace AL4_project
 	/// </summary>
 	public partial class Methods_C_Type : AL4.Methods_AL4_object
 	{
-		public C_Type THIS { get { return (C_Type)hard_link.Obj; } }
 		
 		
 		public virtual AL4.Ref_obj M_Find_field(string X_N)
@@ -34,7 +33,7 @@ namespace AL4_project
 					// underscore toggled. If a name ends in "_", a shortened form is tried;
 					// otherwise "_" is appended. A match there turns the report into a "did you
 					// mean" suggestion.
-					if(((C_Type)THIS.hard_link.Obj).F_Kind == C_Type.Enumtype_C_Data_kinds_C_Vars.k_base)
+					if(((C_Type)THIS.hard_link.Obj).F_Kind == 5 /*CLASS*/)
 					{
 						L_Sn = X_N;
 						if("_".Equals(AL4.AL4_system.Single_symbol(X_N, X_N.Length - 1)))
@@ -87,14 +86,14 @@ namespace AL4_project
 					}
 					// Each error branch returns straight away, so only one message is issued per
 					// failed lookup.
-					if(((C_Type)THIS.hard_link.Obj).F_Kind == C_Type.Enumtype_C_Data_kinds_C_Vars.k_base)
+					if(((C_Type)THIS.hard_link.Obj).F_Kind == 5 /*CLASS*/)
 					{
 						THIS.Do.M_err(AL4.AL4_system.Localize_str[158 + C_Type.First_localize_item_C_Type] + " " + X_N + " " + AL4.AL4_system.Localize_str[159 + C_Type.First_localize_item_C_Type] + " " + THIS.Do.M_Whole_name());
 						return L_ff;
 					}
 					// For k_modenum the message names the base type and this type as "Base.This",
 					// so F_Base_ is expected to be set for this kind.
-					if(((C_Type)THIS.hard_link.Obj).F_Kind == C_Type.Enumtype_C_Data_kinds_C_Vars.k_modenum)
+					if(((C_Type)THIS.hard_link.Obj).F_Kind == 4 /*ENUM*/)
 					{
 						L_error_str = AL4.AL4_system.Localize_str[160 + C_Type.First_localize_item_C_Type] + " " + X_N + " " + AL4.AL4_system.Localize_str[161 + C_Type.First_localize_item_C_Type];
 						L_error_str = L_error_str + " " + ((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).Do.M_Whole_name();
@@ -443,7 +442,7 @@ namespace AL4_project
 				((C_Fun)X_M.Obj.write).F_Final_name = THIS.Do.M_ancestor_method_final_name(((C_Fun)X_M.Obj).F_Ancestor_);
 				return ;
 			}
-			((C_Fun)X_M.Obj.write).F_Final_name = THIS.Do.M_Next_final_name(((C_Fun)X_M.Obj).F_Names, !((C_Fun)X_M.Obj).F_Modifiers.get_bool((int)Methods_C_Parser.Enumtype_C_Modifs.m_unfinished));
+			((C_Fun)X_M.Obj.write).F_Final_name = THIS.Do.M_Next_final_name(((C_Fun)X_M.Obj).F_Names, !((C_Fun)X_M.Obj).F_Modifiers.get_bool(8 /*CALLBACK*/));
 			return ;
 		}
 		
@@ -566,7 +565,7 @@ namespace AL4_project
 					{
 						AL4.AL4_system.check_long_operation();
 					}
-					if(((C_Fun)L_met.Obj).F_Modifiers.get_bool((int)Methods_C_Parser.Enumtype_C_Modifs.m_unfinished))
+					if(((C_Fun)L_met.Obj).F_Modifiers.get_bool(8 /*CALLBACK*/))
 					{
 						L_have_callbacks = true;
 					}

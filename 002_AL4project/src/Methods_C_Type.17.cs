@@ -48,7 +48,7 @@ public partial class Methods_C_Type : Methods_AL4_object
         }
 
     ((C_Compiler)(THIS.Do.M_comp().Obj.write)).F_Total_st = ((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_st + 999L;
-    ((C_Compiler)(THIS.Do.M_comp().Obj.write)).F_Total_st = ((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_st - AL4.AL4_system.Safe_rest(((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_st, 1000L);
+    ((C_Compiler)(THIS.Do.M_comp().Obj.write)).F_Total_st = ((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_st - AL4.AL4_system.Safe_rest((int)((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_st, 1000);
 
     ((C_Type)(THIS.hard_link.Obj)).F_Localize_n.Clear();
 
@@ -69,7 +69,7 @@ public partial class Methods_C_Type : Methods_AL4_object
     // are always added.
     num_a = C_System_functions.M_Total_obj_index(obj_v);
     num_mm = num_a + 999L;
-    num_mm = num_mm - AL4.AL4_system.Safe_rest(num_mm, 999L);
+    num_mm = num_mm - AL4.AL4_system.Safe_rest((int)num_mm, 999);
     num_s = num_a + 1L;
     for(; num_s < num_mm + 1L;num_s++){
      if((--AL4.AL4_system.global_activity_counter) < 0L) AL4.AL4_system.check_long_operation();

@@ -22,13 +22,6 @@ namespace AL4_project
         private const byte E_Class_mod_bad = 2;
         private const byte E_Class_mod_only_commented = 6;
 
-        public C_Type THIS
-        {
-            get
-            {
-                return ((C_Type)(hard_link.Obj));
-            }
-        }
         /// <summary>
         /// Walks at most 100 base classes upward from this type and warns once, at the nearest base
         /// that declares a field carrying X_Name. The search stops at the first hit, so only one
@@ -151,7 +144,7 @@ namespace AL4_project
             v_i = 0L;
             try {
             if (((C_Table) (X_Table.Obj)).F_Compiled) return;
-            ((C_Table) (X_Table.Obj.write)).F_Name_actual = ((C_Table) (X_Table.Obj)).F_Names.get_str((long)(0));
+            ((C_Table) (X_Table.Obj.write)).F_Name_actual = ((C_Table) (X_Table.Obj)).F_Names.get_str(0);
             Ref_obj v_o2;
             v_o2 = C_Type.NoneObj_C_Type.hard_link;
             // Saves the current class so that it can be restored in the outer finally block.
@@ -248,9 +241,9 @@ namespace AL4_project
         /// </summary>
         public virtual void M_Detect_bad(string X_Text)
         {
-            if (((C_Type) (THIS.hard_link.Obj)).F_Detected.get_bool((long)(E_Class_mod_bad))) return;
-            ((C_Type) (THIS.hard_link.Obj.write)).F_Detected.set_bool((long)(E_Class_mod_bad), true);
-            if (((C_Type) (THIS.hard_link.Obj)).F_Modifiers.get_bool((long)(E_Class_mod_bad))) return;
+            if (((C_Type) (THIS.hard_link.Obj)).F_Detected.get_bool((int)(E_Class_mod_bad))) return;
+            ((C_Type) (THIS.hard_link.Obj.write)).F_Detected.set_bool((int)(E_Class_mod_bad), true);
+            if (((C_Type) (THIS.hard_link.Obj)).F_Modifiers.get_bool((int)(E_Class_mod_bad))) return;
             THIS.Do.M_err(AL4_system.Localize_str[182+C_Type.First_localize_item_C_Type]+": "+X_Text);
         }
         /// <summary>
@@ -417,7 +410,7 @@ namespace AL4_project
                         v_Result.Ref_dec_hard();
                         if (!AL4_system.Is_none(v_Result))
                         {
-                            v_Names.Add(((C_Type) (v_o4.Obj)).F_Names.get_str((long)(0)));
+                            v_Names.Add(((C_Type) (v_o4.Obj)).F_Names.get_str(0));
                             // v_o3 already holding a result means a second import matched, which
                             // is an ambiguity.
                             if (!AL4_system.Is_none(v_o3))
@@ -478,7 +471,7 @@ namespace AL4_project
                         }
                         if (!AL4_system.Is_none(((C_Type) (THIS.hard_link.Obj)).F_Construct)&&((C_Fun) (((C_Type) (THIS.hard_link.Obj)).F_Construct.Obj)).Do.M_Check_recursive()) v_only_commented = true;
                         if (!AL4_system.Is_none(((C_Type) (THIS.hard_link.Obj)).F_Destruct)&&((C_Fun) (((C_Type) (THIS.hard_link.Obj)).F_Destruct.Obj)).Do.M_Check_recursive()) v_only_commented = true;
-                        if (!v_only_commented&&((C_Type) (THIS.hard_link.Obj)).F_Modifiers.get_bool((long)(E_Class_mod_only_commented)))
+                        if (!v_only_commented&&((C_Type) (THIS.hard_link.Obj)).F_Modifiers.get_bool((int)(E_Class_mod_only_commented)))
                         {
                             ((C_Parser) (((C_Type) (THIS.hard_link.Obj)).F_Parse.Obj.write)).F_Line = 1L;
                             ((C_Parser) (((C_Type) (THIS.hard_link.Obj)).F_Parse.Obj)).Do.M_Warn(AL4_system.Localize_str[190+C_Type.First_localize_item_C_Type]+" "+THIS.Do.M_Whole_name()+" "+AL4_system.Localize_str[191+C_Type.First_localize_item_C_Type]);

@@ -1,6 +1,5 @@
 namespace AL4_project {
 public partial class Methods_C_Type : AL4.Methods_AL4_object {
-	public C_Type THIS { get { return((C_Type)(hard_link.Obj)); } }
 
 	public virtual void M_Check_tested() {
 		string Path = "";

@@ -5,7 +5,6 @@ namespace AL4_project
 {
   public partial class Methods_C_Type : AL4.Methods_AL4_object
   {
-    public C_Type THIS {get {return (C_Type)hard_link.Obj;}}
 
 
     /// <summary>
@@ -20,8 +19,8 @@ namespace AL4_project
       string S2 = "";
       long S0_1 = 0;
       string language_M = "";
-      index_A = THIS.hard_link.Obj.F_Parse.Obj.F_Pos;
-      long stop_A = THIS.hard_link.Obj.F_Parse.Obj.Do.M_Last();
+      index_A = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+      long stop_A = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Last();
       stop_A = stop_A + 1L;
       // The bound is one past the last position of the parse, so each attribute must advance the
       // position. The loop ends early at end of line or at the closing "]".
@@ -33,37 +32,37 @@ namespace AL4_project
         {
           AL4.AL4_system.check_long_operation();
         }
-        if (THIS.hard_link.Obj.F_Parse.Obj.Do.M_End_of_line())
+        if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_End_of_line())
         {
           return;
         }
-        if (THIS.hard_link.Obj.F_Parse.Obj.Do.M_Next_symbol("]"))
+        if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_symbol("]"))
         {
           return;
         }
         S2 = "";
-        S0_1 = THIS.hard_link.Obj.F_Parse.Obj.F_Pos;
-        THIS.hard_link.Obj.F_Parse.Obj.Do.M_Skip_sp();
-        if (THIS.hard_link.Obj.F_Parse.Obj.Do.M_Next_is_letter())
+        S0_1 = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Skip_sp();
+        if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next_is_letter())
         {
-          switch ((C_String_functions.M_Lower((THIS.hard_link.Obj.F_Parse.Obj.Do.M_Ident()))))
+          switch ((C_String_functions.M_Lower((((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident()))))
           {
             case "language":
               S2 = "L";
-              THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("=");
+              ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("=");
               break;
             case "syntax":
               S2 = "S";
-              THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("=");
+              ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("=");
               break;
             case "encoding":
               S2 = "E";
-              THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("=");
+              ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("=");
               break;
             default:
               // An unknown word is not a key, so the position is rewound to where the attribute
               // began and the word is read again as a value.
-              THIS.hard_link.Obj.F_Parse.Obj.write.F_Pos = S0_1;
+              ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = S0_1;
               break;
           }
         }
@@ -78,43 +77,43 @@ namespace AL4_project
         {
           S2 = "S";
         }
-        THIS.hard_link.Obj.F_Parse.Obj.Do.M_Skip_sp();
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Skip_sp();
         switch (S2)
         {
           case "L":
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("'");
-            THIS.hard_link.Obj.F_Parse.Obj.write.F_Language_keyw = THIS.hard_link.Obj.F_Parse.Obj.Do.M_Ident();
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("'");
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("'");
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Language_keyw = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident();
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("'");
             break;
           case "S":
-            THIS.hard_link.Obj.F_Parse.Obj.write.F_Syntax_name = THIS.hard_link.Obj.F_Parse.Obj.Do.M_String_const(true);
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Syntax_name = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_String_const(true);
             // Only syntax names starting with "PASCAL", in any case, are accepted. Any other name
             // is reported but still kept.
-            if ((!C_String_functions.M_Starting((C_String_functions.M_Upper(THIS.hard_link.Obj.F_Parse.Obj.F_Syntax_name)), "PASCAL")))
+            if ((!C_String_functions.M_Starting((C_String_functions.M_Upper(((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Syntax_name)), "PASCAL")))
             {
-              THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err((string)((Localize_str[8 + C_Type.First_localize_item_C_Type] + " but found: [") + THIS.hard_link.Obj.F_Parse.Obj.F_Syntax_name) + "]");
+              ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err((string)((Localize_str[8 + C_Type.First_localize_item_C_Type] + " but found: [") + ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Syntax_name) + "]");
             }
             break;
           case "E":
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("'");
-            language_M = C_String_functions.M_Upper(THIS.hard_link.Obj.F_Parse.Obj.Do.M_Ident());
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("'");
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("'");
+            language_M = C_String_functions.M_Upper(((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident());
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("'");
             switch (language_M)
             {
               case "ASCII":
                 // The source lines are cleared before the reload so the new load does not append
                 // to the text already read.
-                THIS.hard_link.Obj.F_Parse.Obj.F_Source.Clear();
-                long S0_4 = THIS.hard_link.Obj.F_Parse.Obj.F_Line;
+                ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Source.Clear();
+                long S0_4 = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line;
                 try
                 {
-                  long S0_5 = THIS.hard_link.Obj.F_Parse.Obj.F_Pos;
+                  long S0_5 = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
                   try
                   {
-                    string S0_6 = THIS.hard_link.Obj.F_Parse.Obj.F_Syntax_name;
+                    string S0_6 = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Syntax_name;
                     try
                     {
-                      string S0_7 = THIS.hard_link.Obj.F_Parse.Obj.F_Language_keyw;
+                      string S0_7 = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Language_keyw;
                       try
                       {
                         // Reloading the source as ASCII rebuilds the parser state, so line,
@@ -125,25 +124,25 @@ namespace AL4_project
                       } 
                       finally
                       {
-                        THIS.hard_link.Obj.F_Parse.Obj.write.F_Language_keyw = S0_7;
+                        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Language_keyw = S0_7;
                       }
 
                     } 
                     finally
                     {
-                      THIS.hard_link.Obj.F_Parse.Obj.write.F_Syntax_name = S0_6;
+                      ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Syntax_name = S0_6;
                     }
 
                   } 
                   finally
                   {
-                    THIS.hard_link.Obj.F_Parse.Obj.write.F_Pos = S0_5;
+                    ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Pos = S0_5;
                   }
 
                 } 
                 finally
                 {
-                  THIS.hard_link.Obj.F_Parse.Obj.write.F_Line = S0_4;
+                  ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = S0_4;
                 }
 
                 break;
@@ -151,7 +150,7 @@ namespace AL4_project
               case "UTF8":
                 break;
               default:
-                THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err(Localize_str[9 + C_Type.First_localize_item_C_Type]);
+                ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[9 + C_Type.First_localize_item_C_Type]);
                 break;
             }
             break;
@@ -159,20 +158,20 @@ namespace AL4_project
             break;
         }
         I ++;
-        THIS.hard_link.Obj.F_Parse.Obj.Do.M_Symbol(",");
+        ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol(",");
       }
     }
 
 
     public virtual void M_err(string X_M)
     {
-      THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err(X_M);
+      ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(X_M);
     }
 
 
     public virtual void M_warn(string X_M)
     {
-      THIS.hard_link.Obj.F_Parse.Obj.Do.M_Warn(X_M);
+      ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Warn(X_M);
     }
 
 
@@ -188,90 +187,90 @@ namespace AL4_project
       switch ((C_String_functions.M_Upper(X_Id)))
       {
         case "ABSTRACT":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(0, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(0, true);
           break;
         case "NATIVE":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(1, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(1, true);
           break;
         case "BAD":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(2, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(2, true);
           break;
         case "BITWISE":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(3, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(3, true);
           break;
         // BYTES is accepted but sets no flag. Flag 4 is never set here.
         case "BYTES":
           break;
         case "DESTRUCT":
         case "DESTRUCTORS":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(5, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(5, true);
           break;
         case "RECURSIVE":
         case "RECURSIONS":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(6, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(6, true);
           break;
         case "INFINITE":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(7, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(7, true);
           break;
         case "UNTESTED":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(8, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(8, true);
           break;
         case "TESTED":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(9, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(9, true);
           // A plain TESTED means 100. A number in parentheses replaces it.
-          THIS.hard_link.Obj.write.F_Tested_by = 100;
-          if (THIS.hard_link.Obj.F_Parse.Obj.Do.M_Symbol("("))
+          ((C_Type)THIS.hard_link.Obj.write).F_Tested_by = 100;
+          if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("("))
           {
-            THIS.hard_link.Obj.write.F_Tested_by = THIS.hard_link.Obj.F_Parse.Obj.Do.M_Number();
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait(")");
+            ((C_Type)THIS.hard_link.Obj.write).F_Tested_by = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Number();
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(")");
           }
           break;
         case "SAFE":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(17, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(17, true);
           break;
         case "STOPPING":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(10, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(10, true);
           break;
         case "TRANSLATION":
           // TRANSLATION is always reported as an error and sets no flag.
-          THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err(Localize_str[10 + C_Type.First_localize_item_C_Type]);
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[10 + C_Type.First_localize_item_C_Type]);
           break;
         case "OPERATORS":
-          THIS.hard_link.Obj.write.F_Modifiers.set_bool(11, true);
+          ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(11, true);
           break;
         case "INT64":
           // INT64 must be followed by REQUIRED or DESIRED. REQUIRED is an error when compiling in
           // 32-bit mode, DESIRED only a warning.
-          if (THIS.hard_link.Obj.F_Parse.Obj.Do.M_Symbol("REQUIRED"))
+          if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("REQUIRED"))
           {
-            THIS.hard_link.Obj.write.F_Modifiers.set_bool(13, true);
-            if (THIS.hard_link.Obj.F_Parse.Obj.Do.M_Compiler().Obj.F_Int32)
+            ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(13, true);
+            if (((C_Compiler)((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Int32)
             {
-              THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err(Localize_str[11 + C_Type.First_localize_item_C_Type]);
+              ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[11 + C_Type.First_localize_item_C_Type]);
             }
           }
-          else if (THIS.hard_link.Obj.F_Parse.Obj.Do.M_Symbol("DESIRED"))
+          else if (((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("DESIRED"))
           {
-            THIS.hard_link.Obj.write.F_Modifiers.set_bool(14, true);
-            if (THIS.hard_link.Obj.F_Parse.Obj.Do.M_Compiler().Obj.F_Int32)
+            ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(14, true);
+            if (((C_Compiler)((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Int32)
             {
-              THIS.hard_link.Obj.F_Parse.Obj.Do.M_Warn(Localize_str[12 + C_Type.First_localize_item_C_Type]);
+              ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Warn(Localize_str[12 + C_Type.First_localize_item_C_Type]);
             }
           }
           else
           {
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err((Localize_str[13 + C_Type.First_localize_item_C_Type] + ": ") + THIS.hard_link.Obj.F_Parse.Obj.Do.M_Next20());
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err((Localize_str[13 + C_Type.First_localize_item_C_Type] + ": ") + ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Next20());
           }
           break;
         case "DEPRECATED":
         case "ABANDONED":
-          THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait("(");
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("(");
           // The reason is a single-quoted string. It is cut from the current line between the
           // opening quote and the position before the closing one, so it must stay on one line.
-          THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait(Single_symbol("''", 1));
-          index_M = THIS.hard_link.Obj.F_Parse.Obj.F_Pos;
-          THIS.hard_link.Obj.F_Parse.Obj.Do.M_Skip_to(Single_symbol("''", 1));
-          reason_M = Substring((THIS.hard_link.Obj.F_Parse.Obj.F_Source.get_str((int)(THIS.hard_link.Obj.F_Parse.Obj.F_Line))),((int)(index_M)),((int)((THIS.hard_link.Obj.F_Parse.Obj.F_Pos - 1L))));
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(Single_symbol("''", 1));
+          index_M = ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Pos;
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Skip_to(Single_symbol("''", 1));
+          reason_M = Substring((((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Source.get_str((int)(((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Line))),((int)(index_M)),((int)((((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).F_Pos - 1L))));
           // A reason that mentions both "platform" and "dependent", in any case, picks a different
           // message prefix.
           if ((((("platform".Length > 0) && (C_String_functions.M_Lower(reason_M).IndexOf("platform") >= 0)) && (("dependent".Length > 0) && (C_String_functions.M_Lower(reason_M).IndexOf("dependent") >= 0)))))
@@ -300,24 +299,24 @@ namespace AL4_project
           {
             // ABANDONED is always an error. DEPRECATED is a warning that the compiler can
             // suppress.
-            THIS.hard_link.Obj.write.F_Modifiers.set_bool(16, true);
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err(S3_1);
+            ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(16, true);
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(S3_1);
           }
           else
           {
-            THIS.hard_link.Obj.write.F_Modifiers.set_bool(15, true);
-            if (!THIS.hard_link.Obj.F_Parse.Obj.Do.M_Compiler().Obj.F_Suppress_deprecated_warn)
+            ((C_Type)THIS.hard_link.Obj.write).F_Modifiers.set_bool(15, true);
+            if (!((C_Compiler)((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Compiler().Obj).F_Suppress_deprecated_warn)
             {
-              THIS.hard_link.Obj.F_Parse.Obj.Do.M_Warn(S3_1);
+              ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Warn(S3_1);
             }
           }
-          THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait(Single_symbol("''", 1));
-          THIS.hard_link.Obj.F_Parse.Obj.Do.M_Wait(")");
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(Single_symbol("''", 1));
+          ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait(")");
           // A class that has both DEPRECATED and ABANDONED is reported once the second of them is
           // read.
-          if ((THIS.hard_link.Obj.F_Modifiers.get_bool(16) && THIS.hard_link.Obj.F_Modifiers.get_bool(15)))
+          if ((((C_Type)THIS.hard_link.Obj).F_Modifiers.get_bool(16) && ((C_Type)THIS.hard_link.Obj).F_Modifiers.get_bool(15)))
           {
-            THIS.hard_link.Obj.F_Parse.Obj.Do.M_Err(Localize_str[18 + C_Type.First_localize_item_C_Type]);
+            ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Err(Localize_str[18 + C_Type.First_localize_item_C_Type]);
           }
           break;
         default:

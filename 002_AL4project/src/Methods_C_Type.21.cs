@@ -315,7 +315,7 @@ public partial class Methods_C_Type : AL4.Methods_AL4_object {
         // A same-length pair counts as similar only when the mismatches are within F_Max_diff and
         // no more than half the length, e.g. for length 5 at most 2 differing positions even if
         // F_Max_diff is 3.
-        result = mismatches <= ((C_Type)THIS.hard_link.Obj).F_Max_diff && !(mismatches > AL4.AL4_system.Safe_div_int(longer.Length, 2L));
+        result = mismatches <= ((C_Type)THIS.hard_link.Obj).F_Max_diff && !(mismatches > AL4.AL4_system.Safe_div_int(longer.Length, 2));
         return result;
       }
       // When the first or last characters differ, the pair is rejected only if both the first-two

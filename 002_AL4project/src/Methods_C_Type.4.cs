@@ -70,7 +70,7 @@ namespace AL4_project
 					{
 						((C_Type)(THIS.write)).F_precompiling = true;
 						((C_Compiler)(THIS.Do.M_comp().Obj.write)).F_Total_fun = ((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_fun + 999L;
-						((C_Compiler)(THIS.Do.M_comp().Obj.write)).F_Total_fun = ((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_fun - AL4_system.Safe_rest(((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_fun, 1000L);
+						((C_Compiler)(THIS.Do.M_comp().Obj.write)).F_Total_fun = ((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_fun - AL4_system.Safe_rest((int)((C_Compiler)(THIS.Do.M_comp().Obj)).F_Total_fun, 1000);
 
 						if (((C_Compiler)(THIS.Do.M_comp().Obj)).F_Verbose)
 						{

@@ -4,10 +4,6 @@ using AL4;
 namespace AL4_project {
 public partial class Methods_C_Type : AL4.Methods_AL4_object
 {
-public C_Type THIS
-{
-get { return (C_Type) hard_THIS; }
-}
 
 public virtual void M_precompile_structure() 
 {

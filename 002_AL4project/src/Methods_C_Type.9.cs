@@ -4,7 +4,6 @@ using AL4_project;
 namespace AL4_project {
 public partial class Methods_C_Type:Methods_AL4_object
 {
-public C_Type THIS {get{return (C_Type)predef_THIS;}}
 private C_Type Self {get{return (C_Type)(object)this.THIS.hard_link.Obj;}}
 private C_Parser Parse {get{return (C_Parser)(object)Self.F_Parse.Obj;}}
 private static C_Type As_type(object o){return (C_Type)o;}

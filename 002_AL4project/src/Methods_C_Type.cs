@@ -326,9 +326,6 @@ namespace AL4_project {
                 a.Clear();
             }
         }
-    }
-    public partial class Methods_C_Type : Methods_AL4_object
-    {
         public Methods_C_Type (C_Type this_object) { This_obj = this_object; }
         public Methods_C_Type() { }
         public C_Type THIS { get { return This_obj == null ? C_Type.NoneObj_C_Type: (C_Type)This_obj; } }
@@ -431,12 +428,12 @@ namespace AL4_project {
                     // Each character doubles the running value, ORs in its high bits and XORs in
                     // the character code. "ab" gives 0 then 97, then 194 ^ 98 = 160.
                     j = result * 2;
-                    // Safe_div_int by 65536 and then by 524288 gives result / 2^35, so the two
+                    // Dividing by 65536 and then by 524288 gives result / 2^35, so the two
                     // steps together take the top bits that the doubling pushes toward the sign.
                     // Keep the order, because folding the divisors into one constant would change
                     // the rounding of negative values.
-                    k = AL4_system.Safe_div_int(result, 65536);
-                    k = AL4_system.Safe_div_int(k, 524288);
+                    k = result / 65536;
+                    k = k / 524288;
                     result = (j | k) ^ C_String_functions.M_Ord(AL4_system.Single_symbol(s, (int)d));
                 }
             }

@@ -19,14 +19,14 @@ namespace AL4_project {
         public virtual void M_Provide_names_lowered() {
             string X_s = "";
             try {
-                if (THIS.hard_link.Obj.F_Names_low.Count > 0) {
+                if (((C_Var)THIS.hard_link.Obj).F_Names_low.Count > 0) {
                     return ;
                 }
-                for (int N__a = THIS.hard_link.Obj.F_Names.Count, N__i = 0; N__i < N__a; N__i++) {
+                for (int N__a = ((C_Var)THIS.hard_link.Obj).F_Names.Count, N__i = 0; N__i < N__a; N__i++) {
                     // Each step counts down the global activity counter so that long loops can be
                     // checked.
-                    X_s = THIS.hard_link.Obj.F_Names.get_str(N__i);AL4.AL4_system.global_activity_counter--;if (AL4.AL4_system.global_activity_counter < 0) AL4.AL4_system.check_long_operation();
-                    THIS.hard_link.Obj.write.F_Names_low.Add(C_String_functions.M_Lower(X_s));
+                    X_s = ((C_Var)THIS.hard_link.Obj).F_Names.get_str(N__i);AL4.AL4_system.global_activity_counter--;if (AL4.AL4_system.global_activity_counter < 0) AL4.AL4_system.check_long_operation();
+                    ((C_Var)THIS.hard_link.Obj.write).F_Names_low.Add(C_String_functions.M_Lower(X_s));
                 }
             } catch (System.OutOfMemoryException X_e) {
                 AL4.AL4_system.Any_exception(X_e);
@@ -39,12 +39,12 @@ namespace AL4_project {
         /// </summary>
         public virtual string M_Whole_name() {
             string X_S = "";
-            if (!("".Equals(THIS.hard_link.Obj.F_whole_name))) {
-                X_S = THIS.hard_link.Obj.F_whole_name;
+            if (!("".Equals(((C_Var)THIS.hard_link.Obj).F_whole_name))) {
+                X_S = ((C_Var)THIS.hard_link.Obj).F_whole_name;
                 return X_S;
             }
-            THIS.hard_link.Obj.write.F_whole_name = C_Text_parser.M_Whole_name_of(THIS.hard_link.Obj.F_Names);
-            X_S = THIS.hard_link.Obj.F_whole_name;
+            ((C_Var)THIS.hard_link.Obj.write).F_whole_name = C_Text_parser.M_Whole_name_of(((C_Var)THIS.hard_link.Obj).F_Names);
+            X_S = ((C_Var)THIS.hard_link.Obj).F_whole_name;
             return X_S;
         }
         /// <summary>
@@ -55,32 +55,32 @@ namespace AL4_project {
         /// </summary>
         public override void CONSTRUCT() {
             base.CONSTRUCT();
-            THIS.hard_link.Obj.write.F_Total_i = THIS.Do.M_comp().Obj.F_Total_var;
-            THIS.Do.M_comp().Obj.write.F_Total_var = THIS.Do.M_comp().Obj.F_Total_var + 1;
+            ((C_Var)THIS.hard_link.Obj.write).F_Total_i = ((C_Compiler)THIS.Do.M_comp().Obj).F_Total_var;
+            ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Total_var = ((C_Compiler)THIS.Do.M_comp().Obj).F_Total_var + 1;
             // Variables declared inside a function that is compiled "like" another one are marked
             // as coming from that.
-            if (!AL4.AL4_system.Is_none(THIS.hard_link.Obj.F_In_fun_) && THIS.hard_link.Obj.F_In_fun_.Obj.F_Compiling_like) {
-                THIS.hard_link.Obj.write.F_From_LIKE = true;
+            if (!AL4.AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_In_fun_) && ((C_Fun)((C_Var)THIS.hard_link.Obj).F_In_fun_.Obj).F_Compiling_like) {
+                ((C_Var)THIS.hard_link.Obj.write).F_From_LIKE = true;
             }
         }
         /// <summary>
         /// The parser for a kind-5 type is its own parser, for a kind-6 type it is the parser of
         /// the enclosing class, and otherwise it is the parser of the owning function.
         /// </summary>
-        public virtual AL4.Ref_obj<C_Parser> M_Parse() {
-            AL4.Ref_obj<C_Parser> X_o = C_Parser.NoneObj_C_Parser.hard_link;
-            if (THIS.hard_link.Obj.F_In_type_.Obj.F_Kind == 5) {
-                X_o.Object_assign_hard(THIS.hard_link.Obj.F_In_type_.Obj.F_Parse.Obj);
-            } else if (THIS.hard_link.Obj.F_In_type_.Obj.F_Kind == 6) {
-                X_o.Object_assign_hard(THIS.hard_link.Obj.F_In_type_.Obj.F_In_class_.Obj.F_Parse.Obj);
+        public virtual AL4.Ref_obj M_Parse() {
+            AL4.Ref_obj X_o = C_Parser.NoneObj_C_Parser.hard_link;
+            if (((C_Type)((C_Var)THIS.hard_link.Obj).F_In_type_.Obj).F_Kind == 5) {
+                AL4.AL4_object.Object_assign_hard(ref X_o, ((C_Type)((C_Var)THIS.hard_link.Obj).F_In_type_.Obj).F_Parse.Obj);
+            } else if (((C_Type)((C_Var)THIS.hard_link.Obj).F_In_type_.Obj).F_Kind == 6) {
+                AL4.AL4_object.Object_assign_hard(ref X_o, ((C_Type)((C_Type)((C_Var)THIS.hard_link.Obj).F_In_type_.Obj).F_In_class_.Obj).F_Parse.Obj);
             } else {
-                X_o.Object_assign_hard(THIS.hard_link.Obj.F_In_fun_.Obj.F_Parse.Obj);
+                AL4.AL4_object.Object_assign_hard(ref X_o, ((C_Fun)((C_Var)THIS.hard_link.Obj).F_In_fun_.Obj).F_Parse.Obj);
             }
             return X_o;
         }
-        public virtual AL4.Ref_obj<C_Compiler> M_comp() {
-            AL4.Ref_obj<C_Compiler> X_C = C_Compiler.NoneObj_C_Compiler.hard_link;
-            X_C.Object_assign_hard(AL4.AL4_system.As_obj(THIS.Do.M_Parse().Obj.F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj);
+        public virtual AL4.Ref_obj M_comp() {
+            AL4.Ref_obj X_C = C_Compiler.NoneObj_C_Compiler.hard_link;
+            AL4.AL4_object.Object_assign_hard(ref X_C, AL4.AL4_system.As_obj(((C_Parser)THIS.Do.M_Parse().Obj).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj);
             return X_C;
         }
         /// <summary>
@@ -89,8 +89,8 @@ namespace AL4_project {
         /// </summary>
         public virtual bool M_Is_pub() {
             bool X_r = false;
-            X_r = AL4.AL4_system.Single_symbol(C_String_functions.M_Upper(THIS.hard_link.Obj.F_Names.get_str(0)), 0).Equals(AL4.AL4_system.Single_symbol(THIS.hard_link.Obj.F_Names.get_str(0), 0));
-            X_r = X_r || THIS.hard_link.Obj.F_Modifier.get_bool(7);
+            X_r = AL4.AL4_system.Single_symbol(C_String_functions.M_Upper(((C_Var)THIS.hard_link.Obj).F_Names.get_str(0)), 0).Equals(AL4.AL4_system.Single_symbol(((C_Var)THIS.hard_link.Obj).F_Names.get_str(0), 0));
+            X_r = X_r || ((C_Var)THIS.hard_link.Obj).F_Modifier.get_bool(7);
             return X_r;
         }
         /// <summary>
@@ -98,7 +98,7 @@ namespace AL4_project {
         /// </summary>
         public virtual bool M_Is_weak() {
             bool X_r = false;
-            X_r = "_".Equals(AL4.AL4_system.Single_symbol(THIS.hard_link.Obj.F_Names.get_str(0), THIS.hard_link.Obj.F_Names.get_str(0).Length - 1));
+            X_r = "_".Equals(AL4.AL4_system.Single_symbol(((C_Var)THIS.hard_link.Obj).F_Names.get_str(0), ((C_Var)THIS.hard_link.Obj).F_Names.get_str(0).Length - 1));
             return X_r;
         }
         /// <summary>
@@ -108,10 +108,10 @@ namespace AL4_project {
         /// </summary>
         public virtual long M_Provide_size_value() {
             long X__r = 0;
-            if (THIS.hard_link.Obj.F_Size_value == 0) {
-                THIS.hard_link.Obj.write.F_Size_value = THIS.Do.M_calculate_size_value(THIS.hard_link.Obj.F_Size_n);
+            if (((C_Var)THIS.hard_link.Obj).F_Size_value == 0) {
+                ((C_Var)THIS.hard_link.Obj.write).F_Size_value = THIS.Do.M_calculate_size_value(((C_Var)THIS.hard_link.Obj).F_Size_n);
             }
-            X__r = THIS.hard_link.Obj.F_Size_value;
+            X__r = ((C_Var)THIS.hard_link.Obj).F_Size_value;
             return X__r;
         }
         /// <summary>
@@ -123,37 +123,37 @@ namespace AL4_project {
         /// </summary>
         public virtual long M_calculate_size_value(string X_S) {
             long X_r = 0;
-            AL4.Ref_obj<C_Type> X_t = C_Type.NoneObj_C_Type.hard_link;
-            AL4.Ref_obj<C_Type> X_T = C_Type.NoneObj_C_Type.hard_link;
+            AL4.Ref_obj X_t = C_Type.NoneObj_C_Type.hard_link;
+            AL4.Ref_obj X_T = C_Type.NoneObj_C_Type.hard_link;
             try {
                 if ("{".Equals(AL4.AL4_system.Single_symbol(X_S, 0))) {
-                    X_t.Object_assign_hard(C_Type.NoneObj_C_Type.hard_link.Obj);
-                    X_t.Object_assign_hard(THIS.hard_link.Obj.F_In_type_.Obj);
-                    if (X_t.Obj.F_Kind == 6) {
-                        X_t.Object_assign_hard(X_t.Obj.F_In_class_.Obj);
+                    AL4.AL4_object.Object_assign_hard(ref X_t, C_Type.NoneObj_C_Type.hard_link.Obj);
+                    AL4.AL4_object.Object_assign_hard(ref X_t, ((C_Var)THIS.hard_link.Obj).F_In_type_.Obj);
+                    if (((C_Type)X_t.Obj).F_Kind == 6) {
+                        AL4.AL4_object.Object_assign_hard(ref X_t, ((C_Type)X_t.Obj).F_In_class_.Obj);
                     }
-                    X_T.Object_assign_hard(X_t.Obj.Do.M_Find_type(X_S).Obj);
+                    AL4.AL4_object.Object_assign_hard(ref X_T, ((C_Type)X_t.Obj).Do.M_Find_type(X_S).Obj);
                     // Drops the extra count that came from M_Find_type, so the finally block's
                     // release stays balanced.
                     X_T.Ref_dec_hard();
                     // After this error the kind check below still runs on the none object, so a
                     // second message may follow.
                     if (AL4.AL4_system.Is_none(X_T)) {
-                        X_t.Obj.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[C_Var.First_localize_item_C_Var] + ": " + X_S);
+                        ((C_Parser)((C_Type)X_t.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[C_Var.First_localize_item_C_Var] + ": " + X_S);
                     }
-                    if (X_T.Obj.F_Kind != 4) {
-                        X_t.Obj.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[1 + C_Var.First_localize_item_C_Var] + ": " + X_S);
+                    if (((C_Type)X_T.Obj).F_Kind != 4) {
+                        ((C_Parser)((C_Type)X_t.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[1 + C_Var.First_localize_item_C_Var] + ": " + X_S);
                     }
-                    X_r = X_T.Obj.F_Items.Count;
+                    X_r = ((C_Type)X_T.Obj).F_Items.Count;
                     return X_r;
                 }
                 X_r = C_Fun.M_ToInt(X_S);
                 if (X_r <= 0) {
-                    X_t.Object_assign_hard(THIS.hard_link.Obj.F_In_type_.Obj);
-                    if (X_t.Obj.F_Kind == 6) {
-                        X_t.Object_assign_hard(X_t.Obj.F_In_class_.Obj);
+                    AL4.AL4_object.Object_assign_hard(ref X_t, ((C_Var)THIS.hard_link.Obj).F_In_type_.Obj);
+                    if (((C_Type)X_t.Obj).F_Kind == 6) {
+                        AL4.AL4_object.Object_assign_hard(ref X_t, ((C_Type)X_t.Obj).F_In_class_.Obj);
                     }
-                    X_t.Obj.F_Parse.Obj.Do.M_Err(AL4.AL4_system.Localize_str[2 + C_Var.First_localize_item_C_Var]);
+                    ((C_Parser)((C_Type)X_t.Obj).F_Parse.Obj).Do.M_Err(AL4.AL4_system.Localize_str[2 + C_Var.First_localize_item_C_Var]);
                 }
                 return X_r;
             } finally {
@@ -162,7 +162,7 @@ namespace AL4_project {
             }
         }
         public virtual void M_Set_final_name(string X_N) {
-            THIS.hard_link.Obj.write.F_Final_name = X_N;
+            ((C_Var)THIS.hard_link.Obj.write).F_Final_name = X_N;
         }
         /// <summary>
         /// Reads one modifier word after the variable, case-insensitive, and sets the matching bit
@@ -176,7 +176,7 @@ namespace AL4_project {
             string X_s = "";
             long X_p = 0;
             try {
-                X_S = C_String_functions.M_Upper(THIS.Do.M_Parse().Obj.Do.M_Ident());
+                X_S = C_String_functions.M_Upper(((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Ident());
                 switch (X_S) {
                     case "INIT":
                     case "INITIALIZY":
@@ -222,35 +222,35 @@ namespace AL4_project {
                     break;
                     default:
                     {
-                        THIS.Do.M_comp().Obj.Do.M_Error("Unknown variable modifier: " + X_S);
+                        ((C_Compiler)THIS.Do.M_comp().Obj).Do.M_Error("Unknown variable modifier: " + X_S);
                         return ;
                     }
                 }
-                THIS.hard_link.Obj.write.F_Modifier.set_bool(X_r, true);
+                ((C_Var)THIS.hard_link.Obj.write).F_Modifier.set_bool(X_r, true);
                 // TRAP, DEPRECATED and ABANDONED are allowed only on fields of a type, not on
                 // variables outside one.
-                if (AL4.AL4_system.ArrayContains(new byte[]{2, 5, 6}, X_r) && AL4.AL4_system.Is_none(THIS.hard_link.Obj.F_In_type_)) {
-                    THIS.Do.M_Parse().Obj.Do.M_Err(X_S + " " + AL4.AL4_system.Localize_str[3 + C_Var.First_localize_item_C_Var]);
+                if (AL4.AL4_system.ArrayContains(new byte[]{2, 5, 6}, X_r) && AL4.AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_In_type_)) {
+                    ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(X_S + " " + AL4.AL4_system.Localize_str[3 + C_Var.First_localize_item_C_Var]);
                 }
                 switch (X_r) {
                     case 2:
                     {
                         // Syntax is TRAP(name) or TRAP(name, name). Names are only collected here
                         // and are bound later by M_Provide_traps.
-                        THIS.Do.M_Parse().Obj.Do.M_Wait("(");
-                        X_s = THIS.Do.M_Parse().Obj.Do.M_Ident();
-                        THIS.hard_link.Obj.write.F_Trap_fun.Add(X_s);
-                        if (THIS.Do.M_Parse().Obj.Do.M_Symbol(",")) {
-                            X_s = THIS.Do.M_Parse().Obj.Do.M_Ident();
-                            THIS.hard_link.Obj.write.F_Trap_fun.Add(X_s);
+                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait("(");
+                        X_s = ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Ident();
+                        ((C_Var)THIS.hard_link.Obj.write).F_Trap_fun.Add(X_s);
+                        if (((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Symbol(",")) {
+                            X_s = ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Ident();
+                            ((C_Var)THIS.hard_link.Obj.write).F_Trap_fun.Add(X_s);
                         }
-                        THIS.Do.M_Parse().Obj.Do.M_Wait(")");
+                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait(")");
                     }
                     break;
                     case 3:
                     {
-                        if (!THIS.hard_link.Obj.F_Is_fixed) {
-                            THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[4 + C_Var.First_localize_item_C_Var]);
+                        if (!((C_Var)THIS.hard_link.Obj).F_Is_fixed) {
+                            ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[4 + C_Var.First_localize_item_C_Var]);
                         }
                     }
                     break;
@@ -260,17 +260,17 @@ namespace AL4_project {
                         // Syntax is DEPRECATED('text') or ABANDONED('text'). The text between the
                         // quotes is cut out of the current source line using the parser position
                         // before and after skipping to the closing quote.
-                        THIS.Do.M_Parse().Obj.Do.M_Wait("(");
-                        THIS.Do.M_Parse().Obj.Do.M_Wait("'");
-                        X_p = THIS.Do.M_Parse().Obj.F_Pos;
-                        THIS.Do.M_Parse().Obj.Do.M_Skip_to("'");
-                        THIS.hard_link.Obj.write.F_Deprecate = AL4.AL4_system.Substring(THIS.Do.M_Parse().Obj.F_Source.get_str((int) THIS.Do.M_Parse().Obj.F_Line), (int) X_p, (int) (THIS.Do.M_Parse().Obj.F_Pos - 1));
-                        THIS.Do.M_Parse().Obj.Do.M_Wait("'");
-                        THIS.Do.M_Parse().Obj.Do.M_Wait(")");
+                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait("(");
+                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait("'");
+                        X_p = ((C_Parser)THIS.Do.M_Parse().Obj).F_Pos;
+                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Skip_to("'");
+                        ((C_Var)THIS.hard_link.Obj.write).F_Deprecate = AL4.AL4_system.Substring(((C_Parser)THIS.Do.M_Parse().Obj).F_Source.get_str((int) ((C_Parser)THIS.Do.M_Parse().Obj).F_Line), (int) X_p, (int) (((C_Parser)THIS.Do.M_Parse().Obj).F_Pos - 1));
+                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait("'");
+                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Wait(")");
                         // Both bits can be set only after the second of the two modifiers has been
                         // read, so this check catches the conflict whichever comes first.
-                        if (THIS.hard_link.Obj.F_Modifier.get_bool(6) && THIS.hard_link.Obj.F_Modifier.get_bool(5)) {
-                            THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[5 + C_Var.First_localize_item_C_Var]);
+                        if (((C_Var)THIS.hard_link.Obj).F_Modifier.get_bool(6) && ((C_Var)THIS.hard_link.Obj).F_Modifier.get_bool(5)) {
+                            ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[5 + C_Var.First_localize_item_C_Var]);
                         }
                     }
                     break;
@@ -287,78 +287,78 @@ namespace AL4_project {
         /// </summary>
         public virtual void M_Provide_traps() {
             string X_s = "";
-            AL4.Ref_obj<C_Fun> X_tr = C_Fun.NoneObj_C_Fun.hard_link;
-            AL4.Ref_obj<C_Fun> X_wr = C_Fun.NoneObj_C_Fun.hard_link;
-            AL4.Ref_obj<C_Fun> X_Ad = C_Fun.NoneObj_C_Fun.hard_link;
-            AL4.Ref_obj<C_Fun> X_tf = C_Fun.NoneObj_C_Fun.hard_link;
-            AL4.Ref_obj<C_Type> X_A = C_Type.NoneObj_C_Type.hard_link;
+            AL4.Ref_obj X_tr = C_Fun.NoneObj_C_Fun.hard_link;
+            AL4.Ref_obj X_wr = C_Fun.NoneObj_C_Fun.hard_link;
+            AL4.Ref_obj X_Ad = C_Fun.NoneObj_C_Fun.hard_link;
+            AL4.Ref_obj X_tf = C_Fun.NoneObj_C_Fun.hard_link;
+            AL4.Ref_obj X_A = C_Type.NoneObj_C_Type.hard_link;
             long X_L = 0;
-            AL4.Ref_obj<C_Fun> X_F = C_Fun.NoneObj_C_Fun.hard_link;
+            AL4.Ref_obj X_F = C_Fun.NoneObj_C_Fun.hard_link;
             long X_l = 0;
             try {
-                if (THIS.hard_link.Obj.F_Trap_fun.Count == 0) {
+                if (((C_Var)THIS.hard_link.Obj).F_Trap_fun.Count == 0) {
                     return ;
                 }
-                if (!AL4.AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_read_)) {
+                if (!AL4.AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_read_)) {
                     return ;
                 }
-                if (!AL4.AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_write_)) {
+                if (!AL4.AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_write_)) {
                     return ;
                 }
-                if (!AL4.AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_add_)) {
+                if (!AL4.AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_add_)) {
                     return ;
                 }
                 // The current class, the parser line and the current function below are switched
                 // temporarily and put back in finally blocks, so errors point at the declaration
                 // line even when the search throws.
-                AL4.Ref_obj<C_Type> N__old = C_Type.NoneObj_C_Type.hard_link;
-                N__old.Object_assign_hard(THIS.Do.M_comp().Obj.F_Current_class.Obj);
+                AL4.Ref_obj N__old = C_Type.NoneObj_C_Type.hard_link;
+                AL4.AL4_object.Object_assign_hard(ref N__old, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_class.Obj);
                 try {
-                    THIS.Do.M_comp().Obj.write.F_Current_class.Object_assign_hard(THIS.hard_link.Obj.F_In_type_.Obj);
-                    X_L = THIS.Do.M_Parse().Obj.F_Line;
+                    AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, ((C_Var)THIS.hard_link.Obj).F_In_type_.Obj);
+                    X_L = ((C_Parser)THIS.Do.M_Parse().Obj).F_Line;
                     try {
-                        THIS.Do.M_Parse().Obj.write.F_Line = THIS.hard_link.Obj.F_Line;
-                        X_A.Object_assign_hard(THIS.hard_link.Obj.F_In_type_.Obj);
-                        if (X_A.Obj.F_Kind == 6) {
-                            X_A.Object_assign_hard(X_A.Obj.F_In_class_.Obj);
+                        ((C_Parser)THIS.Do.M_Parse().Obj.write).F_Line = ((C_Var)THIS.hard_link.Obj).F_Line;
+                        AL4.AL4_object.Object_assign_hard(ref X_A, ((C_Var)THIS.hard_link.Obj).F_In_type_.Obj);
+                        if (((C_Type)X_A.Obj).F_Kind == 6) {
+                            AL4.AL4_object.Object_assign_hard(ref X_A, ((C_Type)X_A.Obj).F_In_class_.Obj);
                         }
-                        for (int N__a = THIS.hard_link.Obj.F_Trap_fun.Count, N__i = 0; N__i < N__a; N__i++) {
-                            X_s = THIS.hard_link.Obj.F_Trap_fun.get_str(N__i);AL4.AL4_system.global_activity_counter--;if (AL4.AL4_system.global_activity_counter < 0) AL4.AL4_system.check_long_operation();
-                            AL4.Ref_obj<C_Fun> N__old0 = C_Fun.NoneObj_C_Fun.hard_link;
-                            N__old0.Object_assign_hard(THIS.Do.M_comp().Obj.F_Current_fun.Obj);
+                        for (int N__a = ((C_Var)THIS.hard_link.Obj).F_Trap_fun.Count, N__i = 0; N__i < N__a; N__i++) {
+                            X_s = ((C_Var)THIS.hard_link.Obj).F_Trap_fun.get_str(N__i);AL4.AL4_system.global_activity_counter--;if (AL4.AL4_system.global_activity_counter < 0) AL4.AL4_system.check_long_operation();
+                            AL4.Ref_obj N__old0 = C_Fun.NoneObj_C_Fun.hard_link;
+                            AL4.AL4_object.Object_assign_hard(ref N__old0, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj);
                             try {
                                 // The current function is cleared while the hook is looked up, so
                                 // the search runs in class scope rather than inside whatever
                                 // function was being compiled.
-                                THIS.Do.M_comp().Obj.write.F_Current_fun.Object_assign_hard(C_Fun.NoneObj_C_Fun.hard_link.Obj);
-                                X_tf.Object_assign_hard(X_A.Obj.Do.M_Find_fun(X_s, false).Obj);
+                                AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_fun, C_Fun.NoneObj_C_Fun.hard_link.Obj);
+                                AL4.AL4_object.Object_assign_hard(ref X_tf, ((C_Type)X_A.Obj).Do.M_Find_fun(X_s, false).Obj);
                                 // The search result is already held through the hard assignment
                                 // above, so the count it came with is dropped here.
                                 X_tf.Ref_dec_hard();
-                                if (!X_tf.Obj.F_Modifiers.get_bool(19)) {
-                                    THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[6 + C_Var.First_localize_item_C_Var]);
+                                if (!((C_Fun)X_tf.Obj).F_Modifiers.get_bool(19)) {
+                                    ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[6 + C_Var.First_localize_item_C_Var]);
                                 }
                             } finally {
-                                THIS.Do.M_comp().Obj.write.F_Current_fun.Object_assign_hard(N__old0.Obj);
+                                AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_fun, N__old0.Obj);
                             }
-                            AL4.Ref_obj<C_Type> N__old2 = C_Type.NoneObj_C_Type.hard_link;
-                            N__old2.Object_assign_hard(THIS.Do.M_comp().Obj.F_Current_class.Obj);
+                            AL4.Ref_obj N__old2 = C_Type.NoneObj_C_Type.hard_link;
+                            AL4.AL4_object.Object_assign_hard(ref N__old2, ((C_Compiler)THIS.Do.M_comp().Obj).F_Current_class.Obj);
                             try {
-                                THIS.Do.M_comp().Obj.write.F_Current_class.Object_assign_hard(X_A.Obj);
-                                X_l = THIS.Do.M_Parse().Obj.F_Line;
+                                AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, X_A.Obj);
+                                X_l = ((C_Parser)THIS.Do.M_Parse().Obj).F_Line;
                                 try {
-                                    THIS.Do.M_Parse().Obj.write.F_Line = THIS.hard_link.Obj.F_Line;
+                                    ((C_Parser)THIS.Do.M_Parse().Obj.write).F_Line = ((C_Var)THIS.hard_link.Obj).F_Line;
                                     // The hook must be declared in the class that owns the
                                     // variable. For a kind-6 type, that is the enclosing class.
-                                    if (!(X_tf.Obj.Do.M_Class().Obj == X_A.Obj)) {
-                                        THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[7 + C_Var.First_localize_item_C_Var]);
+                                    if (!(((C_Fun)X_tf.Obj).Do.M_Class().Obj == X_A.Obj)) {
+                                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[7 + C_Var.First_localize_item_C_Var]);
                                     }
-                                    if (X_tf.Obj.F_Modifiers.get_bool(3)) {
-                                        THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[8 + C_Var.First_localize_item_C_Var]);
+                                    if (((C_Fun)X_tf.Obj).F_Modifiers.get_bool(3)) {
+                                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[8 + C_Var.First_localize_item_C_Var]);
                                     }
-                                    X_tr.Object_assign_hard(C_Fun.NoneObj_C_Fun.hard_link.Obj);
-                                    X_wr.Object_assign_hard(C_Fun.NoneObj_C_Fun.hard_link.Obj);
-                                    X_Ad.Object_assign_hard(C_Fun.NoneObj_C_Fun.hard_link.Obj);
+                                    AL4.AL4_object.Object_assign_hard(ref X_tr, C_Fun.NoneObj_C_Fun.hard_link.Obj);
+                                    AL4.AL4_object.Object_assign_hard(ref X_wr, C_Fun.NoneObj_C_Fun.hard_link.Obj);
+                                    AL4.AL4_object.Object_assign_hard(ref X_Ad, C_Fun.NoneObj_C_Fun.hard_link.Obj);
                                     // The hook kind comes only from the function's parameter list.
                                     // For an array, a read hook takes one index of kind 1, a write
                                     // hook takes an index and a value of the variable's type, and
@@ -366,78 +366,78 @@ namespace AL4_project {
                                     // a plain variable, a read hook takes no parameters and a
                                     // write hook takes one value of its type. The first matching
                                     // branch wins.
-                                    if (THIS.hard_link.Obj.F_Is_array && X_tf.Obj.F_Param.Count == 1 && X_tf.Obj.F_Param.get_obj(0).Obj.F_Type_.Obj.F_Kind == 1) {
-                                        X_tr.Object_assign_hard(X_tf.Obj);
-                                    } else if (THIS.hard_link.Obj.F_Is_array && X_tf.Obj.F_Param.Count == 2 && X_tf.Obj.F_Param.get_obj(0).Obj.F_Type_.Obj.F_Kind == 1 && X_tf.Obj.F_Param.get_obj(1).Obj.F_Type_.Obj == THIS.hard_link.Obj.F_Type_.Obj) {
-                                        X_wr.Object_assign_hard(X_tf.Obj);
-                                    } else if (!THIS.hard_link.Obj.F_Is_array && X_tf.Obj.F_Param.Count == 0) {
-                                        X_tr.Object_assign_hard(X_tf.Obj);
-                                    } else if (!THIS.hard_link.Obj.F_Is_array && X_tf.Obj.F_Param.Count == 1 && X_tf.Obj.F_Param.get_obj(0).Obj.F_Type_.Obj == THIS.hard_link.Obj.F_Type_.Obj) {
-                                        X_wr.Object_assign_hard(X_tf.Obj);
-                                    } else if (THIS.hard_link.Obj.F_Is_array && X_tf.Obj.F_Param.Count == 2 && X_tf.Obj.F_Param.get_obj(0).Obj.F_Type_.Obj.F_Kind == 0 && X_tf.Obj.F_Param.get_obj(1).Obj.F_Type_.Obj.F_Kind == 1) {
-                                        X_Ad.Object_assign_hard(X_tf.Obj);
+                                    if (((C_Var)THIS.hard_link.Obj).F_Is_array && ((C_Fun)X_tf.Obj).F_Param.Count == 1 && ((C_Type)((C_Var)((C_Fun)X_tf.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj).F_Kind == 1) {
+                                        AL4.AL4_object.Object_assign_hard(ref X_tr, X_tf.Obj);
+                                    } else if (((C_Var)THIS.hard_link.Obj).F_Is_array && ((C_Fun)X_tf.Obj).F_Param.Count == 2 && ((C_Type)((C_Var)((C_Fun)X_tf.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj).F_Kind == 1 && ((C_Var)((C_Fun)X_tf.Obj).F_Param.get_obj(1).Obj).F_Type_.Obj == ((C_Var)THIS.hard_link.Obj).F_Type_.Obj) {
+                                        AL4.AL4_object.Object_assign_hard(ref X_wr, X_tf.Obj);
+                                    } else if (!((C_Var)THIS.hard_link.Obj).F_Is_array && ((C_Fun)X_tf.Obj).F_Param.Count == 0) {
+                                        AL4.AL4_object.Object_assign_hard(ref X_tr, X_tf.Obj);
+                                    } else if (!((C_Var)THIS.hard_link.Obj).F_Is_array && ((C_Fun)X_tf.Obj).F_Param.Count == 1 && ((C_Var)((C_Fun)X_tf.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj == ((C_Var)THIS.hard_link.Obj).F_Type_.Obj) {
+                                        AL4.AL4_object.Object_assign_hard(ref X_wr, X_tf.Obj);
+                                    } else if (((C_Var)THIS.hard_link.Obj).F_Is_array && ((C_Fun)X_tf.Obj).F_Param.Count == 2 && ((C_Type)((C_Var)((C_Fun)X_tf.Obj).F_Param.get_obj(0).Obj).F_Type_.Obj).F_Kind == 0 && ((C_Type)((C_Var)((C_Fun)X_tf.Obj).F_Param.get_obj(1).Obj).F_Type_.Obj).F_Kind == 1) {
+                                        AL4.AL4_object.Object_assign_hard(ref X_Ad, X_tf.Obj);
                                     }
                                     // Reports a function whose signature fits none of the shapes,
                                     // using different messages for array and non-array variables.
                                     if (AL4.AL4_system.Is_none(X_tr) && AL4.AL4_system.Is_none(X_wr) && AL4.AL4_system.Is_none(X_Ad)) {
-                                        if (THIS.hard_link.Obj.F_Is_array) {
-                                            THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[9 + C_Var.First_localize_item_C_Var]);
+                                        if (((C_Var)THIS.hard_link.Obj).F_Is_array) {
+                                            ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[9 + C_Var.First_localize_item_C_Var]);
                                         } else {
-                                            THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[10 + C_Var.First_localize_item_C_Var]);
+                                            ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[10 + C_Var.First_localize_item_C_Var]);
                                         }
                                     }
                                     if (!AL4.AL4_system.Is_none(X_tr)) {
                                         // A second read hook in the same trap list is reported,
                                         // but the later one still replaces the earlier one in the
                                         // weak link.
-                                        if (!AL4.AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_read_)) {
-                                            THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[11 + C_Var.First_localize_item_C_Var] + " " + THIS.hard_link.Obj.F_Names.get_str(0));
+                                        if (!AL4.AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_read_)) {
+                                            ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[11 + C_Var.First_localize_item_C_Var] + " " + ((C_Var)THIS.hard_link.Obj).F_Names.get_str(0));
                                         }
-                                        THIS.hard_link.Obj.write.F_Trap_read_.Object_assign_weak(X_tr.Obj);
+                                        AL4.AL4_object.Object_assign_weak(ref ((C_Var)THIS.hard_link.Obj.write).F_Trap_read_, X_tr.Obj);
                                         // In debugging mode a binding counts as a use of the hook
                                         // function.
-                                        if (THIS.Do.M_comp().Obj.F_Debugging) {
-                                            THIS.hard_link.Obj.F_Trap_read_.Obj.write.F_Usage_count = THIS.hard_link.Obj.F_Trap_read_.Obj.F_Usage_count + 1;
+                                        if (((C_Compiler)THIS.Do.M_comp().Obj).F_Debugging) {
+                                            ((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_read_.Obj.write).F_Usage_count = ((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_read_.Obj).F_Usage_count + 1;
                                         }
-                                        X_F.Object_assign_hard(X_tr.Obj);
+                                        AL4.AL4_object.Object_assign_hard(ref X_F, X_tr.Obj);
                                     } else if (!AL4.AL4_system.Is_none(X_wr)) {
-                                        if (!AL4.AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_write_)) {
-                                            THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[12 + C_Var.First_localize_item_C_Var] + " " + THIS.hard_link.Obj.F_Names.get_str(0));
+                                        if (!AL4.AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_write_)) {
+                                            ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[12 + C_Var.First_localize_item_C_Var] + " " + ((C_Var)THIS.hard_link.Obj).F_Names.get_str(0));
                                         }
-                                        THIS.hard_link.Obj.write.F_Trap_write_.Object_assign_weak(X_wr.Obj);
-                                        if (THIS.Do.M_comp().Obj.F_Debugging) {
-                                            THIS.hard_link.Obj.F_Trap_write_.Obj.write.F_Usage_count = THIS.hard_link.Obj.F_Trap_write_.Obj.F_Usage_count + 1;
+                                        AL4.AL4_object.Object_assign_weak(ref ((C_Var)THIS.hard_link.Obj.write).F_Trap_write_, X_wr.Obj);
+                                        if (((C_Compiler)THIS.Do.M_comp().Obj).F_Debugging) {
+                                            ((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_write_.Obj.write).F_Usage_count = ((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_write_.Obj).F_Usage_count + 1;
                                         }
-                                        X_F.Object_assign_hard(X_wr.Obj);
+                                        AL4.AL4_object.Object_assign_hard(ref X_F, X_wr.Obj);
                                     } else if (!AL4.AL4_system.Is_none(X_Ad)) {
-                                        if (!AL4.AL4_system.Is_none(THIS.hard_link.Obj.F_Trap_add_)) {
-                                            THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[13 + C_Var.First_localize_item_C_Var] + " " + THIS.hard_link.Obj.F_Names.get_str(0));
+                                        if (!AL4.AL4_system.Is_none(((C_Var)THIS.hard_link.Obj).F_Trap_add_)) {
+                                            ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[13 + C_Var.First_localize_item_C_Var] + " " + ((C_Var)THIS.hard_link.Obj).F_Names.get_str(0));
                                         }
-                                        THIS.hard_link.Obj.write.F_Trap_add_.Object_assign_weak(X_Ad.Obj);
-                                        if (THIS.Do.M_comp().Obj.F_Debugging) {
-                                            THIS.hard_link.Obj.F_Trap_add_.Obj.write.F_Usage_count = THIS.hard_link.Obj.F_Trap_add_.Obj.F_Usage_count + 1;
+                                        AL4.AL4_object.Object_assign_weak(ref ((C_Var)THIS.hard_link.Obj.write).F_Trap_add_, X_Ad.Obj);
+                                        if (((C_Compiler)THIS.Do.M_comp().Obj).F_Debugging) {
+                                            ((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_add_.Obj.write).F_Usage_count = ((C_Fun)((C_Var)THIS.hard_link.Obj).F_Trap_add_.Obj).F_Usage_count + 1;
                                         }
-                                        X_F.Object_assign_hard(X_Ad.Obj);
+                                        AL4.AL4_object.Object_assign_hard(ref X_F, X_Ad.Obj);
                                     }
                                     // One function may serve as a hook for only this field.
                                     // Binding it again to the same variable is allowed, but a
                                     // function already tied to another field is reported.
-                                    if (!(X_F.Obj.F_Trap_field.Obj == THIS.hard_link.Obj) && !AL4.AL4_system.Is_none(X_F.Obj.F_Trap_field)) {
-                                        THIS.Do.M_Parse().Obj.Do.M_Err(AL4.AL4_system.Localize_str[14 + C_Var.First_localize_item_C_Var]);
+                                    if (!(((C_Fun)X_F.Obj).F_Trap_field.Obj == THIS.hard_link.Obj) && !AL4.AL4_system.Is_none(((C_Fun)X_F.Obj).F_Trap_field)) {
+                                        ((C_Parser)THIS.Do.M_Parse().Obj).Do.M_Err(AL4.AL4_system.Localize_str[14 + C_Var.First_localize_item_C_Var]);
                                     }
-                                    X_F.Obj.write.F_Trap_field.Object_assign_hard(THIS.hard_link.Obj);
+                                    AL4.AL4_object.Object_assign_hard(ref ((C_Fun)X_F.Obj.write).F_Trap_field, THIS.hard_link.Obj);
                                 } finally {
-                                    THIS.Do.M_Parse().Obj.write.F_Line = X_l;
+                                    ((C_Parser)THIS.Do.M_Parse().Obj.write).F_Line = X_l;
                                 }
                             } finally {
-                                THIS.Do.M_comp().Obj.write.F_Current_class.Object_assign_hard(N__old2.Obj);
+                                AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, N__old2.Obj);
                             }
                         }
                     } finally {
-                        THIS.Do.M_Parse().Obj.write.F_Line = X_L;
+                        ((C_Parser)THIS.Do.M_Parse().Obj.write).F_Line = X_L;
                     }
                 } finally {
-                    THIS.Do.M_comp().Obj.write.F_Current_class.Object_assign_hard(N__old.Obj);
+                    AL4.AL4_object.Object_assign_hard(ref ((C_Compiler)THIS.Do.M_comp().Obj.write).F_Current_class, N__old.Obj);
                 }
             } finally {
                 X_tr.Ref_dec_hard();
@@ -458,27 +458,27 @@ namespace AL4_project {
             } finally {
                 THIS.F_Names.Clear();
                 THIS.F_Names_low.Clear();
-                THIS.F_In_type_.Object_assign_weak(C_Type.NoneObj_C_Type);
-                THIS.F_In_fun_.Object_assign_weak(C_Fun.NoneObj_C_Fun);
-                THIS.F_In_local_.Object_assign_weak(C_Local.NoneObj_C_Local);
-                THIS.F_For_.Object_assign_weak(C_For.NoneObj_C_For);
-                THIS.F_Setter_method_.Object_assign_weak(C_Fun.NoneObj_C_Fun);
-                THIS.F_Redirect_.Object_assign_weak(C_Var.NoneObj_C_Var);
-                THIS.F_First_st_.Object_assign_weak(C_Statement.NoneObj_C_Statement);
-                THIS.F_Replace_to_.Object_assign_weak(C_Var.NoneObj_C_Var);
-                THIS.F_Corresponding_.Object_assign_weak(C_Var.NoneObj_C_Var);
-                THIS.F_Trap_read_.Object_assign_weak(C_Fun.NoneObj_C_Fun);
-                THIS.F_Trap_write_.Object_assign_weak(C_Fun.NoneObj_C_Fun);
-                THIS.F_Trap_add_.Object_assign_weak(C_Fun.NoneObj_C_Fun);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_In_type_, C_Type.NoneObj_C_Type);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_In_fun_, C_Fun.NoneObj_C_Fun);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_In_local_, C_Local.NoneObj_C_Local);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_For_, C_For.NoneObj_C_For);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Setter_method_, C_Fun.NoneObj_C_Fun);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Redirect_, C_Var.NoneObj_C_Var);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_First_st_, C_Statement.NoneObj_C_Statement);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Replace_to_, C_Var.NoneObj_C_Var);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Corresponding_, C_Var.NoneObj_C_Var);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Trap_read_, C_Fun.NoneObj_C_Fun);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Trap_write_, C_Fun.NoneObj_C_Fun);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Trap_add_, C_Fun.NoneObj_C_Fun);
                 THIS.F_Trap_fun.Clear();
                 THIS.F_Indexing_.Clear();
-                THIS.F_Type_.Object_assign_weak(C_Type.NoneObj_C_Type);
-                THIS.F_Size_type_.Object_assign_weak(C_Type.NoneObj_C_Type);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Type_, C_Type.NoneObj_C_Type);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Size_type_, C_Type.NoneObj_C_Type);
                 THIS.F_Passed_to_other_.Clear();
                 THIS.F_Passed_as_param.Clear();
-                THIS.F_Initial_.Object_assign_weak(C_Expr.NoneObj_C_Expr);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Initial_, C_Expr.NoneObj_C_Expr);
                 THIS.F_Items_.Clear();
-                THIS.F_Function_param_.Object_assign_weak(C_Fun.NoneObj_C_Fun);
+                AL4.AL4_object.Object_assign_weak(ref THIS.F_Function_param_, C_Fun.NoneObj_C_Fun);
                 base.DESTRUCT();
             }
         }

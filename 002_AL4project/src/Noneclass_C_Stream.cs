@@ -37,11 +37,11 @@ public class Noneclass_C_Stream : Methods_C_Stream
     /// <summary>
     /// Returns false, so callers see that no bytes were loaded.
     /// </summary>
-    public override bool M_Load_bytes(AL4.ArrayByte X_Dest,long X_Count)
+    public override bool M_Load_bytes(AL4.ArrayByte X_Dest,int X_Count)
     {
         return false;
     }
-    public override long M_Read_bytes(AL4.ArrayByte X_Dest)
+    public override int M_Read_bytes(AL4.ArrayByte X_Dest)
     {
         return 0;
     }
@@ -49,20 +49,20 @@ public class Noneclass_C_Stream : Methods_C_Stream
     {
         return 0;
     }
-    public override long M_Read_word()
+    public override int M_Read_word()
     {
         return 0;
     }
-    public override long M_Read_dword()
+    public override int M_Read_dword()
     {
         return 0;
     }
-    public override long M_Save_bytes(AL4.ArrayByte X_Source)
+    public override int M_Save_bytes(AL4.ArrayByte X_Source)
     {
         return 0;
     }
     public override void M_Write_byte(byte X_B) {}
-    public override void M_Write_int(long X_Value) {}
+    public override void M_Write_int(int X_Value) {}
     public override void M_Write_double(double X_D) {}
     public override void M_Copy_stream(AL4.Ref_obj X_Source) {}
     public override void M_Copy_part_of_stream(AL4.Ref_obj X_Source,AL4.Ref_obj X_Len) {}
@@ -72,11 +72,11 @@ public class Noneclass_C_Stream : Methods_C_Stream
     /// <summary>
     /// Text reads always return an empty string regardless of the requested length.
     /// </summary>
-    public override string M_Get_string(long X_Len)
+    public override string M_Get_string(int X_Len)
     {
         return "";
     }
-    public override string M_get_string_LOCAL(long X_Len)
+    public override string M_get_string_LOCAL(int X_Len)
     {
         return "";
     }

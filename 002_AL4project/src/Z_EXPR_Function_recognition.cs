@@ -70,8 +70,7 @@ namespace AL4_project
 								v_Accepted = ((C_Expr)v_Item.Obj).Do.M_Is_array ();
 							} else if (C_String_functions.M_Upper (X_Id).Equals ("CLONE")) {
 								Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Clone.Obj);
-								// Kind 6 is compared as a bare number rather than through a named
-								// kind constant.
+								// CLONE and DISMISS accept only a structure (kind 6).
 								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 6);
 							}
 							break;
@@ -80,22 +79,22 @@ namespace AL4_project
 								Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Len.Obj);
 								// LEN and LENGTH are synonyms and both map to the same built-in.
 								// They accept only a non-array string.
-								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_3_str);
+								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 3 /*STR*/);
 							} else if (C_String_functions.M_Upper (X_Id).Equals ("LENGTH")) {
 								Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Len.Obj);
-								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_3_str);
+								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 3 /*STR*/);
 							} else if (C_String_functions.M_Upper (X_Id).Equals ("LAST")) {
 								Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Last.Obj);
-								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_4_dynamic_obj);
+								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 4 /*ENUM*/);
 							}
 							break;
 						case 'N' :
 							if (C_String_functions.M_Upper (X_Id).Equals ("NAME")) {
 								Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Name.Obj);
-								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_4_dynamic_obj);
+								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 4 /*ENUM*/);
 							} else if (C_String_functions.M_Upper (X_Id).Equals ("NEXT")) {
 								Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Next.Obj);
-								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_4_dynamic_obj);
+								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 4 /*ENUM*/);
 							}
 							break;
 						case 'I' :
@@ -107,16 +106,16 @@ namespace AL4_project
 								v_Accepted = (v_Accepted && ((C_Var)((C_Expr)v_Item.Obj).F_Var_arg.Obj).F_Is_loop);
 							} else if (C_String_functions.M_Upper (X_Id).Equals ("INT")) {
 								// INT picks the built-in by the kind of its argument: real,
-								// dynamic object or string. Any other kind reports an error, but
+								// enum or string. Any other kind reports an error, but
 								// v_Accepted is left as set above.
 								switch (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind) {
-									case C_Type.E_kind_type.Eo_2_real :
+									case 2 /*REAL*/ :
 										Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_RealInt.Obj);
 										break;
-									case C_Type.E_kind_type.Eo_4_dynamic_obj :
+									case 4 /*ENUM*/ :
 										Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_EnumInt.Obj);
 										break;
-									case C_Type.E_kind_type.Eo_3_str :
+									case 3 /*STR*/ :
 										Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_StrInt.Obj);
 										break;
 									default :
@@ -125,13 +124,13 @@ namespace AL4_project
 								}
 							} else if (C_String_functions.M_Upper (X_Id).Equals ("INTEGER")) {
 								switch (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind) {
-									case C_Type.E_kind_type.Eo_2_real :
+									case 2 /*REAL*/ :
 										Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_RealInt.Obj);
 										break;
-									case C_Type.E_kind_type.Eo_4_dynamic_obj :
+									case 4 /*ENUM*/ :
 										Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_EnumInt.Obj);
 										break;
-									case C_Type.E_kind_type.Eo_3_str :
+									case 3 /*STR*/ :
 										Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_StrInt.Obj);
 										break;
 									default :
@@ -144,21 +143,21 @@ namespace AL4_project
 							if (C_String_functions.M_Upper (X_Id).Equals ("STR")) {
 								// STR picks its converter by the argument kind: bool, real or int.
 								// Any other kind reports an error.
-								if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_0_bool) {
+								if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 0 /*BOOL*/) {
 									Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_BoolStr.Obj);
-								} else if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_2_real) {
+								} else if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 2 /*REAL*/) {
 									Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_RealStr.Obj);
-								} else if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_1_int) {
+								} else if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 1 /*INT*/) {
 									Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Str.Obj);
 								} else {
 									((C_Parser)X_Parse.Obj).Do.M_Err (AL4_system.Localize_str [50 + C_Expr.First_localize_item_C_Expr] + ": " + C_Type.Names_E_kind_type [(int) ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind]);
 								}
 							} else if (C_String_functions.M_Upper (X_Id).Equals ("STRING")) {
-								if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_0_bool) {
+								if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 0 /*BOOL*/) {
 									Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_BoolStr.Obj);
-								} else if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_2_real) {
+								} else if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 2 /*REAL*/) {
 									Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_RealStr.Obj);
-								} else if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_1_int) {
+								} else if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 1 /*INT*/) {
 									Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Str.Obj);
 								} else {
 									((C_Parser)X_Parse.Obj).Do.M_Err (AL4_system.Localize_str [50 + C_Expr.First_localize_item_C_Expr] + ": " + C_Type.Names_E_kind_type [(int) ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind]);
@@ -177,7 +176,7 @@ namespace AL4_project
 						case 'F' :
 							if (C_String_functions.M_Upper (X_Id).Equals ("FIRST")) {
 								Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_First.Obj);
-								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_4_dynamic_obj);
+								v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 4 /*ENUM*/);
 							}
 							break;
 						case 'D' :
@@ -215,9 +214,9 @@ namespace AL4_project
 					// These five functions operate on an array as their first argument. The shift,
 					// rotate and hex functions take a plain value instead.
 					if (AL4_system.ArrayContains (new string [] {"FIND", "INSERT", "ALLOCATE", "DELETE", "REMOVE"}, C_String_functions.M_Upper (X_Id))) {
-						// Removing items from an array of type values marks the current function
+						// Removing items from an array of objects (kind 5) marks the current function
 						// as one that deletes objects.
-						if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_5_type) {
+						if (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 5 /*CLASS*/) {
 							if (AL4_system.ArrayContains (new string [] {"DELETE", "REMOVE"}, C_String_functions.M_Upper (X_Id))) {
 								((C_Fun)((C_Compiler)M_comp (X_Parse).Obj).F_Current_fun.Obj.write).F_Is_deleting_obj = true;
 							}
@@ -230,7 +229,7 @@ namespace AL4_project
 					// The second argument must be a non-array int. This holds for every name in
 					// this group, including FIND on arrays, unless a later branch overwrites
 					// v_Accepted.
-					v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_1_int);
+					v_Accepted = (v_Accepted && ((C_Type)((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj).F_Kind == 1 /*INT*/);
 					Object_assign_hard (ref v_Typ1, ((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj);
 					// The types are kept only for the comparisons below. The hard reference is
 					// dropped at once, so each type must stay owned by its expression.
@@ -253,17 +252,17 @@ namespace AL4_project
 									// items. An int value is also accepted for a real array. In
 									// C#, && binds tighter than ||, so the kind test is "equal
 									// kinds, or (int value and int or real array)".
-									v_Accepted = (((C_Type)((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj).F_Kind == ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind || AL4_system.ArrayContains (new byte[] {C_Type.E_kind_type.Eo_1_int}, ((C_Type)((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj).F_Kind) && AL4_system.ArrayContains (new byte [] {C_Type.E_kind_type.Eo_2_real, C_Type.E_kind_type.Eo_1_int}, ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind));
-									// Dynamic objects must match on the exact same type object,
+									v_Accepted = (((C_Type)((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj).F_Kind == ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind || AL4_system.ArrayContains (new byte[] {1 /*INT*/}, ((C_Type)((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj).F_Kind) && AL4_system.ArrayContains (new byte [] {2 /*REAL*/, 1 /*INT*/}, ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind));
+									// Enums must match on the exact same type object,
 									// not just on kind.
-									v_Accepted = (v_Accepted && (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind != C_Type.E_kind_type.Eo_4_dynamic_obj || (((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj == ((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj)));
+									v_Accepted = (v_Accepted && (((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind != 4 /*ENUM*/ || (((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj == ((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj)));
 									v_Accepted = (v_Accepted && (!((C_Expr)v_Arg2.Obj).Do.M_Is_array ()));
 								} else {
 									// FIND on a non-array searches one string for another. Both
 									// arguments must be plain strings, and this replaces the int
 									// rule set earlier.
 									Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Find_str.Obj);
-									v_Accepted = (!((C_Expr)v_Item.Obj).Do.M_Is_array () && !((C_Expr)v_Arg2.Obj).Do.M_Is_array () && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_3_str && ((C_Type)((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj).F_Kind == C_Type.E_kind_type.Eo_3_str);
+									v_Accepted = (!((C_Expr)v_Item.Obj).Do.M_Is_array () && !((C_Expr)v_Arg2.Obj).Do.M_Is_array () && ((C_Type)((C_Expr)v_Item.Obj).Do.M_Type_expr ().Obj).F_Kind == 3 /*STR*/ && ((C_Type)((C_Expr)v_Arg2.Obj).Do.M_Type_expr ().Obj).F_Kind == 3 /*STR*/);
 								}
 							}
 							break;
@@ -275,8 +274,8 @@ namespace AL4_project
 								// Inserted values follow the same kind rule as FIND. For example,
 								// inserting an int into a real array is accepted, but inserting a
 								// real into an int array is not.
-								v_Accepted = (v_Accepted && (((C_Type)v_Typ2.Obj).F_Kind == ((C_Type)v_Typ1.Obj).F_Kind || AL4_system.ArrayContains (new byte [] {C_Type.E_kind_type.Eo_1_int, C_Type.E_kind_type.Eo_2_real}, ((C_Type)v_Typ1.Obj).F_Kind) && ((C_Type)v_Typ2.Obj).F_Kind == C_Type.E_kind_type.Eo_1_int));
-								v_Accepted = (v_Accepted && (((C_Type)v_Typ1.Obj).F_Kind != C_Type.E_kind_type.Eo_4_dynamic_obj || (v_Typ1.Obj == v_Typ2.Obj)));
+								v_Accepted = (v_Accepted && (((C_Type)v_Typ2.Obj).F_Kind == ((C_Type)v_Typ1.Obj).F_Kind || AL4_system.ArrayContains (new byte [] {1 /*INT*/, 2 /*REAL*/}, ((C_Type)v_Typ1.Obj).F_Kind) && ((C_Type)v_Typ2.Obj).F_Kind == 1 /*INT*/));
+								v_Accepted = (v_Accepted && (((C_Type)v_Typ1.Obj).F_Kind != 4 /*ENUM*/ || (v_Typ1.Obj == v_Typ2.Obj)));
 								((C_Var)((C_Expr)v_Item.Obj).F_Var_arg.Obj.write).F_Has_changing_size = true;
 							}
 							break;
@@ -285,8 +284,8 @@ namespace AL4_project
 								Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Remove.Obj);
 								v_Accepted = ((C_Expr)v_Item.Obj).Do.M_Is_array ();
 								v_Accepted = (v_Accepted && (!((C_Expr)v_Arg2.Obj).Do.M_Is_array ()));
-								v_Accepted = (v_Accepted && (((C_Type)v_Typ2.Obj).F_Kind == ((C_Type)v_Typ1.Obj).F_Kind || AL4_system.ArrayContains (new byte [] {C_Type.E_kind_type.Eo_1_int, C_Type.E_kind_type.Eo_2_real}, ((C_Type)v_Typ1.Obj).F_Kind) && ((C_Type)v_Typ2.Obj).F_Kind == C_Type.E_kind_type.Eo_1_int));
-								v_Accepted = (v_Accepted && (((C_Type)v_Typ1.Obj).F_Kind != C_Type.E_kind_type.Eo_4_dynamic_obj || (v_Typ1.Obj == v_Typ2.Obj)));
+								v_Accepted = (v_Accepted && (((C_Type)v_Typ2.Obj).F_Kind == ((C_Type)v_Typ1.Obj).F_Kind || AL4_system.ArrayContains (new byte [] {1 /*INT*/, 2 /*REAL*/}, ((C_Type)v_Typ1.Obj).F_Kind) && ((C_Type)v_Typ2.Obj).F_Kind == 1 /*INT*/));
+								v_Accepted = (v_Accepted && (((C_Type)v_Typ1.Obj).F_Kind != 4 /*ENUM*/ || (v_Typ1.Obj == v_Typ2.Obj)));
 								((C_Var)((C_Expr)v_Item.Obj).F_Var_arg.Obj.write).F_Has_changing_size = true;
 							} else if (C_String_functions.M_Upper (X_Id).Equals ("ROTATEL")) {
 								Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Rol.Obj);
@@ -373,8 +372,8 @@ namespace AL4_project
 					v_Accepted = ((C_Expr)v_Item.Obj).Do.M_Is_array ();
 					v_Accepted = (v_Accepted && (!((C_Expr)v_Arg2.Obj).Do.M_Is_array ()));
 					v_Accepted = (v_Accepted && (!((C_Expr)v_Arg3.Obj).Do.M_Is_array ()));
-					v_Accepted = (v_Accepted && ((C_Type)v_Typ2.Obj).F_Kind == C_Type.E_kind_type.Eo_1_int);
-					v_Accepted = (v_Accepted && ((C_Type)v_Typ3.Obj).F_Kind == C_Type.E_kind_type.Eo_1_int);
+					v_Accepted = (v_Accepted && ((C_Type)v_Typ2.Obj).F_Kind == 1 /*INT*/);
+					v_Accepted = (v_Accepted && ((C_Type)v_Typ3.Obj).F_Kind == 1 /*INT*/);
 					Object_assign_hard (ref v_Result, New().Obj);
 					((C_Expr)v_Result.Obj.write).F_Operation = 2;
 					// v_Fun is never assigned in this branch, so the swap node is built with the

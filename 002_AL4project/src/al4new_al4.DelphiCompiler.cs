@@ -1,9 +1,6 @@
 namespace AL4_project {
 	public partial class Methods_C_Generator : global::AL4.Methods_AL4_object
 		{
-		public C_Generator THIS {get{
-			return (C_Generator)(object)hard_link.Obj;
-			}}
 		public virtual void M_unroll_for( global::AL4.Ref_obj X_F,  string X_V,  string X_Suffix) {
 			global::AL4.Ref_obj Local_expr_1 = C_Expr.NoneObj_C_Expr.hard_link;
 			global::AL4.Ref_obj Local_expr_2 = C_Expr.NoneObj_C_Expr.hard_link;
@@ -61,14 +58,14 @@ namespace AL4_project {
 						// ascending 0 to 9 with factor 4, "to" is 5: the while loop runs for 0..3
 						// and 4..7, and the remainder for loop below covers 8..9.
 						if (((C_For)(object)X_F.Obj).F_Downto) {/* line: 4014 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + X_V + " := " + Local_from_c + ";");/* line: 4015 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "to" + Local_for_range_unrolled + " := " + Local_to_c + " + " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + ";");/* line: 4016 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "while " + X_V + " >= to" + Local_for_range_unrolled + " do begin");/* line: 4017 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + X_V + " := " + Local_from_c + ";");/* line: 4015 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "to" + Local_for_range_unrolled + " := " + Local_to_c + " + " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + ";");/* line: 4016 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "while " + X_V + " >= to" + Local_for_range_unrolled + " do begin");/* line: 4017 */
 						}
 						else {/* line: 4019 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + X_V + " := " + Local_from_c + ";");/* line: 4020 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "to" + Local_for_range_unrolled + " := " + Local_to_c + " - " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + ";");/* line: 4021 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "while " + X_V + " <= to" + Local_for_range_unrolled + " do begin");/* line: 4022 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + X_V + " := " + Local_from_c + ";");/* line: 4020 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "to" + Local_for_range_unrolled + " := " + Local_to_c + " - " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + ";");/* line: 4021 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "while " + X_V + " <= to" + Local_for_range_unrolled + " do begin");/* line: 4022 */
 						}
 					}
 					else {/* line: 4025 */
@@ -76,16 +73,16 @@ namespace AL4_project {
 						// the loop node so later code can refer to it.
 						Local_idx_c = "idx" + Local_for_range_unrolled + X_Suffix;/* line: 4026 */
 						((C_For)(object)X_F.Obj.write).F_Index_var = Local_idx_c;/* line: 4027 */
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + Local_idx_c + " := 0;");/* line: 4028 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + Local_idx_c + " := 0;");/* line: 4028 */
 						THIS.Do.M_declare_local_var("to" + X_Suffix, "Integer", false);/* line: 4029 */
 						Local_array_range = THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array);/* line: 4030 */
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "to" + X_Suffix + " := " + Local_array_range + ".Count - 1;");/* line: 4031 */
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "while " + Local_idx_c + " <= " + "to" + X_Suffix + " - " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))));/* line: 4032 */
-						((C_Generator)(object)hard_link.Obj.write).F_im.set_str(((C_Generator)(object)hard_link.Obj).F_im.Count-1, ((C_Generator)(object)hard_link.Obj).F_im.get_str(((C_Generator)(object)hard_link.Obj).F_im.Count-1) + " do begin");/* line: 4033 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "to" + X_Suffix + " := " + Local_array_range + ".Count - 1;");/* line: 4031 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "while " + Local_idx_c + " <= " + "to" + X_Suffix + " - " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))));/* line: 4032 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.set_str(((C_Generator)(object)THIS.hard_link.Obj).F_im.Count-1, ((C_Generator)(object)THIS.hard_link.Obj).F_im.get_str(((C_Generator)(object)THIS.hard_link.Obj).F_im.Count-1) + " do begin");/* line: 4033 */
 					}
-					((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "inc(global_activity_counter);");/* line: 4036 */
-					((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "if global_activity_counter > 65535 then");/* line: 4037 */
-					((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(8L) + "check_long_operation();");/* line: 4038 */
+					((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "inc(global_activity_counter);");/* line: 4036 */
+					((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "if global_activity_counter > 65535 then");/* line: 4037 */
+					((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(8L) + "check_long_operation();");/* line: 4038 */
 					bool Local_saved_temps_1 = ((C_Generator)(object)THIS.hard_link.Obj).F_list_temps_used;
 					try {/* line: 4039 */
 						((C_Generator)(object)THIS.hard_link.Obj.write).F_list_temps_used = false;/* line: 4039 */
@@ -97,7 +94,7 @@ namespace AL4_project {
 							if ((global::AL4.AL4_system.global_activity_counter = global::AL4.AL4_system.global_activity_counter - 1) < 0) {/* line: 4040 */
 								global::AL4.AL4_system.check_long_operation();/* line: 4040 */
 							}
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add("// step #" + global::AL4.AL4_system.Str(((double)(Local_continue_idx + 1L))) + " from " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))));/* line: 4041 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add("// step #" + global::AL4.AL4_system.Str(((double)(Local_continue_idx + 1L))) + " from " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))));/* line: 4041 */
 							// A DATA array is indexed directly as name[idx]; every other array
 							// reads items through a Get accessor.
 							Local_item_reference = ".Get";/* line: 4042 */
@@ -108,7 +105,7 @@ namespace AL4_project {
 							// use X_V itself as the counter.
 							if (global::AL4.AL4_system.Is_none(Local_expr_1)) {/* line: 4046 */
 								if ("DATA".Equals(((C_Var)(object)((C_Expr)(object)((C_For)(object)X_F.Obj).F_Array.Obj).F_Var_arg.Obj).F_Names.get_str(0))) {/* line: 4049 */
-									((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + X_V + " := " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + "[" + Local_idx_c + "];");/* line: 4050 */
+									((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + X_V + " := " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + "[" + Local_idx_c + "];");/* line: 4050 */
 								}
 								else {/* line: 4051 */
 									// Kinds 5 and 6 are assigned through Object_assign_hard from
@@ -116,17 +113,17 @@ namespace AL4_project {
 									// emit no assignment.
 									switch (((C_Type)(object)((C_Expr)(object)((C_For)(object)X_F.Obj).F_Array.Obj).Do.M_Type_expr().Obj).F_Kind) {/* line: 4051 */
 										case 5:case 6:{/* line: 4053 */
-											((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "Object_assign_hard(" + X_V + ", " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + ".GetObjects(" + Local_idx_c + ").Obj);");/* line: 4054 */
+											((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "Object_assign_hard(" + X_V + ", " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + ".GetObjects(" + Local_idx_c + ").Obj);");/* line: 4054 */
 										break;}
 										case 0:case 1:case 2:case 3:case 4:{/* line: 4056 */
-											((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + X_V + " := " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + Local_item_reference + C_Generator.M_items_name(((C_For)(object)X_F.Obj).F_Array) + "(" + Local_idx_c + ");");/* line: 4057 */
+											((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + X_V + " := " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + Local_item_reference + C_Generator.M_items_name(((C_For)(object)X_F.Obj).F_Array) + "(" + Local_idx_c + ");");/* line: 4057 */
 										break;}
 									}
 								}
 							}
-							((C_Generator)(object)hard_link.Obj.write).F_total_for_label = ((C_Generator)(object)THIS.hard_link.Obj).F_total_for_label + 1L;/* line: 4062 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_total_for_label = ((C_Generator)(object)THIS.hard_link.Obj).F_total_for_label + 1L;/* line: 4062 */
 							((C_For)(object)X_F.Obj.write).F_Continue_label = "Cont_" + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Total_stmt))) + "_" + global::AL4.AL4_system.Str(((double)(((C_Generator)(object)THIS.hard_link.Obj).F_total_for_label)));/* line: 4063 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add("//***");/* line: 4064 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add("//***");/* line: 4064 */
 							Local_marker_pos = ((C_Generator)(object)THIS.hard_link.Obj).F_im.Count;/* line: 4065 */
 							// Profiling counters are emitted only when the first symbol of
 							// F_use_profiler is L or A, and never in final code.
@@ -146,21 +143,21 @@ namespace AL4_project {
 								}
 							}
 							if ("//***".Equals(((C_Generator)(object)THIS.hard_link.Obj).F_im.get_str((int)(Local_marker_pos)))) {/* line: 4079 */
-								((C_Generator)(object)hard_link.Obj.write).F_im.Delete((int)(Local_marker_pos));/* line: 4080 */
+								((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Delete((int)(Local_marker_pos));/* line: 4080 */
 							}
 							if (((C_For)(object)X_F.Obj).F_Continued) {/* line: 4082 */
 								THIS.Do.M_declare_label(((C_For)(object)X_F.Obj).F_Continue_label);/* line: 4083 */
-								((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + ((C_For)(object)X_F.Obj).F_Continue_label + ": ;");/* line: 4084 */
+								((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + ((C_For)(object)X_F.Obj).F_Continue_label + ": ;");/* line: 4084 */
 							}
 							// The index variable is advanced for array loops; otherwise the
 							// counter moves in the loop direction after each copy.
 							if (!"".Equals(Local_idx_c)) {/* line: 4085 */
-								((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "inc(" + Local_idx_c + ");");/* line: 4086 */
+								((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "inc(" + Local_idx_c + ");");/* line: 4086 */
 							}else if (!((C_For)(object)X_F.Obj).F_Downto) {/* line: 4087 */
-								((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "inc(" + X_V + ");");/* line: 4088 */
+								((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "inc(" + X_V + ");");/* line: 4088 */
 							}
 							else {/* line: 4090 */
-								((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "dec(" + X_V + ");");/* line: 4091 */
+								((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "dec(" + X_V + ");");/* line: 4091 */
 							}
 						}
 					}
@@ -169,7 +166,7 @@ namespace AL4_project {
 						((C_Generator)(object)THIS.hard_link.Obj.write).F_list_temps_used = Local_saved_temps_1;
 						#pragma warning restore
 					}
-					((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "end;");/* line: 4094 */
+					((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "end;");/* line: 4094 */
 					// This is the remainder loop. It starts from the counter value left by the
 					// while loop and covers the last fewer than Unroll_factor items. Temp tracking
 					// is saved and restored the same way as above.
@@ -178,31 +175,31 @@ namespace AL4_project {
 						((C_Generator)(object)THIS.hard_link.Obj.write).F_list_temps_used = false;/* line: 4095 */
 						if (!global::AL4.AL4_system.Is_none(((C_For)(object)X_F.Obj).F_Range1)) {/* line: 4096 */
 							if (((C_For)(object)X_F.Obj).F_Downto) {/* line: 4097 */
-								((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "for " + X_V + " := " + X_V + " downto to" + Local_for_range_unrolled + " - " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + " do begin");/* line: 4098 */
+								((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "for " + X_V + " := " + X_V + " downto to" + Local_for_range_unrolled + " - " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + " do begin");/* line: 4098 */
 							}
 							else {/* line: 4100 */
-								((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "for " + X_V + " := " + X_V + " to to" + Local_for_range_unrolled + " + " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + " do begin");/* line: 4101 */
+								((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "for " + X_V + " := " + X_V + " to to" + Local_for_range_unrolled + " + " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + " do begin");/* line: 4101 */
 							}
 						}
 						else {/* line: 4104 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "for " + Local_idx_c + " := " + Local_idx_c + " to to" + Local_for_range_unrolled + " + " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + " do begin");/* line: 4105 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "for " + Local_idx_c + " := " + Local_idx_c + " to to" + Local_for_range_unrolled + " + " + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Unroll_factor))) + " do begin");/* line: 4105 */
 							// The remainder loop re-reads the item at each index. It uses
 							// Item_reference as set by the last unroll step, which is the same for
 							// every step.
 							switch (((C_Type)(object)((C_Expr)(object)((C_For)(object)X_F.Obj).F_Array.Obj).Do.M_Type_expr().Obj).F_Kind) {/* line: 4106 */
 								case 5:case 6:{/* line: 4108 */
-									((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "Object_assign_hard(" + X_V + ", " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + ".GetObjects(" + Local_idx_c + ").Obj);");/* line: 4109 */
+									((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "Object_assign_hard(" + X_V + ", " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + ".GetObjects(" + Local_idx_c + ").Obj);");/* line: 4109 */
 								break;}
 								case 0:case 1:case 2:case 3:case 4:{/* line: 4111 */
-									((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + X_V + " := " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + Local_item_reference + C_Generator.M_items_name(((C_For)(object)X_F.Obj).F_Array) + "(" + Local_idx_c + ");");/* line: 4112 */
+									((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + X_V + " := " + THIS.Do.M_gen_expr(((C_For)(object)X_F.Obj).F_Array) + Local_item_reference + C_Generator.M_items_name(((C_For)(object)X_F.Obj).F_Array) + "(" + Local_idx_c + ");");/* line: 4112 */
 								break;}
 							}
 						}
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "inc(global_activity_counter);");/* line: 4118 */
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "if global_activity_counter > 65535 then");/* line: 4119 */
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(8L) + "check_long_operation();");/* line: 4120 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "inc(global_activity_counter);");/* line: 4118 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + "if global_activity_counter > 65535 then");/* line: 4119 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(8L) + "check_long_operation();");/* line: 4120 */
 						((C_For)(object)X_F.Obj.write).F_Continue_label = "Cont" + Local_for_range_unrolled;/* line: 4122 */
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add("//***");/* line: 4123 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add("//***");/* line: 4123 */
 						Local_marker_pos = ((C_Generator)(object)THIS.hard_link.Obj).F_im.Count;/* line: 4124 */
 						if (((global::AL4.AL4_system.Single_symbol(((C_Generator)(object)THIS.hard_link.Obj).F_use_profiler, 0).Length > 0) && 0 <= "LA".IndexOf(global::AL4.AL4_system.Single_symbol(((C_Generator)(object)THIS.hard_link.Obj).F_use_profiler, 0))) && (!((C_Generator)(object)THIS.hard_link.Obj).F_FINAL_CODE)) {/* line: 4127 */
 							THIS.Do.M_make_cnt(((C_For)(object)X_F.Obj).F_Line);/* line: 4127 */
@@ -220,22 +217,22 @@ namespace AL4_project {
 							}
 						}
 						if ("//***".Equals(((C_Generator)(object)THIS.hard_link.Obj).F_im.get_str((int)(Local_marker_pos)))) {/* line: 4136 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Delete((int)(Local_marker_pos));/* line: 4137 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Delete((int)(Local_marker_pos));/* line: 4137 */
 						}
 						// The break label is built from F_Total_FOR, so one Brk label serves both
 						// the unrolled part and the remainder; it is written after both loops.
 						Local_label = "_" + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Total_FOR)));/* line: 4139 */
 						if (((C_For)(object)X_F.Obj).F_Continued) {/* line: 4141 */
 							THIS.Do.M_declare_label(((C_For)(object)X_F.Obj).F_Continue_label);/* line: 4142 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + ((C_For)(object)X_F.Obj).F_Continue_label + ": ;");/* line: 4143 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4L) + ((C_For)(object)X_F.Obj).F_Continue_label + ": ;");/* line: 4143 */
 						}
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "end;");/* line: 4146 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "end;");/* line: 4146 */
 						if (((C_For)(object)X_F.Obj).F_Breaked) {/* line: 4147 */
 							THIS.Do.M_declare_label("Brk" + Local_label);/* line: 4148 */
-							((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "Brk" + Local_label + ": ;");/* line: 4149 */
+							((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "Brk" + Local_label + ": ;");/* line: 4149 */
 						}
-						((C_Generator)(object)hard_link.Obj).F_nesting_block.Remove(X_F);/* line: 4151 */
-						((C_Generator)(object)hard_link.Obj).F_nesting_for.Remove(X_F);/* line: 4152 */
+						((C_Generator)(object)THIS.hard_link.Obj).F_nesting_block.Remove(X_F);/* line: 4151 */
+						((C_Generator)(object)THIS.hard_link.Obj).F_nesting_for.Remove(X_F);/* line: 4152 */
 					}
 					finally {
 						#pragma warning disable
@@ -289,7 +286,7 @@ namespace AL4_project {
 						global::AL4.AL4_system.check_long_operation();/* line: 4174 */
 					}
 					if (!Local_dummy_expression) {/* line: 4175 */
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + Local_idx_c + " := " + global::AL4.AL4_system.Str(((double)(Local_from_c))) + ";");/* line: 4176 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + Local_idx_c + " := " + global::AL4.AL4_system.Str(((double)(Local_from_c))) + ";");/* line: 4176 */
 					}
 					// The constant flag is restored after each copy, so code outside the loop sees
 					// the variable as an ordinary variable again. F_Int_c keeps the last value
@@ -298,7 +295,7 @@ namespace AL4_project {
 					try {/* line: 4179 */
 						((C_Var)(object)((C_For)(object)X_F.Obj).F_Var.Obj.write).F_Is_const = true;/* line: 4179 */
 						((C_Var)(object)((C_For)(object)X_F.Obj).F_Var.Obj.write).F_Int_c = Local_from_c;/* line: 4180 */
-						((C_Generator)(object)hard_link.Obj.write).F_total_for_label = ((C_Generator)(object)THIS.hard_link.Obj).F_total_for_label + 1L;/* line: 4182 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_total_for_label = ((C_Generator)(object)THIS.hard_link.Obj).F_total_for_label + 1L;/* line: 4182 */
 						((C_For)(object)X_F.Obj.write).F_Continue_label = "Cont_" + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Total_stmt))) + "_" + global::AL4.AL4_system.Str(((double)(((C_Generator)(object)THIS.hard_link.Obj).F_total_for_label)));/* line: 4184 */
 						if (((global::AL4.AL4_system.Single_symbol(((C_Generator)(object)THIS.hard_link.Obj).F_use_profiler, 0).Length > 0) && 0 <= "LA".IndexOf(global::AL4.AL4_system.Single_symbol(((C_Generator)(object)THIS.hard_link.Obj).F_use_profiler, 0))) && (!((C_Generator)(object)THIS.hard_link.Obj).F_FINAL_CODE)) {/* line: 4188 */
 							THIS.Do.M_make_cnt(((C_For)(object)X_F.Obj).F_Line);/* line: 4189 */
@@ -312,7 +309,7 @@ namespace AL4_project {
 					}
 					if (((C_For)(object)X_F.Obj).F_Continued) {/* line: 4194 */
 						THIS.Do.M_declare_label(((C_For)(object)X_F.Obj).F_Continue_label);/* line: 4195 */
-						((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + ((C_For)(object)X_F.Obj).F_Continue_label + ": ;");/* line: 4196 */
+						((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + ((C_For)(object)X_F.Obj).F_Continue_label + ": ;");/* line: 4196 */
 					}
 					// The value moves one per copy in the loop direction. For 5 downto 3, the
 					// copies get 5, 4 and 3.
@@ -326,10 +323,10 @@ namespace AL4_project {
 				Local_label = "_" + global::AL4.AL4_system.Str(((double)(((C_For)(object)X_F.Obj).F_Total_FOR)));/* line: 4209 */
 				if (((C_For)(object)X_F.Obj).F_Breaked) {/* line: 4211 */
 					THIS.Do.M_declare_label("Brk" + Local_label);/* line: 4212 */
-					((C_Generator)(object)hard_link.Obj.write).F_im.Add(((C_Generator)(object)hard_link.Obj).F_spaces + "Brk" + Local_label + ": ;");/* line: 4213 */
+					((C_Generator)(object)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)(object)THIS.hard_link.Obj).F_spaces + "Brk" + Local_label + ": ;");/* line: 4213 */
 				}
-				((C_Generator)(object)hard_link.Obj).F_nesting_block.Remove(X_F);/* line: 4216 */
-				((C_Generator)(object)hard_link.Obj).F_nesting_for.Remove(X_F);/* line: 4217 */
+				((C_Generator)(object)THIS.hard_link.Obj).F_nesting_block.Remove(X_F);/* line: 4216 */
+				((C_Generator)(object)THIS.hard_link.Obj).F_nesting_for.Remove(X_F);/* line: 4217 */
 			}catch(global::System.OutOfMemoryException __ex_runtime) {/* line: 4160 */
 				global::AL4.AL4_system.Any_exception(__ex_runtime);/* line: 4160 */
 				if (global::AL4.AL4_system.Recursion_counter > 1) {/* line: 4160 */

@@ -3,7 +3,6 @@ namespace AL4_project
 {
 public partial class Methods_C_Generator: AL4.Methods_AL4_object
 {
-public C_Generator THIS { get { return (C_Generator)this_object; } }
 
 public virtual void M_do_generate_method(AL4.Ref_obj X_F)
 #line 20224 "al4l/C_Generator.al4"
@@ -137,7 +136,7 @@ public virtual void M_do_generate_method(AL4.Ref_obj X_F)
       // "var " (after trimming and turning tabs into spaces) goes into the declaration section.
       // Those lines are then deleted, so only the remainder reaches the body. For example, with 5
       // lines and "var " on lines 0 and 2, lines 0..2 are declared and lines 3..4 stay.
-      if (((C_Fun)X_F.Obj).F_Modifiers.get_bool(((int)C_Fun.Fmod_2_NATIVE)))
+      if (((C_Fun)X_F.Obj).F_Modifiers.get_bool(((int)2/*NATIVE_FUN*/)))
          {
          global_to_local_init.Delete_range(0, int.MaxValue);
          C_String_functions.M_Split(global_to_local_init, ((C_Fun)X_F.Obj).F_Native_code, "" + ((char)13) + ((char)10));
@@ -229,7 +228,7 @@ public virtual void M_do_generate_method(AL4.Ref_obj X_F)
     ((C_Generator)THIS.hard_link.Obj.write).F_spaces = C_Generator.M_sp(4);
     // Abstract methods and overrides of a non-abstract ancestor get the recursion-depth guard. The
     // inc emitted here must pair with the dec in the finally part.
-    need_dispose = (((C_Fun)X_F.Obj).F_Modifiers.get_bool(((int)C_Fun.Fmod_0_ABSTRACT)) || ((C_Fun)X_F.Obj).Do.M_Has_non_abstract_ancestor());
+    need_dispose = (((C_Fun)X_F.Obj).F_Modifiers.get_bool(((int)0/*RECURSIVE_FUN*/)) || ((C_Fun)X_F.Obj).Do.M_Has_non_abstract_ancestor());
     ((C_Generator)THIS.hard_link.Obj.write).F_object_var = false;
     ((C_Generator)THIS.hard_link.Obj.write).F_dynamic_arr = false;
     ((C_Generator)THIS.hard_link.Obj.write).F_release_str = false;
@@ -266,7 +265,7 @@ public virtual void M_do_generate_method(AL4.Ref_obj X_F)
              // A non-static method that may delete its own object, other than the destructor,
              // raises THIS's hard count by 2. This keeps the object alive for the rest of the
              // body. The finally part emits the matching Ref_dec_hard.
-             if ((!((C_Fun)X_F.Obj).F_Modifiers.get_bool(((int)C_Fun.Fmod_3_STATIC)) && ((C_Fun)X_F.Obj).F_Is_deleting_obj && !ReferenceEquals(X_F.Obj, ((C_Type)((C_Fun)X_F.Obj).Do.M_Class().Obj).F_Destruct.Obj)))
+             if ((!((C_Fun)X_F.Obj).F_Modifiers.get_bool(((int)3/*STATIC*/)) && ((C_Fun)X_F.Obj).F_Is_deleting_obj && !ReferenceEquals(X_F.Obj, ((C_Type)((C_Fun)X_F.Obj).Do.M_Class().Obj).F_Destruct.Obj)))
                 {
                 need_hold_this = true;
                 ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "inc(THIS.hard_link.Count, 2);");

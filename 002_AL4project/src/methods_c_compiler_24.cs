@@ -12,10 +12,6 @@ namespace AL4_project
     using val_C_Fun = C_Fun;
     using ptr_C_Var = C_Var;
     using val_C_Var = C_Var;
-    using ptr_C_Token = C_Token;
-    using val_C_Token = C_Token;
-    using ptr_C_String_builder = C_String_builder;
-    using val_C_String_builder = C_String_builder;
     using ptr_C_Parser = C_Parser;
 
     public partial class Methods_C_Compiler : Methods_AL4_object

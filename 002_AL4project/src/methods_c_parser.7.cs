@@ -30,10 +30,10 @@ namespace AL4_project
                 l_1 = THIS.Do.M_scan_expression();
                 //CASE expression OF
                 THIS.Do.M_Wait("of");
-                THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + THIS.THIS.F_indent + "CASE " + l_1 + " ?");
+                ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ((C_Parser)THIS.hard_link.Obj).F_indent + "CASE " + l_1 + " ?");
                 THIS.Do.M_Fin();
-                l_2 = THIS.THIS.F_Line;
-                l_4 = THIS.THIS.F_Source.Count - 1;
+                l_2 = ((C_Parser)THIS.hard_link.Obj).F_Line;
+                l_4 = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
                 l_4 += 1;
                 // Bounds the label loop by the source line count so a missing "end" cannot loop
                 // forever; the loop index itself is not read inside.
@@ -46,16 +46,16 @@ namespace AL4_project
                     }
                     if (THIS.Do.M_token("else"))
                     {
-                        THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + THIS.THIS.F_indent + "ELSE");
+                        ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ((C_Parser)THIS.hard_link.Obj).F_indent + "ELSE");
                         if (THIS.Do.M_End_of_line())
                         {
                             THIS.Do.M_Fin();
                         }
                         //$$ Indent increasing
-                        l_3 = THIS.THIS.F_indent;
+                        l_3 = ((C_Parser)THIS.hard_link.Obj).F_indent;
                         try
                         {
-                            THIS.THIS.write.F_indent = THIS.THIS.F_indent + "    ";
+                            ((C_Parser)THIS.hard_link.Obj.write).F_indent = ((C_Parser)THIS.hard_link.Obj).F_indent + "    ";
                             THIS.Do.M_pascal_block_code("end");
                             // ELSE consumes the block up to "end" itself, so the loop stops here
                             // instead of testing for "end" again.
@@ -65,11 +65,11 @@ namespace AL4_project
                         {
                             // Indent is restored in finally so an exception inside the nested
                             // block does not leave the writer indented.
-                            THIS.THIS.write.F_indent = l_3;
+                            ((C_Parser)THIS.hard_link.Obj.write).F_indent = l_3;
                         }
                     }
                     l_1 = THIS.Do.M_scan_expression();
-                    l_5 = THIS.THIS.F_Pos;
+                    l_5 = ((C_Parser)THIS.hard_link.Obj).F_Pos;
                     l_6 = THIS.Do.M_Last();
                     l_6 += 1;
                     for (; l_5 < l_6; l_5++) //for
@@ -86,17 +86,17 @@ namespace AL4_project
                     {
                         THIS.Do.M_Fin();
                     }
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + THIS.THIS.F_indent + "[" + l_1 + "]:");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ((C_Parser)THIS.hard_link.Obj).F_indent + "[" + l_1 + "]:");
                     //$$ Indent increasing
-                    l_3 = THIS.THIS.F_indent;
+                    l_3 = ((C_Parser)THIS.hard_link.Obj).F_indent;
                     try
                     {
-                        THIS.THIS.write.F_indent = THIS.THIS.F_indent + "    ";
+                        ((C_Parser)THIS.hard_link.Obj.write).F_indent = ((C_Parser)THIS.hard_link.Obj).F_indent + "    ";
                         THIS.Do.M_pascal_statement();
                     }
                     finally
                     {
-                        THIS.THIS.write.F_indent = l_3;
+                        ((C_Parser)THIS.hard_link.Obj.write).F_indent = l_3;
                     }
                     if (THIS.Do.M_End_of_line())
                     {
@@ -112,17 +112,17 @@ namespace AL4_project
                 }
                 // Closes the statement: an empty line gets just the indent and ';', a line already
                 // ending in ';' gets the ';' on a new line, otherwise ' ;' is appended.
-                if ("".Equals(THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line)))
+                if ("".Equals(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)))
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_indent + ";");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_indent + ";");
                 }
-                else if (C_String_functions.M_Ending(C_String_functions.M_TrimR(THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line)), ";"))
+                else if (C_String_functions.M_Ending(C_String_functions.M_TrimR(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)), ";"))
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + '\r' + '\n' + THIS.THIS.F_indent + ";");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + '\r' + '\n' + ((C_Parser)THIS.hard_link.Obj).F_indent + ";");
                 }
                 else
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + " ;");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + " ;");
                 }
             }
             catch (AL4.TooDeepRecursionException e)
@@ -183,39 +183,39 @@ namespace AL4_project
                 }
                 l_5 = THIS.Do.M_scan_expression();
                 THIS.Do.M_Wait("do");
-                THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + THIS.THIS.F_indent + "FOR " + l_2 + " IN [" + l_3 + l_4 + l_5 + "] : " + l_1 + " = " + l_2);
+                ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ((C_Parser)THIS.hard_link.Obj).F_indent + "FOR " + l_2 + " IN [" + l_3 + l_4 + l_5 + "] : " + l_1 + " = " + l_2);
                 if (THIS.Do.M_End_of_line())
                 {
                     THIS.Do.M_Fin();
                 }
                 // The loop name is pushed before the body so a BREAK inside can find the enclosing
                 // loop; it is popped after the body.
-                THIS.THIS.write.F_for_nesting.Add(l_2);
+                ((C_Parser)THIS.hard_link.Obj.write).F_for_nesting.Add(l_2);
                 //$$ Indent increasing
-                l_6 = THIS.THIS.F_indent;
+                l_6 = ((C_Parser)THIS.hard_link.Obj).F_indent;
                 try
                 {
-                    THIS.THIS.write.F_indent = THIS.THIS.F_indent + "    ";
+                    ((C_Parser)THIS.hard_link.Obj.write).F_indent = ((C_Parser)THIS.hard_link.Obj).F_indent + "    ";
                     THIS.Do.M_pascal_statement();
                 }
                 finally
                 {
-                    THIS.THIS.write.F_indent = l_6;
+                    ((C_Parser)THIS.hard_link.Obj.write).F_indent = l_6;
                 }
                 // Pop happens outside the finally, so an exception from the body leaves this entry
                 // on F_for_nesting.
-                THIS.THIS.F_for_nesting.Delete(THIS.THIS.F_for_nesting.Count - 1);
-                if ("".Equals(THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line)))
+                ((C_Parser)THIS.hard_link.Obj).F_for_nesting.Delete(((C_Parser)THIS.hard_link.Obj).F_for_nesting.Count - 1);
+                if ("".Equals(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)))
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_indent + ";");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_indent + ";");
                 }
-                else if (C_String_functions.M_Ending(C_String_functions.M_TrimR(THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line)), ";"))
+                else if (C_String_functions.M_Ending(C_String_functions.M_TrimR(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)), ";"))
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + '\r' + '\n' + THIS.THIS.F_indent + ";");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + '\r' + '\n' + ((C_Parser)THIS.hard_link.Obj).F_indent + ";");
                 }
                 else
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + " ;");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + " ;");
                 }
             }
             catch (OutOfMemoryException e)
@@ -261,26 +261,26 @@ namespace AL4_project
                 THIS.Do.M_Wait("do");
                 // The loop name uses the 1-based line number, e.g. F_Line 9 gives "__while_10", so
                 // loops on separate lines get separate names.
-                l_2 = "__while_" + AL4.AL4_system.Str((double)(THIS.THIS.F_Line + 1));
+                l_2 = "__while_" + AL4.AL4_system.Str((double)(((C_Parser)THIS.hard_link.Obj).F_Line + 1));
                 // A literal "true" condition becomes an infinite loop with no break test; other
                 // conditions get a bounded loop with a break on the negated condition as its first
                 // line.
                 if ("true".Equals(l_1))
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + THIS.THIS.F_indent + "FOR, INFINITE :");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ((C_Parser)THIS.hard_link.Obj).F_indent + "FOR, INFINITE :");
                 }
                 else
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + THIS.THIS.F_indent + "FOR " + l_2 + " IN [1 TO MAX_INT-1] :");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ((C_Parser)THIS.hard_link.Obj).F_indent + "FOR " + l_2 + " IN [1 TO MAX_INT-1] :");
                 }
-                THIS.THIS.write.F_for_nesting.Add(l_2);
+                ((C_Parser)THIS.hard_link.Obj.write).F_for_nesting.Add(l_2);
                 THIS.Do.M_Fin();
                 //$$ Indent increasing
-                l_3 = THIS.THIS.F_indent;
+                l_3 = ((C_Parser)THIS.hard_link.Obj).F_indent;
                 try
                 {
-                    THIS.THIS.write.F_indent = THIS.THIS.F_indent + "    ";
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + THIS.THIS.F_indent + "CASE !(" + l_1 + ") ? BREAK " + l_2 + ";");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_indent = ((C_Parser)THIS.hard_link.Obj).F_indent + "    ";
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ((C_Parser)THIS.hard_link.Obj).F_indent + "CASE !(" + l_1 + ") ? BREAK " + l_2 + ";");
                     // The body must be a begin..end block; a single statement after "do" is not
                     // accepted here.
                     THIS.Do.M_Wait("begin");
@@ -289,20 +289,20 @@ namespace AL4_project
                 }
                 finally
                 {
-                    THIS.THIS.write.F_indent = l_3;
+                    ((C_Parser)THIS.hard_link.Obj.write).F_indent = l_3;
                 }
-                THIS.THIS.F_for_nesting.Delete(THIS.THIS.F_for_nesting.Count - 1);
-                if ("".Equals(THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line)))
+                ((C_Parser)THIS.hard_link.Obj).F_for_nesting.Delete(((C_Parser)THIS.hard_link.Obj).F_for_nesting.Count - 1);
+                if ("".Equals(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)))
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_indent + ";");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_indent + ";");
                 }
-                else if (C_String_functions.M_Ending(C_String_functions.M_TrimR(THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line)), ";"))
+                else if (C_String_functions.M_Ending(C_String_functions.M_TrimR(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)), ";"))
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + '\r' + '\n' + THIS.THIS.F_indent + ";");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + '\r' + '\n' + ((C_Parser)THIS.hard_link.Obj).F_indent + ";");
                 }
                 else
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + " ;");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + " ;");
                 }
             }
             catch (OutOfMemoryException e)
@@ -346,39 +346,39 @@ namespace AL4_project
             l_2 = "";
             try
             {
-                l_1 = "_repeat_" + AL4.AL4_system.Str((double)(THIS.THIS.F_Line + 1));
-                THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + THIS.THIS.F_indent + "FOR " + l_1 + " IN [1 TO MAX_INT-1] :");
-                THIS.THIS.write.F_for_nesting.Add(l_1);
+                l_1 = "_repeat_" + AL4.AL4_system.Str((double)(((C_Parser)THIS.hard_link.Obj).F_Line + 1));
+                ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ((C_Parser)THIS.hard_link.Obj).F_indent + "FOR " + l_1 + " IN [1 TO MAX_INT-1] :");
+                ((C_Parser)THIS.hard_link.Obj.write).F_for_nesting.Add(l_1);
                 //$$ Indent increasing
-                l_3 = THIS.THIS.F_indent;
+                l_3 = ((C_Parser)THIS.hard_link.Obj).F_indent;
                 try
                 {
                     // This indent step is three spaces, unlike the four used by the other
                     // statements.
-                    THIS.THIS.write.F_indent = THIS.THIS.F_indent + "   ";
+                    ((C_Parser)THIS.hard_link.Obj.write).F_indent = ((C_Parser)THIS.hard_link.Obj).F_indent + "   ";
                     THIS.Do.M_pascal_block_code("until");
                     l_2 = THIS.Do.M_scan_expression();
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + THIS.THIS.F_indent + "CASE " + l_2 + " ? BREAK " + l_1 + " ;");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + ((C_Parser)THIS.hard_link.Obj).F_indent + "CASE " + l_2 + " ? BREAK " + l_1 + " ;");
                 }
                 finally
                 {
-                    THIS.THIS.write.F_indent = l_3;
+                    ((C_Parser)THIS.hard_link.Obj.write).F_indent = l_3;
                 }
-                if ("".Equals(THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line)))
+                if ("".Equals(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)))
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_indent + ";");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_indent + ";");
                 }
-                else if (C_String_functions.M_Ending(C_String_functions.M_TrimR(THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line)), ";"))
+                else if (C_String_functions.M_Ending(C_String_functions.M_TrimR(((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)), ";"))
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + '\r' + '\n' + THIS.THIS.F_indent + ";");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + '\r' + '\n' + ((C_Parser)THIS.hard_link.Obj).F_indent + ";");
                 }
                 else
                 {
-                    THIS.THIS.write.F_r.set_str((int)THIS.THIS.F_Line, THIS.THIS.F_r.get_str((int)THIS.THIS.F_Line) + " ;");
+                    ((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line) + " ;");
                 }
                 // Here the loop name is popped after the closing ';' is written, unlike for and
                 // while.
-                THIS.THIS.F_for_nesting.Delete(THIS.THIS.F_for_nesting.Count - 1);
+                ((C_Parser)THIS.hard_link.Obj).F_for_nesting.Delete(((C_Parser)THIS.hard_link.Obj).F_for_nesting.Count - 1);
             }
             catch (OutOfMemoryException e)
             {
@@ -401,12 +401,12 @@ namespace AL4_project
 
             l_1 = "";
             l_2 = 0;
-            if (!THIS.THIS.F_try_warned)
+            if (!((C_Parser)THIS.hard_link.Obj).F_try_warned)
             {
                 // F_try_warned makes this warning appear only once, however many try statements
                 // follow.
                 THIS.Do.M_Warn(AL4.AL4_system.Localize_str[55 + C_Parser.First_localize_item_C_Parser]);
-                THIS.THIS.write.F_try_warned = true;
+                ((C_Parser)THIS.hard_link.Obj.write).F_try_warned = true;
             }
             if (THIS.Do.M_End_of_line())
             {
@@ -423,16 +423,16 @@ namespace AL4_project
             }
             else
             {
-                l_2 = THIS.THIS.F_Line;
-                l_4 = THIS.THIS.F_Source.Count - 1;
+                l_2 = ((C_Parser)THIS.hard_link.Obj).F_Line;
+                l_4 = ((C_Parser)THIS.hard_link.Obj).F_Source.Count - 1;
                 l_4 += 1;
                 // Skips the except section line by line, resetting the position to column 0, until
                 // a line starting with "end" is found or the source runs out.
                 for (; l_2 < l_4; l_2++) //for
                 {
                     AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1; if (AL4.AL4_system.global_activity_counter < 0) AL4.AL4_system.check_long_operation();
-                    THIS.THIS.THIS_text_parser.write.F_Line = l_2;
-                    THIS.THIS.THIS_text_parser.write.F_Pos = 0;
+                    ((C_Parser)THIS.hard_link.Obj.write).F_Line = l_2;
+                    ((C_Parser)THIS.hard_link.Obj.write).F_Pos = 0;
                     if (THIS.Do.M_token("end"))
                     {
                         break;
@@ -470,7 +470,7 @@ namespace AL4_project
                 // Delete_range does with an end past the last item.
                 l_2.Delete_range(0, 2147483647);
                 l_3.Delete_range(0, 2147483647);
-                l_5 = THIS.THIS.F_Pos;
+                l_5 = ((C_Parser)THIS.hard_link.Obj).F_Pos;
                 l_6 = THIS.Do.M_Last();
                 l_6 += 1;
                 for (; l_5 < l_6; l_5++) //for

@@ -6,7 +6,7 @@ namespace AL4_project
 {
 public partial class Methods_C_Parser : Methods_C_Text_parser
 {
-  public C_Parser THIS
+  new public C_Parser THIS
   {
     get { return This_obj == null ? C_Parser.NoneObj_C_Parser : (C_Parser)This_obj; }
   }

@@ -25,13 +25,13 @@ namespace AL4_project
       Result.hard_link = new AL4.Ref_obj( Result, 0);
       Result.weak_link = new AL4.Ref_obj( Result, 1);
       Result.Write = Result;           
-      Do_init_fields( Result);
+      Do_init_fields_not_simple( Result);
       return Result.hard_link;
     } // end static New
 
-    public static new void Do_init_fields( C_Date_time Result) 
+    public static new void Do_init_fields_not_simple( C_Date_time Result) 
     {
-    } // end static Do_init_fields
+    } // end static Do_init_fields_not_simple
 
     /// <summary>
     /// Same as New but without field initialisation and with hard link kind 2. It is used for the
@@ -461,6 +461,60 @@ namespace AL4_project
         AL4.AL4_system.inc_cnt( ref CNT_M_Seconds_diff, ref CNT1_M_Seconds_diff);
       }
     }
+
+
+    /// <summary>
+    /// A new date-time holding the current local time.
+    /// </summary>
+    public static  AL4.Ref_obj  M_Now()
+    {
+      AL4.AL4_system.inc_cnt( ref CNT_M_Now, ref CNT1_M_Now);
+      try
+      {
+        return M_Date_time( M_get_Now());
+      }
+      finally
+      {
+        AL4.AL4_system.inc_cnt( ref CNT_M_Now, ref CNT1_M_Now);
+      }
+    }
+    public static Int64 CNT_M_Now, CNT1_M_Now;
+
+
+    /// <summary>
+    /// Returns A minus B in milliseconds, positive when A is later.
+    /// </summary>
+    public static Double  M_Milliseconds_diff( AL4.Ref_obj X_A, AL4.Ref_obj X_B)
+    {
+      AL4.AL4_system.inc_cnt( ref CNT_M_Milliseconds_diff, ref CNT1_M_Milliseconds_diff);
+      try
+      {
+        return M_DT( X_A) - M_DT( X_B);
+      }
+      finally
+      {
+        AL4.AL4_system.inc_cnt( ref CNT_M_Milliseconds_diff, ref CNT1_M_Milliseconds_diff);
+      }
+    }
+    public static Int64 CNT_M_Milliseconds_diff, CNT1_M_Milliseconds_diff;
+
+
+    /// <summary>
+    /// -1, 0 or 1 as A is earlier than, the same as or later than B.
+    /// </summary>
+    public static Int32  M_Compare( AL4.Ref_obj X_A, AL4.Ref_obj X_B)
+    {
+      AL4.AL4_system.inc_cnt( ref CNT_M_Compare, ref CNT1_M_Compare);
+      try
+      {
+        return M_DT( X_A).CompareTo( M_DT( X_B));
+      }
+      finally
+      {
+        AL4.AL4_system.inc_cnt( ref CNT_M_Compare, ref CNT1_M_Compare);
+      }
+    }
+    public static Int64 CNT_M_Compare, CNT1_M_Compare;
 
 
     public static Int32 M_Year( AL4.Ref_obj X_DT)
@@ -1690,14 +1744,14 @@ namespace AL4_project
         Result.hard_link = new AL4.Ref_obj( Result, 0);
         Result.weak_link = new AL4.Ref_obj( Result, 1);
         Result.Write = Result;           
-        Do_init_fields( Result);
+        Do_init_fields_not_simple( Result);
         return Result.hard_link;
       } // end static New
 
-      public static new void Do_init_fields( St_date_time Result) 
+      public static new void Do_init_fields_not_simple( St_date_time Result) 
       {
 				Result.f_dt = 0;
-      } // end static Do_init_fields
+      } // end static Do_init_fields_not_simple
 
       /// <summary>
       /// Unlike New, this skips Do_init_fields and uses link kind 2 for the hard link.

@@ -181,28 +181,28 @@ public class C_Save_create_time:AL4.AL4_object
     // its field defaults until this point.
     Do_init_fields(NoneObj_C_Save_create_time);
     Do_init_fields(DummyObj_C_Save_create_time);
-    C_System_functions.Do_init_fields(C_System_functions.NoneObj_C_System_functions);
-    C_System_functions.Do_init_fields(C_System_functions.DummyObj_C_System_functions);
-    C_File_path.Do_init_fields(C_File_path.NoneObj_C_File_path);
-    C_File_path.Do_init_fields(C_File_path.DummyObj_C_File_path);
-    C_File_path.St_file_detail.Do_init_fields(C_File_path.St_file_detail.NoneObj_St_file_detail);
-    C_File_path.St_file_detail.Do_init_fields(C_File_path.St_file_detail.DummyObj_St_file_detail);
-    C_Date_time.Do_init_fields(C_Date_time.NoneObj_C_Date_time);
-    C_Date_time.Do_init_fields(C_Date_time.DummyObj_C_Date_time);
-    C_Date_time.St_date_time.Do_init_fields(C_Date_time.St_date_time.NoneObj_St_date_time);
-    C_Date_time.St_date_time.Do_init_fields(C_Date_time.St_date_time.DummyObj_St_date_time);
-    C_String_functions.Do_init_fields(C_String_functions.NoneObj_C_String_functions);
-    C_String_functions.Do_init_fields(C_String_functions.DummyObj_C_String_functions);
-    C_Text_file.Do_init_fields(C_Text_file.NoneObj_C_Text_file);
-    C_Text_file.Do_init_fields(C_Text_file.DummyObj_C_Text_file);
-    C_NATIVE_Date_time.Do_init_fields(C_NATIVE_Date_time.NoneObj_C_NATIVE_Date_time);
-    C_NATIVE_Date_time.Do_init_fields(C_NATIVE_Date_time.DummyObj_C_NATIVE_Date_time);
-    C_Mathematics.Do_init_fields(C_Mathematics.NoneObj_C_Mathematics);
-    C_Mathematics.Do_init_fields(C_Mathematics.DummyObj_C_Mathematics);
-    C_NATIVE_String_functions.Do_init_fields(C_NATIVE_String_functions.NoneObj_C_NATIVE_String_functions);
-    C_NATIVE_String_functions.Do_init_fields(C_NATIVE_String_functions.DummyObj_C_NATIVE_String_functions);
-    C_NATIVE_Mathematics.Do_init_fields(C_NATIVE_Mathematics.NoneObj_C_NATIVE_Mathematics);
-    C_NATIVE_Mathematics.Do_init_fields(C_NATIVE_Mathematics.DummyObj_C_NATIVE_Mathematics);
+    C_System_functions.Do_init_fields_not_simple(C_System_functions.NoneObj_C_System_functions);
+    C_System_functions.Do_init_fields_not_simple(C_System_functions.DummyObj_C_System_functions);
+    C_File_path.Do_init_fields_not_simple(C_File_path.NoneObj_C_File_path);
+    C_File_path.Do_init_fields_not_simple(C_File_path.DummyObj_C_File_path);
+    C_File_path.St_file_detail.Do_init_fields_not_simple(C_File_path.St_file_detail.NoneObj_St_file_detail);
+    C_File_path.St_file_detail.Do_init_fields_not_simple(C_File_path.St_file_detail.DummyObj_St_file_detail);
+    C_Date_time.Do_init_fields_not_simple(C_Date_time.NoneObj_C_Date_time);
+    C_Date_time.Do_init_fields_not_simple(C_Date_time.DummyObj_C_Date_time);
+    C_Date_time.St_date_time.Do_init_fields_not_simple(C_Date_time.St_date_time.NoneObj_St_date_time);
+    C_Date_time.St_date_time.Do_init_fields_not_simple(C_Date_time.St_date_time.DummyObj_St_date_time);
+    C_String_functions.Do_init_fields_not_simple(C_String_functions.NoneObj_C_String_functions);
+    C_String_functions.Do_init_fields_not_simple(C_String_functions.DummyObj_C_String_functions);
+    C_Text_file.Do_init_fields_not_simple(C_Text_file.NoneObj_C_Text_file);
+    C_Text_file.Do_init_fields_not_simple(C_Text_file.DummyObj_C_Text_file);
+    C_NATIVE_Date_time.Do_init_fields_not_simple(C_NATIVE_Date_time.NoneObj_C_NATIVE_Date_time);
+    C_NATIVE_Date_time.Do_init_fields_not_simple(C_NATIVE_Date_time.DummyObj_C_NATIVE_Date_time);
+    C_Mathematics.Do_init_fields_not_simple(C_Mathematics.NoneObj_C_Mathematics);
+    C_Mathematics.Do_init_fields_not_simple(C_Mathematics.DummyObj_C_Mathematics);
+    C_NATIVE_String_functions.Do_init_fields_not_simple(C_NATIVE_String_functions.NoneObj_C_NATIVE_String_functions);
+    C_NATIVE_String_functions.Do_init_fields_not_simple(C_NATIVE_String_functions.DummyObj_C_NATIVE_String_functions);
+    C_NATIVE_Mathematics.Do_init_fields_not_simple(C_NATIVE_Mathematics.NoneObj_C_NATIVE_Mathematics);
+    C_NATIVE_Mathematics.Do_init_fields_not_simple(C_NATIVE_Mathematics.DummyObj_C_NATIVE_Mathematics);
     try
       {
       M_Main();
@@ -246,16 +246,4 @@ public class C_Save_create_time:AL4.AL4_object
       }
     }
 
- public class Methods_C_String_functions:AL4.Methods_AL4_object
-   {
-   public new C_String_functions THIS
-     {get{return (C_String_functions)This_obj;}}
-   public Methods_C_String_functions(C_String_functions obj_this)
-     {
-     This_obj=obj_this;
-     }
-   public Methods_C_String_functions():base()
-     {
-     }
-   }
 }

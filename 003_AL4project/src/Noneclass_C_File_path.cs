@@ -1,6 +1,4 @@
 #define AL4_244_sharp
-using em=AL4.AL4_methods;
-using syf=AL4.AL4_yield_functions;
 using sy=AL4.AL4_system;
 namespace AL4_project
 {

@@ -15,16 +15,16 @@ public static new Ref_obj New ()
      Result.hard_link = new Ref_obj(Result,0);
      Result.weak_link = new Ref_obj(Result,1);
      Result.Write = Result;
-     Do_init_fields (Result);
+     Do_init_fields_not_simple (Result);
      return Result.hard_link;
     }
   
-public static void Do_init_fields (C_File_path Result)
+public static void Do_init_fields_not_simple (C_File_path Result)
   {
  }
   
 /// <summary>
-/// Like New but skips Do_init_fields. It is used to build the NONE and dummy placeholders.
+/// Like New but skips Do_init_fields_not_simple. It is used to build the NONE and dummy placeholders.
 /// </summary>
 public static Ref_obj New_nofields ()
   
@@ -102,11 +102,11 @@ public static new Ref_obj New ()
      Result.hard_link = new Ref_obj(Result,0);
      Result.weak_link = new Ref_obj(Result,1);
      Result.Write = Result;
-     Do_init_fields (Result);
+     Do_init_fields_not_simple (Result);
      return Result.hard_link;
     }
   
-public static void Do_init_fields (St_file_detail Result)
+public static void Do_init_fields_not_simple (St_file_detail Result)
   {
   Result.f_Attr = new FixABool (9 ); 
 Result.f_Size = 0 ;
@@ -425,7 +425,7 @@ public static long CNT1_M_Create_dir=0;
 
  /// <summary>
  /// Fills X_Cat with the names of the folder's entries. Subfolders come first, each with a trailing
- /// backslash, followed by plain file names. The list is cleared up front, so a missing folder
+ /// path separator, followed by plain file names. The list is cleared up front, so a missing folder
  /// yields an empty list.
  /// </summary>
  public static void M_Catalog(string X_Dir,ArrayStr X_Cat)
@@ -444,10 +444,10 @@ public static long CNT1_M_Create_dir=0;
       fnm = System.IO.Directory.GetFiles(X_Di,
         ("*.*"),System.IO.SearchOption.TopDirectoryOnly);
       dirListcount7_2=dirList.Length-1;
-      // The trailing backslash is how callers, and M_Catalog_detailed, tell folders from files in
+      // The trailing separator is how callers, and M_Catalog_detailed, tell folders from files in
       // the flat list.
       for(int k5=0;k5<=dirListcount7_2;k5++ ) { Dr=dirList[k5];
-        X_Cat.Add(System.IO.Path.GetFileName(Dr)+("\\"));
+        X_Cat.Add(System.IO.Path.GetFileName(Dr)+C_String_functions.M_Path_sep());
        }
       fnmcount8_2=fnm.Length-1;
       for(int k9=0;k9<=fnmcount8_2;k9++ ) { F=fnm[k9];
@@ -798,6 +798,157 @@ public static long CNT1_M_do_Set_dir_access_time=0;
  }
 public static long CNT_M_do_Set_file_attr=0;
 public static long CNT1_M_do_Set_file_attr=0;
+
+ /// <summary>
+ /// The text after the last ':', '\' or '/'; a path with no separator is a file name as it is.
+ /// </summary>
+ public static string M_Extract_file_name(string X_Path)
+ {AL4_system.inc_cnt(ref CNT_M_Extract_file_name,ref CNT1_M_Extract_file_name);
+  try {
+    for (int I=X_Path.Length-1; I>-1; I--) {
+      AL4_system.global_activity_counter= AL4_system.global_activity_counter-1;if(AL4_system.global_activity_counter<0) { AL4_system.check_long_operation(); }
+      if(":\\/".Contains(AL4_system.Single_symbol(X_Path,I))){
+        return AL4_system.Substring(X_Path,I+1,X_Path.Length-1);
+         };
+       }
+    return X_Path;
+  } finally{AL4_system.inc_cnt(ref CNT_M_Extract_file_name,ref CNT1_M_Extract_file_name);}
+ }
+public static long CNT_M_Extract_file_name=0;
+public static long CNT1_M_Extract_file_name=0;
+
+ /// <summary>
+ /// The extension with its dot ("a\b.txt" gives ".txt"); "" when the name has none.
+ /// </summary>
+ public static string M_Ext(string X_Path)
+ {AL4_system.inc_cnt(ref CNT_M_Ext,ref CNT1_M_Ext);
+  try {
+    string N = M_Extract_file_name(X_Path);
+    int I = N.LastIndexOf('.');
+    if(I<0){
+        return "";
+     };
+    return AL4_system.Substring(N,I,N.Length-1);
+  } finally{AL4_system.inc_cnt(ref CNT_M_Ext,ref CNT1_M_Ext);}
+ }
+public static long CNT_M_Ext=0;
+public static long CNT1_M_Ext=0;
+
+ /// <summary>
+ /// X_Path with its extension replaced by X_New_ex (which brings its own dot); a name with no
+ /// extension gets X_New_ex appended, so "a.b\c" with ".txt" gives "a.b\c.txt".
+ /// </summary>
+ public static string M_Change_ext(string X_Path,string X_New_ex)
+ {AL4_system.inc_cnt(ref CNT_M_Change_ext,ref CNT1_M_Change_ext);
+  try {
+    for (int I=X_Path.Length-1; I>-1; I--) {
+      AL4_system.global_activity_counter= AL4_system.global_activity_counter-1;if(AL4_system.global_activity_counter<0) { AL4_system.check_long_operation(); }
+      switch (AL4_system.Single_symbol(X_Path,I)) {
+        case "." : return AL4_system.Substring(X_Path,0,I-1)+X_New_ex;
+        case "\\" :
+        case "/" : return X_Path+X_New_ex;
+      }
+       }
+    return X_Path+X_New_ex;
+  } finally{AL4_system.inc_cnt(ref CNT_M_Change_ext,ref CNT1_M_Change_ext);}
+ }
+public static long CNT_M_Change_ext=0;
+public static long CNT1_M_Change_ext=0;
+
+ /// <summary>
+ /// Copies X_S to X_D, replacing X_D. Nothing happens when X_S is missing or the folder of X_D
+ /// does not exist; in test mode both paths must contain "test".
+ /// </summary>
+ public static void M_Copy_file(string X_S,string X_D)
+ {AL4_system.inc_cnt(ref CNT_M_Copy_file,ref CNT1_M_Copy_file);
+  try {
+    if(!M_Exists(X_S)){
+        return;
+     };
+    if(!M_Directory_exists(M_Extract_path(X_D))){
+        return;
+     };
+    C_System_functions.M_Stop_if_test(X_S);
+    C_System_functions.M_Stop_if_test(X_D);
+    M_do_copy_file(X_S,X_D);
+  } finally{AL4_system.inc_cnt(ref CNT_M_Copy_file,ref CNT1_M_Copy_file);}
+ }
+public static long CNT_M_Copy_file=0;
+public static long CNT1_M_Copy_file=0;
+
+ /// <summary>
+ /// Size of the file in bytes, 0 for a folder or a missing file.
+ /// </summary>
+ public static double M_Get_file_size(string X_Path)
+ {AL4_system.inc_cnt(ref CNT_M_Get_file_size,ref CNT1_M_Get_file_size);
+  Ref_obj D = St_file_detail.NoneObj_St_file_detail.hard_link;
+  try {
+    AL4_object.Object_assign_hard(ref D, M_File_detail(X_Path).Obj);
+    return ((St_file_detail)D.Obj).f_Size;
+  } finally{AL4_system.inc_cnt(ref CNT_M_Get_file_size,ref CNT1_M_Get_file_size);
+  D.Ref_dec_hard();
+  }
+ }
+public static long CNT_M_Get_file_size=0;
+public static long CNT1_M_Get_file_size=0;
+
+ /// <summary>
+ /// Time of the last write as "YYYY/MM/DD HH:mm:ss"; "" for a missing file.
+ /// </summary>
+ public static string M_Get_file_modified_time_formatted(string X_Path)
+ {AL4_system.inc_cnt(ref CNT_M_Get_file_modified_time_formatted,ref CNT1_M_Get_file_modified_time_formatted);
+  Ref_obj D = St_file_detail.NoneObj_St_file_detail.hard_link;
+  Ref_obj T = C_Date_time.St_date_time.NoneObj_St_date_time.hard_link;
+  try {
+    if(!M_Exists(X_Path)){
+        return "";
+     };
+    AL4_object.Object_assign_hard(ref D, M_File_detail(X_Path).Obj);
+    AL4_object.Object_assign_hard(ref T, C_Date_time.St_date_time.New().Obj);
+    ((C_Date_time.St_date_time)T.Obj.write).f_dt = ((St_file_detail)D.Obj).f_Modified;
+    return C_Date_time.M_Format(T, "YYYY/MM/DD HH:mm:ss");
+  } finally{AL4_system.inc_cnt(ref CNT_M_Get_file_modified_time_formatted,ref CNT1_M_Get_file_modified_time_formatted);
+  D.Ref_dec_hard();
+  T.Ref_dec_hard();
+  }
+ }
+public static long CNT_M_Get_file_modified_time_formatted=0;
+public static long CNT1_M_Get_file_modified_time_formatted=0;
+
+ /// <summary>
+ /// A size for people: bytes below 1 KB, then KB, MB or GB with one decimal, e.g. 1536 gives
+ /// "1.5 KB".
+ /// </summary>
+ public static string M_Format_size(double X_Size)
+ {AL4_system.inc_cnt(ref CNT_M_Format_size,ref CNT1_M_Format_size);
+  try {
+    if(X_Size<1024){
+        return AL4_system.Str((int)X_Size)+" bytes";
+     };
+    string[] Units = {"KB","MB","GB"};
+    double V = X_Size;
+    int U = -1;
+    while(V>=1024 && U<Units.Length-1){ V = V/1024; U++; }
+    return (Math.Round(V*10)/10).ToString(System.Globalization.CultureInfo.InvariantCulture)+" "+Units[U];
+  } finally{AL4_system.inc_cnt(ref CNT_M_Format_size,ref CNT1_M_Format_size);}
+ }
+public static long CNT_M_Format_size=0;
+public static long CNT1_M_Format_size=0;
+
+ /// <summary>
+ /// The whole text of a file (its encoding detected from a byte order mark, UTF-8 otherwise); ""
+ /// when it cannot be read.
+ /// </summary>
+ public static string M_File_to_string(string X_Path)
+ {AL4_system.inc_cnt(ref CNT_M_File_to_string,ref CNT1_M_File_to_string);
+  try {
+    try { return System.IO.File.ReadAllText(X_Path);
+     } catch(Exception E){ AL4_system.Any_exception(E); }
+    return "";
+  } finally{AL4_system.inc_cnt(ref CNT_M_File_to_string,ref CNT1_M_File_to_string);}
+ }
+public static long CNT_M_File_to_string=0;
+public static long CNT1_M_File_to_string=0;
 
 } //~class C_File_path
 } // ~namespace

@@ -6,7 +6,8 @@ using System.Runtime.InteropServices;
 namespace AL4 {
  //common procedures
 public partial class AL4_system {
-	public const int Max_recursion_deep = 128;
+	// Not a constant: C_System_functions.M_Set_maximum_recursion changes it.
+	public static int Max_recursion_deep = 128;
 	static public int Recursion_counter=0;
 
 	[ThreadStatic]
@@ -89,6 +90,46 @@ public static bool ArrayContains(byte[] A, byte Value) {
 public static bool ArrayContains(string[] A, string Value) {
 	for (int i = 0; i < A.Length; i++) if (A[i]==Value) return true;
 	return false;
+}
+public static bool ArrayContains<T>(T[] A, T Value) {
+	for (int i = 0; i < A.Length; i++) if (EqualityComparer<T>.Default.Equals(A[i], Value)) return true;
+	return false;
+}
+
+//command-line arguments: every Main stores its args here before any class is set up
+public static List<string> System_parameters = new List<string>();
+
+//profiler counters: each counted block calls inc_cnt with its own pair on entry and again on exit
+public static long inc_cnt(ref long CNT, ref long CNT1) {
+	// CNT1 counts the steps and is odd while the block runs; a step that makes it odd is an entry
+	// and adds one to CNT, so CNT is the number of times the block was entered (and the id of the
+	// current pass). A per-line pair gets CNT1 = 0 before its entry, so a pass that left without
+	// its exit step (break, continue, return) does not turn the next entry into an exit.
+	CNT1++;
+	if ((CNT1 & 1) != 0) CNT++;
+	return CNT;
+}
+
+public static int EnumAsInt<T>(T X) where T : IConvertible {
+	return Convert.ToInt32(X);
+}
+
+public static long imin(long X, long Y) { return (X<Y) ? X : Y; }
+public static long imax(long X, long Y) { return (X>Y) ? X : Y; }
+public static int imin(int X, int Y) { return (X<Y) ? X : Y; }
+public static int imax(int X, int Y) { return (X>Y) ? X : Y; }
+
+//-1, 0 or 1 as X is less than, equal to or greater than Y
+public static int Compare(long X, long Y) {
+	return (X<Y) ? -1 : ((X>Y) ? 1 : 0);
+}
+
+public static void Dec(ref int X) { X--; }
+
+//Console.ReadLine gives null at the end of input; it is read as the end-of-file character (Ctrl-Z)
+public const string EOF_symbol = "\x1A";
+public static string Null_to_EOF(string S) {
+	return S ?? EOF_symbol;
 }
 
  
@@ -213,6 +254,9 @@ public static string StrHex16(string s) {
  public static int ShiftRight(int i, int n) { return i>>n; }
  public static int RotateLeft(int i, int n) { return (i<<n) | (i>>(32-n)); }
  public static int RotateRight(int i, int n) { return (i>>n) | (i<<(32-n)); }
+ // 64-bit rotations: the bits shifted out at one end come back in at the other.
+ public static long RotateLeft(long i, int n) { return (long)(((ulong)i<<n) | ((ulong)i>>(64-n))); }
+ public static long RotateRight(long i, int n) { return (long)(((ulong)i>>n) | ((ulong)i<<(64-n))); }
 	
  public static int Find_str(string S, string Pattern) {
 			// String.IndexOf(string) compares culture-sensitively here. It returns 0 for an empty
@@ -421,8 +465,15 @@ public static void Write(string S) {
 		Need_console = false;
 		AllocConsole();
 	}
-	Console.Write(S);
+	Redirect_write(S);
 } //Write
+
+//every Write goes through Redirect_write; a program may set its own writer (e.g. one that reads
+//ANSI colour codes) and set Write_direct back for plain console output
+public static Action<string> Redirect_write = Write_direct;
+public static void Write_direct(string S) {
+	Console.Write(S);
+} //Write_direct
 
 public static void WriteLine(string S) {
 	Write(S+"\n");
@@ -491,6 +542,33 @@ public static void stack_dec(int d_Stack_local, int d_Stack_real, int d_Stack_ob
 	for (int i=d_Stack_obj; i>0; i--) {
 		Stack_obj_var[--Stack_ptr_obj_var] = null;
 	}
+}
+
+//trace stack: two slots per level (function id, counter) below SP_fun; sized for Max_recursion_deep
+//levels, and M_Set_maximum_recursion makes a new one when the depth changes
+public static long[] stack_functions = new long[Max_recursion_deep*2];
+public static int SP_fun = 0;
+//block tracing is on while the function stack is shorter than this level (0: off)
+public static int Level_trace_blocks = 0;
+
+public static int Get_trace_levels() {
+	return SP_fun/2;
+}
+
+public static string Get_trace_fun(int Level) {
+	if (Level<0 || Level>=Get_trace_levels()) return "";
+	return Str((int)stack_functions[Level*2]);
+}
+
+public static long Get_trace_counter(int Level) {
+	if (Level<0 || Level>=Get_trace_levels()) return 0;
+	return stack_functions[Level*2+1];
+}
+
+//the profiler's counters stay in the classes that own them; the shared trace stack starts anew
+public static void Profiler_save_reset() {
+	Array.Clear(stack_functions, 0, stack_functions.Length);
+	SP_fun = 0;
 }
 
 public static List<AL4_handler> long_operation_handlers = new List<AL4_handler>();
@@ -738,6 +816,17 @@ public class Ref_obj {
 			}
 		}
 		
+		/// <summary>
+		/// Lets go of a structure held by a local at the end of its block: the hold is counted
+		/// down as for a hard reference. Structures are made with an odd (owned) count, so one
+		/// that is still held elsewhere is never erased here; the NONE structure is left alone.
+		/// </summary>
+		public void Discard_struct() {
+			if (Obj==null || Obj.Is_NONE_object)
+				return;
+			Ref_dec_hard();
+		}
+		
 		public Ref_obj Owned_by(Ref_obj owner) {
 			if (owner.Obj.Is_NONE_object)
 					return this;
@@ -749,6 +838,24 @@ public class Ref_obj {
 		}
 		
 }; //class Ref_obj
+
+//base of the St_* structures: records that are copied by value (Clone) and let go with Discard_struct
+public class Structure_any : AL4_object {
+		/// <summary>
+		/// A copy with its own links and method object; the St_ classes override it to copy their
+		/// own fields. Like New, it gives the hard link an odd (owned) count.
+		/// </summary>
+		public virtual Ref_obj Clone() {
+				Structure_any Result = (Structure_any)MemberwiseClone();
+				Result.DO = new Methods_AL4_object(Result);
+				Result.children = null;
+				Result.Is_NONE_object = false;
+				Result.hard_link = new Ref_obj(Result,1);
+				Result.weak_link = new Ref_obj(Result,1);
+				Result.Write = Result;
+				return Result.hard_link;
+		}
+}; //class Structure_any
 
 
 public static class Handle_list<T> { //helping generic class for maintennance of pointers to list elements
@@ -784,6 +891,12 @@ public class ArrayObjHard {
 
  public bool Contains(Ref_obj Obj) {
   return IndexOf( Obj)>=0;
+ }
+ //deletes the items From..To (both inclusive, clipped to the array); (0, int.MaxValue) empties it
+ public void Delete_range(long From, long To) {
+  if (From<0) From = 0;
+  if (To>=Count) To = Count-1;
+  for (long i=To; i>=From; i--) Delete((int)i);
  }
 }
 
@@ -825,6 +938,16 @@ public class DynAObjHard : ArrayObjHard {
 		}
   Base.Insert(index, X);
   X.Obj.hard_link.Count += 2;
+ }
+ 
+ //Delete_range for a list of structures: each one is let go as with Discard_struct
+ public void Delete_range_struc(long From, long To) {
+  Delete_range(From, To);
+ }
+ 
+ //grows the list to N items, padding with the placeholder; a longer list is left as it is
+ public void Allocate(int N) {
+  while (Base.Count<N) Add(none_obj);
  }
  
  /// <summary>
@@ -1023,6 +1146,12 @@ public class ArrayInt {
  public bool Contains(int value) {
 		return IndexOf(value)>=0;
  }
+ //deletes the items From..To (both inclusive, clipped to the array); (0, int.MaxValue) empties it
+ public void Delete_range(long From, long To) {
+  if (From<0) From = 0;
+  if (To>=Count) To = Count-1;
+  for (long i=To; i>=From; i--) Delete((int)i);
+ }
 }//class ArrayInt 
 
 public class DynAInt : ArrayInt {
@@ -1195,6 +1324,13 @@ public class ArrayReal {
 
  public bool Contains(double value) {
 		return IndexOf(value)>=0;
+ }
+
+ //deletes the items From..To (both inclusive, clipped to the array); (0, int.MaxValue) empties it
+ public void Delete_range(long From, long To) {
+  if (From<0) From = 0;
+  if (To>=Count) To = Count-1;
+  for (long i=To; i>=From; i--) Delete((int)i);
  }
 
 }//class ArrayReal 

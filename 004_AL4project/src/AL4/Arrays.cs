@@ -4,6 +4,36 @@ using System.Collections.Generic;
 namespace AL4
    {
 
+    /// <summary>
+    /// Base of the arrays that a method may cut temporary slices from: the slices it makes are kept
+    /// in a list from allocate_list_temps and let go together by release_temp_lists at its end.
+    /// </summary>
+    public class ArrayAny
+       {
+        public virtual void Release() { }
+
+        public static List<ArrayAny> allocate_list_temps() { return new List<ArrayAny>(); }
+
+        /// <summary>
+        /// A released slice forgets its items; the list it was cut from keeps them.
+        /// </summary>
+        public static void release_temp_lists(List<ArrayAny> Temps)
+           {
+            clear_list_temps(Temps);
+            }
+
+        /// <summary>
+        /// Lets go of the slices made so far (e.g. in the last pass of a loop); the list is kept
+        /// for the next ones.
+        /// </summary>
+        public static void clear_list_temps(List<ArrayAny> Temps)
+           {
+            foreach (ArrayAny T in Temps)
+                T.Release();
+            Temps.Clear();
+            }
+        }
+
     /// <summary>Fixed-size array of reals, optionally a slice of another list</summary>
     public class FixAReal : ArrayReal
        {
@@ -129,6 +159,17 @@ namespace AL4
         /// </summary>
         public void Dispose() { Clear(); }
         public bool Contains(bool value) { return IndexOf(value) >= 0; }
+        /// <summary>
+        /// Deletes the items From..To, both inclusive and clipped to the array, so (0, int.MaxValue)
+        /// empties it.
+        /// </summary>
+        public void Delete_range(long From, long To)
+           {
+            if (From < 0) From = 0;
+            if (To >= Count) To = Count - 1;
+            for (long i = To; i >= From; i--)
+                Delete((int)i);
+            }
         public ArrayBool() { }
         }
 
@@ -242,6 +283,17 @@ namespace AL4
         /// </summary>
         ~FixABool() { Dispose(); }
 
+        /// <summary>
+        /// A new array with its own list holding the same values as this one.
+        /// </summary>
+        public FixABool Clone_array()
+           {
+            FixABool Result = new FixABool(Count_items);
+            for (int i = 0; i < Count_items; i++)
+                Result[i] = this[i];
+            return Result;
+            }
+
         public override bool get_bool(int index)
            {
             if (index < 0 || index >= Count_items) return false;
@@ -274,7 +326,7 @@ namespace AL4
         }
 
     /// <summary>Base array of bytes</summary>
-    public class ArrayByte
+    public class ArrayByte : ArrayAny
        {
         public byte this[int index]
            {
@@ -295,9 +347,32 @@ namespace AL4
         public void Dispose() { Clear(); }
         public bool Contains(byte value) { return IndexOf(value) >= 0; }
         /// <summary>
+        /// Deletes the items From..To, both inclusive and clipped to the array, so (0, int.MaxValue)
+        /// empties it.
+        /// </summary>
+        public void Delete_range(long From, long To)
+           {
+            if (From < 0) From = 0;
+            if (To >= Count) To = Count - 1;
+            for (long i = To; i >= From; i--)
+                Delete((int)i);
+            }
+        /// <summary>
         /// The base returns a new empty array.
         /// </summary>
         public virtual byte[] ToBytesArray() { return new byte[0]; }
+        /// <summary>
+        /// Grows the array to N items; the base has no storage and does nothing.
+        /// </summary>
+        public virtual void Allocate(int N) { }
+        /// <summary>
+        /// Copies Count items from the start of this array into Dest from position Dest_start on.
+        /// </summary>
+        public void ToBytes(byte[] Dest, int Dest_start, int Count)
+           {
+            for (int i = 0; i < Count; i++)
+                Dest[Dest_start + i] = this[i];
+            }
         public ArrayByte() { }
         }
 
@@ -307,6 +382,15 @@ namespace AL4
         public List<byte> BaseList;
 
         public DynAByte() { BaseList = new List<byte>(); }
+
+        /// <summary>
+        /// Room reserved in the list; setting it below Count throws.
+        /// </summary>
+        public int Capacity
+           {
+            get { return BaseList.Capacity; }
+            set { BaseList.Capacity = value; }
+            }
 
         public override byte get_byte(int index)
            {
@@ -363,6 +447,10 @@ namespace AL4
             }
 
         public override byte[] ToBytesArray() { return BaseList.ToArray(); }
+        /// <summary>
+        /// Same as Reallocate: grows with zeros and never shrinks.
+        /// </summary>
+        public override void Allocate(int N) { Reallocate(N); }
         }
 
     /// <summary>Byte array backed directly by a .NET byte array</summary>
@@ -487,10 +575,23 @@ namespace AL4
         /// Returns the whole backing list, not just this slice's window.
         /// </summary>
         public override byte[] ToBytesArray() { return BaseList.ToBytesArray(); }
+
+        /// <summary>
+        /// The slice From_idx..To_idx of base_list, kept in Temps until the method that made it
+        /// releases its temporaries.
+        /// </summary>
+        public static FixAByte new_FixAByte(List<ArrayAny> Temps, ArrayByte base_list, int From_idx, int To_idx)
+           {
+            FixAByte Result = new FixAByte(base_list, From_idx, To_idx);
+            Temps.Add(Result);
+            return Result;
+            }
+
+        public override void Release() { Clear(); }
         }
 
     /// <summary>Base array of strings</summary>
-    public class ArrayStr
+    public class ArrayStr : ArrayAny
        {
         public string this[int index]
            {
@@ -513,6 +614,17 @@ namespace AL4
         public virtual void Set_capacity(int new_cap) { }
         public void Dispose() { Clear(); }
         public bool Contains(string value) { return IndexOf(value) >= 0; }
+        /// <summary>
+        /// Deletes the items From..To, both inclusive and clipped to the array, so (0, int.MaxValue)
+        /// empties it.
+        /// </summary>
+        public void Delete_range(long From, long To)
+           {
+            if (From < 0) From = 0;
+            if (To >= Count) To = Count - 1;
+            for (long i = To; i >= From; i--)
+                Delete((int)i);
+            }
         public ArrayStr() { }
         }
 
@@ -633,6 +745,23 @@ namespace AL4
             if (!Is_slice) BaseList.Clear();
             Count_items = 0;
             }
+
+        /// <summary>
+        /// The slice From_idx..To_idx of base_list (a DynAStr or a FixAStr), kept in Temps until
+        /// the method that made it releases its temporaries.
+        /// </summary>
+        public static FixAStr new_FixAStr(List<ArrayAny> Temps, ArrayStr base_list, int From_idx, int To_idx)
+           {
+            FixAStr Result;
+            if (base_list is FixAStr)
+                Result = new FixAStr((FixAStr)base_list, From_idx, To_idx);
+            else
+                Result = new FixAStr((DynAStr)base_list, From_idx, To_idx);
+            Temps.Add(Result);
+            return Result;
+            }
+
+        public override void Release() { Clear(); }
         }
 
     /// <summary>Base array of records</summary>
@@ -765,8 +894,16 @@ namespace AL4
     /// <summary>
     /// Carries no message of its own.
     /// </summary>
-    public class TooDeepRecursionException : Exception
+    public class TooDeepRecursionException : AL4_exception
        {
         public TooDeepRecursionException() { }
+        }
+
+    /// <summary>
+    /// Base of the exceptions that the runtime itself raises.
+    /// </summary>
+    public class AL4_exception : Exception
+       {
+        public AL4_exception() { }
         }
     }

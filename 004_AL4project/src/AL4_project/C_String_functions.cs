@@ -20,15 +20,15 @@ namespace AL4_project {
 			Result_ref.hard_link = new Ref_obj (Result_ref, 0);
 			Result_ref.weak_link = new Ref_obj (Result_ref, 1);
 			Result_ref.Write = Result_ref;
-			Do_init_fields (Result_ref);
+			Do_init_fields_not_simple (Result_ref);
 			return Result_ref.hard_link;
 		}
 
-		public static void Do_init_fields (C_String_functions Result) {
+		public static void Do_init_fields_not_simple (C_String_functions Result) {
 		}
 
 		/// <summary>
-		/// Like New, but the hard link uses flag 2 and Do_init_fields is skipped.
+		/// Like New, but the hard link uses flag 2 and Do_init_fields_not_simple is skipped.
 		/// </summary>
 		public static Ref_obj New_nofields () {
 			C_String_functions Result_ref = new C_String_functions ();
@@ -114,14 +114,21 @@ namespace AL4_project {
 		public static int CNT_M_Path_separator;
 
 		/// <summary>
-		/// Always a backslash, whatever the platform.
+		/// The platform's path separator: a backslash on Windows, a slash on Linux.
 		/// </summary>
 		public static string M_Path_separator () {
 			CNT_M_Path_separator++;
 			string Result = "";
 			// Platform dependent path separator character
-			Result = "\\";
+			Result = System.IO.Path.DirectorySeparatorChar.ToString ();
 			return Result;
+		}
+
+		public static int CNT_M_Path_sep;
+
+		public static string M_Path_sep () {
+			CNT_M_Path_sep++;
+			return M_Path_separator ();
 		}
 
 		public static int CNT_M_Remove_trailing;
@@ -407,6 +414,109 @@ namespace AL4_project {
 				AL4_system.Substring (Result, I + X_F.Length, Result.Length -
 				1);
 			return Result;
+		}
+
+		public static int CNT_M_Replace_all;
+
+		/// <summary>
+		/// Every occurrence of X_F is replaced, left to right; an empty X_F changes nothing.
+		/// </summary>
+		public static string M_Replace_all (string X_S, string X_F,
+			string X_T) {
+			CNT_M_Replace_all++;
+			if (X_F == "") {
+				return X_S;
+			}
+			return X_S.Replace (X_F, X_T);
+		}
+
+		public static int CNT_M_Remove_all;
+
+		public static string M_Remove_all (string X_S, string X_F) {
+			CNT_M_Remove_all++;
+			return M_Replace_all (X_S, X_F, "");
+		}
+
+		public static int CNT_M_Count_char;
+
+		/// <summary>
+		/// How many times the character X_C (a one-character string) stands in X_S.
+		/// </summary>
+		public static int M_Count_char (string X_S, string X_C) {
+			CNT_M_Count_char++;
+			int Result = 0;
+			if (X_C.Length == 0) {
+				return Result;
+			}
+			for (int I = 0; I < X_S.Length; I++) {
+				if (X_S[I] == X_C[0]) {
+					Result++;
+				}
+			}
+			return Result;
+		}
+
+		public static int CNT_M_Merge1;
+
+		/// <summary>
+		/// The items of X_A joined with X_By between them, so {"a", "b"} with "," gives "a,b".
+		/// </summary>
+		public static string M_Merge1 (ArrayStr X_A, string X_By) {
+			CNT_M_Merge1++;
+			System.Text.StringBuilder Sb = new System.Text.StringBuilder ();
+			for (int I = 0; I < X_A.Count; I++) {
+				if (I > 0) {
+					Sb.Append (X_By);
+				}
+				Sb.Append (X_A[I]);
+			}
+			return Sb.ToString ();
+		}
+
+		public static int CNT_M_Contains;
+
+		/// <summary>
+		/// True when X_S is one of the items of X_A; with X_Ignore_case letter case does not count.
+		/// </summary>
+		public static bool M_Contains (ArrayStr X_A, string X_S, bool X_Ignore_case) {
+			CNT_M_Contains++;
+			for (int I = 0; I < X_A.Count; I++) {
+				if (X_Ignore_case ? M_Lower (X_A[I]) == M_Lower (X_S) : X_A[I] == X_S) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public static int CNT_M_if;
+
+		public static string M_if (bool X_Cond, string X_T) {
+			CNT_M_if++;
+			return X_Cond ? X_T : "";
+		}
+
+		public static int CNT_M_if_else;
+
+		public static string M_if_else (bool X_Cond, string X_T, string X_F) {
+			CNT_M_if_else++;
+			return X_Cond ? X_T : X_F;
+		}
+
+		public static int CNT_M_Inner_encoding;
+
+		/// <summary>
+		/// The encoding strings have inside this runtime, as a value of Names_E_encoding.
+		/// </summary>
+		public static byte M_Inner_encoding () {
+			CNT_M_Inner_encoding++;
+			return C_NATIVE_String_functions.M_Get_inner_encoding ();
+		}
+
+		public static int CNT_M_Bytes_from_default;
+
+		public static void M_Bytes_from_default (ArrayByte X_D, string X_S) {
+			CNT_M_Bytes_from_default++;
+			C_NATIVE_String_functions.M_Get_bytes_from_default (X_D, X_S);
 		}
 
 		public static int CNT_M_Repeat;

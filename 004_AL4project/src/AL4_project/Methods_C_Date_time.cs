@@ -1,7 +1,6 @@
 using AL4;
 using System;
 using SysTask = System.Threading.Tasks;
-using static AL4.AL4_Main;
 
 namespace AL4_project
    {

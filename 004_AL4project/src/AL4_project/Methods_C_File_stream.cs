@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Diagnostics;
-using lt = AL4.LTYPES_global;
+using AL4;
 using static AL4.AL4_system;
 
 namespace AL4_project {
@@ -14,6 +14,7 @@ public class Methods_C_File_stream : Methods_C_Stream {
 public static new int CNT_DESTRUCT=0,
   CNT_M_destroy_file_stream=0,
   CNT_M_Size=0,
+  CNT_M_Set_size=0,
   CNT_M_Position=0,
   CNT_M_Set_pos=0,
   CNT_M_Ended=0,
@@ -50,7 +51,7 @@ public static new int CNT_DESTRUCT=0,
     NATIVE_File_stream.All_streams[((C_File_stream)(This_obj)).F_Handle] = (System.IO.BufferedStream)null;
     ((C_File_stream)(This_obj)).F_Handle = 0;
   } /* M_destroy_file_stream */
-  public override double M_Size () { CNT_M_Size++;
+  public override Ref_obj M_Size () { CNT_M_Size++;
     var Result = 0.0;
     if (((C_File_stream)(This_obj)).F_Handle < 1
       || !(((C_File_stream)(This_obj)).F_Handle < NATIVE_File_stream.All_streams.Count())
@@ -60,9 +61,19 @@ public static new int CNT_DESTRUCT=0,
     } else {
       Result = NATIVE_File_stream.All_streams[((C_File_stream)(This_obj)).F_Handle].Length;
     }
-    return Result;
+    return C_Long_int.M_To_long(Result);
   } /* M_Size */
-  public override double M_Position () { CNT_M_Position++;
+  public virtual void M_Set_size (Ref_obj X_New_size) { CNT_M_Set_size++;
+    if (((C_File_stream)(This_obj)).F_Handle < 1
+      || !(((C_File_stream)(This_obj)).F_Handle < NATIVE_File_stream.All_streams.Count())
+      || NATIVE_File_stream.All_streams[((C_File_stream)(This_obj)).F_Handle] == null
+      || ((C_File_stream)(This_obj)).F_is_closed_stream) {
+      return;
+    }
+    // The file is cut or extended to the new size; the position is left where it is.
+    NATIVE_File_stream.All_streams[((C_File_stream)(This_obj)).F_Handle].SetLength((long)C_Long_int.M_To_real(X_New_size));
+  } /* M_Set_size */
+  public override Ref_obj M_Position () { CNT_M_Position++;
     var Result = 0.0;
     if (((C_File_stream)(This_obj)).F_Handle < 1
       || !(((C_File_stream)(This_obj)).F_Handle < NATIVE_File_stream.All_streams.Count())
@@ -72,9 +83,9 @@ public static new int CNT_DESTRUCT=0,
     } else {
       Result = NATIVE_File_stream.All_streams[((C_File_stream)(This_obj)).F_Handle].Position;
     }
-    return Result;
+    return C_Long_int.M_To_long(Result);
   } /* M_Position */
-  public override void M_Set_pos (lt.Tdouble  X_New /* lt.Tdouble */, lt.Tbyte  X_Disp /* lt.Tbyte */) { CNT_M_Set_pos++;
+  public override void M_Set_pos (Ref_obj  X_New, byte  X_Disp) { CNT_M_Set_pos++;
     if (((C_File_stream)(This_obj)).F_Handle < 1
       || !(((C_File_stream)(This_obj)).F_Handle < NATIVE_File_stream.All_streams.Count())
       || NATIVE_File_stream.All_streams[((C_File_stream)(This_obj)).F_Handle] == null
@@ -92,12 +103,12 @@ public static new int CNT_DESTRUCT=0,
       // The displacement selects absolute, current-relative or end-relative mode. The target is
       // clamped to 0 through Length. For example, end-relative with -10 on a 100-byte file gives
       // 90.
-      long NEW = (long) X_New;
+      long NEW = (long) C_Long_int.M_To_real(X_New);
       var TMP_87 = X_Disp;
-      if (TMP_87 == C_String_functions.Filepos_current) {
+      if (TMP_87 == 1 /* CURRENT of C_Stream.Names_E_disp */) {
         NEW = ((long)((decimal)((long)(NEW) + NS.Position)));
       }
-      if (TMP_87 == C_String_functions.Filepos_end) {
+      if (TMP_87 == 2 /* ENDING */) {
         NEW = ((long)((decimal)(NS.Length + NEW)));
       }
       if (NEW < (long)(0)) {
@@ -128,13 +139,13 @@ public static new int CNT_DESTRUCT=0,
   } /* M_Close */
   public override bool M_Closed () { CNT_M_Closed++;
     var Result = false;
-    Result = base.M_Closed() || ((C_File_stream)(This_obj)).Do.M_Position() < 0;
+    Result = base.M_Closed() || C_Long_int.M_To_real(((C_File_stream)(This_obj)).Do.M_Position()) < 0;
     return Result;
   } /* M_Closed */
-  public override bool M_Load_bytes (AL4.ArrayByte  X_Dest /* lt.Tbyte[] */, lt.Tint  X_Count /* lt.Tint */) { CNT_M_Load_bytes++;
+  public override bool M_Load_bytes (AL4.ArrayByte  X_Dest, int  X_Count) { CNT_M_Load_bytes++;
     var Result = false;
-    lt.Tint IDX = 0;
-    lt.Tint READ = 0;
+    int IDX = 0;
+    int READ = 0;
     // A zero count, no handle, F_Mode 1 or a closed stream returns false without touching X_Dest.
     if (X_Count == 0 || ((C_File_stream)(This_obj)).F_Handle == 0 || ((C_File_stream)(This_obj)).F_Mode == 1 || ((C_File_stream)(This_obj)).Do.M_Closed()) {
       return Result;
@@ -144,7 +155,7 @@ public static new int CNT_DESTRUCT=0,
     // On a short read, the unfilled tail is removed so that X_Dest holds only the bytes that were
     // read.
     if (READ < X_Dest.Count) {
-      {lt.Tint FOR_INDEX=X_Dest.Count-1,FOR_N=C_File_stream.M_minimum_index (READ)- 1;for (IDX=FOR_INDEX;IDX>FOR_N;IDX--) {
+      {int FOR_INDEX=X_Dest.Count-1,FOR_N=C_File_stream.M_minimum_index (READ)- 1;for (IDX=FOR_INDEX;IDX>FOR_N;IDX--) {
         if (--global_activity_counter<0) { check_long_operation(); }
         X_Dest.Delete(IDX);
       }}
@@ -153,7 +164,7 @@ public static new int CNT_DESTRUCT=0,
     Result = READ > 0;
     return Result;
   } /* M_Load_bytes */
-  public override lt.Tint M_Read_bytes (AL4.ArrayByte  X_Dest /* lt.Tbyte[] */) { CNT_M_Read_bytes++;
+  public override int M_Read_bytes (AL4.ArrayByte  X_Dest) { CNT_M_Read_bytes++;
     var Result = 0;
     if (((C_File_stream)(This_obj)).F_Handle < 1 || !(((C_File_stream)(This_obj)).F_Handle < NATIVE_File_stream.All_streams.Count())
       || ((C_File_stream)(This_obj)).F_is_closed_stream || NATIVE_File_stream.All_streams[((C_File_stream)(This_obj)).F_Handle] == null) {
@@ -169,7 +180,7 @@ public static new int CNT_DESTRUCT=0,
     // reported and the result stays 0.
     var TST1 = new byte[X_Dest.Count];
     Result = NS.Read(TST1,0,X_Dest.Count);
-    {lt.Tint FOR_INDEX=0;lt.Tint FOR_N=X_Dest.Count-1;for (var IDX=FOR_INDEX;IDX<=FOR_N;IDX++) {
+    {int FOR_INDEX=0;int FOR_N=X_Dest.Count-1;for (var IDX=FOR_INDEX;IDX<=FOR_N;IDX++) {
       if (--global_activity_counter<0) { check_long_operation(); }
       X_Dest[IDX] = TST1[IDX];
     }}
@@ -179,7 +190,7 @@ public static new int CNT_DESTRUCT=0,
     /* No trace M_Read_bytes */;
     return Result;
   } /* M_Read_bytes */
-  public override lt.Tint M_Save_bytes (AL4.ArrayByte  X_Source /* lt.Tbyte[] */) { CNT_M_Save_bytes++;
+  public override int M_Save_bytes (AL4.ArrayByte  X_Source) { CNT_M_Save_bytes++;
     var Result = 0;
     if (((C_File_stream)(This_obj)).F_Handle < 1 || !(((C_File_stream)(This_obj)).F_Handle < NATIVE_File_stream.All_streams.Count())
       || ((C_File_stream)(This_obj)).F_is_closed_stream || NATIVE_File_stream.All_streams[((C_File_stream)(This_obj)).F_Handle] == null) {

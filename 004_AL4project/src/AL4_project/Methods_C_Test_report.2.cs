@@ -27,350 +27,10 @@ namespace AL4_project
       }
     }
 
-  public class Methods_C_Text_file : AL4.Methods_AL4_object
-  {
-    public static int CNT_M_Load;
-    public static int CNT_M_do_Load;
-    public static int CNT_M_Save;
-    public static int CNT_M_save_strings_LOCAL;
-    public static int CNT_DESTRUCT;
-    public static int CNT_CONSTRUCT;
-
-    public C_Text_file THIS
-      {
-      get
-        {
-        return (C_Text_file) This_obj;
-        }
-      }
-    public Methods_C_Text_file ( C_Text_file obj_this )
-      {
-        This_obj = obj_this;
-      }
-
-    public Methods_C_Text_file ()
-      {
-      }
-    /// <summary>
-    /// Loads with the encoding stored on the object, dispatching through Do so that a null-object's
-    /// override answers false instead of touching the disk.
-    /// </summary>
-    public virtual bool M_Load ( AL4.ArrayStr X_Lines )
-      {
-        CNT_M_Load++;
-        bool Result = false;
-        Result = THIS.Do.M_do_Load ( X_Lines, THIS.F_Encoding );
-        return Result;
-        }
-    /// <summary>
-    /// Appends lines to X_Lines without clearing it; returns false for an empty path, a missing
-    /// file or any exception, so callers cannot tell those cases apart.
-    /// </summary>
-    public virtual bool M_do_Load ( AL4.ArrayStr X_Lines, byte X_Encoding )
-      {
-        CNT_M_do_Load++;
-        if ( THIS.F_Path == "") return false;
-
-        try
-          {
-            if ( !System.IO.File.Exists ( THIS.F_Path ) ) return false;
-            StreamReader streamreader = null;
-            System.Text.Encoding encoding = null;
-            // Codes 0 to 6 pick an encoding; any other value leaves encoding null and the reader
-            // falls back to its own default, which differs from code 0 (Encoding.Default).
-            switch ( X_Encoding )
-              {
-                case 0: encoding = System.Text.Encoding.Default; break;
-                case 1: encoding = System.Text.Encoding.ASCII; break;
-                case 2: encoding = System.Text.Encoding.UTF8; break;
-                case 3: encoding = System.Text.Encoding.Unicode; break;
-                case 4: encoding = System.Text.Encoding.BigEndianUnicode; break;
-                case 5: encoding = System.Text.Encoding.UTF7; break;
-                case 6: encoding = System.Text.Encoding.UTF32; break;
-              }
-            if ( encoding == null ) streamreader = new StreamReader ( THIS.F_Path );
-            else streamreader = new StreamReader ( THIS.F_Path, encoding );
-            try
-              {
-                // Lines already added stay in X_Lines if a read fails part way, even though the
-                // method then returns false.
-                while ( !streamreader.EndOfStream )
-                  {
-                    string line = streamreader.ReadLine();
-                    X_Lines.Add ( line );
-                  }
-               return true;
-              }
-            finally
-              {
-                streamreader.Close();
-              }
-          }
-        catch
-          {
-            return false;
-          }
-        }
-    /// <summary>
-    /// M_Stop_if_test runs on the path before anything is written, so a stop it raises prevents the
-    /// file from being touched.
-    /// </summary>
-    public virtual bool M_Save ( AL4.ArrayStr X_Lines )
-      {
-        CNT_M_Save++;
-        bool Result = false;
-        AL4_project.C_System_functions.M_Stop_if_test ( THIS.F_Path );
-        Result = THIS.Do.M_save_strings_LOCAL ( X_Lines, THIS.F_Encoding );
-        return Result;
-        }
-    /// <summary>
-    /// Overwrites the file (append is false) and creates the target folder first; every exception,
-    /// including a bad path, becomes a false result.
-    /// </summary>
-    public virtual bool M_save_strings_LOCAL ( AL4.ArrayStr X_Lines, byte X_Encoding )
-      {
-        CNT_M_save_strings_LOCAL++;
-        try
-          {
-            string directory = Path.GetDirectoryName ( THIS.F_Path );
-            // Creation can fail silently in effect, so existence is checked again before opening
-            // the file.
-            if ( !Directory.Exists ( directory ) ) Directory.CreateDirectory ( directory );
-            if ( !Directory.Exists ( directory ) ) return false;
-            System.Text.Encoding encoding = null;
-            switch ( X_Encoding )
-              {
-                case 0: encoding = System.Text.Encoding.Default; break;
-                case 1: encoding = System.Text.Encoding.ASCII; break;
-                case 2: encoding = System.Text.Encoding.UTF8; break;
-                case 3: encoding = System.Text.Encoding.Unicode; break;
-                case 4: encoding = System.Text.Encoding.BigEndianUnicode; break;
-                case 5: encoding = System.Text.Encoding.UTF7; break;
-                case 6: encoding = System.Text.Encoding.UTF32; break;
-              }
-            StreamWriter streamwriter;
-            if ( encoding == null ) streamwriter = new StreamWriter ( THIS.F_Path, false );
-            else                    streamwriter = new StreamWriter ( THIS.F_Path, false, encoding );
-            try
-              {
-                for ( int i = 0; i < X_Lines.Count; i++ )
-                  {
-                    string line = X_Lines[ i ];
-                    // With a line end other than a bare LF, any CR inside a line that is not
-                    // already followed by LF gets an LF inserted, e.g. "a\rb" becomes "a\r\nb".
-                    // Scanning from the end keeps earlier indices valid after each insertion.
-                    if ( THIS.F_Line_end != ((char) 10).ToString() )
-                      {
-                        // Starting at Length - 2 means a CR in the last position is left alone,
-                        // and an empty or one-character line skips the loop.
-                        for ( int j = line.Length - 2; j >= 0; j-- )
-                          {
-                            if ( line[ j ] == (char) 13 && line[ j + 1 ] != (char)10 ) line = line.Substring ( 0, j+1 ) + (char) 10 + line.Substring ( j+1 );
-                          }
-                      }
-                    // The line end is written after every line, including the last, so the file
-                    // always ends with F_Line_end.
-                    streamwriter.Write ( line + THIS.F_Line_end );
-                  }
-               return true;
-              }
-            finally
-              {
-                streamwriter.Close();
-              }
-          }
-        catch
-          {
-            return false;
-          }
-        }
-    /// <summary>
-    /// The counter is bumped before base teardown so Report_leaks compares it with CNT_CONSTRUCT;
-    /// the finally keeps base.DESTRUCT running even if work added to the try throws.
-    /// </summary>
-    public override void DESTRUCT ( ) { CNT_DESTRUCT++;
-      try
-        {
-        }
-      finally
-        {
-        base.DESTRUCT();
-        }
-      }
-    public override void CONSTRUCT ( ) { CNT_CONSTRUCT++;
-      base.CONSTRUCT();
-      }
-    }
 
 
 
-  /// <summary>
-  /// Text file object holding a path, an encoding code and the line end used when saving.
-  /// </summary>
-  public class C_Text_file : AL4.AL4_object
-    {
-    public static C_Text_file NoneObj_C_Text_file;
-    public static C_Text_file DummyObj_C_Text_file;
 
-// attributes
-
-    public byte F_Encoding; // [Encoding]
-    public static AL4.FixAStr DATA = new AL4.FixAStr ( "" );
-
-    public static int CNT_M_Text_load;
-
-    public static int CNT_M_Text_save;
-
-    public static int CNT_M_Unix_text_save;
-
-    public C_Text_file Write { get { return (C_Text_file) write; } set { write = value; } }
-
-    /// <summary>
-    /// A new object is reached through hard_link; Write starts as the object itself, and fields get
-    /// defaults: empty path, encoding code 0, CR LF line end.
-    /// </summary>
-    public static new AL4.Ref_obj New() { C_Text_file Result = new C_Text_file ( );
-      Result.hard_link = new AL4.Ref_obj ( Result, 0 );
-      Result.weak_link = new AL4.Ref_obj ( Result, 1 );
-      Result.Write = Result;
-      Do_init_fields ( Result ); return Result.hard_link; }
-    public static new void Do_init_fields ( C_Text_file Result ) {
-      Result.F_Path = "";
-      Result.F_Encoding = 0;
-      Result.F_Line_end = (char) 13 + ((char) 10).ToString();
-      }
-
-    /// <summary>
-    /// Fields keep the values of the field initializers; Main later runs Do_init_fields on the NONE
-    /// and dummy objects.
-    /// </summary>
-    public static AL4.Ref_obj New_nofields ( ) { C_Text_file Result = new C_Text_file ( );
-      Result.hard_link = new AL4.Ref_obj ( Result, 2 );
-      Result.weak_link = new AL4.Ref_obj ( Result, 1 );
-      Result.Write = Result;
-      return Result.hard_link; }
-    public static AL4.Ref_obj New_owned ( AL4.Ref_obj owner )
-      {
-      AL4.Ref_obj Result = New ();
-      Result.Obj.Owned_by ( owner );
-      return Result;
-      }
-    /// <summary>
-    /// Must run before any static helper uses NoneObj_C_Text_file. Writes through the NONE object
-    /// are redirected to the dummy object, and both get null-object methods.
-    /// </summary>
-    public static new void init_class_C_Text_file ()
-      {
-      NoneObj_C_Text_file = (C_Text_file) New_nofields().Obj;
-      NoneObj_C_Text_file.Is_NONE_object = true;
-      DummyObj_C_Text_file = (C_Text_file) New_nofields().Obj;
-      NoneObj_C_Text_file.write = DummyObj_C_Text_file;
-      NoneObj_C_Text_file.DO = new AL4_project.Noneclass_C_Text_file ( NoneObj_C_Text_file );
-      DummyObj_C_Text_file.DO = new AL4_project.Noneclass_C_Text_file ( DummyObj_C_Text_file );
-
-      }
-
-    public override AL4.AL4_object NONE_base_obj() { return null; }
-    public override AL4.Ref_obj NONE_obj_instance() { return NoneObj_C_Text_file.hard_link; }
-
-// attributes
-
-    public string F_Path = "";
-    public string F_Line_end = "";
-    public Methods_C_Text_file Do { get { return (Methods_C_Text_file) DO; } }
-    public C_Text_file ()
-      {
-      DO = new Methods_C_Text_file ( this );
-      }
-    /// <summary>
-    /// Clears X_Lines first, so a failed load leaves it empty; a temporary object is made, given
-    /// the path, used and released in finally.
-    /// </summary>
-    public static void M_Text_load ( string X_Path, AL4.ArrayStr X_Lines )
-      {
-      CNT_M_Text_load++;
-      AL4.Ref_obj Th = NoneObj_C_Text_file.hard_link;
-
-      try
-        {
-        X_Lines.Clear();
-        // Th starts on the NONE object so the finally can always release it, even when creation
-        // throws.
-        AL4.AL4_object.Object_assign_hard ( ref Th, AL4_project.C_Text_file.New().Obj );
-        ((C_Text_file) Th.Obj.write).F_Path = X_Path;
-        ((C_Text_file) Th.Obj).Do.CONSTRUCT();
-        ((C_Text_file) Th.Obj).Do.M_Load ( X_Lines );
-
-        }
-      finally
-        {
-        Th.Ref_dec_hard();
-        }
-      }
-    public static void M_Text_save ( string X_Path, AL4.ArrayStr X_Lines )
-      {
-      CNT_M_Text_save++;
-      AL4.Ref_obj Th = NoneObj_C_Text_file.hard_link;
-
-      try
-        {
-        AL4.AL4_object.Object_assign_hard ( ref Th, AL4_project.C_Text_file.New().Obj );
-        ((C_Text_file) Th.Obj.write).F_Path = X_Path;
-        ((C_Text_file) Th.Obj).Do.CONSTRUCT();
-        ((C_Text_file) Th.Obj).Do.M_Save ( X_Lines );
-
-        }
-      finally
-        {
-        Th.Ref_dec_hard();
-        }
-      }
-    /// <summary>
-    /// Same as M_Text_save but with a bare LF line end, set after CONSTRUCT so it replaces the CR
-    /// LF default; the CR-to-CRLF rewriting then does not happen.
-    /// </summary>
-    public static void M_Unix_text_save ( string X_Path, AL4.ArrayStr X_Lines )
-      {
-      CNT_M_Unix_text_save++;
-      AL4.Ref_obj Th = NoneObj_C_Text_file.hard_link;
-
-      try
-        {
-        AL4.AL4_object.Object_assign_hard ( ref Th, AL4_project.C_Text_file.New().Obj );
-        ((C_Text_file) Th.Obj.write).F_Path = X_Path;
-        ((C_Text_file) Th.Obj).Do.CONSTRUCT();
-        ((C_Text_file) Th.Obj.write).F_Line_end = ((char) 10).ToString();
-        ((C_Text_file) Th.Obj).Do.M_Save ( X_Lines );
-
-        }
-      finally
-        {
-        Th.Ref_dec_hard();
-        }
-      }
-    }
-
-  /// <summary>
-  /// Null-object file methods: every load and save reports failure without any file access.
-  /// </summary>
-  public class Noneclass_C_Text_file : Methods_C_Text_file
-    {
-    public Noneclass_C_Text_file ( C_Text_file obj_this ) : base ( obj_this ) { }
-    public override void Erase ( ) {
-      }
-    public override bool M_Load ( AL4.ArrayStr X_Lines ) {
-      return false;
-      }
-    public override bool M_do_Load ( AL4.ArrayStr X_Lines, byte X_Encoding ) {
-      return false;
-      }
-    public override bool M_Save ( AL4.ArrayStr X_Lines ) {
-      return false;
-      }
-    public override bool M_save_strings_LOCAL ( AL4.ArrayStr X_Lines, byte X_Encoding ) {
-      return false;
-      }
-    }
 
 
 
@@ -387,7 +47,7 @@ namespace AL4_project
     public int F_pos; // [Integer_type]
     public AL4.DynAStr F_source; // [String_type]
     public AL4.DynAStr F_out; // [String_type]
-    public static AL4.FixAStr DATA = new AL4.FixAStr ( "" );
+    public static AL4.FixAStr DATA = new AL4.FixAStr ( new string[] { "" } );
 
     public static int CNT_M_Main;
 
@@ -489,7 +149,7 @@ namespace AL4_project
     [STAThread]
     static void Main(String[] args)
         {
-    for(int i = 0; i < args.Length; i++) System_functions.Parameters.Add(args[i]);
+    for(int i = 0; i < args.Length; i++) AL4.AL4_system.System_parameters.Add(args[i]);
         AL4.AL4_object.init_class_AL4_object();
         init_class_C_Test_report();
         C_System_functions.init_class_C_System_functions();
@@ -506,37 +166,46 @@ namespace AL4_project
         C_NATIVE_File_stream.init_class_C_NATIVE_File_stream();
         C_NATIVE_Date_time.init_class_C_NATIVE_Date_time();
         C_Memory_stream.init_class_C_Memory_stream();
+        C_Memory_stream_contig.init_class_C_Memory_stream_contig();
+        C_Long_int.init_class_C_Long_int();
+        C_Long_int.St_long.init_class_St_long();
 
     Do_init_fields(NoneObj_C_Test_report);
     Do_init_fields(DummyObj_C_Test_report);
-    C_System_functions.Do_init_fields(C_System_functions.NoneObj_C_System_functions);
-    C_System_functions.Do_init_fields(C_System_functions.DummyObj_C_System_functions);
-    C_String_functions.Do_init_fields(C_String_functions.NoneObj_C_String_functions);
-    C_String_functions.Do_init_fields(C_String_functions.DummyObj_C_String_functions);
-    C_Log_html.Do_init_fields(C_Log_html.NoneObj_C_Log_html);
-    C_Log_html.Do_init_fields(C_Log_html.DummyObj_C_Log_html);
-    C_File_path.Do_init_fields(C_File_path.NoneObj_C_File_path);
-    C_File_path.Do_init_fields(C_File_path.DummyObj_C_File_path);
-    C_Text_file.Do_init_fields(C_Text_file.NoneObj_C_Text_file);
-    C_Text_file.Do_init_fields(C_Text_file.DummyObj_C_Text_file);
-    C_Mathematics.Do_init_fields(C_Mathematics.NoneObj_C_Mathematics);
-    C_Mathematics.Do_init_fields(C_Mathematics.DummyObj_C_Mathematics);
-    C_File_stream.Do_init_fields(C_File_stream.NoneObj_C_File_stream);
-    C_File_stream.Do_init_fields(C_File_stream.DummyObj_C_File_stream);
-    C_Stream.Do_init_fields(C_Stream.NoneObj_C_Stream);
-    C_Stream.Do_init_fields(C_Stream.DummyObj_C_Stream);
-    C_NATIVE_Log_html.Do_init_fields(C_NATIVE_Log_html.NoneObj_C_NATIVE_Log_html);
-    C_NATIVE_Log_html.Do_init_fields(C_NATIVE_Log_html.DummyObj_C_NATIVE_Log_html);
-    C_Date_time.Do_init_fields(C_Date_time.NoneObj_C_Date_time);
-    C_Date_time.Do_init_fields(C_Date_time.DummyObj_C_Date_time);
-    C_NATIVE_Mathematics.Do_init_fields(C_NATIVE_Mathematics.NoneObj_C_NATIVE_Mathematics);
-    C_NATIVE_Mathematics.Do_init_fields(C_NATIVE_Mathematics.DummyObj_C_NATIVE_Mathematics);
-    C_NATIVE_File_stream.Do_init_fields(C_NATIVE_File_stream.NoneObj_C_NATIVE_File_stream);
-    C_NATIVE_File_stream.Do_init_fields(C_NATIVE_File_stream.DummyObj_C_NATIVE_File_stream);
-    C_NATIVE_Date_time.Do_init_fields(C_NATIVE_Date_time.NoneObj_C_NATIVE_Date_time);
-    C_NATIVE_Date_time.Do_init_fields(C_NATIVE_Date_time.DummyObj_C_NATIVE_Date_time);
-    C_Memory_stream.Do_init_fields(C_Memory_stream.NoneObj_C_Memory_stream);
-    C_Memory_stream.Do_init_fields(C_Memory_stream.DummyObj_C_Memory_stream);
+    C_System_functions.Do_init_fields_not_simple(C_System_functions.NoneObj_C_System_functions);
+    C_System_functions.Do_init_fields_not_simple(C_System_functions.DummyObj_C_System_functions);
+    C_String_functions.Do_init_fields_not_simple(C_String_functions.NoneObj_C_String_functions);
+    C_String_functions.Do_init_fields_not_simple(C_String_functions.DummyObj_C_String_functions);
+    C_Log_html.Do_init_fields_not_simple(C_Log_html.NoneObj_C_Log_html);
+    C_Log_html.Do_init_fields_not_simple(C_Log_html.DummyObj_C_Log_html);
+    C_File_path.Do_init_fields_not_simple(C_File_path.NoneObj_C_File_path);
+    C_File_path.Do_init_fields_not_simple(C_File_path.DummyObj_C_File_path);
+    C_Text_file.Do_init_fields_not_simple(C_Text_file.NoneObj_C_Text_file);
+    C_Text_file.Do_init_fields_not_simple(C_Text_file.DummyObj_C_Text_file);
+    C_Mathematics.Do_init_fields_not_simple(C_Mathematics.NoneObj_C_Mathematics);
+    C_Mathematics.Do_init_fields_not_simple(C_Mathematics.DummyObj_C_Mathematics);
+    C_File_stream.Do_init_fields_not_simple(C_File_stream.NoneObj_C_File_stream);
+    C_File_stream.Do_init_fields_not_simple(C_File_stream.DummyObj_C_File_stream);
+    C_Stream.Do_init_fields_not_simple(C_Stream.NoneObj_C_Stream);
+    C_Stream.Do_init_fields_not_simple(C_Stream.DummyObj_C_Stream);
+    C_NATIVE_Log_html.Do_init_fields_not_simple(C_NATIVE_Log_html.NoneObj_C_NATIVE_Log_html);
+    C_NATIVE_Log_html.Do_init_fields_not_simple(C_NATIVE_Log_html.DummyObj_C_NATIVE_Log_html);
+    C_Date_time.Do_init_fields_not_simple(C_Date_time.NoneObj_C_Date_time);
+    C_Date_time.Do_init_fields_not_simple(C_Date_time.DummyObj_C_Date_time);
+    C_NATIVE_Mathematics.Do_init_fields_not_simple(C_NATIVE_Mathematics.NoneObj_C_NATIVE_Mathematics);
+    C_NATIVE_Mathematics.Do_init_fields_not_simple(C_NATIVE_Mathematics.DummyObj_C_NATIVE_Mathematics);
+    C_NATIVE_File_stream.Do_init_fields_not_simple(C_NATIVE_File_stream.NoneObj_C_NATIVE_File_stream);
+    C_NATIVE_File_stream.Do_init_fields_not_simple(C_NATIVE_File_stream.DummyObj_C_NATIVE_File_stream);
+    C_NATIVE_Date_time.Do_init_fields_not_simple(C_NATIVE_Date_time.NoneObj_C_NATIVE_Date_time);
+    C_NATIVE_Date_time.Do_init_fields_not_simple(C_NATIVE_Date_time.DummyObj_C_NATIVE_Date_time);
+    C_Memory_stream.Do_init_fields_not_simple(C_Memory_stream.NoneObj_C_Memory_stream);
+    C_Memory_stream.Do_init_fields_not_simple(C_Memory_stream.DummyObj_C_Memory_stream);
+    C_Memory_stream_contig.Do_init_fields_not_simple(C_Memory_stream_contig.NoneObj_C_Memory_stream_contig);
+    C_Memory_stream_contig.Do_init_fields_not_simple(C_Memory_stream_contig.DummyObj_C_Memory_stream_contig);
+    C_Long_int.Do_init_fields_not_simple(C_Long_int.NoneObj_C_Long_int);
+    C_Long_int.Do_init_fields_not_simple(C_Long_int.DummyObj_C_Long_int);
+    C_Long_int.St_long.Do_init_fields_not_simple(C_Long_int.St_long.NoneObj_St_long);
+    C_Long_int.St_long.Do_init_fields_not_simple(C_Long_int.St_long.DummyObj_St_long);
 
 
         try
@@ -803,15 +472,5 @@ namespace AL4_project
       }
     }
 
-  public class NATIVE_File_stream
-    {
-    public static List<System.IO.BufferedStream> All_streams = new List<System.IO.BufferedStream>();
-    public const int BufferSize = 16384;
-    }
 
-  }
-
-public class NATIVE_Log_html
-  {
-  public static string Path_html_stored = "";
   }

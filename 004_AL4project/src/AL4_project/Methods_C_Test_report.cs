@@ -159,6 +159,8 @@ namespace AL4_project
 							// Digits are added one at a time: "407" gives 4, then 40, then 407. A
 							// "-" sign is read only right before the first digit.
 							r = r*10 + C_String_functions.M_Ord( AL4_system.Single_symbol(s, j) ) - C_String_functions.M_Ord( "0" );
+							// A number that ends the line leaves the position past it too.
+							THIS.F_pos = j + 1;
 						}
 						else
 						{

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
 
 namespace AL4_project
 {
@@ -93,6 +95,86 @@ namespace AL4_project
 		public static void Start_program(string App, string Param)
 		{
 			Process.Start(App, Param);
+		}
+
+		// Start a program (no wait): shown or hidden, with this process' environment or a clean one,
+		// as administrator ("runas") or not; returns the process id, 0 if it did not start
+		public static int Start_program(string App, string Param, bool Visible, bool Set_env, bool Run_as)
+		{
+			ProcessStartInfo info = new ProcessStartInfo(App, Param);
+			info.WindowStyle = Visible ? ProcessWindowStyle.Normal : ProcessWindowStyle.Hidden;
+			info.CreateNoWindow = !Visible;
+			if (Run_as) {
+				// The "runas" verb needs the shell, which cannot pass an environment.
+				info.UseShellExecute = true;
+				info.Verb = "runas";
+			} else {
+				info.UseShellExecute = false;
+				if (!Set_env) {
+					info.EnvironmentVariables.Clear();
+				}
+			}
+			Process proc = Process.Start(info);
+			return proc == null ? 0 : proc.Id;
+		}
+
+		// Command-line parameters as stored by Main in AL4_system.System_parameters; index 0 is the
+		// program itself, so the count is one more than the parameters given
+		public static int Get_count_param()
+		{
+			return AL4.AL4_system.System_parameters.Count + 1;
+		}
+
+		public static string Get_parameter(int Index)
+		{
+			if (Index == 0) {
+				return Environment.GetCommandLineArgs()[0];
+			}
+			return AL4.AL4_system.System_parameters[Index - 1];
+		}
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+		static extern int GetShortPathName(string Long_path, StringBuilder Short_path, int Buffer_size);
+
+		// Short (8.3) form of a path on Windows; elsewhere, or when Windows cannot give it, the path
+		// as it is
+		public static string Short_path(string Long_path)
+		{
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT) {
+				return Long_path;
+			}
+			StringBuilder Short = new StringBuilder(1024);
+			int Len = GetShortPathName(Long_path, Short, Short.Capacity);
+			return Len > 0 ? Short.ToString() : Long_path;
+		}
+
+		[DllImport("winmm.dll", CharSet = CharSet.Auto)]
+		static extern int mciSendString(string Command, StringBuilder Return_string, int Return_length, IntPtr Callback);
+
+		// Plays an audio file through the Windows media control interface; Command is one of
+		// C_System_functions.Names_E_play_command (PLAY, PAUSE, RESUME, STOP, POSITION_INFO,
+		// LENGTH_INFO, VOLUME) and Pos the position (ms) or volume; returns the MCI answer
+		public static string Play_audiofile(string Path, byte Command, int Pos)
+		{
+			string Alias = "AL4_audio";
+			string Mci = "";
+			switch (Command) {
+				case 0:
+					mciSendString("close " + Alias, null, 0, IntPtr.Zero);
+					mciSendString("open \"" + Path + "\" alias " + Alias, null, 0, IntPtr.Zero);
+					Mci = "play " + Alias + (Pos > 0 ? " from " + Pos.ToString() : "");
+					break;
+				case 1: Mci = "pause " + Alias; break;
+				case 2: Mci = "resume " + Alias; break;
+				case 3: Mci = "close " + Alias; break;
+				case 4: Mci = "status " + Alias + " position"; break;
+				case 5: Mci = "status " + Alias + " length"; break;
+				case 6: Mci = "setaudio " + Alias + " volume to " + Pos.ToString(); break;
+				default: return "";
+			}
+			StringBuilder Answer = new StringBuilder(256);
+			mciSendString(Mci, Answer, Answer.Capacity, IntPtr.Zero);
+			return Answer.ToString();
 		}
 	}
 }
