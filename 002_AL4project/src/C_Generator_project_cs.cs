@@ -602,7 +602,7 @@ namespace AL4_project {
 							// The pause line is added only after the run, so the saved script
 							// waits for a key when run by hand but not during the run above.
 							Output.Add( "read -n1 -r -p " + '\"' + "Press any key to continue..." + '\"' );
-							C_Text_file.M_Unix_text_save( C_String_functions.M_Trailing_slash( ( (C_Compiler)X_C.Obj ).F_Destination ) + Comp, Output );
+							C_Text_file.M_Unix_text_save( Comp, Output );
 						}
 						else {
 							Output.Add( "pause" );

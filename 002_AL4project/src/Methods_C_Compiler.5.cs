@@ -127,7 +127,7 @@ namespace AL4_project
               Object_assign_hard(ref C_C, ((C_Compiler)(THIS.hard_link.Obj)).F_All_classes.get_obj(C_C1).Obj);
               AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1;
               if (AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();
-              X_P = C_String_functions.M_Trailing_slash(((C_Compiler)(THIS.hard_link.Obj)).F_Destination) + "TEST$\\" + ((C_Type)(C_C.Obj)).F_Final_name + ".constants";
+              X_P = C_String_functions.M_Trailing_slash(((C_Compiler)(THIS.hard_link.Obj)).F_Destination) + C_String_functions.M_Trailing_slash("TEST$") + ((C_Type)(C_C.Obj)).F_Final_name + ".constants";
               Object_assign_hard(ref C_TF, C_Text_file.New().Obj);
               ((C_Text_file)(C_TF.Obj.write)).F_Path = X_P;
               X_Loaded.Delete_range(0, 2147483647);

@@ -446,7 +446,7 @@ namespace AL4_project
         // file.
         if ("Compiled".Equals(((C_Compiler)THIS.hard_link.Obj).F_Destination))
         {
-          ((C_Compiler)THIS.hard_link.Obj.write).F_Destination = C_String_functions.M_Add_trail(C_File_path.M_Extract_path(X_Path), "\\") + "Compiled";
+          ((C_Compiler)THIS.hard_link.Obj.write).F_Destination = C_String_functions.M_Trailing_slash(C_File_path.M_Extract_path(X_Path)) + "Compiled";
         }
       }
       catch (System.OutOfMemoryException VAR_OutOfMemoryException)

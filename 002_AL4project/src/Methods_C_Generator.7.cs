@@ -19,8 +19,8 @@ try
 try 
 { 
 { 
-// Inline methods produce no implementation when F_kol is not negative.
-if ((((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)20/*INLINE*/))) && (((C_Generator)(THIS.hard_link.Obj)).F_kol >= 0))
+// Static methods produce no implementation when F_kol is not negative.
+if ((((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)3/*STATIC*/))) && (((C_Generator)(THIS.hard_link.Obj)).F_kol >= 0))
 { 
 return;
 }
@@ -29,9 +29,9 @@ return;
 ((C_Generator)(THIS.hard_link.Obj.write)).F_im.Add("");
 }
 { 
-// Inline methods are emitted as "class" routines, so this prefix must come before function or
+// Static methods are emitted as "class" routines, so this prefix must come before function or
 // procedure.
-if (((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)20/*INLINE*/)))
+if (((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)3/*STATIC*/)))
 { 
 ((C_Generator)(THIS.hard_link.Obj.write)).F_im.set_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1), ((C_Generator)(THIS.hard_link.Obj)).F_im.get_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1)) + "class ");
 }
@@ -200,9 +200,9 @@ else
 ((C_Generator)(THIS.hard_link.Obj.write)).F_im.set_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1), ((C_Generator)(THIS.hard_link.Obj)).F_im.get_str(((C_Generator)(THIS.hard_link.Obj)).F_im.Count - (1)) + (((C_Fun)(X_M.Obj)).F_Final_name + "( "));
 }
 { 
-// Non-inline methods called without a prefix receive Self as the first argument, written as @Self
+// Non-static methods called without a prefix receive Self as the first argument, written as @Self
 // when F_kol is not negative.
-if ((!(((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)20/*INLINE*/))) && ("").Equals(X_Inh)))
+if ((!(((C_Fun)(X_M.Obj)).F_Modifiers.get_bool(((int)3/*STATIC*/))) && ("").Equals(X_Inh)))
 { 
 { 
 if (((C_Generator)(THIS.hard_link.Obj)).F_kol >= 0)
