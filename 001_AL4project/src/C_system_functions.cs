@@ -313,9 +313,13 @@ namespace AL4_project {
 					Process.WaitForExit();
 					return Out;
 				} else {
-					// With no redirect bits the command goes through "cmd.exe /c" joined to its
-					// parameters, and the call waits for it to finish, returning an empty string.
+					// With no redirect bits the command goes through "cmd.exe /c" (on Unix "/bin/sh -c")
+					// joined to its parameters, and the call waits for it to finish, returning an
+					// empty string.
 					Process.StartInfo = new System.Diagnostics.ProcessStartInfo("cmd.exe", "/c " + (X_App + " " + X_Param).TrimEnd( new char[]{} ) ) { UseShellExecute = true, WindowStyle = ((X_Redirect & 8) != 0)?  System.Diagnostics.ProcessWindowStyle.Hidden : System.Diagnostics.ProcessWindowStyle.Normal };
+					if (System.Environment.OSVersion.Platform == System.PlatformID.Unix) {
+						Process.StartInfo = new System.Diagnostics.ProcessStartInfo("/bin/sh", "-c \"" + (X_App + " " + X_Param).TrimEnd( new char[]{} ).Replace("\"", "\\\"") + "\"") { UseShellExecute = false };
+					}
 					if ((X_Redirect & 16) != 0) {
 						Process.StartInfo.Verb = "runas";
 					}

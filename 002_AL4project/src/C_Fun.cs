@@ -868,7 +868,7 @@ virtual public AL4.Ref_obj  M_call_base_method() {
 /// <summary>
 /// Details added in verbose mode to the error about an unknown identifier X_Id: where it was
 /// searched (the class and the function being compiled) and, when a local variable has the same
-/// name in another letter case, that variable.
+/// name only in another letter case, that variable.
 /// </summary>
 virtual public string  M_error_details_unknown(string X_Id) {
   string Result = "";
@@ -880,7 +880,7 @@ virtual public string  M_error_details_unknown(string X_Id) {
       if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
         AL4.AL4_system.check_long_operation();
       ((C_Var)V_var.Obj).Do.M_Provide_names_lowered();
-      if (((C_Var)V_var.Obj).F_Names_low.IndexOf(C_String_functions.M_Lower(X_Id)) >= 0)
+      if (((C_Var)V_var.Obj).F_Names_low.IndexOf(C_String_functions.M_Lower(X_Id)) >= 0 && ((C_Var)V_var.Obj).F_Names.IndexOf(X_Id) < 0)
       {
         Result = Result + "; " + AL4.AL4_system.Localize_str[280 + C_Fun.First_localize_item_C_Fun] + ": " + ((C_Var)V_var.Obj).Do.M_Whole_name();
         break;

@@ -245,7 +245,9 @@ namespace AL4_project {
                 System.Text.Encoding E = null;
                 byte empty_byte_1 = X_Encoding;
                 if (empty_byte_1 == 0) {
-                    E = System.Text.Encoding.Default;
+                    // The system's default encoding writes no byte order mark; under Mono it is
+                    // UTF-8, whose preamble StreamWriter would otherwise write.
+                    E = System.Text.Encoding.Default.GetPreamble().Length == 0 ? System.Text.Encoding.Default : new System.Text.UTF8Encoding(false);
                 } else if (empty_byte_1 == 1) {
                     E = System.Text.Encoding.ASCII;
                 } else if (empty_byte_1 == 2) {

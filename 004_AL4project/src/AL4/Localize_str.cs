@@ -898,9 +898,9 @@ public partial class AL4_system {
 		"A constant cannot be a statement",
 		"The expression is not used",
 		"End of the statement expected",
-		"", // 884: not read by any code
-		"", // 885: not read by any code
-		"", // 886: not read by any code
+		"An element of a constant can not be assigned",
+		"searched in",
+		"a local variable differs only in letter case",
 		"", // 887: not read by any code
 		"", // 888: not read by any code
 		"The local variable belongs to another block",
