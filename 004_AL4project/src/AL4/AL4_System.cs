@@ -251,9 +251,10 @@ public static string StrHex16(string s) {
 	
 	
  public static int ShiftLeft(int i, int n) { return i<<n; }
- public static int ShiftRight(int i, int n) { return i>>n; }
- public static int RotateLeft(int i, int n) { return (i<<n) | (i>>(32-n)); }
- public static int RotateRight(int i, int n) { return (i>>n) | (i<<(32-n)); }
+ // Pascal's shr is a logical shift: zeros come in from the left, also for a negative number.
+ public static int ShiftRight(int i, int n) { return (int)((uint)i>>n); }
+ public static int RotateLeft(int i, int n) { return (i<<n) | (int)((uint)i>>(32-n)); }
+ public static int RotateRight(int i, int n) { return (int)((uint)i>>n) | (i<<(32-n)); }
  // 64-bit rotations: the bits shifted out at one end come back in at the other.
  public static long RotateLeft(long i, int n) { return (long)(((ulong)i<<n) | ((ulong)i>>(64-n))); }
  public static long RotateRight(long i, int n) { return (long)(((ulong)i>>n) | ((ulong)i<<(64-n))); }
