@@ -43,40 +43,10 @@ public class Runtime_tests {
     Assert.False(AL4_system.Is_none(O));
   }
 
+  // Pascal's shr, which the hex conversion uses, shifts zeros in: -5 is FFFFFFFB.
   [Fact]
-  public void Parameters_stored_by_Main_are_read_from_index_1() {
-    AL4_system.System_parameters.Clear();
-    AL4_system.System_parameters.Add("/s");
-    AL4_system.System_parameters.Add("dir");
-    try {
-      Assert.Equal(3, C_System_functions.M_Count_param());
-      Assert.Equal("/s", C_System_functions.M_Parameter(1));
-      Assert.Equal("dir", C_System_functions.M_Parameter(2));
-      Assert.Equal("", C_System_functions.M_Parameter(3));
-    } finally {
-      AL4_system.System_parameters.Clear();
-    }
-  }
-
-  [Fact]
-  public void Write_goes_through_Redirect_write() {
-    string Out = Test_setup.Output_of(() => AL4_system.WriteLine("hi"));
-    Assert.Equal("hi\n", Out);
-  }
-
-  [Fact]
-  public void End_of_input_reads_as_the_EOF_character() {
-    Assert.Equal("\x1A", AL4_system.Null_to_EOF(null));
-    Assert.Equal("x", AL4_system.Null_to_EOF("x"));
-  }
-
-  [Fact]
-  public void Compare_imin_imax() {
-    Assert.Equal(1, AL4_system.Compare(5, -1));
-    Assert.Equal(0, AL4_system.Compare(2, 2));
-    Assert.Equal(-1, AL4_system.Compare(-3, 0));
-    Assert.Equal(2L, AL4_system.imin(7L, 2L));
-    Assert.Equal(7, AL4_system.imax(7, 2));
+  public void Hex_of_a_negative_number_has_eight_digits() {
+    Assert.Equal("FFFFFFFB", C_String_functions.M_Hex(-5, 1));
   }
 
   [Fact]

@@ -1,0 +1,173 @@
+// The compiler's jobs, run through the program from its own Main (the exe under mono) on the
+// sample sources in samples/, each in a fresh folder with source paths given relative.
+namespace AL4_tests {
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class Compiler_tests {
+  const string Exe = "AL4DelphiCompiler.exe";
+  static readonly string[] Fpc = { "/$FPC", "/$TARGET=LINUX", "/$NOINTERFACES" };
+  // The compiler builds nothing when its own folder's path holds "test" (it only generates then),
+  // so the tests start a copy of it from a folder outside the test folder.
+  static readonly string Compiler_dir = Copy_compiler(Path.Combine(Path.GetTempPath(), "AL4_compiler_" + Guid.NewGuid().ToString("N")));
+
+  // Copies the compiler and the library it loads into Dir; returns Dir.
+  static string Copy_compiler(string Dir) {
+    Directory.CreateDirectory(Dir);
+    foreach (string F in new[] { Exe, "AL4_library.dll" }) {
+      File.Copy(Path.Combine(Test_setup.Bin_dir, F), Path.Combine(Dir, F));
+    }
+    return Dir;
+  }
+
+  // A new folder holding a copy of the samples (one folder per sample).
+  static string Samples() {
+    string D = Test_setup.New_dir("compiler");
+    string From = Path.Combine(Test_setup.Bin_dir, "samples");
+    foreach (string F in Directory.GetFiles(From, "*.al4", SearchOption.AllDirectories)) {
+      string To = Path.Combine(D, F.Substring(From.Length + 1));
+      Directory.CreateDirectory(Path.GetDirectoryName(To));
+      File.Copy(F, To);
+    }
+    return D;
+  }
+
+  // The Lazarus folder whose LCL units the generated Free Pascal program uses: LAZARUS_HOME, or
+  // the one folder under /usr/lib/lazarus/.
+  static Dictionary<string, string> Lazarus() {
+    string L = Environment.GetEnvironmentVariable("LAZARUS_HOME");
+    if (string.IsNullOrEmpty(L)) {
+      L = Directory.GetDirectories("/usr/lib/lazarus").Single() + "/";
+    }
+    return new Dictionary<string, string> { { "LAZARUS_HOME", L } };
+  }
+
+  static string Run(string Dir, params string[] Args) {
+    return Run_env(Dir, null, Args);
+  }
+
+  static string Run_env(string Dir, Dictionary<string, string> Env, params string[] Args) {
+    return Test_setup.Run_program(Path.Combine(Compiler_dir, Exe), Dir, Env, 300, Args);
+  }
+
+  [Fact]
+  public void A_bad_option_prints_the_usage_after_Unknown_option() {
+    string Out = Run(Samples(), "/zzz");
+    int Unknown = Out.IndexOf("Unknown option: zzz");
+    Assert.True(Unknown >= 0, Out);
+    Assert.True(Out.IndexOf("Usage: AL4Compiler [/option]... filename") > Unknown, Out);
+  }
+
+  [Fact]
+  public void Verbose_prints_the_banner_and_the_start_directory() {
+    string Out = Run(Samples(), "/v", "correct/Hello_world.al4");
+    Assert.StartsWith("AL/4 to Delphi compiler", Out);
+    // The start directory is the program's own folder.
+    Assert.Contains("Start directory: " + Compiler_dir + "/\n", Out);
+  }
+
+  // Also the message table's job: the message is its readable text, with class, line and column.
+  [Fact]
+  public void A_syntax_error_is_reported_with_class_line_and_column() {
+    string Out = Run(Samples(), "syntax_error/Syntax_error.al4");
+    Assert.Contains("ERROR  {Syntax_error} 5/32: Expected ), found: \n", Out);
+    Assert.Contains("Compilation failed: there are errors. Press Enter.", Out);
+  }
+
+  [Fact]
+  public void A_correct_class_parses_without_errors() {
+    string D = Samples();
+    string Out = Run(D, "correct/Hello_world.al4");
+    Assert.DoesNotContain("ERROR  {", Out);
+    // The generator wrote the class: the front end passed it on.
+    Assert.True(File.Exists(Path.Combine(D, "correct", "Compiled", "unitC_Hello_world.pas")), Out);
+  }
+
+  [Fact]
+  public void A_type_error_in_an_expression_is_reported_with_class_line_and_column() {
+    string Out = Run(Samples(), "expr_type_error/Type_error_demo.al4");
+    Assert.Contains("ERROR  {Type_error_demo} 9/50: Expected type 'INT' but found 'STR' in the expression: \"not a number\"", Out);
+  }
+
+  [Fact]
+  public void Assignment_IF_CASE_and_FOR_compile_and_build() {
+    string D = Samples();
+    string Out = Run_env(D, Lazarus(), Fpc.Concat(new[] { "/dst", "out", "statements/Statements_demo.al4" }).ToArray());
+    Assert.DoesNotContain("ERROR", Out);
+    Assert.EndsWith("Compilation finished. Press Enter.", Out.TrimEnd());
+    Assert.True(File.Exists(Path.Combine(D, "out", "Statements_demo")), Out);
+  }
+
+  [Fact]
+  public void A_hello_program_is_written_as_Pascal_built_with_fpc_and_run() {
+    string D = Samples();
+    string Out = Run_env(D, Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "hello/Hello_program.al4" }).ToArray());
+    foreach (string F in new[] { "Hello_program.dpr", "unitC_Hello_program.pas", "All_classes.pas", "AL4.pas", "Hello_program" }) {
+      Assert.True(File.Exists(Path.Combine(D, "out", F)), F + ":\n" + Out);
+    }
+    Assert.Contains("\nHello from AL4\n", Out);
+    Assert.DoesNotContain("ERROR", Out);
+  }
+
+  // With /t + the compiler builds and runs the test program, then starts Test_report (named by
+  // AL4_TEST_REPORT; the build writes its launcher beside Test_report.exe) on the destination.
+  [Fact]
+  public void A_test_run_writes_the_test_report() {
+    string D = Samples();
+    string Tool = Test_setup.Bin_dir.Replace(Path.Combine("tests", "AL4_tests"), Path.Combine("build", "Test_report"));
+    var Env = Lazarus();
+    Env["AL4_TEST_REPORT"] = Tool;
+    string Out = Run_env(D, Env, Fpc.Concat(new[] { "/dst", "out", "/t", "+", "tested/Counter_program.al4" }).ToArray());
+    Assert.Contains("Class {Counter|_class} is tested for 100 %", Out);
+    Assert.True(File.Exists(Path.Combine(D, "out", "TEST$", "C_Counter_class.test")), Out);
+    Assert.Contains("C_Counter_class.html", File.ReadAllText(Path.Combine(D, "out", "TEST$", "index.html")));
+  }
+
+  // Compiler_language.cfg in the program's folder names the languages; AL4lang replaces that list.
+  // Each language's files hold "index=text" lines that replace entries of the message table.
+  [Fact]
+  public void Translations_named_in_Compiler_language_cfg_or_AL4lang_replace_messages() {
+    string D = Samples();
+    string Tool = Copy_compiler(Path.Combine(D, "tool"));
+    File.WriteAllText(Path.Combine(Tool, "Compiler_language.cfg"), "# languages\nGerman_test\n");
+    File.WriteAllText(Path.Combine(Tool, "German_test_E.txt"), "# Text_parser\n297=Erwartet\n298=gefunden\n");
+    File.WriteAllText(Path.Combine(Tool, "French_test_M.txt"), "297=Attendu\n298=trouve\n");
+    string Exe_copy = Path.Combine(Tool, Exe);
+    string Out = Test_setup.Run_program(Exe_copy, D, new Dictionary<string, string> { { "AL4lang", null } }, 300, "syntax_error/Syntax_error.al4");
+    Assert.Contains("Loading language German_test\n", Out);
+    Assert.Contains("ERROR  {Syntax_error} 5/32: Erwartet ), gefunden: \n", Out);
+    Out = Test_setup.Run_program(Exe_copy, D, new Dictionary<string, string> { { "AL4lang", "French_test" } }, 300, "syntax_error/Syntax_error.al4");
+    Assert.DoesNotContain("German_test", Out);
+    Assert.Contains("ERROR  {Syntax_error} 5/32: Attendu ), trouve: \n", Out);
+  }
+
+  // An options file given with /@: its comment lines and trailing comments are dropped, its
+  // options (the $ defines among them) count as if given on the command line.
+  [Fact]
+  public void An_options_file_gives_its_options_without_its_comments() {
+    string D = Samples();
+    File.WriteAllText(Path.Combine(D, "opts.txt"),
+      "# Free Pascal for Linux\n/$FPC /$TARGET=LINUX   // target\n; /err 1\n   // destination:\n/$NOINTERFACES\n/dst opt_out\n");
+    string Out = Run_env(D, Lazarus(), "/@", "opts.txt", "correct/Hello_world.al4");
+    Assert.DoesNotContain("ERROR", Out);
+    Assert.Contains("Compilation finished.", Out);
+    Assert.True(File.Exists(Path.Combine(D, "opt_out", "Hello_world")), Out);
+  }
+
+  // The compiler stops at the fifth error, unless /err n allows more.
+  [Fact]
+  public void The_compiler_stops_after_five_errors_unless_err_allows_more() {
+    string D = Samples();
+    string Out = Run(D, "many_errors/Many_errors.al4");
+    Assert.Equal(5, Regex.Matches(Out, @"ERROR  \{Many_errors\}").Count);
+    Assert.Contains("Too many errors, compiler will stop", Out);
+    Out = Run(D, "/err", "10", "many_errors/Many_errors.al4");
+    Assert.Equal(6, Regex.Matches(Out, @"ERROR  \{Many_errors\}").Count);
+    Assert.DoesNotContain("Too many errors", Out);
+  }
+}
+}
