@@ -384,6 +384,7 @@ namespace AL4_project
                             case "final":
                                 ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_Final = true;
                                 break;
+                            case "d":
                             case "debug":
                                 ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_Debugging = true;
                                 break;
