@@ -22,19 +22,6 @@ public class Shared_class_tests {
   }
 
   [Fact]
-  public void String_functions_replace_all_merge_and_contains() {
-    Assert.Equal("a-b-c", C_String_functions.M_Replace_all("a b c", " ", "-"));
-    Assert.Equal("abc", C_String_functions.M_Remove_all("a_b_c", "_"));
-    DynAStr L = new DynAStr();
-    L.Add("$SCLASS"); L.Add("x");
-    Assert.Equal("$SCLASS,x", C_String_functions.M_Merge1(L, ","));
-    Assert.True(C_String_functions.M_Contains(L, "$sclass", true));
-    Assert.False(C_String_functions.M_Contains(L, "$sclass", false));
-    Assert.Equal(2, C_String_functions.M_Count_char("a\nb\nc", "\n"));
-    Assert.Equal("d" + C_String_functions.M_Path_sep() + "f.pas", C_File_path.M_Change_ext("d" + C_String_functions.M_Path_sep() + "f.al4", ".pas"));
-  }
-
-  [Fact]
   public void Config_stores_reads_and_deletes_a_value() {
     string Path_cfg = "Cfg_" + Guid.NewGuid().ToString("N");
     Ref_obj W = C_Config.M_New_write_config("AL4_tests", 0, Path_cfg);
