@@ -169,5 +169,21 @@ public class Compiler_tests {
     Assert.Equal(6, Regex.Matches(Out, @"ERROR  \{Many_errors\}").Count);
     Assert.DoesNotContain("Too many errors", Out);
   }
+
+  // STR values handed to functions, methods and fields arrive whole in the fpc-built program.
+  [Fact]
+  public void The_stock_program_built_with_fpc_prints_its_strings_and_its_params() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "/param[12 30 5]", "stock/Stock_program.al4" }).ToArray());
+    string Expected = File.ReadAllText(Path.Combine(Test_setup.Bin_dir, "samples", "stock", "expected_output.txt"));
+    Assert.Contains(Expected + "args=3 sum=47 joined=12+30+5 rev=5+03+21\n", Out);
+  }
+
+  // A failed ASSERT reaches the .test file, and the compiler reports it as a failed test.
+  [Fact]
+  public void A_failed_ASSERT_ends_the_test_run_in_Test_failed() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/t", "+", "flaky/Flaky_program.al4" }).ToArray());
+    Assert.Contains("ERROR  {Flaky|_class} 22/1: Test failed", Out);
+    Assert.Contains("Compilation failed: there are errors.", Out);
+  }
 }
 }
