@@ -88,7 +88,7 @@ namespace AL4_project {
 					// Every option this method or the generator reads must be in this list, or it
 					// is reported as unknown. Add a new option here together with the code that
 					// handles it.
-					if ( AL4_system.ArrayContains( new string[] { "$KOL","$ASM_VERSION","$NOERR","$NOEXCEPTIONS","$SYSDCU","$SMALLER_CODE","$SMALLEST_CODE","$NOTRY","$UNICODE","$KEY_PREVIEW","$INC","$INCREMENTAL","$FPC","$NOINTERFACES","$MEM_DIAG","$MEMORY_DIAGNOSTICS","$TARGET","$ICON","$NOTDLL","$NOLONGOP","$FREE_NONE_OBJECTS","$REPORT_LEAKS","$MAXI2","$REAL","$VISUAL","$ALLTESTS","$NOTESTS","$COMPILER","$TEST_IN_WINDOWS","$LINUX_LAZARUS_HOME","$NO_STMT_NUM","$baseutils","$WRITE","$WRITE_DIRECT","$BGRABITMAP","$KOLGRAPHIC","$PNGOBJECT","$RXGIF","$DEFINE","$NORTTI","$SCLASS","$STRUCTUREASCLASS","$RTTIONLY","$ALLARRAYS","$PROFILER","$DELPHI5","$DELPHI3","$CCC","$NO_SIDE_EFFECTS","$DEBUG","$REBUILD","$NOJMP" }, Name ) == false ) {
+					if ( AL4_system.ArrayContains( new string[] { "$KOL","$ASM_VERSION","$NOERR","$NOEXCEPTIONS","$SYSDCU","$SMALLER_CODE","$SMALLEST_CODE","$NOTRY","$UNICODE","$KEY_PREVIEW","$INC","$INCREMENTAL","$FPC","$NOINTERFACES","$MEMDIAG","$MEMORY_DIAGNOSTICS","$TARGET","$ICON","$NOTDLL","$NOLONGOP","$FREE_NONE_OBJECTS","$REPORT_LEAKS","$MAXI2","$REAL","$VISUAL","$ALLTESTS","$NOTESTS","$COMPILER","$TEST_IN_WINDOWS","$LINUX_LAZARUS_HOME","$LAZARUS_HOME","$PAUSE","$NO_STMT_NUM","$baseutils","$WRITE","$WRITE_DIRECT","$BGRABITMAP","$KOLGRAPHIC","$PNGOBJECT","$RXGIF","$DEFINE","$NORTTI","$SCLASS","$STRUCTUREASCLASS","$RTTIONLY","$ALLARRAYS","$PROFILER","$DELPHI5","$DELPHI3","$CCC","$NO_SIDE_EFFECTS","$DEBUG","$REBUILD","$NOJMP" }, Name ) == false ) {
 						( (C_Compiler)X_C.Obj ).Do.M_Error( "Unknown option: " + Name );
 					}
 				}
@@ -390,9 +390,9 @@ namespace AL4_project {
 						batch_.Add( "-gl" );
 					}
 					else {
-						// An empty optimisation setting or "-" means the low level 1. Any other
+						// An empty optimisation setting or "-" (kept as " ") means the low level 1. Any other
 						// value gives level 3.
-						if ( AL4_system.ArrayContains( new string[] { "","-" }, ( (C_Compiler)X_C.Obj ).F_Optimizations ) ) {
+						if ( AL4_system.ArrayContains( new string[] { "","-"," " }, ( (C_Compiler)X_C.Obj ).F_Optimizations ) ) {
 							batch_.set_str( batch_.Count - 1, batch_.get_str(batch_.Count - 1) + "1" );
 						}
 						else {

@@ -428,7 +428,7 @@ namespace AL4_project
                                 if (((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Symbol("-")) {
                                     ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_No_test_report = true;
                                 }
-                                else if ((((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Symbol("+") || ((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Symbol("SHOW") == false)) {
+                                else if ((((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Symbol("+") && ((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Symbol("SHOW")) == false) {
                                     break;
                                 }
                                 else {
@@ -521,12 +521,14 @@ namespace AL4_project
                     ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_Destination=AL4_project.C_String_functions.M_Trailing_slash(((AL4_project.C_Compiler)(THIS.hard_link.Obj)).F_Source_files.get_str(0)) + "Compiled" + AL4_project.C_String_functions.M_Path_sep();
                 }
                 // A destination without a drive colon is treated as relative. It is placed under
-                // the first source path, but only when that path itself contains a colon.
+                // the first source path, but only when that path itself contains a colon. Then it
+                // is made absolute, as /dst does, since the generator changes into it.
                 if (((AL4_project.C_Compiler)(THIS.hard_link.Obj)).F_Destination.IndexOf(":") < 0) {
                     if (((AL4_project.C_Compiler)(THIS.hard_link.Obj)).F_Source_paths.get_str(0).IndexOf(":") >= 0) {
                         ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_Destination=AL4_project.C_String_functions.M_Trailing_slash(((AL4_project.C_Compiler)(THIS.hard_link.Obj)).F_Source_paths.get_str(0)) + ((AL4_project.C_Compiler)(THIS.hard_link.Obj)).F_Destination;
                     }
                 }
+                ((AL4_project.C_Compiler)(THIS.hard_link.Obj.write)).F_Destination=AL4_project.C_String_functions.M_Trailing_slash(AL4_project.C_System_functions.M_Absolute_path(((AL4_project.C_Compiler)(THIS.hard_link.Obj)).F_Destination));
                 if (((AL4_project.C_Compiler)(THIS.hard_link.Obj)).F_Verbose) {
                     AL4.AL4_system.Write(AL4.AL4_system.Localize_str[27 + AL4_project.C_Compiler.First_localize_item_C_Compiler] + ": " + ((AL4_project.C_Compiler)(THIS.hard_link.Obj)).F_Destination + "\r\n");
                 }

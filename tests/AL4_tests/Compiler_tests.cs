@@ -169,5 +169,14 @@ public class Compiler_tests {
     Assert.Equal(6, Regex.Matches(Out, @"ERROR  \{Many_errors\}").Count);
     Assert.DoesNotContain("Too many errors", Out);
   }
+
+  // Without /dst the program is built and run in the "Compiled" folder beside the main file.
+  [Fact]
+  public void Without_dst_a_run_builds_in_Compiled_beside_the_source() {
+    string D = Samples();
+    string Out = Run_env(D, Lazarus(), Fpc.Concat(new[] { "/r", "hello/Hello_program.al4" }).ToArray());
+    Assert.Contains("\nHello from AL4\n", Out);
+    Assert.True(File.Exists(Path.Combine(D, "hello", "Compiled", "Hello_program")), Out);
+  }
 }
 }
