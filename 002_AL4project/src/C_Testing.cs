@@ -227,7 +227,7 @@ namespace AL4_project {
                 // A stored value is "checksum size rate", separated by spaces; only the first two
                 // fields are compared.
                 C_String_functions.M_Split(list,((C_Config)Cfg.Obj).Do.M_Str(((C_Type)X_C.Obj).Do.M_Whole_name()),"\x20");
-                if (AL4_system.Int(list.get_str(0)) != sum || AL4_system.Int(list.get_str(1)) != size) {
+                if (M_Int(list.get_str(0)) != sum || M_Int(list.get_str(1)) != size) {
                     Result = true;
                     return Result;
                 }
@@ -248,7 +248,7 @@ namespace AL4_project {
                         sum = ((C_Type)Imp.Obj).Do.M_Hash_calc();
                         size = ((C_Type)Imp.Obj).Do.M_File_size();
                         C_String_functions.M_Split(list,((C_Config)Cfg.Obj).Do.M_Str(((C_Type)Imp.Obj).Do.M_Whole_name()),"\x20");
-                        if (AL4_system.Int(list.get_str(0)) != sum || AL4_system.Int(list.get_str(1)) != size) {
+                        if (M_Int(list.get_str(0)) != sum || M_Int(list.get_str(1)) != size) {
                             Result = true;
                             return Result;
                         }
@@ -271,8 +271,8 @@ namespace AL4_project {
             try {
                 AL4_object.Object_assign_hard(ref Cfg,C_Config.M_New_write_config("AL-IV",0,"Testing\\" + C_Generator.M_TARGET_LANG(((C_Type)X_C.Obj).Do.M_Compiler())).Obj);
                 Cfg.Ref_dec_hard();
-                S = AL4_system.Str((double) (((C_Type)X_C.Obj).Do.M_Hash_calc()));
-                S = S + "\x20" + AL4_system.Str((double) (((C_Type)X_C.Obj).Do.M_File_size()));
+                S = ((C_Type)X_C.Obj).Do.M_Hash_calc().ToString();
+                S = S + "\x20" + ((C_Type)X_C.Obj).Do.M_File_size().ToString();
                 S = S + "\x20" + AL4_system.Str(X_P);
                 ((C_Config)Cfg.Obj).Do.M_Set_s(((C_Type)X_C.Obj).Do.M_Whole_name(),S);
             } finally {

@@ -121,6 +121,7 @@ public class Compiler_tests {
     string Tool = Test_setup.Bin_dir.Replace(Path.Combine("tests", "AL4_tests"), Path.Combine("build", "Test_report"));
     var Env = Lazarus();
     Env["AL4_TEST_REPORT"] = Tool;
+    Env["HOME"] = D; // mono keeps the test records (the registry) under HOME
     string Out = Run_env(D, Env, Fpc.Concat(new[] { "/dst", "out", "/t", "+", "tested/Counter_program.al4" }).ToArray());
     Assert.Contains("Class {Counter|_class} is tested for 100 %", Out);
     Assert.True(File.Exists(Path.Combine(D, "out", "TEST$", "C_Counter_class.test")), Out);
@@ -168,6 +169,21 @@ public class Compiler_tests {
     Out = Run(D, "/err", "10", "many_errors/Many_errors.al4");
     Assert.Equal(6, Regex.Matches(Out, @"ERROR  \{Many_errors\}").Count);
     Assert.DoesNotContain("Too many errors", Out);
+  }
+
+  // A tested class keeps a record (checksum, size) in the registry; a second /t run over the
+  // unchanged source finds the record matching and does not test the class again.
+  [Fact]
+  public void An_unchanged_tested_class_is_not_tested_again() {
+    string D = Samples();
+    var Env = Lazarus();
+    Env["AL4_TEST_REPORT"] = Test_setup.Bin_dir.Replace(Path.Combine("tests", "AL4_tests"), Path.Combine("build", "Test_report"));
+    Env["HOME"] = D;
+    string[] Args = Fpc.Concat(new[] { "/dst", "out", "/t", "+", "tested/Counter_program.al4" }).ToArray();
+    Assert.Contains("Class {Counter|_class} is tested for 100 %", Run_env(D, Env, Args));
+    string Out = Run_env(D, Env, Args);
+    Assert.Contains("Compilation finished.", Out);
+    Assert.DoesNotContain("is tested for", Out);
   }
 }
 }
