@@ -121,6 +121,7 @@ public class Compiler_tests {
     string Tool = Test_setup.Bin_dir.Replace(Path.Combine("tests", "AL4_tests"), Path.Combine("build", "Test_report"));
     var Env = Lazarus();
     Env["AL4_TEST_REPORT"] = Tool;
+    Env["HOME"] = D; // mono keeps the test records (the registry) under HOME
     string Out = Run_env(D, Env, Fpc.Concat(new[] { "/dst", "out", "/t", "+", "tested/Counter_program.al4" }).ToArray());
     Assert.Contains("Class {Counter|_class} is tested for 100 %", Out);
     Assert.True(File.Exists(Path.Combine(D, "out", "TEST$", "C_Counter_class.test")), Out);
@@ -193,6 +194,21 @@ public class Compiler_tests {
     string Out = Run_env(D, Lazarus(), Fpc.Concat(new[] { "/r", "hello/Hello_program.al4" }).ToArray());
     Assert.Contains("\nHello from AL4\n", Out);
     Assert.True(File.Exists(Path.Combine(D, "hello", "Compiled", "Hello_program")), Out);
+  }
+
+  // A tested class keeps a record (checksum, size) in the registry; a second /t run over the
+  // unchanged source finds the record matching and does not test the class again.
+  [Fact]
+  public void An_unchanged_tested_class_is_not_tested_again() {
+    string D = Samples();
+    var Env = Lazarus();
+    Env["AL4_TEST_REPORT"] = Test_setup.Bin_dir.Replace(Path.Combine("tests", "AL4_tests"), Path.Combine("build", "Test_report"));
+    Env["HOME"] = D;
+    string[] Args = Fpc.Concat(new[] { "/dst", "out", "/t", "+", "tested/Counter_program.al4" }).ToArray();
+    Assert.Contains("Class {Counter|_class} is tested for 100 %", Run_env(D, Env, Args));
+    string Out = Run_env(D, Env, Args);
+    Assert.Contains("Compilation finished.", Out);
+    Assert.DoesNotContain("is tested for", Out);
   }
 }
 }
