@@ -1725,7 +1725,7 @@ namespace AL4_project
       public override AL4.Ref_obj Clone()
       {
         St_date_time Result = new St_date_time();
-        Result.hard_link = new AL4.Ref_obj( Result, 0);
+        Result.hard_link = new AL4.Ref_obj( Result, 1);
         Result.weak_link = new AL4.Ref_obj( Result, 1);
         Result.Write = Result;
         Result.f_dt = f_dt;
@@ -1741,7 +1741,7 @@ namespace AL4_project
       public static new AL4.Ref_obj New()
       {
 	      St_date_time Result = new St_date_time();
-        Result.hard_link = new AL4.Ref_obj( Result, 0);
+        Result.hard_link = new AL4.Ref_obj( Result, 1);
         Result.weak_link = new AL4.Ref_obj( Result, 1);
         Result.Write = Result;           
         Do_init_fields_not_simple( Result);

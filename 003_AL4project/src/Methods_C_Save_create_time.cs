@@ -369,7 +369,7 @@ namespace AL4_project {
 						// The creation time is read back, and a gap of up to 3 seconds still
 						// counts as restored, so small timestamp rounding is not reported as a
 						// failure.
-						if (C_Date_time.M_Seconds_diff(dt_ref,dt1) <= 3) { // (Ref_object X_dt1, Ref_object X_dt2) tolerance 3 sec
+						if (C_Mathematics.M_abs(C_Date_time.M_Seconds_diff(dt_ref,dt1)) <= 3) { // (Ref_object X_dt1, Ref_object X_dt2) tolerance 3 sec
 							AL4_system.inc_cnt(ref CNT_M_work_Line92__29, ref CNT1_M_work_Line92__29);
 							((C_Save_create_time) THIS.hard_link.Obj.write).F_succ = (((C_Save_create_time) THIS.hard_link.Obj).F_succ + 1); // &mod
 							AL4_system.inc_cnt(ref CNT_M_work_Line92__29, ref CNT1_M_work_Line92__29);

@@ -84,7 +84,7 @@ public St_file_detail () { f_Attr = new FixABool (9 ); }
 public override Ref_obj Clone ()
   
    { St_file_detail Result = new St_file_detail();
-     Result.hard_link = new Ref_obj(Result,0);
+     Result.hard_link = new Ref_obj(Result,1);
      Result.weak_link = new Ref_obj(Result,1);
      Result.Write = Result;
      // The attribute array is cloned so the copy does not share flags with the original.
@@ -99,7 +99,7 @@ public St_file_detail Write { get { return (St_file_detail)write; } set { write 
 public static new Ref_obj New ()
   
    { St_file_detail Result = new St_file_detail();
-     Result.hard_link = new Ref_obj(Result,0);
+     Result.hard_link = new Ref_obj(Result,1);
      Result.weak_link = new Ref_obj(Result,1);
      Result.Write = Result;
      Do_init_fields_not_simple (Result);

@@ -169,5 +169,13 @@ public class Compiler_tests {
     Assert.Equal(6, Regex.Matches(Out, @"ERROR  \{Many_errors\}").Count);
     Assert.DoesNotContain("Too many errors", Out);
   }
+
+  // After the build the compiler prints the time taken and the size of the executable.
+  [Fact]
+  public void A_build_prints_the_total_time_and_the_size_of_the_executable() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "hello/Hello_program.al4" }).ToArray());
+    Assert.Matches(@"\nTotal time compiling and testing: (?!0\.000)\d+\.\d{3} sec\n", Out);
+    Assert.Matches(@"\nSize of executable: [1-9][\d.]* [KMG]?B\n", Out);
+  }
 }
 }

@@ -71,5 +71,16 @@ public class Save_create_time_tests {
     Assert.StartsWith("Use syntax:", Run(Tree()));
     Assert.StartsWith("Use syntax:", Run(Tree(), "/s", "/r", "d"));
   }
+
+  [Fact]
+  public void Restore_reports_a_saved_time_more_than_3_s_after_the_file_time() {
+    string P = Tree(), Info = Path.Combine(P, "d", "created_time_info.txt");
+    // a.txt was written at 08:30:15; Mono on Linux reads the creation time as the earlier of the
+    // modify and change times, so that is the time the restore check reads back.
+    File.WriteAllText(Info, "2020/05/17 08:30:25 a.txt\r\n");
+    Assert.Contains("Could not restore creation time for file: d" + Path.DirectorySeparatorChar + "a.txt", Run(P, "/r", "d"));
+    File.WriteAllText(Info, "2020/05/17 08:30:17 a.txt\r\n");
+    Assert.DoesNotContain("Could not restore creation time", Run(P, "/r", "d"));
+  }
 }
 }
