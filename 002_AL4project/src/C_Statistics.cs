@@ -116,9 +116,10 @@ public static void M_Statistics_show(AL4.Ref_obj X_C)
         // Sets colours 15 and 2 for the report; the values are passed as they stand.
         C_Console.M_Console_colors(15,2);
         // Milliseconds are split into whole seconds and a fraction padded to three digits, e.g.
-        // 12345 ms prints as "12.345 sec". Negative intervals are not printed.
+        // 12345 ms prints as "12.345 sec". Negative intervals are not printed, nor the second one
+        // when F_Time_start1 is not set yet (a test program's build), as it then exceeds the first.
         if ( V_time_all_ms >= 0 ) AL4.AL4_system.Write("Total time compiling and testing: " + AL4.AL4_system.Str((double)AL4.AL4_system.Safe_div_int((int)V_time_all_ms,1000)) + "." + (C_Compiler.M_StrZ(AL4.AL4_system.Safe_rest((int)V_time_all_ms,1000),(long)3)) + (" sec") + '\r' + '\n');
-        if ( V_time_without_test_ms >= 0 ) AL4.AL4_system.Write("Time compiling and building only: " + AL4.AL4_system.Str((double)AL4.AL4_system.Safe_div_int((int)V_time_without_test_ms,1000)) + "." + (C_Compiler.M_StrZ(AL4.AL4_system.Safe_rest((int)V_time_without_test_ms,1000),(long)3)) + (" sec") + '\r' + '\n');
+        if ( V_time_without_test_ms >= 0 && V_time_without_test_ms <= V_time_all_ms ) AL4.AL4_system.Write("Time compiling and building only: " + AL4.AL4_system.Str((double)AL4.AL4_system.Safe_div_int((int)V_time_without_test_ms,1000)) + "." + (C_Compiler.M_StrZ(AL4.AL4_system.Safe_rest((int)V_time_without_test_ms,1000),(long)3)) + (" sec") + '\r' + '\n');
         AL4.AL4_object.Object_assign_hard(ref V_file_detail,C_File_path.M_File_detail(((C_Compiler)X_C.Obj).F_Executable).Obj);
         V_file_detail.Ref_dec_hard();
         V_size = ((C_File_path.St_file_detail)V_file_detail.Obj).f_Size;

@@ -71,6 +71,8 @@ public partial class Methods_C_Type : AL4.Methods_AL4_object {
 			// Uses the same 5-point tolerance as the colouring. It is skipped for classes with
 			// modifier 0 and when no lines were counted.
 			if (((C_Type)THIS.hard_link.Obj).F_Tested_actually < ((C_Type)THIS.hard_link.Obj).F_Tested_by - 5 && !((C_Type)THIS.hard_link.Obj).F_Modifiers.get_bool(0) && ((C_Type)THIS.hard_link.Obj).F_total > 0) THIS.Do.M_Detect_descr(8, "tested lines:" + AL4.AL4_system.Str((double)((C_Type)THIS.hard_link.Obj).F_tested_lines) + ", total:" + AL4.AL4_system.Str((double)((C_Type)THIS.hard_link.Obj).F_total) + " (Base:" + AL4.AL4_system.Str((double)((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).F_tested_lines) + "/" + AL4.AL4_system.Str((double)((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).F_total) + "), " + AL4.AL4_system.Localize_str[200 + C_Type.First_localize_item_C_Type] + ": " + AL4.AL4_system.Str(((C_Type)THIS.hard_link.Obj).F_Tested_actually) + " " + AL4.AL4_system.Localize_str[201 + C_Type.First_localize_item_C_Type] + ": " + AL4.AL4_system.Str((double)((C_Type)THIS.hard_link.Obj).F_Tested_by));
+			// A class whose test failed keeps no record, so it is tested again on the next run.
+			if (((C_Compiler)(THIS.Do.M_comp().Obj)).F_Errors_count > 0) return;
 			C_Testing.M_Testing_done(THIS.hard_link, ((C_Type)THIS.hard_link.Obj).F_Tested_actually);
 			return;
 		}

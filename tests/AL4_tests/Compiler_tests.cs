@@ -179,12 +179,18 @@ public class Compiler_tests {
     Assert.Contains(Expected + "args=3 sum=47 joined=12+30+5 rev=5+03+21\n", Out);
   }
 
-  // A failed ASSERT reaches the .test file, and the compiler reports it as a failed test.
+  // A failed ASSERT reaches the .test file, and the compiler reports it as a failed test; the
+  // class keeps no test record (in the registry under HOME), so the next run tests it again.
   [Fact]
   public void A_failed_ASSERT_ends_the_test_run_in_Test_failed() {
-    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/t", "+", "flaky/Flaky_program.al4" }).ToArray());
-    Assert.Contains("ERROR  {Flaky|_class} 22/1: Test failed", Out);
-    Assert.Contains("Compilation failed: there are errors.", Out);
+    string D = Samples();
+    var Env = Lazarus();
+    Env["HOME"] = D;
+    foreach (int Run_no in new[] { 1, 2 }) {
+      string Out = Run_env(D, Env, Fpc.Concat(new[] { "/dst", "out", "/t", "+", "flaky/Flaky_program.al4" }).ToArray());
+      Assert.Contains("ERROR  {Flaky|_class} 22/1: Test failed", Out);
+      Assert.Contains("Compilation failed: there are errors.", Out);
+    }
   }
 
   // Without /dst the program is built and run in the "Compiled" folder beside the main file.
