@@ -92,7 +92,7 @@ namespace AL4_project
                 // The activity counter lets long loops periodically check for a long operation.
                 if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                     AL4.AL4_system.check_long_operation() ;
-                V_H = AL4.AL4_system.RotateLeft(V_H, 32) ^ C_String_functions.M_Ord(AL4.AL4_system.Single_symbol(X_Name, V_I));
+                V_H = AL4.AL4_system.RotateLeft(V_H, 12) ^ C_String_functions.M_Ord(AL4.AL4_system.Single_symbol(X_Name, V_I));
             };
             return (int)(V_H);
         }
@@ -109,7 +109,7 @@ namespace AL4_project
             for (V_I = fap2; V_I < fck2; V_I++){
                 if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0)
                     AL4.AL4_system.check_long_operation() ;
-                V_H = AL4.AL4_system.RotateLeft(V_H, 32) ^ X_Arr.get_byte(V_I);
+                V_H = AL4.AL4_system.RotateLeft(V_H, 12) ^ X_Arr.get_byte(V_I);
             };
             return (int)(V_H);
         }
