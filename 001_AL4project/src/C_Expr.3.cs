@@ -572,7 +572,7 @@ public partial class C_Expr : AL4_object {
             
             if (!(AL4_system.Is_none(Tmp_ancestor_fun))) {
               if ((( C_Fun) Tmp_ancestor_fun.Obj).F_Modifiers.get_bool( 13) && !((( C_Fun) (( C_Compiler) M_comp( X_Parse).Obj).F_Current_fun.Obj).F_Compiling_push)) (( C_Parser) X_Parse.Obj).Do.M_Err( AL4_system.Localize_str[44+First_localize_item_C_Expr]);
-              if ((( C_Fun) Tmp_ancestor_fun.Obj).F_Modifiers.get_bool( 13)) (( C_Parser) X_Parse.Obj).Do.M_Err( AL4_system.Localize_str[45+First_localize_item_C_Expr]+" "+(( C_Fun) Tmp_ancestor_fun.Obj).Do.M_Whole_name());
+              if ((( C_Fun) Tmp_ancestor_fun.Obj).F_Modifiers.get_bool( 13) && !((( C_Fun) (( C_Compiler) M_comp( X_Parse).Obj).F_Current_fun.Obj).F_Compiling_push)) (( C_Parser) X_Parse.Obj).Do.M_Err( AL4_system.Localize_str[45+First_localize_item_C_Expr]+" "+(( C_Fun) Tmp_ancestor_fun.Obj).Do.M_Whole_name());
               // A function with modifier 3 may not call a function without it; this is reported
               // but the call is still built.
               if (!((( C_Fun) Tmp_ancestor_fun.Obj).F_Modifiers.get_bool( 3)) && (( C_Fun) Curr_fun.Obj).F_Modifiers.get_bool( 3)) (( C_Parser) X_Parse.Obj).Do.M_Err( AL4_system.Localize_str[46+First_localize_item_C_Expr]+": "+(( C_Type) (( C_Fun) Tmp_ancestor_fun.Obj).Do.M_Class().Obj).Do.M_Whole_name()+"."+(( C_Fun) Tmp_ancestor_fun.Obj).Do.M_Whole_name());

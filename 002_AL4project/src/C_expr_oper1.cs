@@ -766,14 +766,12 @@ namespace AL4_project
                             }
                             if (!AL4_system.Is_none(Fun_fun))
                             {
-                                // A PUSH function is called out of PUSH context reports one error;
-                                // the following check reports an error for any PUSH function call
-                                // at all.
+                                // A PUSH function called out of PUSH context reports two errors.
                                 if (((C_Fun)(Fun_fun.Obj)).F_Modifiers.get_bool(13 /*PUSH*/) && !((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Compiling_push)
                                 {
                                     ((C_Parser)(X_Parse.Obj)).Do.M_Err(Localize_str[44 + First_localize_item_C_Expr]);
                                 }
-                                if (((C_Fun)(Fun_fun.Obj)).F_Modifiers.get_bool(13 /*PUSH*/))
+                                if (((C_Fun)(Fun_fun.Obj)).F_Modifiers.get_bool(13 /*PUSH*/) && !((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Compiling_push)
                                 {
                                     ((C_Parser)(X_Parse.Obj)).Do.M_Err(Localize_str[45 + First_localize_item_C_Expr] + ' ' + ((C_Fun)(Fun_fun.Obj)).Do.M_Whole_name());
                                 }
