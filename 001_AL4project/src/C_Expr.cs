@@ -435,10 +435,10 @@ public static Ref_obj M_Recognize( Ref_obj X_Parse ) //19
               ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[8+First_localize_item_C_Expr]);
             } // if
 
-            // Overloads are matched on the first operand in Operands, not on the operand just
-            // parsed. The first parameter's kind must equal the operand's kind. Kind 5 also allows
+            // Overloads are matched on the operand just parsed, the last one in Operands.
+            // The first parameter's kind must equal the operand's kind. Kind 5 also allows
             // a descendant type, and kind 6 requires the identical type object.
-            Object_assign_hard(ref left_operand, Operands.get_obj(0).Obj); // 95
+            Object_assign_hard(ref left_operand, Operands.get_obj(Operands.Count - 1).Obj); // 95
             for (int i2 = ((C_Fun)Called_fun.Obj).F_Overloaded_.Count, i1=0; i1<i2; i1++)  // 85
             {
               Object_assign_hard(ref cur_note_call_fun, ((C_Fun)Called_fun.Obj).F_Overloaded_.get_obj(i1).Obj);

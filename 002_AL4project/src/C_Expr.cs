@@ -227,9 +227,8 @@ public partial class C_Expr : AL4_object  {  // Expression
             // operands.
             if (((C_Fun) Fun_not_0.Obj).F_Param.Count != 2) ((C_Parser) X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[First_localize_item_C_Expr + 7] + "(but " + ((C_Fun) Fun_not_0.Obj).F_Names.get_str(((C_Fun) Fun_not_0.Obj).F_Names.Count - 1) + " has " + AL4_system.Str(((C_Fun) Fun_not_0.Obj).F_Param.Count) + ")");
             if (AL4_system.Is_none(((C_Fun) Fun_not_0.Obj).F_Result)) ((C_Parser) X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[First_localize_item_C_Expr + 8]);
-            // The overload is chosen by the type of the first operand collected so far (index 0),
-            // not by the operand just before the operator.
-            Object_assign_hard(ref Var_arg_not_0, Operands_0.get_obj(0).Obj);
+            // The overload is chosen by the type of the operand just before the operator.
+            Object_assign_hard(ref Var_arg_not_0, Operands_0.get_obj(Operands_0.Count - 1).Obj);
             int Count_overloaded_0 = ((C_Fun) Fun_not_0.Obj).F_Overloaded_.Count;
             // The first overload whose first parameter fits wins. Kinds must match, a class
             // operand must descend from the parameter's class, and a sample operand must have the
