@@ -258,10 +258,9 @@ namespace AL4_project
                 if (X_Handle >= 1 && X_Handle < NATIVE_File_stream.All_streams.Count() && NATIVE_File_stream.All_streams[X_Handle] != null && !X_Is_closed){
                     BufferedStream xx_hidden_strm = NATIVE_File_stream.All_streams[X_Handle];
                     if (!xx_hidden_strm.CanWrite) {return;}
-                    // Shifting twice by 16 gives a 32-bit shift. The low half is an int, so it is
-                    // sign-extended before the OR; a lo with the top bit set fills the high word
-                    // with ones.
-                    long Lv_L = X_lo_hi.get_int((0)) | X_lo_hi.get_int((1)) << 16 << 16;
+                    // The high half is shifted as 64 bits. The low half is read as unsigned, so
+                    // a lo with the top bit set does not fill the high word with ones.
+                    long Lv_L = (long)(uint)X_lo_hi.get_int((0)) | (long)X_lo_hi.get_int((1)) << 32;
                     xx_hidden_strm.SetLength(Lv_L);
                 }
             }
@@ -294,10 +293,10 @@ namespace AL4_project
                 // Buffered writes are flushed first, so Length and Position reflect the data
                 // already written.
                 xx_hidden_strm.Flush();
-                // The new offset is rebuilt from two halves, like M_set_Size1, but with a cast so
-                // the high word shifts as 64 bits. X_Disp 0 counts from the start, 1 from the
-                // current position and 2 from the end.
-                long Lv_new_position = X_New_lo | (long)X_New_hi << 32;
+                // The new offset is rebuilt from two halves, like M_set_Size1, with the low half
+                // unsigned and the high word shifted as 64 bits. X_Disp 0 counts from the start, 1
+                // from the current position and 2 from the end.
+                long Lv_new_position = (long)(uint)X_New_lo | (long)X_New_hi << 32;
                 switch (X_Disp) {
                 case 1:
                 Lv_new_position = Lv_new_position + xx_hidden_strm.Position;
@@ -333,6 +332,7 @@ namespace AL4_project
             }
             catch (System.Exception Lv_e)
             {
+                AL4_system.Any_exception(Lv_e);
             }
         }
         public static int M_minimum_index(int X_I){
