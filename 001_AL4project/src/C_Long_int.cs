@@ -553,7 +553,8 @@ public class C_Long_int : AL4_object
   } // End of M_Compare_to
 
   /// <summary>
-  /// Compares without subtracting: any nonzero high half decides at once. With f_Hi 0, a negative
+  /// Compares without subtracting: any nonzero high half decides at once, except f_Hi -1 with a
+  /// negative f_Lo, which is compared as an Int32. With f_Hi 0, a negative
   /// f_Lo stands for a value of at least 2^31, so it is greater than every Int32. Example: f_Hi 0,
   /// f_Lo 5, X_Numb 3 gives 1.
   /// </summary>
@@ -563,10 +564,10 @@ public class C_Long_int : AL4_object
   {
   if (((St_long)X_Value.Obj).f_Hi>0) Result = 1 ;
   else
-  if (((St_long)X_Value.Obj).f_Hi<0) Result = -1 ;
+  if (((St_long)X_Value.Obj).f_Hi<-1 || (((St_long)X_Value.Obj).f_Hi==-1 && ((St_long)X_Value.Obj).f_Lo>=0)) Result = -1 ;
   else
   
-  if (((St_long)X_Value.Obj).f_Lo<0) Result = 1 ;
+  if (((St_long)X_Value.Obj).f_Hi==0 && ((St_long)X_Value.Obj).f_Lo<0) Result = 1 ;
   else
   if (((St_long)X_Value.Obj).f_Lo==X_Numb) Result = 0 ;
   else
@@ -871,7 +872,7 @@ public class C_Long_int : AL4_object
   } // End of M_To_long_from_int
 
   /// <summary>
-  /// The result is the low half ORed with the high half. Example: f_Hi 0, f_Lo 7 gives 7.
+  /// The result is the low half. Example: f_Hi 0, f_Lo 7 gives 7.
   /// </summary>
   public static Int32 M_To_int(Ref_obj /* C_Long */ X_Value)
   {
@@ -879,7 +880,7 @@ public class C_Long_int : AL4_object
   {
 
   Result = ((St_long)X_Value.Obj).f_Lo;
-  Result = ((Result&((Int32)(-1)))|((St_long)X_Value.Obj).f_Hi);
+  Result = (Result&((Int32)(-1)));
   return Result;
   }
   } // End of M_To_int
@@ -926,11 +927,11 @@ public class C_Long_int : AL4_object
               Result.Length-1));
    Result = AL4_system.Substring(Result,0,Posn-1);
   }
-  // The decimal point is removed and the count of digits after it is added to Expn.
+  // The decimal point is removed and the count of digits after it is subtracted from Expn.
   if (".".Length > 0 && Result.IndexOf(".") >= 0)
   {
    XI = Result.IndexOf(".");
-   Expn += Result.Length-XI-1;
+   Expn -= Result.Length-XI-1;
    Result = C_String_functions.M_Replace(Result,".","");
   }
   // Expn zeros are appended; a zero or negative Expn appends nothing, assuming M_Repeat yields an
