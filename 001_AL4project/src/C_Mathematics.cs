@@ -733,7 +733,7 @@ namespace AL4_project
             double Result = 0;
             try 
             {
-                Result = (double)(Math.Log(X_X + Math.Sqrt(X_X * X_X + 1)));
+                Result = (double)(X_X < 0 ? -Math.Log(-X_X + Math.Sqrt(X_X * X_X + 1)) : Math.Log(X_X + Math.Sqrt(X_X * X_X + 1)));
             }
             catch (System.Exception E)
             {
@@ -782,7 +782,7 @@ namespace AL4_project
     
         /// <summary>
         /// Integer power by repeated multiplication. A negative exponent gives 0, except when the
-        /// base is 1. Any base to the power 0 gives 1. Once overflow has made the product negative,
+        /// base is 1. Any base to the power 0 gives 1. Once the product overflows,
         /// the result is clamped to int.MaxValue, or to int.MinValue for a negative base with an
         /// odd exponent.
         /// </summary>
@@ -828,9 +828,14 @@ namespace AL4_project
                 {
                     AL4_system.check_long_operation();
                 }
+                if ((long)Result * base1 > int.MaxValue)
+                {
+                    Result = int.MaxValue;
+                    break;
+                }
                 Result *= base1;
-                // Because the sign is checked after every step, a wrap that lands on a positive
-                // value is not caught, which can happen with large bases.
+                // The sign is also checked after every step, which catches a product that has
+                // wrapped negative.
                 if (M_Is_negative(Result))
                 {
                     Result = int.MaxValue;
@@ -1533,6 +1538,10 @@ namespace AL4_project
             }
             // point_pos now indexes the last kept digit; the character after it decides the
             // rounding, for example "2.346" with two decimals keeps "2.34" and looks at "6".
+            if (X_D == 0)
+            {
+                Result = C_String_functions.M_Replace(Result, ".", "");
+            }
             point_pos = Result.Length - length_of_fraction + X_D - 1;
             // A following digit of 0 to 4 always truncates, whatever digits come after it.
             if (AL4_system.Single_symbol(Result, point_pos + 1).Length > 0 && "01234".IndexOf(AL4_system.Single_symbol(Result, point_pos + 1)) >= 0)
@@ -1547,11 +1556,11 @@ namespace AL4_project
                 return Result;
             }
             // A following 5 is a tie only by position, since digits after it are not examined.
-            // With a non-negative count the digit two places after the last kept one is checked
-            // for an odd value, and with a negative count it is checked for 5 or more.
+            // With a non-negative count the last kept digit is checked for an odd value, and with
+            // a negative count the following digit is checked for 5 or more.
             if (X_Decimal_digits >= 0)
             {
-                if (AL4_system.Single_symbol(Result, point_pos + 2).Length > 0 && "13579".IndexOf(AL4_system.Single_symbol(Result, point_pos + 2)) >= 0)
+                if (AL4_system.Single_symbol(Result, point_pos).Length > 0 && "13579".IndexOf(AL4_system.Single_symbol(Result, point_pos)) >= 0)
                 {
                     Result = sign + M_increment(AL4_system.Substring(Result, 0, point_pos));
                 }
@@ -1562,7 +1571,7 @@ namespace AL4_project
             }
             else
             {
-                if (AL4_system.Single_symbol(Result, point_pos + 2).Length > 0 && "56789".IndexOf(AL4_system.Single_symbol(Result, point_pos + 2)) >= 0)
+                if (AL4_system.Single_symbol(Result, point_pos + 1).Length > 0 && "56789".IndexOf(AL4_system.Single_symbol(Result, point_pos + 1)) >= 0)
                 {
                     Result = sign + M_increment(AL4_system.Substring(Result, 0, point_pos));
                 }

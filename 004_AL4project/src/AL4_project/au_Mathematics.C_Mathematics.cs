@@ -606,7 +606,7 @@ Result = Double.NaN;
   double Result = 0;
 try
 {
-Result = Math.Log(X_X + Math.Sqrt(X_X * X_X + 1));
+Result = X_X < 0 ? -Math.Log(-X_X + Math.Sqrt(X_X * X_X + 1)) : Math.Log(X_X + Math.Sqrt(X_X * X_X + 1));
 }
 catch (Exception e)
 {
@@ -694,6 +694,11 @@ Result = X_X;
 for (X_I = 2; X_I <= X_Exp; X_I++)
  {
   if (AL4_system.global_activity_counter-- < 0) AL4_system.check_long_operation();
+if ((long)Result * X_X > int.MaxValue ) 
+ {
+Result = int.MaxValue;
+break;
+   } 
 Result = Result * X_X ;
 // A product that comes out negative is taken as overflow and saturates to int.MaxValue, ending the
 // loop.
