@@ -294,22 +294,25 @@ namespace AL4_project {
 				}
 				// Bits 1 and 2 redirect stdout and stderr and need UseShellExecute off, which
 				// overrides the setting from bit 8. Both streams are read to the end before
-				// WaitForExit, stderr first, and their text is joined.
+				// WaitForExit, stderr in the background while stdout is read, and their text is
+				// joined with stderr first.
 				if ((X_Redirect & 7) != 0) {
 					Process.StartInfo.UseShellExecute = false;
 					Process.StartInfo.RedirectStandardOutput = ! ((X_Redirect & 1) == 0);
 					Process.StartInfo.RedirectStandardError = ! ((X_Redirect & 2) == 0);
 					Process.Start();
+					System.Threading.Tasks.Task<string> ErrRead = null;
 					if ((X_Redirect & 2) != 0) {
-						if (! Process.StandardError.EndOfStream) {
-							Out = (Out) + (Process.StandardError.ReadToEnd());
-						}
+						ErrRead = Process.StandardError.ReadToEndAsync();
 					}
+					string StdOut = "";
 					if ((X_Redirect & 1) != 0) {
-						if (! Process.StandardOutput.EndOfStream) {
-							Out = (Out) + Process.StandardOutput.ReadToEnd();
-						}
+						StdOut = Process.StandardOutput.ReadToEnd();
 					}
+					if (ErrRead != null) {
+						Out = (Out) + ErrRead.Result;
+					}
+					Out = (Out) + StdOut;
 					Process.WaitForExit();
 					return Out;
 				} else {
