@@ -119,6 +119,7 @@ namespace AL4_project {
                     // starting with "[".
                     if ("[common]".Equals(C_String_functions.M_Lower(C_String_functions.M_Trim(X_Lines.get_str(F_i))))) {
                         int F_count2 = X_Lines.Count;
+                        F_k1 = F_count2 - 1;
                         for (F_k = F_i + 1; F_k < F_count2; F_k++) {
                             if (--AL4.AL4_system.global_activity_counter < 0)
                                 AL4.AL4_system.check_long_operation();

@@ -152,6 +152,7 @@ namespace AL4_project
           if ("[common]".Equals(C_String_functions.M_Lower(C_String_functions.M_Trim(X_Lines.get_str((int)V_i)))))
           {
             long V_inner_count = X_Lines.Count;
+            V_s = V_inner_count - 1;
             for (V_j = V_i + 1; V_j < V_inner_count; V_j++)
             {
               if ((AL4_system.global_activity_counter = AL4_system.global_activity_counter - 1) < 0)
@@ -160,8 +161,8 @@ namespace AL4_project
               }
               if (C_String_functions.M_Starting(C_String_functions.M_Trim(X_Lines.get_str((int)V_j)), "["))
               {
-                // V_s marks the last line of the [common] body; if no later header exists it stays
-                // 0 and only lines up to index 0 are deleted.
+                // V_s marks the last line of the [common] body; with no later header it is the
+                // last line.
                 V_s = V_j - 1;
                 break;
               }
