@@ -356,7 +356,7 @@ if((AL4_system.Single_symbol(X_s, 0).Length>0)&&(("CDFLPScdflps").IndexOf(AL4_sy
 X_n_start++;
 }//end of IF
 //    The string ends with ";", or line "}\n", "-->" is found
-if((C_String_functions.M_Ending(X_sym, ";"))||((C_String_functions.M_Ending(X_sym, "}"))&&("".Equals(C_String_functions.M_Trim(AL4_system.Single_symbol(X_sym, (X_sym.Length - 1 - 1))))))||((C_String_functions.M_Ending(X_sym, "-->"))||((C_String_functions.M_Ending(X_sym, "END"))||(C_String_functions.M_Ending(X_sym, "end")))&&("".Equals(C_String_functions.M_Trim(AL4_system.Single_symbol(X_sym, (X_sym.Length - 1 - 4))))))){//3
+if((C_String_functions.M_Ending(X_sym, ";"))||((C_String_functions.M_Ending(X_sym, "}"))&&("".Equals(C_String_functions.M_Trim(AL4_system.Single_symbol(X_sym, (X_sym.Length - 1 - 1))))))||((C_String_functions.M_Ending(X_sym, "-->"))||((C_String_functions.M_Ending(X_sym, "END"))||(C_String_functions.M_Ending(X_sym, "end")))&&("".Equals(C_String_functions.M_Trim(AL4_system.Single_symbol(X_sym, (X_sym.Length - 1 - 3))))))){//3
 X_n_start--;
 //    This block started with "CASE", "FOR", ... ends
 }//end of IF
