@@ -87,7 +87,7 @@ namespace AL4_project
 									// argument.
 									if (((C_Var)(object)Var.Obj).F_Is_fixed && (((byte)((C_Type)(object)((C_Var)(object)Var.Obj).F_Size_type_.Obj).F_Kind==(byte)4)))
 									{
-										s = s+AL4.AL4_system.Str((int)((C_Type)(object)((C_Var)(object)Var.Obj).F_Size_type_.Obj).F_Items.Count);
+										s = s+(AL4.AL4_system.ArrayContains(new byte[]{(byte)5,(byte)6},((C_Type)(object)((C_Var)(object)Var.Obj).F_Type_.Obj).F_Kind) ? ", " : "")+AL4.AL4_system.Str((int)((C_Type)(object)((C_Var)(object)Var.Obj).F_Size_type_.Obj).F_Items.Count);
 									}
 									else if ((((C_Var)(object)Var.Obj).F_Is_fixed && (AL4.AL4_system.ArrayContains(new byte[]{(byte)5,(byte)6},((C_Type)(object)((C_Var)(object)Var.Obj).F_Type_.Obj).F_Kind)==false)))
 									{
