@@ -208,7 +208,7 @@ public class Methods_C_Generator: Methods_AL4_object
       // The temporary is named from the statement's source line, for example "tmp12" for line 12.
       variable = "tmp" + AL4_system.Str(((C_Assign)X_A.Obj).F_Line);
       ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "string " + variable + ";");
-      ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "AL4_system.Null_to_EOF(Console.ReadLine(" + variable + "));");
+      ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + variable + " = AL4_system.Null_to_EOF(Console.ReadLine());");
 
       save = ((C_Generator)THIS.hard_link.Obj).F_is_left_side;
       try {
