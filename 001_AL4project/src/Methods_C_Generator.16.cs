@@ -38,7 +38,7 @@ if (!AL4_system.Is_none(((C_For)X_F.Obj).F_Array))
 // second time.
 V_idx_name="idx"+V_deffor+"_"+AL4_system.Str(((C_Generator)THIS.hard_link.Obj).F_total_for);
 V_for="int ";
-} else V_idx_name=((C_Var)((C_For)X_F.Obj).F_Var.Obj).F_Final_name;
+} else V_idx_name=V_Var;
 ((C_For)X_F.Obj.write).F_Index_var=V_idx_name;
 if (((C_For)X_F.Obj).F_Infinite)
 { V_infinite_loop=true;
@@ -136,7 +136,7 @@ else if (((C_For)X_F.Obj).F_Downto)
 // included. For example, 10 down to 3 runs 10..3 with to = 2.
 V_to=V_to+"("+C_Generator.M_remove_br(THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Range2))+"); to"+V_deffor+"--;";
 ((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces+V_to);
-((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces+"for ("+V_Var+" = from"+V_deffor+"; "+V_Var+" > to"+V_deffor+"; "+V_Var+"--) {");}
+((C_Generator)THIS.hard_link.Obj.write).F_o.Add(((C_Generator)THIS.hard_link.Obj).F_spaces+"for ("+V_Var+" = "+V_typecast+" from"+V_deffor+"; "+V_Var+" > "+V_typecast+"to"+V_deffor+"; "+V_Var+"--) {");}
 else
 {
  if (V_int_or_long)
