@@ -76,7 +76,7 @@ public virtual void M_unroll_for(Ref_obj X_F) { // Cycle <F> | Unroll_factor > 0
 			From_ = THIS.Do.M_gen_expr(((C_For) X_F.Obj).F_Array);
 			((C_Generator) THIS.hard_link.Obj.write).F_o.Add(((C_Generator) THIS.hard_link.Obj).F_spaces + "int count" + Count + " = " + From_ + ".Count;");
 			((C_Generator) THIS.hard_link.Obj.write).F_o.Add(((C_Generator) THIS.hard_link.Obj).F_spaces + "for (int " + Index_var + " = 0; " + Index_var + " < count" + Count + " - " + AL4_system.Str(((C_For) X_F.Obj).F_Unroll_factor) + ";) {");
-			((C_Generator) THIS.hard_link.Obj.write).F_o.Add(((C_Generator) THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "last_idx" + Count + " = " + Index_var + ";");
+			((C_Generator) THIS.hard_link.Obj.write).F_o.Add(((C_Generator) THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "last_idx" + Count + " = " + Index_var + " + " + AL4_system.Str(((C_For) X_F.Obj).F_Unroll_factor) + ";");
 		}
 		((C_Generator) THIS.hard_link.Obj.write).F_o.Add(((C_Generator) THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(4) + "if (--AL4_system.global_activity_counter < 0)");
 		((C_Generator) THIS.hard_link.Obj.write).F_o.Add(((C_Generator) THIS.hard_link.Obj).F_spaces + C_Generator.M_sp(8) + "AL4_system.check_long_operation();");
