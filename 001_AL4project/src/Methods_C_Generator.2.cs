@@ -453,7 +453,7 @@ namespace AL4_project
                                       if(((C_Collect_native_functions)Native.Obj).F_Code.Count==0)
                                       {
                                         // An empty table still gets a declaration line.
-                                        THIS.hard_link.Obj.write.F_o.Add("public static string[] Native_functions_declarations = new string[];");continue;
+                                        THIS.hard_link.Obj.write.F_o.Add("public static string[] Native_functions_declarations = new string[] {};");continue;
                                       }
                                       else continue;
                                     }
