@@ -547,9 +547,10 @@ namespace AL4_project
             Result = ((C_Memory_stream_contig)((C_Memory_stream)THIS.hard_link.Obj).F_frag.get_obj(((C_Memory_stream)THIS.hard_link.Obj).F_curr).Obj).Do.M_Read_byte();
             // Moves to the next fragment as soon as this one is used up, so the following read
             // starts in the right place.
-            if (((C_Memory_stream_contig)((C_Memory_stream)THIS.hard_link.Obj).F_frag.get_obj(((C_Memory_stream)THIS.hard_link.Obj).F_curr).Obj).Do.M_Ended())
+            if (((C_Memory_stream_contig)((C_Memory_stream)THIS.hard_link.Obj).F_frag.get_obj(((C_Memory_stream)THIS.hard_link.Obj).F_curr).Obj).Do.M_Ended() && ((C_Memory_stream)THIS.hard_link.Obj).F_curr < ((C_Memory_stream)THIS.hard_link.Obj).F_frag.Count - 1)
             {
                ((C_Memory_stream)THIS.hard_link.Obj.write).F_curr = ((C_Memory_stream)THIS.hard_link.Obj).F_curr + 1;
+               ((C_Memory_stream_contig)((C_Memory_stream)THIS.hard_link.Obj).F_frag.get_obj(((C_Memory_stream)THIS.hard_link.Obj).F_curr).Obj).Do.M_Rewind();
             }
             return Result;
          }
@@ -595,8 +596,11 @@ namespace AL4_project
             {
                if (--AL4_system.global_activity_counter < 0)
                   AL4_system.check_long_operation();
-               AL4_object.Object_assign_hard(ref TMP_1, ((C_Memory_stream_contig)((C_Memory_stream)THIS.hard_link.Obj).F_frag.get_obj(((C_Memory_stream)THIS.hard_link.Obj).F_curr).Obj).Do.M_Position().Obj);
-               TMP_1.Ref_dec_hard();
+               if (((C_Memory_stream)THIS.hard_link.Obj).F_curr < ((C_Memory_stream)THIS.hard_link.Obj).F_frag.Count)
+               {
+                  AL4_object.Object_assign_hard(ref TMP_1, ((C_Memory_stream_contig)((C_Memory_stream)THIS.hard_link.Obj).F_frag.get_obj(((C_Memory_stream)THIS.hard_link.Obj).F_curr).Obj).Do.M_Position().Obj);
+                  TMP_1.Ref_dec_hard();
+               }
                // A new fragment is needed when none exist, when the last fragment is full, or when
                // F_curr has moved past the end of the chain.
                if (((C_Memory_stream)THIS.hard_link.Obj).F_frag.Count == 0 || (((C_Memory_stream)THIS.hard_link.Obj).F_curr == ((C_Memory_stream)THIS.hard_link.Obj).F_frag.Count - 1 && C_Long_int.M_To_int(TMP_1) >= ((C_Memory_stream_contig)((C_Memory_stream)THIS.hard_link.Obj).F_frag.get_obj(((C_Memory_stream)THIS.hard_link.Obj).F_curr).Obj).Do.M_Capacity()) || ((C_Memory_stream)THIS.hard_link.Obj).F_curr >= ((C_Memory_stream)THIS.hard_link.Obj).F_frag.Count)
