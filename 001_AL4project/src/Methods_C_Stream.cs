@@ -673,7 +673,7 @@ namespace AL4_project
 							{
 								result += C_String_functions.M_Bytes_to_utf7(AL4.FixAByte.new_FixAByte(_temp_list, (AL4.ArrayByte)_1_b, 0, _1_b.Count - 1));
 							}
-							if (result.Length >= X_Len || THIS.Do.M_Ended())
+							if (result.Length >= X_Len || THIS.Do.M_ended_wo_line_buf())
 							{
 								return result;
 							}
