@@ -26,8 +26,8 @@ public virtual int M_find_first_method_starting(string X_L, bool X_F1st) {
   }
   if (X_L.Equals(s) && !X_F1st) {
     Result = _top+1;
-    // Exact match with X_F1st false: any index holding the name will do, and the last one is
-    // returned straight away.
+    // Exact match with X_F1st false: Count, the place after the last entry holding the name, is
+    // returned straight away (a new method is inserted there).
     return Result;
   }
   s = AL4_system.Single_symbol(((C_Fun)((C_Type)THIS.hard_link.Obj).F_Sorted_method.get_obj(lower).Obj).F_Names_low.get_str(0),0 /*Symbol inx*/);
@@ -478,6 +478,10 @@ public virtual Ref_obj M_Search_operator(byte X_Op, Ref_obj X_A, Ref_obj X_B) {
           if (comp1) {
             // A two-parameter operator needs X_B. A one-parameter operator with X_B given is
             // skipped.
+            if (AL4_system.Is_none(X_B) && ((C_Fun)(f.Obj)).F_Param.Count == 1) {
+              AL4_object.Object_assign_hard(ref _result, f.Obj);
+              return _result;
+            }
             if (!AL4_system.Is_none(X_B) || ((C_Fun)(f.Obj)).F_Param.Count != 2) {
               if (AL4_system.Is_none(X_B) || ((C_Fun)(f.Obj)).F_Param.Count != 1) {
                 AL4_object.Object_assign_hard(ref var2, C_Expr.New().Obj);
