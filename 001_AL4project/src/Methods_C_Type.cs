@@ -97,7 +97,7 @@ THIS.hard_link.Obj.F_Parse.Obj.Do.M_Skip_block_comment(THIS.hard_link.Obj.F_all_
                                              // M_find_ending returns the line that ends with "*)",
                                              // or the source line count if none does, so every
                                              // line up to there is skipped.
-                                             t_endSection = THIS.Do.M_find_ending("*)", t_iScan + 1);        //-- skip till closing symbols.
+                                             t_endSection = THIS.Do.M_find_ending("*)", t_iScan);        //-- skip till closing symbols.
                                              continue; //for (; ++t_iScan.....
                                           }
                                     }
@@ -108,7 +108,7 @@ THIS.hard_link.Obj.F_Parse.Obj.Do.M_Skip_block_comment(THIS.hard_link.Obj.F_all_
                                     case 2: ////comment.
                                           {
                                           if ("*".Equals(AL4_system.Single_symbol(t_sLine, 1))) {           //-- C++ block comment.
-                                             t_endSection = THIS.Do.M_find_ending("*/", t_iScan + 1);        //-- skip till closing symbols.
+                                             t_endSection = THIS.Do.M_find_ending("*/", t_iScan);        //-- skip till closing symbols.
                                              continue; //for (; ++t_iScan.....
                                           }
                                     }

@@ -104,11 +104,11 @@ namespace AL4_project
                                         case 1:
                                             if ("*".Equals(AL4_system.Single_symbol(v_Src, 1)))
                                             {
-                                                // M_find_ending starts at the next line, so the
-                                                // opening line is never checked for "*)". If no
-                                                // closing line exists, it returns the source count
-                                                // and every remaining line is skipped.
-                                                v_Last = this.THIS.Do.M_find_ending("*)", v_I + 1L);
+                                                // M_find_ending starts at the opening line, which
+                                                // may close the comment itself. If no closing line
+                                                // exists, it returns the source count and every
+                                                // remaining line is skipped.
+                                                v_Last = this.THIS.Do.M_find_ending("*)", v_I);
                                                 continue;
                                             }
                                             break;
@@ -117,7 +117,7 @@ namespace AL4_project
                                             {
                                                 continue;
                                             }
-                                            v_Last = this.THIS.Do.M_find_ending("*/", v_I + 1L);
+                                            v_Last = this.THIS.Do.M_find_ending("*/", v_I);
                                             continue;
                                     }//^switch
                                     if (!((C_Parser)((C_Type)this.THIS.hard_link.Obj).F_Parse.Obj).Do.M_Symbol("IMPORT"))
