@@ -72,6 +72,7 @@ namespace AL4_project
 				break;
 			case 'B': 
 				if (Case_key=="Byte") Case_index=6;
+				else if (Case_key=="BYTE") Case_index=6;
 				break;
 			case 'R': 
 				if (Case_key=="RotateL") Case_index=7;
