@@ -41,8 +41,10 @@ virtual public void  M_compile_simple(AL4.ArrayObjHard X_block) {
   AL4.Ref_obj assign2 = C_Assign.NoneObj_C_Assign.hard_link;
   long j4 = 0L;
   AL4.Ref_obj case1 = C_Case.NoneObj_C_Case.hard_link;
+  bool V_Old_fix_last_dest = false;
 try{
 try{
+  V_Old_fix_last_dest = ((C_Fun)THIS.hard_link.Obj).F_Fix_last_dest;
   // Hold the compiler reference for the whole method; the finally block releases it, so the count
   // taken by the assign is dropped here at once and the local is a borrowed link.
   AL4.AL4_object.Object_assign_hard(ref compiler, C_Fun.M_comp(((C_Fun)THIS.hard_link.Obj).F_Parse).Obj);
@@ -469,9 +471,8 @@ try{
       ((C_Var)V_Name.Obj).F_Names.get_str(((C_Var)V_Name.Obj).F_Names.Count - 1));
     }
   }
-  // The fixed-last-destination flag is saved here and restored in the outer finally block,
+  // The fixed-last-destination flag was saved on entry and is restored in the finally blocks,
   // whatever path the method leaves by.
-  bool V_Old_fix_last_dest = ((C_Fun)THIS.hard_link.Obj).F_Fix_last_dest;
 try{
   if (AL4.AL4_system.Is_none(Expr))
   { // Variable
@@ -746,6 +747,7 @@ finally{
 catch(System.OutOfMemoryException y){AL4.AL4_system.Any_exception(y); if(AL4.AL4_system.Recursion_counter > 1) throw; return;}
 }
 finally{ // Deletes of local variables
+  ((C_Fun)THIS.hard_link.Obj.write).F_Fix_last_dest = V_Old_fix_last_dest;
   // Every local link is released here. Borrowed links were already decremented after assignment,
   // so this balances the count that each assign took.
   compiler.Ref_dec_hard();
