@@ -40,7 +40,7 @@ namespace AL4_project
                     if (global_activity_counter-- < 0) check_long_operation();
               if ( "\\".Equals(Single_symbol(S, (int)I)))
                     {
-                        S = Substring(S, 0, (int)(I - 1)) + "/" + Substring(S, (int)I, S.Length - 1);
+                        S = Substring(S, 0, (int)(I - 1)) + "/" + Substring(S, (int)(I + 1), S.Length - 1);
                     }
                     }}
                 X_Text.set_str(Indexer1, S);
