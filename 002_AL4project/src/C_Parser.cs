@@ -332,6 +332,7 @@ namespace AL4_project
                     return R_S;
                 }
             }
+            R_S = X_S;
             return R_S;
         }
 
@@ -470,7 +471,7 @@ namespace AL4_project
                             }
                             {
                                 long Local_stop_4 = _p_end + 1;
-                                for (_p_i = X_P; _p_i < Local_stop_4; (_p_i)++)
+                                for (_p_i = (_i2 == X_L ? X_P : 0); _p_i < Local_stop_4; (_p_i)++)
                                 {
                                     (AL4_system.global_activity_counter)--;
                                     if (AL4_system.global_activity_counter < 0)
@@ -495,7 +496,7 @@ namespace AL4_project
                     if (_p_end > 0)
                     {
                         {
-                            long Local_stop_5 = _p_end + 1;
+                            long Local_stop_5 = _p_end + _p_str.Length;
                             for (_p_i = X_P; _p_i < Local_stop_5; (_p_i)++)
                             {
                                 (AL4_system.global_activity_counter)--;
@@ -530,7 +531,7 @@ namespace AL4_project
                             }
                             {
                                 long Local_stop_7 = _p_end + 1;
-                                for (_p_i = X_P; _p_i < Local_stop_7; (_p_i)++)
+                                for (_p_i = (_i2 == X_L ? X_P : 0); _p_i < Local_stop_7; (_p_i)++)
                                 {
                                     (AL4_system.global_activity_counter)--;
                                     if (AL4_system.global_activity_counter < 0)
