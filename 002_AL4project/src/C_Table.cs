@@ -1537,6 +1537,13 @@ public class C_Table:AL4.AL4_object {
             ((C_Fun)fun.Obj).F_All_expr.Add(where_head);
             where_head.Ref_dec_hard();
             ((C_Expr)X_St.Obj.write).F_Items_.Add(where_head);
+            if (tables.Count==0) {
+               tables.Add(tab);
+               AL4_object.Object_assign_hard(ref st3,C_Table.St_join.New().Obj);
+               ((C_Table.St_join)st3.Obj.write).f_Name_t=((C_Table)tab.Obj).F_Name_actual;
+               ((C_Table.St_join)st3.Obj.write).f_Alias_t="";
+               by.Add(((Structure_any)st3.Obj).Clone());
+            }
    
                   AL4_object.Object_assign_hard(ref where_expr,C_Table.M_recognize_where(X_Parse,by,tables).Obj);
             ((C_Fun)fun.Obj).F_All_expr.Add(where_expr);
@@ -2098,6 +2105,7 @@ public class C_Table:AL4.AL4_object {
                case 0:
                   ((C_Parser)X_Parse.Obj).Do.M_Skip_char();
                   ((C_Parser)X_Parse.Obj).Do.M_Skip_to("\"");
+                  ((C_Parser)X_Parse.Obj).Do.M_Skip_char();
                   continue;
                case 1:
                   depth+=1;
@@ -2546,13 +2554,13 @@ public class C_Table:AL4.AL4_object {
                      took_bracket=true;
                   }
                   word=aaas;
-                  if (took_bracket) {
-                     ((C_Parser)X_Parse.Obj).Do.M_Wait("]");
-                  }
                   if (!C_Table.M_is_alias(word,all_joins)) {
                      ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[C_Table.First_localize_item_C_Table+45]+": "+word);
                   }
                   aaas=((C_Parser)X_Parse.Obj).Do.M_Ident();
+                  if (took_bracket) {
+                     ((C_Parser)X_Parse.Obj).Do.M_Wait("]");
+                  }
                   if (all_names_upper.IndexOf(C_String_functions.M_Upper(aaas))<0) {
                      ((C_Parser)X_Parse.Obj).Do.M_Err(AL4_system.Localize_str[C_Table.First_localize_item_C_Table+46]+" "+aaas+" "+AL4_system.Localize_str[C_Table.First_localize_item_C_Table+47]);
                   }
