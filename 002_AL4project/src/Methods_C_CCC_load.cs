@@ -47,6 +47,7 @@ namespace AL4_project {
                 ((C_Var)V_V.Obj).Do.CONSTRUCT();
                 X_V.Add(V_V);
                 break;
+              case "const_real":
               case "constr_real":
                 C_Var.Object_assign_hard(ref V_V, C_Var.New().Obj);
                 ((C_Var)V_V.Obj.write).F_Line = 0;
@@ -366,6 +367,7 @@ namespace AL4_project {
           // Puts back the default type saved on entry, even when restoring a sub-expression fails.
           // Without this, the type set by a NEW_OBJ would spread to the rest of the model.
           C_Type.Object_assign_weak(ref ((C_CCC_load)THIS.hard_link.Obj.write).F_default_type_, V_type_save.Obj);
+          V_type_save.Ref_dec_hard();
         }
         return V_Expr;
       } catch (System.OutOfMemoryException my_exc) {
