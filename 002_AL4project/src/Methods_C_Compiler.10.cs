@@ -124,7 +124,7 @@ namespace AL4_project
 							global::AL4.AL4_object.Object_assign_hard(ref X_fun, ((C_Type) X_next_type.Obj).F_Method.get_obj((int) X_J).Obj);
 							// A method is removed only if it is a candidate and the reachability
 							// walk did not reach it. Being a candidate alone is not enough.
-							if(((C_Compiler) THIS.hard_link.Obj).F_Functions_used.IndexOf((X_fun) as Ref_obj) < 0 && X_unused.IndexOf((X_fun) as Ref_obj) >= 0)
+							if(((C_Compiler) THIS.hard_link.Obj).F_Functions_used.IndexOf((X_fun) as Ref_obj) < 0 && X_unused.IndexOf((X_fun) as Ref_obj) >= 0 && ((C_Compiler) THIS.hard_link.Obj).F_Count_R2 < THIS.Do.M_Maximum_op("R2") && ((C_Compiler) THIS.hard_link.Obj).F_Count_R0 + ((C_Compiler) THIS.hard_link.Obj).F_Count_R1 + ((C_Compiler) THIS.hard_link.Obj).F_Count_R2 + ((C_Compiler) THIS.hard_link.Obj).F_Count_R3 + ((C_Compiler) THIS.hard_link.Obj).F_Count_R4 < THIS.Do.M_Maximum_op("R"))
 							{
 								((C_Fun)X_fun.Obj.write).F_Removed = true;
 								// The colour set here is not reset in this method.
@@ -265,10 +265,10 @@ namespace AL4_project
 								global::AL4.AL4_system.check_long_operation();
 							};//EA global_activity_counter loop
 							global::AL4.AL4_object.Object_assign_hard(ref X_fun, ((C_Type) X_next_type.Obj).F_Method.get_obj((int) X_J).Obj);
-							// Callbacks are excluded here as well as from the candidates. A
-							// callback is therefore never a root for the reachability walk, though
-							// the candidate test already keeps it from being removed.
-							if(!C_Compiler.M_is_callback((X_fun) as Ref_obj) && !"-".Equals(((C_Fun)X_fun.Obj).F_Final_name) && !((C_Fun)X_fun.Obj).F_Removed && ((C_Fun)X_fun.Obj).F_Usage_count != 0 && ((C_Fun)X_fun.Obj).F_Count_ref != 0 && X_unused.IndexOf((X_fun) as Ref_obj) < 0)
+							// Callbacks are excluded from the candidates and act as roots for the
+							// reachability walk whatever their usage, so the methods they reach
+							// are kept.
+							if(!"-".Equals(((C_Fun)X_fun.Obj).F_Final_name) && !((C_Fun)X_fun.Obj).F_Removed && (C_Compiler.M_is_callback((X_fun) as Ref_obj) || (((C_Fun)X_fun.Obj).F_Usage_count != 0 && ((C_Fun)X_fun.Obj).F_Count_ref != 0)) && X_unused.IndexOf((X_fun) as Ref_obj) < 0)
 							{
 								;//XC: collect - used functions
 								THIS.Do.M_collect_functions_used((X_fun) as Ref_obj);
