@@ -459,6 +459,7 @@ namespace AL4_project
 							((C_Compiler) THIS.hard_link.Obj.write).F_total_constant_expr = ((C_Compiler) THIS.hard_link.Obj).F_total_constant_expr + 1L;
 						}
 					}
+					AL4_object.Object_assign_hard(ref fcl, C_Type.NoneObj_C_Type.hard_link.Obj);
 					for (int c23_ = (((C_Type) cl.Obj).F_Import_.Count), _c23 = (0); _c23 < c23_; _c23 += 1)
 					{ 
 						AL4_object.Object_assign_hard(ref i, ((C_Type) cl.Obj).F_Import_.get_obj(_c23).Obj);
