@@ -73,8 +73,8 @@ namespace AL4_project
           X_E = ".exe";
         };
         // When the tool is not directly in the tools folder, its Compiled subfolder is used.
-        if (!C_File_path.M_Exists(X_Path + "Test_report.exe"))
-          X_Path = X_Path + "Compiled\\";
+        if (!C_File_path.M_Exists(X_Path + "Test_report" + X_E))
+          X_Path = X_Path + "Compiled";
       };
       // No report is run on a Linux host, whatever the target.
       if (3 > 0 && C_String_functions.M_Lower(C_System_functions.M_Platform_info()).IndexOf("linux") >= 0)
