@@ -328,6 +328,8 @@ namespace AL4_project
                             // is restored in the finally block so that the second lookup starts
                             // from the same input as the first.
                             case "copy":
+                                VAR_binary_append = false;
+                                VAR_append = false;
                                 if (((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Symbol("-")) {
                                     VAR_binary_append = ((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Symbol("binary");
                                     VAR_binary_append = VAR_binary_append || ((AL4_project.C_Parser)(VAR_parser.Obj)).Do.M_Symbol("BINARY");
