@@ -134,9 +134,9 @@ if (AL4_system.Safe_rest(I_i0, 2) == 0)
 {
 switch(((C_Type)((C_Var)X_V1.Obj).F_Type_.Obj).F_Kind)
 {
-// An integer range counts as found when X_V1 is at or above a stored start and X_V2 is not above
-// that stored end; with stored 10..20, a new 12..15 is a duplicate while 5..12 is not.
-case 1: B_Found = ((C_Var)X_V1.Obj).F_Int_c >= ((C_Var)O_V2.Obj).F_Int_c && !(((C_Var)X_V2.Obj).F_Int_c > ((C_Var)X_A.get_obj(I_i0 + 1).Obj).F_Int_c); break;
+// An integer range counts as found when X_V1 is not above a stored end and X_V2 is not below
+// that stored start; with stored 10..20, both a new 12..15 and 5..12 are duplicates.
+case 1: B_Found = !(((C_Var)X_V1.Obj).F_Int_c > ((C_Var)X_A.get_obj(I_i0 + 1).Obj).F_Int_c) && !(((C_Var)X_V2.Obj).F_Int_c < ((C_Var)O_V2.Obj).F_Int_c); break;
 // Strings match only by exact equality of the start values; X_V2 is not consulted.
 case 3: B_Found = ((C_Var)O_V2.Obj).F_Str_c.Equals((((C_Var)X_V1.Obj).F_Str_c)); break;
 case 0: case 4: 
