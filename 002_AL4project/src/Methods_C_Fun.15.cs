@@ -441,7 +441,7 @@ namespace AL4_project
           }
           // A line ending in ";", "-->", or a "}" or "END" preceded by whitespace closes one
           // level.
-          if (C_String_functions.M_Ending(s, ";") || C_String_functions.M_Ending(s, "}") && "".Equals(C_String_functions.M_Trim(AL4_system.Single_symbol(s, s.Length - 1 - 1))) || C_String_functions.M_Ending(s, "-->") || (C_String_functions.M_Ending(s, "END") || C_String_functions.M_Ending(s, "end")) && "".Equals(C_String_functions.M_Trim(AL4_system.Single_symbol(s, s.Length - 1 - 4)))) // One line without }, --> or END
+          if (C_String_functions.M_Ending(s, ";") || C_String_functions.M_Ending(s, "}") && "".Equals(C_String_functions.M_Trim(AL4_system.Single_symbol(s, s.Length - 1 - 1))) || C_String_functions.M_Ending(s, "-->") || (C_String_functions.M_Ending(s, "END") || C_String_functions.M_Ending(s, "end")) && "".Equals(C_String_functions.M_Trim(AL4_system.Single_symbol(s, s.Length - 1 - 3)))) // One line without }, --> or END
           {
             Ending_level --;
           }
