@@ -74,6 +74,7 @@ namespace AL4_project
 								((C_Expr)((C_Assign)X_R.Obj).F_Source.Obj.write).F_Operation = 2;
 								AL4.AL4_object.Object_assign_weak(ref ((C_Expr)((C_Assign)X_R.Obj).F_Source.Obj.write).F_Fun_, THIS.Do.M_reuse_method(((C_Var)((C_Expr)X_S.Obj).F_Var_arg.Obj).F_Setter_method_).Obj);
 								((C_Expr)((C_Assign)X_R.Obj).F_Source.Obj).F_Fun_.Ref_dec_weak();
+								AL4.AL4_object.Object_assign_weak(ref ((C_Expr)((C_Assign)X_R.Obj).F_Source.Obj.write).F_This_, ((C_Expr)X_S.Obj).F_Arg1_.Obj);
 								
 								((C_Expr)((C_Assign)X_R.Obj).F_Source.Obj.write).F_Items_.Add(X_D);
 								
