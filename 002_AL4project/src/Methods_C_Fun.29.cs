@@ -287,7 +287,7 @@ namespace AL4_project
                                     ((C_Fun)(THIS.hard_link.Obj.write)).F_formal_p.Add(var_n);
                                     ((C_Fun)(THIS.hard_link.Obj.write)).F_actual_p.Add(((C_Fun)(THIS.hard_link.Obj)).F_actual_result);
                                 }
-                                else if (AL4_system.ArrayContains(new string[] { "THIS", "this", "List_temps" }, ((C_Var)(var_n.Obj)).F_Final_name))
+                                else if (AL4_system.ArrayContains(new string[] { "THIS", "this" }, ((C_Var)(var_n.Obj)).F_Final_name))
                                 {
                                     ((C_Fun)(THIS.hard_link.Obj.write)).F_formal_p.Add(var_n);
                                     ((C_Fun)(THIS.hard_link.Obj.write)).F_actual_p.Add(((C_Fun)(THIS.hard_link.Obj)).F_actual_this);
