@@ -196,10 +196,15 @@ namespace AL4_project
 					// Nested blocks are copied recursively into the new statement's own block; a
 					// failure in any nested block makes the whole copy return false at once,
 					// leaving the statements copied so far in X_Dest.
+					bool failed_before_block = ((C_Fun)THIS.hard_link.Obj).F_failed_copy_expr;
 					if ((((C_Statement)s.Obj).F_Block_.Count > 0) &&
 						(THIS.Do.M_obtain_inlined_function_statements(((C_Statement)s_new.Obj).F_Block_, ((C_Statement)s.Obj).F_Block_, X_Line) == false))
 					{
 						return M_obtain_inlined_function_statements_result;
+					}
+					if (failed_before_block)
+					{
+						((C_Fun)THIS.hard_link.Obj.write).F_failed_copy_expr = true;
 					}
 					// A statement that is neither assign, for nor case leaves s_new as none; it is
 					// still added to X_Dest and an error is reported for it.
@@ -262,9 +267,9 @@ namespace AL4_project
 					AL4_object.Object_assign_hard(ref s, ((C_Expr)X_Source.Obj).F_Before_assign_.get_obj(ib).Obj);
 					if (AL4_system.global_activity_counter-- < 0)
 						AL4_system.check_long_operation();
-					// The whole list is passed on each pass with ib as the line, so the list is
-					// copied once per element; an empty list does nothing.
-					if (THIS.Do.M_obtain_inlined_function_statements(((C_Expr)X_Dest.Obj).F_Before_assign_, ((C_Expr)X_Source.Obj).F_Before_assign_, ib) == false)
+					// The whole list is copied once, on the first pass, with the first statement's
+					// line; an empty list does nothing.
+					if (ib == 0 && THIS.Do.M_obtain_inlined_function_statements(((C_Expr)X_Dest.Obj).F_Before_assign_, ((C_Expr)X_Source.Obj).F_Before_assign_, ((C_Statement)s.Obj).F_Line) == false)
 					{
 						return;
 					}
