@@ -559,8 +559,9 @@ try {
           S_histogram_lines.Add("'"+S_counter_nam+":',");
           I_hg=I_hg+1;
           ((C_Generator)THIS.hard_link.Obj.write).F_im.Add("  Counters.Add(cnt_names["+AL4_system.Str(I_hg)+"] + ");
-          // Constructor and destructor counters carry an "_<class>" suffix. S_f is not reset for
-          // later methods, so once it is set, the suffix stays for every method after it.
+          // Constructor and destructor counters carry an "_<class>" suffix. S_f is reset for each
+          // method, so other methods get no suffix.
+          S_f="";
           if (X_Met.Obj==((C_Type)((C_Fun)X_Met.Obj).Do.M_Class().Obj).F_Construct.Obj || X_Met.Obj==((C_Type)((C_Fun)X_Met.Obj).Do.M_Class().Obj).F_Destruct.Obj)
             S_f="_"+((C_Type)((C_Fun)X_Met.Obj).Do.M_Class().Obj).F_Final_name;
           if (((C_Generator)THIS.hard_link.Obj).F_kol>0) {
