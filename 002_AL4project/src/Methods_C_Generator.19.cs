@@ -49,10 +49,10 @@ public partial class Methods_C_Generator : Methods_AL4_object
  else if (((C_Expr)((C_Assign)AL4_system.As_obj(A_assign, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == 6) 
  {
  // Operation 6 is an indexed destination: prefix, field taken from the indexed expression, then
- // "[index] := source". No semicolon is appended on this path.
+ // "[index] := source;".
  Result += '\r'+('\n'+(((C_Generator)THIS.hard_link.Obj).F_spaces+X_Prefix));
  Result += "."+((C_Var)((C_Expr)((C_Expr)((C_Assign)AL4_system.As_obj(A_assign, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Final_name;
- Result += ("["+(THIS.Do.M_gen_expr(((C_Expr)((C_Assign)AL4_system.As_obj(A_assign, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Arg2_)+("] := "+THIS.Do.M_gen_expr(((C_Assign)AL4_system.As_obj(A_assign, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source))));
+ Result += ("["+(THIS.Do.M_gen_expr(((C_Expr)((C_Assign)AL4_system.As_obj(A_assign, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Arg2_)+("] := "+THIS.Do.M_gen_expr(((C_Assign)AL4_system.As_obj(A_assign, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source)+";")));
  
  }
  else 
