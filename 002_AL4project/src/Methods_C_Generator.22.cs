@@ -311,7 +311,6 @@ public partial class Methods_C_Generator: Methods_AL4_object
                         try
                         {
                            ((C_Generator)THIS.hard_link.Obj.write).F_spaces=((C_Generator)THIS.hard_link.Obj).F_spaces+"\t";
-                           THIS.Do.M_init_local_vars(((C_Generator)THIS.hard_link.Obj).F_current_function_gen,X_Loc);
 
 
                            THIS.Do.M_generate_block(((C_Local)X_Loc.Obj).F_Block_);
