@@ -50,9 +50,9 @@ if (((C_Expr)((C_For)X_F.Obj).F_Array.Obj).F_Operation==11) {
 }
 else if (AL4.AL4_system.Is_none(((C_For)X_F.Obj).F_Array)==false&&((C_For)X_F.Obj).F_Downto) {
 Max=THIS.Do.M_gen_expr(((C_For)X_F.Obj).F_Array);
-// DATA arrays are static Pascal arrays, so High() gives the last index. Other arrays are
-// containers and use Count() - 1.
-if ("DATA".Equals(((C_Var)((C_Expr)((C_For)X_F.Obj).F_Array.Obj).F_Var_arg.Obj).F_Names.get_str(0))) {
+// DATA arrays and fixed arrays that are not parameters are static Pascal arrays, so High() gives
+// the last index. Other arrays are containers and use Count() - 1.
+if ("DATA".Equals(((C_Var)((C_Expr)((C_For)X_F.Obj).F_Array.Obj).F_Var_arg.Obj).F_Names.get_str(0))||(((C_Expr)((C_For)X_F.Obj).F_Array.Obj).Do.M_Is_fixed()&&((C_Var)((C_Expr)((C_For)X_F.Obj).F_Array.Obj).F_Var_arg.Obj).F_Is_param==false)) {
 Max="High("+Max+")";
 }
 else {
