@@ -73,12 +73,12 @@ namespace AL4_project
                                 AL4_object.Object_assign_hard(ref ((C_Expr)L_Expr.Obj.write).F_Var_arg, ((C_Fun)((C_Expr)((C_Assign)(X_A.Obj)).F_Dest.Obj).F_Fun_.Obj).F_Getter_field_.Obj);
                                 AL4_object.Object_assign_weak(ref ((C_Expr)L_Expr.Obj.write).F_Arg1_, ((C_Expr)((C_Assign)(X_A.Obj)).F_Dest.Obj).F_This_.Obj);
                                 AL4_object.Object_assign_hard(ref L_E, C_Expr.New().Obj);
-                                ((C_Expr)L_E.Obj.write).F_Operation = Op_call;
+                                ((C_Expr)L_E.Obj.write).F_Operation = Op_sysfun_call;
                                 AL4_object.Object_assign_weak(ref ((C_Expr)L_E.Obj.write).F_Fun_, ((C_Compiler)(((C_Generator)(this.THIS.hard_link.Obj)).F_Comp.Obj)).F_SYSFUN_Clone.Obj);
                                 ((C_Expr)L_E.Obj.write).F_Items_.Add(L_Expr);
                                 AL4_object.Object_assign_weak(ref ((C_Expr)L_E.Obj.write).F_Type_obj_, ((C_Var)((C_Fun)((C_Expr)((C_Assign)(X_A.Obj)).F_Dest.Obj).F_Fun_.Obj).F_Getter_field_.Obj).F_Type_.Obj);
-                                THIS.Do.M_generate_save_variable(X_A, L_E, L_Temp);
                                 THIS.Do.M_generate_init_temp_struct(L_Temp);
+                                THIS.Do.M_generate_save_variable(X_A, L_E, L_Temp);
                                 L_Generated = true;
                             }
                             else if (!AL4_system.Is_none(((C_Fun)((C_Expr)((C_Assign)(X_A.Obj)).F_Dest.Obj).F_Fun_.Obj).F_Getter_field_))
@@ -109,8 +109,8 @@ namespace AL4_project
                         AL4_object.Object_assign_weak(ref ((C_Expr)L_Expr.Obj.write).F_Fun_, ((C_Compiler)(((C_Generator)(this.THIS.hard_link.Obj)).F_Comp.Obj)).F_SYSFUN_Clone.Obj);
                         ((C_Expr)L_Expr.Obj.write).F_Items_.Add(((C_Assign)(X_A.Obj)).F_Dest);
                         AL4_object.Object_assign_weak(ref ((C_Expr)L_Expr.Obj.write).F_Type_obj_, L_Type.Obj);
-                        // Here the temp is initialised before the save, while the getter-field
-                        // branch above initialises it after the save.
+                        // Here, as in the getter-field branch above, the temp is initialised
+                        // before the save.
                         THIS.Do.M_generate_init_temp_struct(L_Temp);
                         THIS.Do.M_generate_save_variable(X_A, L_Expr, L_Temp);
                         L_Generated = true;
