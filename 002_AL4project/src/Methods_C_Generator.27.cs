@@ -188,7 +188,7 @@ namespace AL4_project
                     }
                     else if (C_String_functions.M_Ending(ls_c, ".hard_link"))
                     {
-                        ls_r = C_String_functions.M_Remove_ending(ls_c, ".hard_link");
+                        ls_r = C_String_functions.M_Remove_ending(ls_c, ".hard_link") + ".";
                     }
                     else
                     {
