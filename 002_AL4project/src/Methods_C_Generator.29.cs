@@ -122,10 +122,10 @@ R = R + ") and " + Str((double) (((C_Var) ((C_Expr) ((C_Expr) X_E.Obj).F_Arg1_.O
 + ") * sizeof(" + L_type + "))^";return R;}
 if ("DATA".Equals(((C_Var) ((C_Expr) ((C_Expr) X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Names.get_str(0))) {
 // Fixed DATA arrays are read through a Fixed_<items> helper that takes element 0, the size minus
-// one and the index. The index is generated with the left-side flag set to true.
+// one and the index. The index is generated with the left-side flag cleared.
 R = "Fixed_" + C_Generator.M_array_items_name(((C_Expr) X_E.Obj).F_Arg1_) + "(@" + THIS.Do.M_gen_expr(((C_Expr) X_E.Obj).F_Arg1_)
 + "[0], " + Str((double) (((C_Var) ((C_Expr) ((C_Expr) X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).Do.M_Provide_size_value() - 1)); L_brace = ((C_Generator) THIS.hard_link.Obj).F_is_left_side;
-try {((C_Generator) THIS.hard_link.Obj.write).F_is_left_side = true;R = R + ", " + THIS.Do.M_gen_expr(((C_Expr) X_E.Obj).F_Arg2_) + ")";
+try {((C_Generator) THIS.hard_link.Obj.write).F_is_left_side = false;R = R + ", " + THIS.Do.M_gen_expr(((C_Expr) X_E.Obj).F_Arg2_) + ")";
 } finally{((C_Generator) THIS.hard_link.Obj.write).F_is_left_side = L_brace;}
 return R;}
 if (((C_Generator) THIS.hard_link.Obj).F_need_use_pass_through) {
