@@ -451,7 +451,9 @@ namespace AL4_project
 								return;
 							case 1:
 								X_ou.Add(C_Generator.M_sp(4) + "Result := nm[index];");
-								break;
+								X_ou.Add("end;");
+								X_ou.Add("");
+								return;
 							case 6:
 								X_ou.Add(C_Generator.M_sp(4) + "else Result := '';");
 								break;
