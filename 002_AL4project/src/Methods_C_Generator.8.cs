@@ -310,7 +310,7 @@ if ( AL4_system.Recursion_counter > AL4_system.Max_recursion_deep ) throw new To
             if ( ((C_Generator)(THIS.hard_link.Obj)).F_kol >= 0 ) 
              {
                 ((C_Generator)(THIS.hard_link.Obj.write)).F_td.Add( "  Noneclass_" + L_pname + " = ^oNoneclass_" + L_pname + ";"  ) ;
-                ((C_Generator)(THIS.hard_link.Obj.write)).F_td.Add( "  oNoneclass_" + L_pname + " = object(" + L_pname + ")"  ) ;
+                ((C_Generator)(THIS.hard_link.Obj.write)).F_td.Add( "  oNoneclass_" + L_pname + " = object(o" + L_pname + ")"  ) ;
               }
             else
              {
