@@ -192,7 +192,7 @@ public partial class Methods_C_Generator : Methods_AL4_object {
               else {
                 s.Add("MAIN ICON " + '\"' + r + '\"');
               }
-              x = ((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Destination + "application_icon.rc";
+              x = C_String_functions.M_Trailing_slash(((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_Destination) + "application_icon.rc";
               C_Text_file.M_Text_save(x, s);
               // brcc32 turns application_icon.rc into the .res file that the {$R
               // application_icon.res} directive links in.
