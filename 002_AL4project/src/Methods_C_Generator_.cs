@@ -495,14 +495,17 @@ namespace AL4_project
 							AL4.AL4_object.Object_assign_hard(ref ((C_Assign)X_A.Obj.write).F_Dest, X_OLD_dest.Obj);
 						}
 					}
-					Result += ";";
-					((C_Generator)THIS.hard_link.Obj.write).F_close_br = 0;
-					// Finish code is appended on its own line, and only when non-empty. Some
-					// branches above already appended it once.
-					X_rehash_src = THIS.Do.M_finish_assign_object(X_A);
-					if ("".Equals(X_rehash_src) == false)
+					else
 					{
-						Result = Result + '\r' + '\n' + (((C_Generator)THIS.hard_link.Obj).F_spaces) + (X_rehash_src);
+						Result += ";";
+						((C_Generator)THIS.hard_link.Obj.write).F_close_br = 0;
+						// Finish code is appended on its own line, and only when non-empty. A
+						// non-NONE source already appended it in the block above.
+						X_rehash_src = THIS.Do.M_finish_assign_object(X_A);
+						if ("".Equals(X_rehash_src) == false)
+						{
+							Result = Result + '\r' + '\n' + (((C_Generator)THIS.hard_link.Obj).F_spaces) + (X_rehash_src);
+						}
 					}
 				}
 				finally
