@@ -294,6 +294,7 @@ namespace AL4_project {
     return Ret;
     }
     }
+    Ret = Ret + Unit_prefix;
     return Ret;
     }
     catch (System.OutOfMemoryException _e) {
