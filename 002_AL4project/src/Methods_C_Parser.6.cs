@@ -307,12 +307,12 @@ namespace AL4_project {
 						}
 					}
 					else if (!((C_Parser)THIS.hard_link.Obj).F_delphi2al4 || !C_String_functions.M_Starting(v_Src, "push(")) {
-						((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_indent+v_Src);
+						((C_Parser)THIS.hard_link.Obj.write).F_r.set_str((int)((C_Parser)THIS.hard_link.Obj).F_Line, ((C_Parser)THIS.hard_link.Obj).F_r.get_str((int)((C_Parser)THIS.hard_link.Obj).F_Line)+((C_Parser)THIS.hard_link.Obj).F_indent+v_Src);
 					}
 					else if (C_String_functions.M_Starting(v_Src, "push(")) {
 						// Everything after "push(" is taken first, then cut at the first comma:
 						// "push(x, v)" gives the name "x" and the initial value "v".
-						v_s = AL4_system.Substring(v_Src,v_Src.IndexOf("(")+1, v_Src.Length-1);
+						v_s = AL4_system.Substring(v_Src,v_Src.IndexOf("(")+1, v_Src.Length-1-1);
 						w_s = "";
 						if (",".Length > 0 && v_s.IndexOf(",") >= 0) {
 							v_s = AL4_system.Substring(v_s, 0, v_s.IndexOf(",")-1);
