@@ -91,7 +91,7 @@ namespace AL4_project
                 bool X_To_left=false;
                 X_A=X_Prev;
                 if(THIS.Do.M_Symbol("(")==true)
-                {if("assigned".Equals(X_Prev)){X_A=THIS.Do.M_Ident()+" != NONE";}
+                {if("assigned".Equals(X_Prev)){X_A=THIS.Do.M_scan_operand_expression()+" != NONE";}
                 else{X_A=X_Prev+"("+THIS.Do.M_scan_parameters()+")";}
                 THIS.Do.M_Wait(")");}
                 else if(THIS.Do.M_Symbol("[")==true)
