@@ -286,9 +286,9 @@ namespace AL4_project
             if (AL4.AL4_system.Is_none(((C_Var)v_Field.Obj).F_Type_))
             {
               ((C_Parser)((C_Type)THIS.hard_link.Obj).F_Parse.Obj.write).F_Line = ((C_Var)v_Field.Obj).F_Line;
-              THIS.Do.M_Can_be_imported(((C_Var)v_Field.Obj).F_Type_, ((C_Var)v_Field.Obj).F_Type_n);
               AL4.AL4_object.Object_assign_weak(ref ((C_Var)v_Field.Obj.write).F_Type_, THIS.Do.M_Find_type(((C_Var)v_Field.Obj).F_Type_n).Obj);
               ((C_Var)v_Field.Obj).F_Type_.Ref_dec_weak();
+              THIS.Do.M_Can_be_imported(((C_Var)v_Field.Obj).F_Type_, ((C_Var)v_Field.Obj).F_Type_n);
             }
             if (((C_Var)v_Field.Obj).F_Is_fixed && !("".Equals(((C_Var)v_Field.Obj).F_Size_n)))
             {
@@ -308,7 +308,8 @@ namespace AL4_project
             }
             if (!("".Equals(((C_Var)v_Field.Obj).F_Type_indexing)))
             {
-              // Unlike the loop over structures, the list is not emptied here before splitting.
+              // As in the loop over structures, the list is emptied here before splitting.
+              v_List.Delete_range(0, 0x7fffffff);
               C_String_functions.M_Split(v_List, ((C_Var)v_Field.Obj).F_Type_indexing, ",");
               for (int k = 0, loopTo4 = v_List.Count - 1; k <= loopTo4; k++)
               {
