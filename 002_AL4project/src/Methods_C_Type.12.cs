@@ -67,10 +67,10 @@ namespace AL4_project {
 						}
 						v_i = v_i + 1;
 					}
-					// The stored parameter's list is split without clearing first, so anything
-					// left from the parameter loop is resolved again and appended to its indexing
-					// types.
+					// The element list is emptied before the stored parameter's list is split, so
+					// nothing left from the parameter loop is added to its indexing types.
 					if(!("".Equals(((C_Var)(((C_Fun)(X_F.Obj)).F_Stored_param.Obj)).F_Type_indexing)) ) {
+						v_Elems.Delete_range(0L, 2147483647L);
 						C_String_functions.M_Split(v_Elems, ((C_Var)(((C_Fun)(X_F.Obj)).F_Stored_param.Obj)).F_Type_indexing, "," );
 						int tmp_8 = v_Elems.Count;
 						int tmp_9 = tmp_8;
