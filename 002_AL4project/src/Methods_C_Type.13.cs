@@ -433,6 +433,9 @@ namespace AL4_project {
                         }
                     }
                 }
+                if (AL4_system.Is_none(r_res)) {
+                    return r_res;
+                }
                 if (!((C_Fun)r_res.Obj).F_Is_system && !((C_Type)v_Cur_class.Obj).Do.M_Is_descend(((C_Fun)r_res.Obj).Do.M_Class(), THIS.Do.M_comp()) && !((C_Type)v_Cur_class.Obj).Do.M_Importing(((C_Fun)r_res.Obj).Do.M_Class()) && !((C_Compiler)THIS.Do.M_comp().Obj).F_Suppress_err) {
                     /* function is not system and current class
                        is not descendant and is not use parent class and
