@@ -604,7 +604,12 @@ try
 				{
 				// A binary use (X_B present) requires a method with two parameters, and a unary
 				// use requires exactly one.
-				if (!AL4_system.Is_none(X_B) || ((C_Fun)result_meth.Obj).F_Param.Count !=  2)
+				if (AL4_system.Is_none(X_B) && ((C_Fun)result_meth.Obj).F_Param.Count ==  1)
+					{
+					AL4_object.Object_assign_hard(ref retval, result_meth.Obj);
+					return retval;
+					}
+				if (!AL4_system.Is_none(X_B) && ((C_Fun)result_meth.Obj).F_Param.Count ==  2)
 					{
 					if (AL4_system.Is_none(X_B) || ((C_Fun)result_meth.Obj).F_Param.Count !=  1)
 						{
