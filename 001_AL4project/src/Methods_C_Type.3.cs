@@ -254,7 +254,14 @@ public partial class Methods_C_Type : Methods_AL4_object
          }
          if (!AL4_system.Is_none(THIS.F_Base_))
          {
-            ((C_Type)THIS.F_Base_.Obj).Do.M_Find_similar_1(X_Base, X_List, false);
+            int t10= ((C_Type)THIS.F_Base_.Obj).F_Max_len_diff;
+            try {
+               ((C_Type)THIS.F_Base_.Obj.write).F_Max_len_diff= THIS.F_Max_len_diff;
+               ((C_Type)THIS.F_Base_.Obj).Do.M_Find_similar_1(X_Base, X_List, false);
+            }
+            finally {
+               ((C_Type)THIS.F_Base_.Obj.write).F_Max_len_diff= t10;
+            }
          }
          // Base types are searched even when imports are not allowed; only the import list depends
          // on X_Allow_imported.
@@ -270,7 +277,14 @@ public partial class Methods_C_Type : Methods_AL4_object
             {
                AL4_system.check_long_operation();
             }
-            ((C_Type)Ei.Obj).Do.M_Find_similar_1(X_Base, X_List, false);
+            int t11= ((C_Type)Ei.Obj).F_Max_len_diff;
+            try {
+               ((C_Type)Ei.Obj.write).F_Max_len_diff= THIS.F_Max_len_diff;
+               ((C_Type)Ei.Obj).Do.M_Find_similar_1(X_Base, X_List, false);
+            }
+            finally {
+               ((C_Type)Ei.Obj.write).F_Max_len_diff= t11;
+            }
          }
       }
       finally {

@@ -159,7 +159,11 @@ public partial class Methods_C_Type : AL4.Methods_AL4_object {
         // Base types are searched without imports, so a chain of bases and imports is walked only
         // one import level deep from the starting type.
         if (!AL4.AL4_system.Is_none(((C_Type)THIS.hard_link.Obj).F_Base_)) {
-          ((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).Do.M_Find_similar_1(X_Base, X_List, false);
+          long saved_base_len_diff = ((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).F_Max_len_diff;
+          try {
+            ((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj.write).F_Max_len_diff = ((C_Type)THIS.hard_link.Obj).F_Max_len_diff;
+            ((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj).Do.M_Find_similar_1(X_Base, X_List, false);
+          }finally {((C_Type)((C_Type)THIS.hard_link.Obj).F_Base_.Obj.write).F_Max_len_diff = saved_base_len_diff;};
         }
         if (!X_Allow_imported) {
           return ;
@@ -167,7 +171,11 @@ public partial class Methods_C_Type : AL4.Methods_AL4_object {
         for (int import_count = ((C_Type)THIS.hard_link.Obj).F_Import_.Count, import_idx = 0; import_idx < import_count; import_idx = import_idx + 1) {
           AL4.AL4_object.Object_assign_hard(ref imported, ((C_Type)THIS.hard_link.Obj).F_Import_.get_obj(import_idx).Obj);
           if ((AL4.AL4_system.global_activity_counter = AL4.AL4_system.global_activity_counter - 1) < 0) {AL4.AL4_system.check_long_operation();};
-          ((C_Type)imported.Obj).Do.M_Find_similar_1(X_Base, X_List, false);
+          long saved_imported_len_diff = ((C_Type)imported.Obj).F_Max_len_diff;
+          try {
+            ((C_Type)imported.Obj.write).F_Max_len_diff = ((C_Type)THIS.hard_link.Obj).F_Max_len_diff;
+            ((C_Type)imported.Obj).Do.M_Find_similar_1(X_Base, X_List, false);
+          }finally {((C_Type)imported.Obj.write).F_Max_len_diff = saved_imported_len_diff;};
         }//import_idx
       }catch(System.OutOfMemoryException memory_ex) {
         AL4.AL4_system.Any_exception(memory_ex);
