@@ -354,7 +354,7 @@ public virtual void M_detect_syntax_fun()
                     {
                         As_type(this.THIS.hard_link.Obj.write).F_Syntax1_fun="BEGIN END";
 }
-                    else if( Parse.Do.M_Symbol("befgin"))
+                    else if( Parse.Do.M_Symbol("begin"))
                     {
                         As_type(this.THIS.hard_link.Obj.write).F_Syntax1_fun="begin end";
 }
