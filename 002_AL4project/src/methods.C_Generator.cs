@@ -371,6 +371,10 @@ public virtual void M_do_generate_method(AL4.Ref_obj X_F)
     }
     else
        {
+       if (need_dispose)
+          {
+          ((C_Generator)THIS.hard_link.Obj.write).F_im.Add(((C_Generator)THIS.hard_link.Obj).F_spaces + "  dec(AL4.Recursion_counter);");
+       }
        THIS.Do.M_free_local_vars(X_F, C_Local.NoneObj_C_Local.hard_link, o_list, out_global_line_buffer);
        int tmp_int_for_set_38 = 0;
        int tmp_int_for_stop_38 = o_list.Count;
