@@ -367,7 +367,7 @@ namespace AL4_project
   
     /// <summary>
     /// Shifts a moment by whole hours and returns a new structure; the source is left unchanged.
-    /// X_Hours * 3600000 is computed in Int32 before being added to the Double.
+    /// X_Hours * 3600000 is computed in Double before being added to the moment.
     /// </summary>
     public static  AL4.Ref_obj  M_Add_hours( AL4.Ref_obj X_DT_source, Int32 X_Hours)
     {
@@ -380,7 +380,7 @@ namespace AL4_project
       {
         // The extra quarter millisecond moves the sum off an exact millisecond boundary before the
         // value is split back into parts.
-        dt = M_DT( X_DT_source) + X_Hours * 3600000 + 0.25; // 0.25 for rounding
+        dt = M_DT( X_DT_source) + (Double) X_Hours * 3600000 + 0.25; // 0.25 for rounding
         AL4.AL4_object.Object_assign_hard( ref RESULT, St_date_time.New().Obj);
         ((St_date_time) RESULT.Obj.write).f_dt = dt;     
 			  return RESULT;
@@ -405,7 +405,7 @@ namespace AL4_project
       
       try
       {
-        dt = M_DT( X_DT_source) + X_M * 60000;
+        dt = M_DT( X_DT_source) + (Double) X_M * 60000;
         AL4.AL4_object.Object_assign_hard( ref RESULT, St_date_time.New().Obj);
         ((St_date_time) RESULT.Obj.write).f_dt = dt;      
 			  return RESULT;
@@ -429,7 +429,7 @@ namespace AL4_project
       
       try
       {
-        dt = M_DT( X_DT_source) +  X_S * 1000;
+        dt = M_DT( X_DT_source) +  (Double) X_S * 1000;
         AL4.AL4_object.Object_assign_hard( ref RESULT, St_date_time.New().Obj);
         ((St_date_time) RESULT.Obj.write).f_dt = dt;
 			  return RESULT;
