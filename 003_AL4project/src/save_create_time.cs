@@ -318,7 +318,7 @@ public static long CNT1_M_delete_dir=0;
       // delete-to-recycle-bin behaviour of SHFileOperation.
       Op.wFunc=RECYCLE;
       Op.fFlags=(short)(FOF_ALLOWUNDO | FOF_NOCONFIRMATION);
-      Op.pFrom=X_Path;
+      Op.pFrom=X_Path+"\0\0";
       Methods_C_File_path.SHFileOperation(ref Op);
      } catch{ }
     }
