@@ -1265,7 +1265,7 @@ public class FixAInt : ArrayInt {
 		Starting = From_idx;			
 		}
  }
- ~FixAInt() {Dispose();}
+ ~FixAInt() {Count_items = 0;}
  
  public override int get_int(int index) {
   if (index<0 || index>=Count_items) {

@@ -91,7 +91,7 @@ namespace AL4
             Starting = From_idx + base_list.Starting;
             }
 
-        ~FixAReal() { Dispose(); }
+        ~FixAReal() { Count_items = 0; }
 
         public override double get_real(int index)
            {
@@ -278,10 +278,10 @@ namespace AL4
             }
 
         /// <summary>
-        /// The finalizer runs Clear. That empties the backing list only when this object is not a
-        /// slice.
+        /// The finalizer only resets this object's own count. It leaves the backing list intact,
+        /// since slices may still share it.
         /// </summary>
-        ~FixABool() { Dispose(); }
+        ~FixABool() { Count_items = 0; }
 
         /// <summary>
         /// A new array with its own list holding the same values as this one.
@@ -411,7 +411,7 @@ namespace AL4
            {
             if (Count >= New_size) return;
             BaseList.Capacity = New_size;
-            while (Count < New_size)
+            while (BaseList.Count < New_size)
                 Add(0);
             }
 
@@ -542,7 +542,7 @@ namespace AL4
                 Starting += ((FixAByte)base_list).Starting;
             }
 
-        ~FixAByte() { Dispose(); }
+        ~FixAByte() { Count_items = 0; }
 
         public override byte get_byte(int index)
            {
@@ -716,7 +716,7 @@ namespace AL4
             Starting = From_idx + base_list.Starting;
             }
 
-        ~FixAStr() { Dispose(); }
+        ~FixAStr() { Count_items = 0; }
 
         public override string get_str(int index)
            {
@@ -855,7 +855,7 @@ namespace AL4
             Count_items = BaseList.Count;
             }
 
-        ~FixARec() { Dispose(); }
+        ~FixARec() { Count_items = 0; }
 
         public override T get_rec(int index)
            {
