@@ -40,7 +40,7 @@ namespace AL4
 	    int size = WideCharToMultiByte ( 0, 624, U, -1, null, 0, System.IntPtr.Zero, System.IntPtr.Zero );
 	    if ( size == 0 ) return;
       // allocate the needed amount of bytes
-      ((DynAByte) A).BaseList.Capacity = size;
+      ((DynAByte) A).BaseList.Capacity = ((DynAByte) A).BaseList.Count + size;
       byte[] Dest = new byte[ size ];
       WideCharToMultiByte ( 0, 624, U, -1, Dest, Dest.Length, System.IntPtr.Zero, System.IntPtr.Zero );
       for ( int i = 0; i < Dest.Length; i++ ) A.Add ( Dest[ i ] );
