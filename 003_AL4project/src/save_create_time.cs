@@ -338,9 +338,9 @@ public static long CNT1_M_recycle=0;
     try { if(! System.IO.File.Exists(X_Path)){
         return;
          };
-      // File.Move throws when the destination exists, so an existing target is deleted first. If
-      // the move then fails, that target is already gone.
-      if(System.IO.File.Exists(X_New))
+      // File.Move throws when the destination exists, so an existing target that is not the source
+      // itself is deleted first. If the move then fails, that target is already gone.
+      if(System.IO.File.Exists(X_New) && !string.Equals(System.IO.Path.GetFullPath(X_Path),System.IO.Path.GetFullPath(X_New),System.IO.Path.DirectorySeparatorChar=='\\'?StringComparison.OrdinalIgnoreCase:StringComparison.Ordinal))
           System.IO.File.Delete(X_New);
       if(System.IO.File.Exists(X_Path))
           System.IO.File.Move(X_Path,X_New);
@@ -376,14 +376,15 @@ public static long CNT1_M_rename_dir=0;
 
  /// <summary>
  /// File.Copy without the overwrite flag throws if the destination exists, so the destination is
- /// removed first. File.Delete does not throw for a missing file. If the copy then fails, the old
- /// destination is lost and no error reaches the caller.
+ /// removed first, unless it is the source itself. File.Delete does not throw for a missing file.
+ /// If the copy then fails, the old destination is lost and no error reaches the caller.
  /// </summary>
  public static void M_do_copy_file(string X_S,string X_D)
  {AL4_system.inc_cnt(ref CNT_M_do_copy_file,ref CNT1_M_do_copy_file);
   long CNT9_M_do_copy_file = CNT_M_do_copy_file;
   try {    {
-    try { System.IO.File.Delete(X_D);
+    try { if(string.Equals(System.IO.Path.GetFullPath(X_S),System.IO.Path.GetFullPath(X_D),System.IO.Path.DirectorySeparatorChar=='\\'?StringComparison.OrdinalIgnoreCase:StringComparison.Ordinal)) return;
+      System.IO.File.Delete(X_D);
       System.IO.File.Copy(X_S,X_D);
      } catch{ }
     }

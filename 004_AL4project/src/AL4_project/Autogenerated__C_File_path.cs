@@ -145,10 +145,10 @@ namespace AL4_project {
             if (!System.IO.File.Exists(X_Path)) {
                return;
             }
-            // File.Move throws when the target already exists, so any old target is deleted first.
-            // All errors are swallowed, so a failed rename leaves no sign beyond the file staying
-            // where it was.
-            if (System.IO.File.Exists(X_New)) {
+            // File.Move throws when the target already exists, so any old target that is not the
+            // source itself is deleted first. All errors are swallowed, so a failed rename leaves
+            // no sign beyond the file staying where it was.
+            if (System.IO.File.Exists(X_New) && !string.Equals(System.IO.Path.GetFullPath(X_Path), System.IO.Path.GetFullPath(X_New), StringComparison.OrdinalIgnoreCase)) {
                System.IO.File.Delete(X_New);
             }
             if (System.IO.File.Exists(X_Path)) {
@@ -183,6 +183,9 @@ namespace AL4_project {
          try {
             // File.Copy here does not overwrite, so the target is deleted first. Deleting a
             // missing file does not throw, and any copy failure is swallowed.
+            if (string.Equals(System.IO.Path.GetFullPath(X_S), System.IO.Path.GetFullPath(X_D), StringComparison.OrdinalIgnoreCase)) {
+               return;
+            }
             System.IO.File.Delete(X_D);
             System.IO.File.Copy(X_S, X_D);
          } catch { }
@@ -234,8 +237,9 @@ namespace AL4_project {
             if (X_Dir == "") {
                return;
             }
-            // One trailing backslash is removed before the DirectoryInfo is built.
-            if (X_Dir[X_Dir.Length - 1] == '\\') {
+            // One trailing backslash, unless it follows a drive colon, is removed before the
+            // DirectoryInfo is built.
+            if (X_Dir[X_Dir.Length - 1] == '\\' && !X_Dir.EndsWith(@":\")) {
                X_Dir = X_Dir.Substring(0, X_Dir.Length - 1);
             }
             System.IO.DirectoryInfo X_Fold = new System.IO.DirectoryInfo(X_Dir);
