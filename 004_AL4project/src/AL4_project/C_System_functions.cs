@@ -339,10 +339,12 @@ public class C_System_functions : AL4.AL4_object
 			 		// Bit 1 of X_Redirect captures standard output and bit 2 captures standard
 			 		// error. With 3, both are captured and the error text comes first in the
 			 		// returned string.
-			 		if ( ((X_Redirect & 2) != 0) &&  (P.StandardError.EndOfStream== false)) 
-		 		{ Err = Err + P.StandardError.ReadToEnd(); }
+			 		System.Threading.Tasks.Task<string> ErrRead = ((X_Redirect & 2) != 0) ? P.StandardError.ReadToEndAsync() : null;
+				String Out = "";
 				if ( ((X_Redirect & 1) != 0) &&  (P.StandardOutput.EndOfStream== false)) 
-		 		{ Err = Err + P.StandardOutput.ReadToEnd(); }
+		 		{ Out = P.StandardOutput.ReadToEnd(); }
+				if (ErrRead != null) { Err = Err + ErrRead.Result; }
+				Err = Err + Out;
 				// This waits only after the streams are read to their end, so the returned text
 				// holds all captured output.
 				P.WaitForExit();
