@@ -728,6 +728,10 @@ namespace AL4_project
 					// leading 1 bit after the first pulls one more byte. For example, 0xE2
 					// (1110xxxx) pulls two bytes, so a character is never split between reads.
 					_1_sym = X_Buffer.get_byte(X_Buffer.Count - 1);
+					if ((_1_sym & 192) == 128)
+					{
+						_1_sym = Utf8_pending_lead(X_Buffer);
+					}
 					if ((_1_sym & 128) == 0)
 					{
 						return;
@@ -764,6 +768,22 @@ namespace AL4_project
 			{
 				_3_a.Clear();
 			}
+		}
+		//................................................................................
+		// Returns the lead byte of the sequence ending X_Buffer, shifted past the continuation
+		// bytes already present, or 0.
+		private int Utf8_pending_lead(AL4.ArrayByte X_Buffer)
+		{
+			int _1_j = X_Buffer.Count - 1;
+			while (_1_j > 0 && _1_j >= X_Buffer.Count - 3 && (X_Buffer.get_byte(_1_j) & 192) == 128)
+			{
+				_1_j--;
+			}
+			if ((X_Buffer.get_byte(_1_j) & 192) != 192)
+			{
+				return 0;
+			}
+			return X_Buffer.get_byte(_1_j) << (X_Buffer.Count - 1 - _1_j);
 		}
 		//................................................................................
 		public virtual string M_Get_line()

@@ -340,7 +340,7 @@ public static int CNT_M_Size=0,
             else {
               Result += C_String_functions.M_Bytes_to_utf7 (new AL4.FixAByte((BUFFER1),0,BUFFER1.Count-1));
             }
-            if (Result.Length >= X_Len || ((C_Stream)(This_obj)).Do.M_Ended()) {
+            if (Result.Length >= X_Len || ((C_Stream)(This_obj)).Do.M_ended_wo_line_buf()) {
               return Result;
             }
             /* No trace loop */
@@ -392,6 +392,9 @@ public static int CNT_M_Size=0,
     try {
       // X_Buffer must not be empty, because its last byte is read without a check.
       TST = (lt.Tint)(X_Buffer[X_Buffer.Count-1]);
+      if ((TST & 192) == 128) {
+        TST = Utf8_pending_lead (X_Buffer);
+      }
       if ((TST & 128) == 0) {
         return;
       }
@@ -418,6 +421,18 @@ public static int CNT_M_Size=0,
       SM0.Clear();
     }
   } /* M_append_buffer_utf8 */
+  //! Returns the lead byte of the sequence ending X_Buffer, shifted past the continuation bytes already present, or 0.
+  private lt.Tint Utf8_pending_lead (AL4.ArrayByte  X_Buffer) {
+    lt.Tint J = X_Buffer.Count - 1;
+    while (J > 0 && J >= X_Buffer.Count - 3 && ((lt.Tint)(X_Buffer[J]) & 192) == 128) {
+      J--;
+    }
+    lt.Tint LEAD = (lt.Tint)(X_Buffer[J]);
+    if ((LEAD & 192) != 192) {
+      return 0;
+    }
+    return ShiftLeft(LEAD, X_Buffer.Count - 1 - J);
+  }
   /// <summary>
   /// Returns the next line without its CR, LF or CRLF terminator. At most 128 nested calls are
   /// allowed. Recursion continues a line that is longer than F_size_line_buf characters on the
@@ -445,20 +460,24 @@ public static int CNT_M_Size=0,
           break;
         }
         POS = Find_str (((C_Stream)(This_obj)).F_line_buf, "\r");
-        if (POS >= 0 || !(((C_Stream)(This_obj)).Do.M_Position() < ((C_Stream)(This_obj)).Do.M_Size()) || ((C_Stream)(This_obj)).F_line_buf.Length >= 4096) {
+        if (POS >= 0 || Find_str (((C_Stream)(This_obj)).F_line_buf, "\n") >= 0 || !(((C_Stream)(This_obj)).Do.M_Position() < ((C_Stream)(This_obj)).Do.M_Size()) || ((C_Stream)(This_obj)).F_line_buf.Length >= 4096) {
           break;
         }
         ((C_Stream)(This_obj)).F_line_buf += ((C_Stream)(This_obj)).Do.M_get_string_LOCAL (((C_Stream)(This_obj)).F_size_line_buf);
       }}
-      // Only CR is searched for, so a UTF-8 line that ends with a lone LF is not split at that LF.
-      // Without a CR, the whole buffer is returned as the line.
+      // A UTF-8 line ends at the first CR or LF.
+      // Without either, the whole buffer is returned as the line.
       POS = Find_str (((C_Stream)(This_obj)).F_line_buf, "\r");
       if (POS < 0) {
         POS = ((C_Stream)(This_obj)).F_line_buf.Length;
       }
+      CNT = Find_str (((C_Stream)(This_obj)).F_line_buf, "\n");
+      if (CNT >= 0 && CNT < POS) {
+        POS = CNT;
+      }
       Result += Substring (((C_Stream)(This_obj)).F_line_buf, 0, POS - 1);
       // A CR followed by LF consumes both characters.
-      if (Single_symbol (((C_Stream)(This_obj)).F_line_buf, POS + 1).Equals("\n")) {
+      if (Single_symbol (((C_Stream)(This_obj)).F_line_buf, POS).Equals("\r") && Single_symbol (((C_Stream)(This_obj)).F_line_buf, POS + 1).Equals("\n")) {
         POS ++;
       }
       ((C_Stream)(This_obj)).F_line_buf = (Substring (((C_Stream)(This_obj)).F_line_buf, POS + 1, ((C_Stream)(This_obj)).F_line_buf.Length - 1));
