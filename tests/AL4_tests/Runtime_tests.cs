@@ -57,5 +57,69 @@ public class Runtime_tests {
     Assert.False(Kept.Obj.Is_NONE_object);
     Assert.Equal(42, C_Long_int.M_To_int(Kept));
   }
+
+  [Fact]
+  public void A_negative_long_converts_to_its_int_and_compares_by_its_low_half() {
+    Ref_obj L = C_Long_int.M_To_long_from_int(-5);
+    Assert.Equal(-5, C_Long_int.M_To_int(L));
+    Assert.Equal(1, C_Long_int.M_Compare_to_int(L, -10));
+  }
+
+  [Fact]
+  public void A_large_long_is_written_with_all_its_digits() {
+    Assert.Equal("1234567890123460000", C_Long_int.M_S(C_Long_int.M_To_long(1234567890123456789.0)));
+  }
+
+  [Fact]
+  public void Float_text_with_no_decimals_rounds_and_has_no_point() {
+    Assert.Equal("2", C_Mathematics.M_S_float(2.3, 0));
+    Assert.Equal("3", C_Mathematics.M_S_float(2.6, 0));
+  }
+
+  [Fact]
+  public void Float_text_rounds_a_following_5_half_to_even_or_half_up() {
+    Assert.Equal("2.36", C_Mathematics.M_S_float(2.355, 2));
+    Assert.Equal("2.35", C_Mathematics.M_S_float(2.345, -2));
+  }
+
+  [Fact]
+  public void Int_pow_clamps_a_product_that_wraps_to_a_positive_value() {
+    Assert.Equal(int.MaxValue, C_Mathematics.M_Int_pow(100000, 2));
+  }
+
+  // The error stream is read while the output is, so a child that fills the output pipe is not
+  // left waiting.
+  [Fact]
+  public void Execute_program_reads_much_output_with_both_streams_redirected() {
+    var T = System.Threading.Tasks.Task.Run(() => C_System_functions.M_execute_program_LOCAL("/bin/sh", "-c \"head -c 300000 /dev/zero\"", 3));
+    Assert.True(T.Wait(30000));
+    Assert.Equal(300000, T.Result.Length);
+  }
+
+  [Fact]
+  public void A_memory_stream_read_to_its_end_then_written_keeps_all_bytes() {
+    Ref_obj M = C_Memory_stream.New();
+    DynAByte B = new DynAByte();
+    B.Add(1); B.Add(2); B.Add(3);
+    ((C_Memory_stream)M.Obj).Do.M_Save_bytes(B);
+    ((C_Memory_stream)M.Obj).Do.M_Rewind();
+    for (int I = 0; I < 3; I++) ((C_Memory_stream)M.Obj).Do.M_Read_byte();
+    ((C_Memory_stream)M.Obj).Do.M_Save_bytes(B);
+    ((C_Memory_stream)M.Obj).Do.M_Rewind();
+    DynAByte R = new DynAByte();
+    R.Allocate(10);
+    Assert.Equal(6, ((C_Memory_stream)M.Obj).Do.M_Read_bytes(R));
+  }
+
+  // After the BOM, 4094 letters end the first 4096-byte read chunk inside the euro sign.
+  [Fact]
+  public void A_utf8_line_whose_character_straddles_a_read_chunk_is_decoded_whole() {
+    string D = Test_setup.New_dir("utf8");
+    string F = System.IO.Path.Combine(D, "a.txt");
+    string Line = new string('a', 4094) + "\u20ac";
+    System.IO.File.WriteAllText(F, Line + "\n", new System.Text.UTF8Encoding(true));
+    Ref_obj S = C_File_stream.M_Read_file_stream(F);
+    Assert.Equal(Line, ((C_File_stream)S.Obj).Do.M_Get_line());
+  }
 }
 }
