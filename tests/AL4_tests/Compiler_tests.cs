@@ -159,6 +159,23 @@ public class Compiler_tests {
     Assert.True(File.Exists(Path.Combine(D, "opt_out", "Hello_world")), Out);
   }
 
+  // The second call of an infix function with an INT and a STR variant gets the STR variant, as
+  // its left operand (the first call's result) is a STR.
+  [Fact]
+  public void An_infix_overload_is_chosen_by_the_operand_before_it() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "overload/Overload_demo.al4" }).ToArray());
+    Assert.Contains("\nbbb\n", Out);
+    Assert.DoesNotContain("ERROR", Out);
+  }
+
+  // A one-line (* *) comment before an IMPORT is skipped, and the import is read.
+  [Fact]
+  public void An_import_after_a_one_line_comment_is_read() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "imports/Import_user.al4" }).ToArray());
+    Assert.Contains("\nHello from the helper\n", Out);
+    Assert.DoesNotContain("ERROR", Out);
+  }
+
   // The compiler stops at the fifth error, unless /err n allows more.
   [Fact]
   public void The_compiler_stops_after_five_errors_unless_err_allows_more() {
