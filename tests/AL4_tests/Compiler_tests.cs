@@ -102,6 +102,13 @@ public class Compiler_tests {
     Assert.True(File.Exists(Path.Combine(D, "out", "Statements_demo")), Out);
   }
 
+  // A CASE range that only partly overlaps an earlier one still repeats values.
+  [Fact]
+  public void A_case_range_overlapping_an_earlier_range_is_reported() {
+    string Out = Run(Samples(), "case_overlap/Case_overlap.al4");
+    Assert.Contains("ERROR  {Case_overlap} 13/5: The value is already used in another branch: 5 TO 12] :", Out);
+  }
+
   [Fact]
   public void A_hello_program_is_written_as_Pascal_built_with_fpc_and_run() {
     string D = Samples();
