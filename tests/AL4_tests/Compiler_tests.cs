@@ -195,6 +195,34 @@ public class Compiler_tests {
     Assert.DoesNotContain("Too many errors", Out);
   }
 
+  // Each statement of an assignment ends in one ";" (the terminator is not written twice).
+  [Fact]
+  public void An_assignment_is_written_with_one_terminator() {
+    string D = Samples();
+    Run_env(D, Lazarus(), Fpc.Concat(new[] { "/dst", "out", "statements/Statements_demo.al4" }).ToArray());
+    string Unit = File.ReadAllText(Path.Combine(D, "out", "unitC_Statements_demo.pas"));
+    Assert.Contains("XX_total_sum := 0;\r\n", Unit);
+    Assert.DoesNotContain(";;", Unit);
+  }
+
+  // With the profiler on, a method listed after the constructor has its own counter (no
+  // "_<class>" suffix), so the program builds and runs.
+  [Fact]
+  public void A_profiled_class_with_a_constructor_builds_and_runs() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/$PROFILER", "/dst", "out", "/r", "profiled/Ctor_program.al4" }).ToArray());
+    Assert.DoesNotContain("ERROR", Out);
+    Assert.Contains("\n5\n", Out);
+  }
+
+  // Under NOTRY a RECURSIVE function still lowers the recursion counter on return, so many calls
+  // in a row raise no recursion error.
+  [Fact]
+  public void Under_NOTRY_a_recursive_function_can_be_called_many_times() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/$NOTRY", "/dst", "out", "/r", "recursive/Rec_program.al4" }).ToArray());
+    Assert.DoesNotContain("TooDeepRecursionException", Out);
+    Assert.Contains("\ntotal=200000\n", Out);
+  }
+
   // STR values handed to functions, methods and fields arrive whole in the fpc-built program.
   [Fact]
   public void The_stock_program_built_with_fpc_prints_its_strings_and_its_params() {
