@@ -82,5 +82,14 @@ public class Save_create_time_tests {
     File.WriteAllText(Info, "2020/05/17 08:30:17 a.txt\r\n");
     Assert.DoesNotContain("Could not restore creation time", Run(P, "/r", "d"));
   }
+
+  // The program's file class, called directly: a copy onto the source path itself must not delete it.
+  [Fact]
+  public void Copying_a_file_onto_itself_keeps_it() {
+    Test_setup.Init();
+    string A = Path.Combine(Tree(), "d", "a.txt");
+    AL4_project.C_File_path.M_Copy_file(A, A);
+    Assert.Equal("a", File.ReadAllText(A));
+  }
 }
 }
