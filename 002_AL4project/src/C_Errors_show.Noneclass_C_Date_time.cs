@@ -1,4 +1,4 @@
-// A repeat of Noneclass_C_Date_time, moved here from Ada_compil111.cs: the build uses the copy that
+// A repeat of Noneclass_C_Date_time, moved here from C_Errors_show.cs: the build uses the copy that
 // stands with C_Date_time in the library. This file is left out of the build (see README).
 using AL4;
 

@@ -1,4 +1,4 @@
-// A repeat of Methods_C_String_functions, moved here from C_Save_create_time.2.cs: the build uses the copy in 002_AL4project/src/Methods_C_String_functions.cs (compiler's generation).
+// A repeat of Methods_C_String_functions, moved here from C_Save_create_time.Main.cs: the build uses the copy in 002_AL4project/src/Methods_C_String_functions.cs (compiler's generation).
 // This file is left out of the build (see README).
 using System;
 

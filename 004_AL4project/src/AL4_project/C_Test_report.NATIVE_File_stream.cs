@@ -1,4 +1,4 @@
-// A repeat of NATIVE_File_stream, moved here from Methods_C_Test_report.2.cs: the build uses the runtime's copy in 002_AL4project/src/AL4/NATIVE_File_stream.cs.
+// A repeat of NATIVE_File_stream, moved here from C_Test_report.cs: the build uses the runtime's copy in 002_AL4project/src/AL4/NATIVE_File_stream.cs.
 // This file is left out of the build (see README).
 using System;
 using System.Collections.Generic;

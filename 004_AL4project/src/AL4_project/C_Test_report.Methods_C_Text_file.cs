@@ -1,4 +1,4 @@
-// A repeat of Methods_C_Text_file, moved here from Methods_C_Test_report.2.cs: the build uses the compiler's generation in 002_AL4project/src/C_Text_file.cs.
+// A repeat of Methods_C_Text_file, moved here from C_Test_report.cs: the build uses the compiler's generation in 002_AL4project/src/C_Text_file.cs.
 // This file is left out of the build (see README).
 using System;
 using System.Collections.Generic;

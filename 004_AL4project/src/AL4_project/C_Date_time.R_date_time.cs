@@ -1,4 +1,4 @@
-// A repeat of C_Date_time, moved here from AL4_complilation3.cs: the build uses 003_AL4project/src/C_Date_time.cs, which holds St_date_time.
+// A repeat of C_Date_time, moved here from Methods_C_File_path.cs: the build uses 003_AL4project/src/C_Date_time.cs, which holds St_date_time.
 // This file is left out of the build (see README).
 using System;
 using AL4;
