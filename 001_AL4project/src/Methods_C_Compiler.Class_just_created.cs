@@ -3,7 +3,7 @@ using AL4;
 
 namespace AL4_project
 {
-    public class Methods_C_Compiler : Methods_AL4_object
+    public partial class Methods_C_Compiler : Methods_AL4_object
     {
         public C_Compiler THIS 
         {

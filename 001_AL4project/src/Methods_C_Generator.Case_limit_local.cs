@@ -7,7 +7,7 @@ namespace AL4_project{
 /// Code-emitting methods of C_Generator. Each one appends lines of C# text to F_o and indents them
 /// with the current F_spaces prefix.
 /// </summary>
-public class Methods_C_Generator : AL4.Methods_AL4_object 
+public partial class Methods_C_Generator : AL4.Methods_AL4_object 
 {
 	/// <summary>
 	/// Typed view of the owning generator. Reads go through hard_link.Obj and writes go through

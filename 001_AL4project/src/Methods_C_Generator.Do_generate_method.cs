@@ -2,7 +2,7 @@ using System;
 using AL4;
 
 namespace AL4_project {
-public class Methods_C_Generator : AL4.Methods_AL4_object {
+public partial class Methods_C_Generator : AL4.Methods_AL4_object {
 public virtual void M_do_generate_method(AL4.Ref_obj X_F) {
               string as_xCAST = "";
               AL4.Ref_obj v_a_var = C_Var.NoneObj_C_Var.hard_link;

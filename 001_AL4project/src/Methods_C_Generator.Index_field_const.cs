@@ -2,7 +2,7 @@ using System;
 
 using AL4;
 namespace AL4_project {
-public class Methods_C_Generator : AL4.Methods_AL4_object {
+public partial class Methods_C_Generator : AL4.Methods_AL4_object {
    public C_Generator THIS { get; }
    public virtual string M_gen_index(AL4.Ref_obj X_E) {
       string result="";

@@ -5,7 +5,7 @@ using AL4;
 using System.Runtime.ExceptionServices;
 
 namespace AL4_project {
-public class Methods_C_Generator:Methods_AL4_object {
+public partial class Methods_C_Generator:Methods_AL4_object {
   // --Type of this object.
   new public C_Generator THIS { get {return (C_Generator)(AL4_object.THIS);} }
 

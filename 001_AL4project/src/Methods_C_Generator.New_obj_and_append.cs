@@ -3,7 +3,7 @@ using System;
 
 using AL4;
 
-public class Methods_C_Generator: Methods_AL4_object
+public partial class Methods_C_Generator: Methods_AL4_object
 {
   public C_Generator     THIS             { get{ return (C_Generator)     this.write;}}
 

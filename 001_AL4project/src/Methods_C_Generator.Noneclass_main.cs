@@ -5,7 +5,7 @@ namespace AL4_project
 /// Methods of C_Generator that append lines of generated C# to F_o. Writes go through .write, and
 /// reads go through the plain Obj of the same generator.
 /// </summary>
-public class Methods_C_Generator : Methods_AL4_object
+public partial class Methods_C_Generator : Methods_AL4_object
 {
 
   public C_Generator THIS { get { return (C_Generator)base.THIS; } }

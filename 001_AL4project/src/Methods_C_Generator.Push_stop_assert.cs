@@ -7,7 +7,7 @@ using System;
 namespace AL4_project {
 //---------------------- class Methods_C_Generator ------------------
 
-public class Methods_C_Generator : Methods_AL4_object
+public partial class Methods_C_Generator : Methods_AL4_object
 {
 public C_Generator THIS { get {return (C_Generator)hard_link.Obj;} }
 

@@ -7,7 +7,7 @@ namespace AL4_project
         /// Code-writing methods for C_Generator. Each emit appends lines to the generator's F_o
         /// buffer, so the order of calls is the order of the emitted C# text.
         /// </summary>
-        public class Methods_C_Generator : Methods_AL4_object
+        public partial class Methods_C_Generator : Methods_AL4_object
         {
                 /// <summary>
                 /// Typed view of T_THIS. The cast throws if the owning object is not a C_Generator.

@@ -2,7 +2,7 @@ using System;
 using AL4;
 
 namespace AL4_project {
-public class Methods_C_Generator : Methods_AL4_object {
+public partial class Methods_C_Generator : Methods_AL4_object {
 public C_Generator THIS { get { return (C_Generator) hard_link.Obj; } }
 /// <summary>
 /// This writes a counted loop unrolled by Unroll_factor. Small constant ranges are fully expanded.

@@ -2,7 +2,7 @@ namespace AL4_project {
 using System;
 using AL4;
 
-public class Methods_C_Generator : Methods_AL4_object {
+public partial class Methods_C_Generator : Methods_AL4_object {
 public C_Generator THIS { get { return This_obj == null ? C_Generator.NoneObj_C_Generator : ((C_Generator)This_obj); } }
 
 public Methods_C_Generator (C_Generator obj_this) {
