@@ -414,10 +414,8 @@ public partial class Methods_C_Generator : Methods_AL4_object
       // method stops without touching the arrays.
       if (cnt==(long)0) {
         return; }
-      // Each entry line ends in "',"" or "," so dropping the last character removes the trailing
-      // comma; the extra -1 also drops one more character before ");" is appended. The last entry
-      // must therefore keep this exact ending, or the closing of the array literal cuts into its
-      // value.
+      // Each entry line ends in "," and Substring's end index is inclusive, so ending at Length-2
+      // drops only that trailing comma before ");" is appended.
       X_o.set_str(X_o.Count-1, AL4_system.Substring(X_o.get_str(X_o.Count-1),0,X_o.get_str(X_o.Count-1).Length-1-1) + ");");
       LocalizeN.set_str(LocalizeN.Count-1, AL4_system.Substring(LocalizeN.get_str(LocalizeN.Count-1),0,LocalizeN.get_str(LocalizeN.Count-1).Length-1-1) + ");");
       for( int lineCount = LocalizeN.Count, li = 0; li < lineCount; li++ ) {

@@ -334,10 +334,9 @@ namespace AL4_project {
 							AL4_system.Write("Info not found for file: " + X_path + fn + '\r' + '\n');
 							continue;
 						}
-						// A saved line looks like "[2024/05/17 08:30:15] sub\a.txt"; after ' ' and
-						// '/' become ':' the fields split as [2024, 05, 17, 08, 30, 15], and the
-						// brackets are left on the first and sixth parts for AL4_system.Int to
-						// handle.
+						// A saved line looks like "2024/05/17 08:30:15 sub\a.txt" (M_Format writes no
+						// brackets); after ' ' and '/' become ':' the fields split as
+						// 2024, 05, 17, 08, 30, 15 and the path.
 						ref_line = C_String_functions.M_Replace_all(C_String_functions.M_Replace_all(ref_line, " ", ":"), "/", ":"); // &new
 						ref_line_sp.Delete_range(0, int.MaxValue); // &mod purge local data
 						C_String_functions.M_Split(ref_line_sp, ref_line, ":"); // &mod
@@ -434,8 +433,8 @@ namespace AL4_project {
 					line = ((C_Save_create_time) THIS.hard_link.Obj).F_coll.get_str(for_ind);
 					if ((AL4_system.global_activity_counter--) < 0) AL4_system.check_long_operation();
 					AL4_system.inc_cnt(ref CNT_M_find_file_info_Line103__33, ref CNT1_M_find_file_info_Line103__33);
-					// The length of the pattern string equals the bracketed time plus its space,
-					// so cutting it off leaves only the stored relative path.
+					// The length of the pattern string equals the time plus its space, so cutting it
+					// off leaves only the stored relative path.
 					line = AL4_system.Substring(line, "YYYY/DD/MM HH:mm:ss ".Length, line.Length - 1); // &new spece
 					if (X_path.Equals(line)) {
 						AL4_system.inc_cnt(ref CNT_M_find_file_info_Line105__34, ref CNT1_M_find_file_info_Line105__34);
