@@ -20,7 +20,7 @@ namespace AL4_project {
 			Ref_obj Class_work_ = C_Type.NoneObj_C_Type.hard_link;
 			string Not_dll = "";
 			string Defined = "";
-			string Zcpu = "";
+			string Real_type = "";
 			string Destination = "";
 			string Datdir = "";
 			long index = 0;
@@ -30,7 +30,7 @@ namespace AL4_project {
 			DynAStr Lines = new DynAStr();
 			string W_ = "";
 			string Project = "";
-			string Zendian = "";
+			string Tool_dir = "";
 			string command = "";
 			long ChDir_Ok = 0;
 			bool ChDir_Ok_set = false;
@@ -203,12 +203,12 @@ namespace AL4_project {
 						}
 					}
 					if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$REAL" ) >= 0 ) {
-						Zcpu = ( (C_Compiler)X_C.Obj ).F_Defined_value.get_str(( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$REAL" ));
-						if ( AL4_system.ArrayContains( new string[] { "SINGLE","DOUBLE","EXTENDED" }, C_String_functions.M_Upper( Zcpu ) ) == true ) {
-							M_colored_mes( 10, "/$REAL=" + Zcpu + AL4_system.Localize_str[25 + First_localize_item_C_Generator] );
+						Real_type = ( (C_Compiler)X_C.Obj ).F_Defined_value.get_str(( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$REAL" ));
+						if ( AL4_system.ArrayContains( new string[] { "SINGLE","DOUBLE","EXTENDED" }, C_String_functions.M_Upper( Real_type ) ) == true ) {
+							M_colored_mes( 10, "/$REAL=" + Real_type + AL4_system.Localize_str[25 + First_localize_item_C_Generator] );
 						}
 						else {
-							M_colored_mes( 12, "/$REAL=" + Zcpu + " option is set wrong" );
+							M_colored_mes( 12, "/$REAL=" + Real_type + " option is set wrong" );
 						}
 					}
 					else {
@@ -234,9 +234,9 @@ namespace AL4_project {
 				// Any $REAL value outside SINGLE, DOUBLE and EXTENDED, in any letter case, is
 				// ignored, and F_real_type keeps its previous value.
 				if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$REAL" ) >= 0 ) {
-					Zcpu = ( (C_Compiler)X_C.Obj ).F_Defined_value.get_str(( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$REAL" ));
-					if ( AL4_system.ArrayContains( new string[] { "SINGLE","DOUBLE","EXTENDED" }, C_String_functions.M_Upper( Zcpu ) ) == true ) {
-						( (C_Generator)G.Obj.write ).F_real_type = Zcpu;
+					Real_type = ( (C_Compiler)X_C.Obj ).F_Defined_value.get_str(( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$REAL" ));
+					if ( AL4_system.ArrayContains( new string[] { "SINGLE","DOUBLE","EXTENDED" }, C_String_functions.M_Upper( Real_type ) ) == true ) {
+						( (C_Generator)G.Obj.write ).F_real_type = Real_type;
 					}
 				}
 				if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$MEMDIAG" ) >= 0 || ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$MEMORY_DIAGNOSTICS" ) >= 0 ) {
@@ -429,40 +429,40 @@ namespace AL4_project {
 					}
 					// The Lazarus home comes from the LAZARUS_HOME environment variable, unless
 					// the $LAZARUS_HOME option overrides it.
-					Zendian = C_System_functions.M_Get_environment_var( "LAZARUS_HOME" );
+					Tool_dir = C_System_functions.M_Get_environment_var( "LAZARUS_HOME" );
 					if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$LAZARUS_HOME" ) >= 0 ) {
-						Zendian = ( (C_Compiler)X_C.Obj ).F_Defined_value.get_str(( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$LAZARUS_HOME" ));
+						Tool_dir = ( (C_Compiler)X_C.Obj ).F_Defined_value.get_str(( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$LAZARUS_HOME" ));
 					}
-					if ( "" .Equals( Zendian ) && ( "WINDOWS" .Equals( ( (C_Generator)G.Obj ).F_Target ) ) ) {
+					if ( "" .Equals( Tool_dir ) && ( "WINDOWS" .Equals( ( (C_Generator)G.Obj ).F_Target ) ) ) {
 						( (C_Compiler)X_C.Obj ).Do.M_Warning( AL4_system.Localize_str[39 + First_localize_item_C_Generator] );
 						// For Windows, an empty home falls back to C:\lazarus\ with a warning. It
 						// is an error if that folder does not exist.
-						Zendian = "C:\\lazarus\\";
-						if ( C_File_path.M_Directory_exists( Zendian ) == false ) {
-							( (C_Compiler)X_C.Obj ).Do.M_Error( AL4_system.Localize_str[40 + First_localize_item_C_Generator] + ": " + Zendian );
+						Tool_dir = "C:\\lazarus\\";
+						if ( C_File_path.M_Directory_exists( Tool_dir ) == false ) {
+							( (C_Compiler)X_C.Obj ).Do.M_Error( AL4_system.Localize_str[40 + First_localize_item_C_Generator] + ": " + Tool_dir );
 						}
 					}
-					else if ( "" .Equals( Zendian ) ) {
-						AL4_system.Write( "$LAZARUS_HOME was not set, suppose " + '\"' + Zendian + '\"' + '\r' + '\n' );
+					else if ( "" .Equals( Tool_dir ) ) {
+						AL4_system.Write( "$LAZARUS_HOME was not set, suppose " + '\"' + Tool_dir + '\"' + '\r' + '\n' );
 					}
-					if ( "WINDOWS" .Equals( ( (C_Generator)G.Obj ).F_Target ) && ( C_File_path.M_Directory_exists( Zendian ) == false ) ) {
-						( (C_Compiler)X_C.Obj ).Do.M_Error( AL4_system.Localize_str[41 + First_localize_item_C_Generator] + ": " + Zendian );
+					if ( "WINDOWS" .Equals( ( (C_Generator)G.Obj ).F_Target ) && ( C_File_path.M_Directory_exists( Tool_dir ) == false ) ) {
+						( (C_Compiler)X_C.Obj ).Do.M_Error( AL4_system.Localize_str[41 + First_localize_item_C_Generator] + ": " + Tool_dir );
 					}
 					// When building for Linux from Windows without running tests,
 					// $LINUX_LAZARUS_HOME replaces the home path, so the unit paths point to the
 					// Linux installation.
 					if ( ( "WINDOWS" .Equals( ( (C_Generator)G.Obj ).F_Target ) == false ) && ( ( (C_Compiler)X_C.Obj ).F_TEST_value == false ) && ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$TEST_IN_WINDOWS" ) >= 0 ) && ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$LINUX_LAZARUS_HOME" ) >= 0 ) ) {
-						Zendian = ( (C_Compiler)X_C.Obj ).F_Defined_value.get_str(( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$LINUX_LAZARUS_HOME" ));
+						Tool_dir = ( (C_Compiler)X_C.Obj ).F_Defined_value.get_str(( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$LINUX_LAZARUS_HOME" ));
 					}
 					if ( "WINDOWS" .Equals( ( (C_Generator)G.Obj ).F_Target ) ) {
-						Zendian = C_String_functions.M_Add_trail( Zendian, "\\" );
+						Tool_dir = C_String_functions.M_Add_trail( Tool_dir, "\\" );
 					}
 					else {
-						Zendian = C_String_functions.M_Add_trail( Zendian, "/" );
+						Tool_dir = C_String_functions.M_Add_trail( Tool_dir, "/" );
 					}
 					// A home path containing "typhon" selects the BaseUtils folder name instead of
 					// lazutils.
-					if ( ( "typhon" .Length > 0 ) && ( Zendian.IndexOf( "typhon" ) >= 0 ) ) {
+					if ( ( "typhon" .Length > 0 ) && ( Tool_dir.IndexOf( "typhon" ) >= 0 ) ) {
 						W_ = "BaseUtils";
 					}
 					else {
@@ -471,41 +471,41 @@ namespace AL4_project {
 					if ( "WINDOWS" .Equals( ( (C_Generator)G.Obj ).F_Target ) ) {
 						// Each batch_ item may hold several lines joined by CRLF. Every line is
 						// one compiler switch in _params.txt.
-						batch_.Add( "-dWIN32" + '\r' + '\n' + "-dLCL" + '\r' + '\n' + "-dLCLwin32" + '\r' + '\n' + "-Filib\\i386-win32" + '\r' + '\n' + "-Fu" + Zendian + "components\\printers" + '\r' + '\n' + "-Fu" + Zendian + "components\\printers\\win32" + '\r' + '\n' + "-Fi" + Zendian + "components\\printers\\win32" + '\r' + '\n' + "-Fu" + Zendian + "components\\datetimectrls" + '\r' + '\n' + "-FU" + ( (C_Compiler)X_C.Obj ).F_Destination );
-						batch_.Add( "-Fu" + Zendian + "lcl\\units\\x86_64-win64" + '\r' + '\n' + "-Fu" + Zendian + "lcl\\units\\x86_64-win64\\win32" + '\r' + '\n' + "-Fu" + Zendian + "components\\" + W_ + "\\lib\\x86_64-win64" );
-						batch_.Add( "-Fu" + Zendian + "lcl\\units\\i386-win32" + '\r' + '\n' + "-Fu" + Zendian + "lcl\\units\\i386-win32\\win32" + '\r' + '\n' + "-Fu" + Zendian + "components\\" + W_ + "\\lib\\i386-win32" );
-						if ( ( "typhon" .Length > 0 ) && Zendian.IndexOf( "typhon" ) >= 0 ) {
-							batch_.Add( "-Fu" + Zendian + "components\\lz_DateTimeCtrls\\lib\\x86_64-linux\\gtk2\\" );
+						batch_.Add( "-dWIN32" + '\r' + '\n' + "-dLCL" + '\r' + '\n' + "-dLCLwin32" + '\r' + '\n' + "-Filib\\i386-win32" + '\r' + '\n' + "-Fu" + Tool_dir + "components\\printers" + '\r' + '\n' + "-Fu" + Tool_dir + "components\\printers\\win32" + '\r' + '\n' + "-Fi" + Tool_dir + "components\\printers\\win32" + '\r' + '\n' + "-Fu" + Tool_dir + "components\\datetimectrls" + '\r' + '\n' + "-FU" + ( (C_Compiler)X_C.Obj ).F_Destination );
+						batch_.Add( "-Fu" + Tool_dir + "lcl\\units\\x86_64-win64" + '\r' + '\n' + "-Fu" + Tool_dir + "lcl\\units\\x86_64-win64\\win32" + '\r' + '\n' + "-Fu" + Tool_dir + "components\\" + W_ + "\\lib\\x86_64-win64" );
+						batch_.Add( "-Fu" + Tool_dir + "lcl\\units\\i386-win32" + '\r' + '\n' + "-Fu" + Tool_dir + "lcl\\units\\i386-win32\\win32" + '\r' + '\n' + "-Fu" + Tool_dir + "components\\" + W_ + "\\lib\\i386-win32" );
+						if ( ( "typhon" .Length > 0 ) && Tool_dir.IndexOf( "typhon" ) >= 0 ) {
+							batch_.Add( "-Fu" + Tool_dir + "components\\lz_DateTimeCtrls\\lib\\x86_64-linux\\gtk2\\" );
 						}
 						else {
-							batch_.Add( "-Fu" + Zendian + "components\\datetimectrls" );
+							batch_.Add( "-Fu" + Tool_dir + "components\\datetimectrls" );
 						}
 					}
 					else if ( "LINUX" .Equals( ( (C_Generator)G.Obj ).F_Target ) ) {
-						batch_.Add( "-dLCL" + '\r' + '\n' + "-dLCLgtk2" + '\r' + '\n' + "-dLINUX" + '\r' + '\n' + "-FU." + '\r' + '\n' + "-Fu" + Zendian + "components/" + W_ + "/lib/x86_64-linux" + '\r' + '\n' + "-Fu" + Zendian + "lcl/units/x86_64-linux" );
-						batch_.Add( "-Fu" + Zendian + "components/" + W_ + "/lib/i386-linux" + '\r' + '\n' + "-Fu" + Zendian + "lcl/units/i386-linux" );
+						batch_.Add( "-dLCL" + '\r' + '\n' + "-dLCLgtk2" + '\r' + '\n' + "-dLINUX" + '\r' + '\n' + "-FU." + '\r' + '\n' + "-Fu" + Tool_dir + "components/" + W_ + "/lib/x86_64-linux" + '\r' + '\n' + "-Fu" + Tool_dir + "lcl/units/x86_64-linux" );
+						batch_.Add( "-Fu" + Tool_dir + "components/" + W_ + "/lib/i386-linux" + '\r' + '\n' + "-Fu" + Tool_dir + "lcl/units/i386-linux" );
 						if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$NOINTERFACES" ) >= 0 ) {
-							batch_.Add( "-Fu" + Zendian + "components/gtk2" + '\r' + '\n' + "-Fu" + Zendian + "components/printers/lib/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Zendian + "components/cairocanvas/lib/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Zendian + "packager/units/x86_64-linux" );
+							batch_.Add( "-Fu" + Tool_dir + "components/gtk2" + '\r' + '\n' + "-Fu" + Tool_dir + "components/printers/lib/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Tool_dir + "components/cairocanvas/lib/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Tool_dir + "packager/units/x86_64-linux" );
 						}
 						else {
-							batch_.Add( "-Fu" + Zendian + "lcl/units/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Zendian + "lcl/interfaces/gtk2" + '\r' + '\n' + "-Fu" + Zendian + "components/printers/lib/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Zendian + "components/cairocanvas/lib/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Zendian + "packager/units/x86_64-linux" );
+							batch_.Add( "-Fu" + Tool_dir + "lcl/units/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Tool_dir + "lcl/interfaces/gtk2" + '\r' + '\n' + "-Fu" + Tool_dir + "components/printers/lib/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Tool_dir + "components/cairocanvas/lib/x86_64-linux/gtk2" + '\r' + '\n' + "-Fu" + Tool_dir + "packager/units/x86_64-linux" );
 						}
-						if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$NOINTERFACES" ) < 0 && ( ( "typhon" .Length > 0 ) && Zendian.IndexOf( "typhon" ) >= 0 ) ) {
-							batch_.Add( "-Fu" + Zendian + "components/lz_OpenGL/lib/x86_64-linux/gtk2/" );
-							batch_.Add( "-Fu" + Zendian + "components/opengl" );
+						if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$NOINTERFACES" ) < 0 && ( ( "typhon" .Length > 0 ) && Tool_dir.IndexOf( "typhon" ) >= 0 ) ) {
+							batch_.Add( "-Fu" + Tool_dir + "components/lz_OpenGL/lib/x86_64-linux/gtk2/" );
+							batch_.Add( "-Fu" + Tool_dir + "components/opengl" );
 						}
 						else if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$NOINTERFACES" ) < 0 ) {
-							batch_.Add( "-Fu" + Zendian + "components/datetimectrls/lib/x86_64-linux/gtk2/" );
-							batch_.Add( "-Fu" + Zendian + "components/opengl" );
+							batch_.Add( "-Fu" + Tool_dir + "components/datetimectrls/lib/x86_64-linux/gtk2/" );
+							batch_.Add( "-Fu" + Tool_dir + "components/opengl" );
 						}
 						if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$NOINTERFACES" ) >= 0 ) {
-							batch_.Add( "-Fu" + Zendian + "components/datetimectrls" + '\r' + '\n' + "-Fu" + Zendian + "components/opengl" );
+							batch_.Add( "-Fu" + Tool_dir + "components/datetimectrls" + '\r' + '\n' + "-Fu" + Tool_dir + "components/opengl" );
 						}
 						else {
-							batch_.Add( "-Fu" + Zendian + "lcl/units/i386-linux/gtk2" + '\r' + '\n' + "-Fu" + Zendian + "components/opengl" );
+							batch_.Add( "-Fu" + Tool_dir + "lcl/units/i386-linux/gtk2" + '\r' + '\n' + "-Fu" + Tool_dir + "components/opengl" );
 						}
-						if ( ( "typhon" .Length > 0 ) && ( Zendian.IndexOf( "typhon" ) >= 0 ) ) {
-							batch_.Add( "-Fu" + Zendian + "components/lz_DateTimeCtrls/lib/x86_64-linux/gtk2/" );
+						if ( ( "typhon" .Length > 0 ) && ( Tool_dir.IndexOf( "typhon" ) >= 0 ) ) {
+							batch_.Add( "-Fu" + Tool_dir + "components/lz_DateTimeCtrls/lib/x86_64-linux/gtk2/" );
 						}
 						// Project is computed here but not read later in this method.
 						Project = C_System_functions.M_Get_environment_var( "LAZARUS_HOME" );
@@ -513,7 +513,7 @@ namespace AL4_project {
 							Project = "C:\\lazarus\\";
 						}
 						if ( ( (C_Compiler)X_C.Obj ).F_Defined_name.IndexOf( "$TEST_IN_WINDOWS" ) < 0 ) {
-							Project = C_String_functions.M_Add_trail( Zendian, "/" );
+							Project = C_String_functions.M_Add_trail( Tool_dir, "/" );
 						}
 					}
 					else {
@@ -545,7 +545,7 @@ namespace AL4_project {
 					}
 					// A forward slash in the home path marks a Unix-style path, so the separators
 					// in all parameters are converted.
-					if ( ( "/" .Length > 0 ) && ( Zendian.IndexOf( "/" ) >= 0 ) ) {
+					if ( ( "/" .Length > 0 ) && ( Tool_dir.IndexOf( "/" ) >= 0 ) ) {
 						M_replace_slashes( batch_ );
 					}
 					C_Text_file.M_Text_save( C_String_functions.M_Trailing_slash( ( (C_Compiler)X_C.Obj ).F_Destination ) + "_params.txt", batch_ );
@@ -615,21 +615,21 @@ namespace AL4_project {
 					// messages file, and in the FPC path it stays empty.
 					Olines.Delete_range(0,2147483647);
 					Lines.Delete_range(0,2147483647);
-					Zendian = C_System_functions.M_Get_environment_var( "DCC32" );
-					if ( "" .Equals( Zendian ) == false ) {
+					Tool_dir = C_System_functions.M_Get_environment_var( "DCC32" );
+					if ( "" .Equals( Tool_dir ) == false ) {
 						// DCC32 names the folder of dcc32.exe. Without it, the method uses
 						// dcc32.cmd in the start directory.
-						program_ = C_String_functions.M_Trailing_slash( Zendian ) + "dcc32.exe";
+						program_ = C_String_functions.M_Trailing_slash( Tool_dir ) + "dcc32.exe";
 					}
 					else {
 						program_ = C_String_functions.M_Trailing_slash( C_System_functions.M_Start_dir() ) + "dcc32.cmd";
 					}
 					if ( C_File_path.M_Exists( program_ ) == false ) {
-						Zendian = ( (C_Compiler)X_C.Obj ).F_Destination;
-						if ( C_File_path.M_Directory_exists( Zendian ) == false ) {
-							C_File_path.M_Create_dir( Zendian );
+						Tool_dir = ( (C_Compiler)X_C.Obj ).F_Destination;
+						if ( C_File_path.M_Directory_exists( Tool_dir ) == false ) {
+							C_File_path.M_Create_dir( Tool_dir );
 						}
-						program_ = C_String_functions.M_Trailing_slash( Zendian ) + "dcc32.cmd";
+						program_ = C_String_functions.M_Trailing_slash( Tool_dir ) + "dcc32.cmd";
 						// If no dcc32.cmd is found, a one-line wrapper is created in the output
 						// folder. It forwards the first argument to dcc32.exe, which is then
 						// looked up on the PATH.
@@ -639,7 +639,7 @@ namespace AL4_project {
 							( (C_Text_file)Compiler_messages.Obj.write ).F_Path = program_;
 						}
 						if ( AL4_system.Is_none( Compiler_messages ) == false && ( (C_Compiler)X_C.Obj ).F_Verbose ) {
-							AL4_system.Write( AL4_system.Localize_str[45 + First_localize_item_C_Generator] + ": " + Zendian + " ... " );
+							AL4_system.Write( AL4_system.Localize_str[45 + First_localize_item_C_Generator] + ": " + Tool_dir + " ... " );
 						}
 						if ( AL4_system.Is_none( Compiler_messages ) == false ) {
 							( (C_Text_file)Compiler_messages.Obj ).Do.M_Save( batch_ );

@@ -347,7 +347,7 @@ namespace AL4_project
             var P = 0L;
             var Nn = C_Var.NoneObj_C_Var.hard_link;
             var N = "";
-            var Fol = C_Var.NoneObj_C_Var.hard_link;
+            var Enum_item = C_Var.NoneObj_C_Var.hard_link;
             var S_obj = "";
             var i_post = 0L;
             var Last1 = 0L;
@@ -456,8 +456,8 @@ namespace AL4_project
                             ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("'");
                             N = "'" + ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident() + "'";
                             ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Wait("'");
-                            AL4_object.Object_assign_hard(ref Fol, ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).Do.M_Find_enum_item(N).Obj); Fol.Ref_dec_hard();
-                            if (((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c == ((C_Var)Fol.Obj).F_Int_c)
+                            AL4_object.Object_assign_hard(ref Enum_item, ((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).Do.M_Find_enum_item(N).Obj); Enum_item.Ref_dec_hard();
+                            if (((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c == ((C_Var)Enum_item.Obj).F_Int_c)
                                 Result = true;
                             break;
                         case 3:
@@ -496,7 +496,7 @@ namespace AL4_project
                 Ptype.Ref_dec_hard();
                 Slist.Clear();
                 Nn.Ref_dec_hard();
-                Fol.Ref_dec_hard();
+                Enum_item.Ref_dec_hard();
             }
         }
 
