@@ -1,4 +1,4 @@
-// A repeat of Noneclass_C_Stream, moved here from Test_report.cs: the build uses the compiler's generation in 002_AL4project/src/Noneclass_C_Stream.cs.
+// A repeat of Noneclass_C_Stream, moved here from C_NATIVE_Date_time.cs: the build uses the compiler's generation in 002_AL4project/src/Noneclass_C_Stream.cs.
 // This file is left out of the build (see README).
 using AL4;
 

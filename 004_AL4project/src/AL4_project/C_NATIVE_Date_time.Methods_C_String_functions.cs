@@ -1,4 +1,4 @@
-// A repeat of Methods_C_String_functions, moved here from Test_report.cs: the build uses the copy in 002_AL4project/src/Methods_C_String_functions.cs (compiler's generation).
+// A repeat of Methods_C_String_functions, moved here from C_NATIVE_Date_time.cs: the build uses the copy in 002_AL4project/src/Methods_C_String_functions.cs (compiler's generation).
 // This file is left out of the build (see README).
 using AL4;
 

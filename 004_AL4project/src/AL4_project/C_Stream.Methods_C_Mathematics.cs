@@ -1,4 +1,4 @@
-// A repeat of Methods_C_Mathematics, moved here from basic_kernel.cs: the build uses the compiler's generation in 001_AL4project/src/Methods_C_Mathematics.cs.
+// A repeat of Methods_C_Mathematics, moved here from C_Stream.cs: the build uses the compiler's generation in 001_AL4project/src/Methods_C_Mathematics.cs.
 // This file is left out of the build (see README).
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// A repeat of Methods_C_NATIVE_Log_html, moved here from Test_report.cs: the build uses the compiler's generation in 001_AL4project/src (_out_C_NATIVE_Log_html.cs, Noneclass_C_NATIVE_Log_html.cs).
+// A repeat of Methods_C_NATIVE_Log_html, moved here from C_NATIVE_Date_time.cs: the build uses the compiler's generation in 001_AL4project/src (_out_C_NATIVE_Log_html.cs, Noneclass_C_NATIVE_Log_html.cs).
 // This file is left out of the build (see README).
 using AL4;
 

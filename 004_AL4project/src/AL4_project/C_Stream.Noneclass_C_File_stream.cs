@@ -1,4 +1,4 @@
-// A repeat of Noneclass_C_File_stream, moved here from basic_kernel.cs: the build uses the compiler's generation in 001_AL4project/src/Noneclass_C_File_stream.cs.
+// A repeat of Noneclass_C_File_stream, moved here from C_Stream.cs: the build uses the compiler's generation in 001_AL4project/src/Noneclass_C_File_stream.cs.
 // This file is left out of the build (see README).
 using System;
 using System.Linq;

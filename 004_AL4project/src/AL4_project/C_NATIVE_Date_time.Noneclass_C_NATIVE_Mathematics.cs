@@ -1,4 +1,4 @@
-// A repeat of Noneclass_C_NATIVE_Mathematics, moved here from Test_report.cs: the build uses the compiler's generation in 001_AL4project/src (_out_C_NATIVE_Mathematics.cs, Noneclass_C_NATIVE_Mathematics.cs).
+// A repeat of Noneclass_C_NATIVE_Mathematics, moved here from C_NATIVE_Date_time.cs: the build uses the compiler's generation in 001_AL4project/src (_out_C_NATIVE_Mathematics.cs, Noneclass_C_NATIVE_Mathematics.cs).
 // This file is left out of the build (see README).
 using AL4;
 

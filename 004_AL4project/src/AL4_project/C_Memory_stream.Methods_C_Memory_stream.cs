@@ -1,4 +1,4 @@
-// A repeat of Methods_C_Memory_stream, moved here from au_Mathematics.cs: the build uses the compiler's generation in 001_AL4project/src/Methods_C_Memory_stream.cs.
+// A repeat of Methods_C_Memory_stream, moved here from C_Memory_stream.cs: the build uses the compiler's generation in 001_AL4project/src/Methods_C_Memory_stream.cs.
 // This file is left out of the build (see README).
 using System;
 using AL4;
