@@ -611,29 +611,26 @@ try
 					}
 				if (!AL4_system.Is_none(X_B) && ((C_Fun)result_meth.Obj).F_Param.Count ==  2)
 					{
-					if (AL4_system.Is_none(X_B) || ((C_Fun)result_meth.Obj).F_Param.Count !=  1)
+					AL4_object.Object_assign_hard(ref Expr_B, C_Expr.New().Obj);
+					((C_Expr)Expr_B.Obj.write).F_Operation = 5;
+					AL4_object.Object_assign_hard(ref ((C_Expr)Expr_B.Obj.write).F_Var_arg, ((C_Fun)result_meth.Obj).F_Param.get_obj( (int)(1)  ).Obj);
+					cr_b = ((C_Fun)((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj).Do.M_Check_compat(Expr_B,X_B);
+					AL4_object.Object_assign_hard(ref Type_b, ((C_Expr)X_B.Obj).Do.M_Type_expr().Obj);
+					Type_b.Ref_dec_hard();
+					BB = ((C_Expr)X_B.Obj).Do.M_Is_array();
+					if (!cr_b && ((C_Type)Type_b.Obj).F_Kind == 1 && !((C_Expr)Expr_B.Obj).Do.M_Is_array() && !BB)
 						{
-						AL4_object.Object_assign_hard(ref Expr_B, C_Expr.New().Obj);
-						((C_Expr)Expr_B.Obj.write).F_Operation = 5;
-						AL4_object.Object_assign_hard(ref ((C_Expr)Expr_B.Obj.write).F_Var_arg, ((C_Fun)result_meth.Obj).F_Param.get_obj( (int)(1)  ).Obj);
-						cr_b = ((C_Fun)((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj).Do.M_Check_compat(Expr_B,X_B);
-						AL4_object.Object_assign_hard(ref Type_b, ((C_Expr)X_B.Obj).Do.M_Type_expr().Obj);
-						Type_b.Ref_dec_hard();
-						BB = ((C_Expr)X_B.Obj).Do.M_Is_array();
-						if (!cr_b && ((C_Type)Type_b.Obj).F_Kind == 1 && !((C_Expr)Expr_B.Obj).Do.M_Is_array() && !BB)
-							{
-							cr_b = ((C_Fun)((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj).Do.M_Check_types_compat( ((C_Expr)Expr_B.Obj).Do.M_Type_expr(),((C_Compiler)THIS.Do.M_comp().Obj).F_TYPE_REAL);
-							}
-						else if (!cr_b && ((C_Type)((C_Expr)Expr_B.Obj).Do.M_Type_expr().Obj).F_Kind == 1)
-							{
-							cr_b = !((C_Expr)Expr_B.Obj).Do.M_Is_array() && !BB;
-							cr_b = cr_b && ((C_Fun)((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj).Do.M_Check_types_compat(((C_Compiler)THIS.Do.M_comp().Obj).F_TYPE_REAL,((C_Expr)X_B.Obj).Do.M_Type_expr());
-							}
-						if (cr_b)
-							{
-							AL4_object.Object_assign_hard(ref retval, result_meth.Obj);
-							return retval;
-							}
+						cr_b = ((C_Fun)((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj).Do.M_Check_types_compat( ((C_Expr)Expr_B.Obj).Do.M_Type_expr(),((C_Compiler)THIS.Do.M_comp().Obj).F_TYPE_REAL);
+						}
+					else if (!cr_b && ((C_Type)((C_Expr)Expr_B.Obj).Do.M_Type_expr().Obj).F_Kind == 1)
+						{
+						cr_b = !((C_Expr)Expr_B.Obj).Do.M_Is_array() && !BB;
+						cr_b = cr_b && ((C_Fun)((C_Compiler)THIS.Do.M_comp().Obj).F_Current_fun.Obj).Do.M_Check_types_compat(((C_Compiler)THIS.Do.M_comp().Obj).F_TYPE_REAL,((C_Expr)X_B.Obj).Do.M_Type_expr());
+						}
+					if (cr_b)
+						{
+						AL4_object.Object_assign_hard(ref retval, result_meth.Obj);
+						return retval;
 						}
 					}
 				}
