@@ -70,14 +70,12 @@ public class Runtime_tests {
     Assert.Equal("1234567890123460000", C_Long_int.M_S(C_Long_int.M_To_long(1234567890123456789.0)));
   }
 
+  // With no decimals there is no point; a following 5 rounds half to even for a non-negative
+  // count and half up for a negative one.
   [Fact]
-  public void Float_text_with_no_decimals_rounds_and_has_no_point() {
+  public void Float_text_rounds_to_its_decimals() {
     Assert.Equal("2", C_Mathematics.M_S_float(2.3, 0));
     Assert.Equal("3", C_Mathematics.M_S_float(2.6, 0));
-  }
-
-  [Fact]
-  public void Float_text_rounds_a_following_5_half_to_even_or_half_up() {
     Assert.Equal("2.36", C_Mathematics.M_S_float(2.355, 2));
     Assert.Equal("2.35", C_Mathematics.M_S_float(2.345, -2));
   }
