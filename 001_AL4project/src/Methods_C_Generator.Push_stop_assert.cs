@@ -303,13 +303,13 @@ try {
  // added when F_use_profiler is empty or its first symbol is A or C.
  if( !THIS.F_FINAL_CODE )
  {
+  AL4_object.Object_assign_hard( ref _LOC_F, THIS.F_current_generated_fun.Obj );
   // cnt for recording execution of function lines
   if ( "".Equals( THIS.F_use_profiler ) ||
    ( AL4_system.Single_symbol( THIS.F_use_profiler, 0 ).Length > 0 &&
    "AC".IndexOf(  AL4_system.Single_symbol( THIS.F_use_profiler, 0 ) ) >= 0 )
   )
   {
-   AL4_object.Object_assign_hard( ref _LOC_F, THIS.F_current_generated_fun.Obj );
    ((C_Generator)THIS.hard_link.Obj.write).F_cnt_int = THIS.F_cnt_int + 1;
    _LOC_cnt = "_Line" + AL4_system.Str( ((C_Assign) X_A.Obj).F_Line + 1 ) +
    "__" + AL4_system.Str( THIS.F_cnt_int );
