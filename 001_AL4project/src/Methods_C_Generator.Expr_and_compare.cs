@@ -299,10 +299,11 @@ namespace AL4_project
 								}
 								// For a non-constant string searched in a non-array, the Length>0
 								// test keeps an empty left operand from matching, because .NET's
-								// IndexOf("") returns 0. The left operand is generated twice.
+								// IndexOf("") returns 0. The left operand is generated once and its
+								// text used twice, so its hoisted assignments are written once.
 								if((bool)(X_E.Obj.F_Arg1_.Obj.Do.M_Type_expr().Obj.F_Kind == C_Type.Str) && !X_E.Obj.F_Arg2_.Obj.Do.M_Is_array() && !X_E.Obj.F_Arg1_.Obj.F_Is_const )
 								{
-									{ my_gen += "(" + THIS.Do.M_gen_expr(X_E.Obj.F_Arg1_) + ".Length>0 && "; my_gen += THIS.Do.M_gen_expr(X_E.Obj.F_Arg2_); my_gen += ".IndexOf(" + THIS.Do.M_gen_expr(X_E.Obj.F_Arg1_) + ")>=0)"; };
+									{ arg1_gen = THIS.Do.M_gen_expr(X_E.Obj.F_Arg1_); my_gen += "(" + arg1_gen + ".Length>0 && "; my_gen += THIS.Do.M_gen_expr(X_E.Obj.F_Arg2_); my_gen += ".IndexOf(" + arg1_gen + ")>=0)"; };
 								}
 								else 
 								{

@@ -382,20 +382,22 @@ return result__calc;
 }
 // For kind 3 the result has the form (len(x) > 0) and (pos(x, y) > 0), so an empty left string is
 // never reported as contained. The brace markers such as {1} and {x2} pair up the parentheses they
-// open and close. A constant left side skips the length check.
+// open and close. A constant left side skips the length check. The left side is generated once,
+// so statements placed before it are written once.
 if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).Do.M_Type_expr().Obj).F_Kind == 3)
 {
+left__s = THIS.Do.M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_);
 result__calc += "({1}";
 if (!((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Is_const)
 {
 if (((C_Generator)THIS.hard_link.Obj).F_FPC && !((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Is_param && !AL4.AL4_system.ArrayContains(new byte[] {6, 2, 3, 4}, ((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Operation)
  && (((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Operation != 1 || ((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Sign != 21))
 {
-result__calc = result__calc + "({x2}({x3}" + THIS.Do.M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_) + "{3x}).Len > 0{2x}) and ({y2}";
+result__calc = result__calc + "({x2}({x3}" + left__s + "{3x}).Len > 0{2x}) and ({y2}";
 } else
 {
 result__calc = result__calc + "({z2}" + THIS.Do.M_String_len();
-result__calc = result__calc + "({z3}" + THIS.Do.M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_) + "{3z}) > 0{2z}) and ({w2}";
+result__calc = result__calc + "({z3}" + left__s + "{3z}) > 0{2z}) and ({w2}";
 }
 } else
 {
@@ -408,7 +410,7 @@ result__calc += "({3}Utf8Pos";
 {
 result__calc += "({3}pos";
 }
-result__calc = result__calc + "({4}" + THIS.Do.M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_);
+result__calc = result__calc + "({4}" + left__s;
 result__calc = result__calc + ", " + THIS.Do.M_gen_expr(((C_Expr)X_E.Obj).F_Arg2_) + "{4})>0{3}){2}){1})";
 return result__calc;
 }

@@ -205,6 +205,17 @@ public class Compiler_tests {
     Assert.DoesNotContain(";;", Unit);
   }
 
+  // The left side of a string IN is written once, so the copy of an array slice that its call
+  // needs is made once before the statement.
+  [Fact]
+  public void The_slice_copy_for_the_left_side_of_a_string_IN_is_written_once() {
+    string D = Samples();
+    string Out = Run_env(D, Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "slice/Slice_program.al4" }).ToArray());
+    Assert.Contains("\nfound\n", Out);
+    string Unit = File.ReadAllText(Path.Combine(D, "out", "unitC_Slice_program.pas"));
+    Assert.Single(Regex.Matches(Unit, Regex.Escape("XX_Tempfixed_1 := New_FixAInt(")).Cast<Match>());
+  }
+
   // With the profiler on, a method listed after the constructor has its own counter (no
   // "_<class>" suffix), so the program builds and runs.
   [Fact]
