@@ -292,8 +292,9 @@ namespace AL4_project {
                         }
                     }
                 } else {
-                    // fu holds Main's function object. Its hard reference was already dropped by
-                    // the Ref_dec_hard just after the lookup, so only its name is read here.
+                    // fu holds Main's function object. The Ref_dec_hard just after the lookup
+                    // dropped only the extra count M_Find_fun returns; fu's own is dropped in the
+                    // finally block.
                     X_o.Add(C_Generator.M_sp(16) + ((C_Fun)fu.Obj).F_Final_name + "();");
                 }
                 if(THIS.Do.M_Ide_debug() && !((C_Compiler)((C_Generator)THIS.hard_link.Obj).F_Comp.Obj).F_TEST_value) {
