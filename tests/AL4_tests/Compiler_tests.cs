@@ -166,6 +166,19 @@ public class Compiler_tests {
     Assert.True(File.Exists(Path.Combine(D, "opt_out", "Hello_world")), Out);
   }
 
+  // $MEMDIAG, $PAUSE and $LAZARUS_HOME are read by the generator, so they are no unknown options;
+  // $LAZARUS_HOME stands for the variable of that name and $MEMDIAG defines MEM_DIAG.
+  [Fact]
+  public void MEMDIAG_PAUSE_and_LAZARUS_HOME_are_known_options() {
+    string D = Samples();
+    string L = Lazarus()["LAZARUS_HOME"];
+    string Out = Run_env(D, new Dictionary<string, string> { { "LAZARUS_HOME", null } },
+      Fpc.Concat(new[] { "/$MEMDIAG", "/$PAUSE", "/$LAZARUS_HOME=" + L, "/dst", "out", "/r", "hello/Hello_program.al4" }).ToArray());
+    Assert.DoesNotContain("Unknown option", Out);
+    Assert.Contains("\nHello from AL4\n", Out);
+    Assert.Contains("-DVCL;MEM_DIAG", File.ReadAllText(Path.Combine(D, "out", "Hello_program.cfg")));
+  }
+
   // The second call of an infix function with an INT and a STR variant gets the STR variant, as
   // its left operand (the first call's result) is a STR.
   [Fact]
