@@ -43,6 +43,16 @@ public class Runtime_tests {
     Assert.False(AL4_system.Is_none(O));
   }
 
+  // A slice's positions count from its own start, as its indexer does.
+  [Fact]
+  public void IndexOf_on_a_slice_of_objects_gives_the_position_within_the_slice() {
+    DynAObjHard L = new DynAObjHard(C_Text_file.NoneObj_C_Text_file.hard_link);
+    Ref_obj A = C_Text_file.New(), B = C_Text_file.New(), C = C_Text_file.New();
+    L.Add(A); L.Add(B); L.Add(C);
+    FixAObj S = new FixAObj(L, 1, 2);
+    Assert.Equal(1, S.IndexOf(C));
+  }
+
   // Pascal's shr, which the hex conversion uses, shifts zeros in: -5 is FFFFFFFB.
   [Fact]
   public void Hex_of_a_negative_number_has_eight_digits() {

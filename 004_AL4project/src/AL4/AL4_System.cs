@@ -1108,7 +1108,7 @@ public class FixAObj : ArrayObjHard {
  
  public override int IndexOf(Ref_obj Obj) {
   for (int idx=Starting; idx<Starting+Count_items; idx++) {
-   if (BaseList[idx].Obj==Obj.Obj) return idx;
+   if (BaseList[idx].Obj==Obj.Obj) return idx-Starting;
   }
   return -1;
  }
