@@ -53,6 +53,14 @@ public class Runtime_tests {
     Assert.Equal(1, S.IndexOf(C));
   }
 
+  [Fact]
+  public void IndexOf_on_a_slice_of_ints_gives_the_position_within_the_slice() {
+    DynAInt L = new DynAInt();
+    L.Add(5); L.Add(6); L.Add(7);
+    FixAInt S = new FixAInt(L, 1, 2);
+    Assert.Equal(1, S.IndexOf(7));
+  }
+
   // Pascal's shr, which the hex conversion uses, shifts zeros in: -5 is FFFFFFFB.
   [Fact]
   public void Hex_of_a_negative_number_has_eight_digits() {

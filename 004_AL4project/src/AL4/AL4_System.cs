@@ -1285,7 +1285,7 @@ public class FixAInt : ArrayInt {
  public override int IndexOf(int Value) {
 		for (int idx=Starting; idx<Starting+Count_items; idx++) {
 			if (BaseList[idx]==Value)
-				return idx;
+				return idx-Starting;
 		}
 		return -1;
  }
