@@ -369,7 +369,7 @@ public static string Startup_path() {
 		//like PChar(&(ParamStr(0)[1]))
 		var s = Environment.CommandLine;
 		// Takes the first command-line token, quoted or up to the first space, and returns its
-		// directory with a trailing backslash.
+		// directory with a trailing backslash; a bare file name has no directory and gives "".
 		if (s[0]=='"') {//Quoted string only ends if a terminating quote character is reached
 			s = s.Substring(1);
 			var i = s.IndexOf('"');
@@ -381,7 +381,7 @@ public static string Startup_path() {
 			 }
 		}
 		s = Path.GetDirectoryName(s);
-		if (s[s.Length-1] != '\\')
+		if (s != "" && s[s.Length-1] != '\\')
 		    s += '\\';
 		return s;
 } //Startup_path
