@@ -45,20 +45,14 @@ public class Runtime_tests {
 
   // A slice's positions count from its own start, as its indexer does.
   [Fact]
-  public void IndexOf_on_a_slice_of_objects_gives_the_position_within_the_slice() {
+  public void IndexOf_on_a_slice_gives_the_position_within_the_slice() {
     DynAObjHard L = new DynAObjHard(C_Text_file.NoneObj_C_Text_file.hard_link);
     Ref_obj A = C_Text_file.New(), B = C_Text_file.New(), C = C_Text_file.New();
     L.Add(A); L.Add(B); L.Add(C);
-    FixAObj S = new FixAObj(L, 1, 2);
-    Assert.Equal(1, S.IndexOf(C));
-  }
-
-  [Fact]
-  public void IndexOf_on_a_slice_of_ints_gives_the_position_within_the_slice() {
-    DynAInt L = new DynAInt();
-    L.Add(5); L.Add(6); L.Add(7);
-    FixAInt S = new FixAInt(L, 1, 2);
-    Assert.Equal(1, S.IndexOf(7));
+    Assert.Equal(1, new FixAObj(L, 1, 2).IndexOf(C));
+    DynAInt N = new DynAInt();
+    N.Add(5); N.Add(6); N.Add(7);
+    Assert.Equal(1, new FixAInt(N, 1, 2).IndexOf(7));
   }
 
   // Pascal's shr, which the hex conversion uses, shifts zeros in: -5 is FFFFFFFB.
