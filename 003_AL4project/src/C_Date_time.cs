@@ -881,8 +881,8 @@ namespace AL4_project
     /// handled once, at its last letter, with dblcs holding the run length. For example,
     /// "[DD.MM.YYYY]" gives "05.03.2024"-style output, and "[YY]" gives the year modulo 100. "R"
     /// after Y or M asks for Roman numerals. "M:", "W:" or "a:" followed by colon-separated words
-    /// picks one word from the rest of the pattern. An OutOfMemoryException is reported; it is
-    /// rethrown when Recursion_counter is above 1, otherwise an empty string is returned.
+    /// picks one word from them, up to the closing bracket. An OutOfMemoryException is reported; it
+    /// is rethrown when Recursion_counter is above 1, otherwise an empty string is returned.
     /// </summary>
     public static String M_Format( AL4.Ref_obj X_DT, String X_F)
     {
@@ -1179,7 +1179,7 @@ namespace AL4_project
 						        if( ":".Equals( AL4.AL4_system.Single_symbol( X_F, z1_ + 1)))
 						          {
 							          AL4.AL4_system.inc_cnt( ref CNT_M_Format_Line598__83, ref CNT1_M_Format_Line598__83);
-							          f += M_scanned( AL4.AL4_system.Substring( X_F, z1_ + 2, X_F.Length - 1), M_Month( X_DT) - 1) ;
+							          f += M_scanned( AL4.AL4_system.Substring( X_F, z1_ + 2, C_String_functions.M_Find_from( X_F + "]", z1_, "]") - 1), M_Month( X_DT) - 1) ;
 							          bluepart = true;
 							          continue;
                   } // end then
@@ -1234,7 +1234,7 @@ namespace AL4_project
 						        if( ":".Equals( AL4.AL4_system.Single_symbol( X_F, z1_ + 1)))
 						        {
 							        AL4.AL4_system.inc_cnt( ref CNT_M_Format_Line613__93, ref CNT1_M_Format_Line613__93);
-							        f += M_scanned( AL4.AL4_system.Substring( X_F, z1_ + 2, X_F.Length - 1),
+							        f += M_scanned( AL4.AL4_system.Substring( X_F, z1_ + 2, C_String_functions.M_Find_from( X_F + "]", z1_, "]") - 1),
 							                          AL4.AL4_system.EnumAsInt( M_Week_day( X_DT))) ;
 							        bluepart = true;
 							        continue;
@@ -1308,7 +1308,7 @@ namespace AL4_project
 						        if( ":".Equals( AL4.AL4_system.Single_symbol( X_F, z1_ + 1)))
 						        {
 							        AL4.AL4_system.inc_cnt( ref CNT_M_Format_Line633__107, ref CNT1_M_Format_Line633__107);
-							        f += M_scanned( AL4.AL4_system.Substring( X_F, z1_ + 2, X_F.Length - 1),
+							        f += M_scanned( AL4.AL4_system.Substring( X_F, z1_ + 2, C_String_functions.M_Find_from( X_F + "]", z1_, "]") - 1),
 							                          (Int32) M_half_of_day( M_Hour( X_DT))) ;
 							        bluepart = true;
 							        continue;

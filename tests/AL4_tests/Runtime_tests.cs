@@ -80,6 +80,13 @@ public class Runtime_tests {
     Assert.Equal("2.35", C_Mathematics.M_S_float(2.345, -2));
   }
 
+  // A bracketed word list ends at its "]", also when its last word is chosen.
+  [Fact]
+  public void A_date_template_word_list_ends_at_its_bracket() {
+    Ref_obj T = C_Date_time.M_Add_minutes(C_Date_time.M_Date(2024, 3, 5), 14 * 60 + 30);
+    Assert.Equal("afternoon at 14:30", C_Date_time.M_Format(T, "[a:morning:afternoon] at [HH:mm]"));
+  }
+
   [Fact]
   public void Int_pow_clamps_a_product_that_wraps_to_a_positive_value() {
     Assert.Equal(int.MaxValue, C_Mathematics.M_Int_pow(100000, 2));

@@ -630,7 +630,7 @@ public class C_Date_time : AL4_object
               }
               else if(AL4_system.Single_symbol(X_F, VAR_i + 1).Equals(":"))
               {
-                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, X_F.Length - 1), M_Month(X_DT) - 1);
+                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, C_String_functions.M_Find_from(X_F + "]", VAR_i, "]") - 1), M_Month(X_DT) - 1);
                 VAR_uppered = true;
               }
               else if(VAR_identical_letters == 2)
@@ -664,7 +664,7 @@ public class C_Date_time : AL4_object
               // "W:" works like "M:", but is indexed by weekday with Sunday as 0.
               if(AL4_system.Single_symbol(X_F, VAR_i + 1).Equals(":"))
               {
-                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, X_F.Length - 1), M_Weekday_to_int(M_Week_day(X_DT)));
+                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, C_String_functions.M_Find_from(X_F + "]", VAR_i, "]") - 1), M_Weekday_to_int(M_Week_day(X_DT)));
                 VAR_uppered = true;
               }
               else if(VAR_identical_letters == 2)
@@ -713,7 +713,7 @@ public class C_Date_time : AL4_object
               // "[a:morning:afternoon]".
               if(AL4_system.Single_symbol(X_F, VAR_i + 1).Equals(":"))
               {
-                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, X_F.Length - 1), M_half_of_day(M_Hour(X_DT)));
+                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, C_String_functions.M_Find_from(X_F + "]", VAR_i, "]") - 1), M_half_of_day(M_Hour(X_DT)));
                 VAR_uppered = true;
               }
               else if(VAR_identical_letters == 4)
