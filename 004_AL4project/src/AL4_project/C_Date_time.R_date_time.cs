@@ -150,9 +150,8 @@ public class C_Date_time : AL4_object
     return Result;
   }
   /// <summary>
-  /// Adds whole months while keeping the day of the month. 31 January plus 1 month asks for 31
-  /// February. M_Date then fails, and the result is the zero date value that M_Date leaves in
-  /// place.
+  /// Adds whole months while keeping the day of the month and the time of day. A day past the end
+  /// of the new month is cut to its last day: 31 January plus 1 month gives 28 or 29 February.
   /// </summary>
   public static R_date_time M_Add_months(R_date_time X_DT, int X_M)
   {
@@ -215,7 +214,9 @@ public class C_Date_time : AL4_object
         VAR_Year --;
       }
     }
+    VAR_Day = Math.Min(VAR_Day, M_Days_in_month(M_Date(VAR_Year, VAR_Month, 1)));
     Result = M_Date(VAR_Year, VAR_Month, VAR_Day);
+    Result.f_DT += X_DT.f_DT - M_Only_date(X_DT).f_DT;
     return Result;
   }
   public static R_date_time M_Add_days(R_date_time X_DT, int X_D)
