@@ -42,6 +42,23 @@ public class Test_report_tests {
     Assert.Contains("*** Unused UNTESTED", Out);
   }
 
+  // A routine's verdict comes from its own lines, header included: a one-line routine after an
+  // untested line outside any routine is tested, and a routine whose header count is 0 was never
+  // called. The counts are written one per line.
+  [Fact]
+  public void A_routine_verdict_counts_its_header_and_no_line_before_it() {
+    string D = Project();
+    File.WriteAllText(Path.Combine(D, "proj", "hello.al4"),
+      "CLASS {Hello}, UNTESTED :\nFUNCTION Main :\n    << \"Hello\" >> .\nx := 0\n" +
+      "FUNCTION One : << \"one\" >> .\nFUNCTION Never :\n    << \"never\" >> .\nEND\n");
+    File.WriteAllText(Path.Combine(D, "proj", "TEST$", "hello.test"), "source: hello.al4\n1\n1\n1\n0\n1\n0\n-1\n0\n");
+    Run(D);
+    string[] Out = File.ReadAllLines(Path.Combine(D, "proj", "TEST$", "hello.out-test"));
+    Assert.Contains("*** Main TESTED OK", Out);
+    Assert.Contains("*** One TESTED OK", Out);
+    Assert.Contains("*** Never UNTESTED", Out);
+  }
+
   [Fact]
   public void A_missing_source_is_reported_in_the_page() {
     string D = Project();

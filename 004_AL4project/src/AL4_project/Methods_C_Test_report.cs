@@ -351,7 +351,7 @@ namespace AL4_project
 				{
 					// A routine header starts with one of these keywords; the name after it is
 					// kept in which. A header that itself ends in "." is a one-line routine and is
-					// closed at once.
+					// closed at once, by its own count.
 					if ((new string[]{"FUN","FUNCTION","METHOD","OVERRIDE","CONSTRUCT","DESTRUCT" }).Contains( C_Test_report.M_starting_identifier( out_ ) ))
 					{
 						out_ = C_String_functions.M_Trim( C_Test_report.M_remove_starting_id( out_ ) );
@@ -359,12 +359,12 @@ namespace AL4_project
 						out_ = C_String_functions.M_Trim( C_Test_report.M_remove_ending_comment( out_ ) );
 						if (AL4_system.Single_symbol(out_, out_.Length-1).Equals( "." ))
 						{
-							THIS.F_out.Add( "*** " + which + " " + C_Test_report.M_if( untested, "UNTESTED", "TESTED OK" ) );
+							THIS.F_out.Add( "*** " + which + " " + C_Test_report.M_if( C_Mathematics.M_Almost_eq( v, 0.0 ), "UNTESTED", "TESTED OK" ) );
 							which = "";
 						}
-						// The untested flag is reset only at a routine header, so it collects
-						// zero-count lines from the header to the closing line.
-						untested = false;
+						// The untested flag is reset only at a routine header, to the header's own
+						// count, so it collects zero-count lines from the header to the closing line.
+						untested = C_Mathematics.M_Almost_eq( v, 0.0 );
 					}
 				}
 			}
