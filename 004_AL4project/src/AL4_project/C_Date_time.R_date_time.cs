@@ -150,9 +150,8 @@ public class C_Date_time : AL4_object
     return Result;
   }
   /// <summary>
-  /// Adds whole months while keeping the day of the month. 31 January plus 1 month asks for 31
-  /// February. M_Date then fails, and the result is the zero date value that M_Date leaves in
-  /// place.
+  /// Adds whole months while keeping the day of the month and the time of day. A day past the end
+  /// of the new month is cut to its last day: 31 January plus 1 month gives 28 or 29 February.
   /// </summary>
   public static R_date_time M_Add_months(R_date_time X_DT, int X_M)
   {
@@ -215,7 +214,9 @@ public class C_Date_time : AL4_object
         VAR_Year --;
       }
     }
+    VAR_Day = Math.Min(VAR_Day, M_Days_in_month(M_Date(VAR_Year, VAR_Month, 1)));
     Result = M_Date(VAR_Year, VAR_Month, VAR_Day);
+    Result.f_DT += X_DT.f_DT - M_Only_date(X_DT).f_DT;
     return Result;
   }
   public static R_date_time M_Add_days(R_date_time X_DT, int X_D)
@@ -630,7 +631,7 @@ public class C_Date_time : AL4_object
               }
               else if(AL4_system.Single_symbol(X_F, VAR_i + 1).Equals(":"))
               {
-                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, X_F.Length - 1), M_Month(X_DT) - 1);
+                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, C_String_functions.M_Find_from(X_F + "]", VAR_i, "]") - 1), M_Month(X_DT) - 1);
                 VAR_uppered = true;
               }
               else if(VAR_identical_letters == 2)
@@ -664,7 +665,7 @@ public class C_Date_time : AL4_object
               // "W:" works like "M:", but is indexed by weekday with Sunday as 0.
               if(AL4_system.Single_symbol(X_F, VAR_i + 1).Equals(":"))
               {
-                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, X_F.Length - 1), M_Weekday_to_int(M_Week_day(X_DT)));
+                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, C_String_functions.M_Find_from(X_F + "]", VAR_i, "]") - 1), M_Weekday_to_int(M_Week_day(X_DT)));
                 VAR_uppered = true;
               }
               else if(VAR_identical_letters == 2)
@@ -713,7 +714,7 @@ public class C_Date_time : AL4_object
               // "[a:morning:afternoon]".
               if(AL4_system.Single_symbol(X_F, VAR_i + 1).Equals(":"))
               {
-                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, X_F.Length - 1), M_half_of_day(M_Hour(X_DT)));
+                Result = Result + M_scanned(AL4_system.Substring(X_F, VAR_i + 2, C_String_functions.M_Find_from(X_F + "]", VAR_i, "]") - 1), M_half_of_day(M_Hour(X_DT)));
                 VAR_uppered = true;
               }
               else if(VAR_identical_letters == 4)
