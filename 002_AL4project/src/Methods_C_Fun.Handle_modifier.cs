@@ -342,7 +342,7 @@ namespace AL4_project
 				            ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Scan_names(((C_Var)((C_Fun)THIS.hard_link.Obj).F_Stored_param.Obj).F_Names, "");
 
 				            // Each stored-parameter name is compared with the identifiers already
-				            // known to the function.
+				            // known to the function, then added to them.
 				            for (int names_count = ((C_Var)((C_Fun)THIS.hard_link.Obj).F_Stored_param.Obj).F_Names.Count, k = 0; k < names_count; k++)
 				            {
 				                m = ((C_Var)((C_Fun)THIS.hard_link.Obj).F_Stored_param.Obj).F_Names.get_str(k);
@@ -353,8 +353,8 @@ namespace AL4_project
 				                if (((C_Fun)THIS.hard_link.Obj).F_all_id.IndexOf(m) >= 0)
 				                {
 				                    THIS.Do.M_err(AL4.AL4_system.Localize_str[(22) + (C_Fun.First_localize_item_C_Fun)] + ": " + m);
-				                    ((C_Fun)THIS.hard_link.Obj.write).F_all_id.Add(m);
 				                }
+				                ((C_Fun)THIS.hard_link.Obj.write).F_all_id.Add(m);
 				            }
 
 				            ((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Check_names(((C_Var)((C_Fun)THIS.hard_link.Obj).F_Stored_param.Obj).F_Names);

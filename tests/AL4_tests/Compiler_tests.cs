@@ -109,6 +109,14 @@ public class Compiler_tests {
     Assert.Contains("ERROR  {Case_overlap} 13/5: The value is already used in another branch: 5 TO 12] :", Out);
   }
 
+  // Each name a STORE modifier gives is kept among the function's names, so a repeated one is
+  // reported.
+  [Fact]
+  public void A_name_given_twice_in_STORE_is_reported() {
+    string Out = Run(Samples(), "store_names/Store_names.al4");
+    Assert.Contains("ERROR  {Store_names} 8/58: Name is already used: calls_done\n", Out);
+  }
+
   [Fact]
   public void A_hello_program_is_written_as_Pascal_built_with_fpc_and_run() {
     string D = Samples();
