@@ -374,17 +374,16 @@ namespace AL4_project
 					v_Accepted = (v_Accepted && (!((C_Expr)v_Arg3.Obj).Do.M_Is_array ()));
 					v_Accepted = (v_Accepted && ((C_Type)v_Typ2.Obj).F_Kind == 1 /*INT*/);
 					v_Accepted = (v_Accepted && ((C_Type)v_Typ3.Obj).F_Kind == 1 /*INT*/);
+					Object_assign_hard (ref v_Fun, ((C_Compiler)M_comp (X_Parse).Obj).F_SYSFUN_Swap.Obj);
 					Object_assign_hard (ref v_Result, New().Obj);
 					((C_Expr)v_Result.Obj.write).F_Operation = 2;
-					// v_Fun is never assigned in this branch, so the swap node is built with the
-					// none function. This node is also not added to the current function's
-					// expression list.
 					Object_assign_weak (ref ((C_Expr)v_Result.Obj.write).F_Fun_, v_Fun.Obj);
 					((C_Expr)v_Result.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 					((C_Expr)v_Result.Obj.write).F_At_pos = X_Pos;
 					((C_Expr)v_Result.Obj.write).F_Items_.Add (v_Item);
 					((C_Expr)v_Result.Obj.write).F_Items_.Add (v_Arg2);
 					((C_Expr)v_Result.Obj.write).F_Items_.Add (v_Arg3);
+					((C_Fun)((C_Compiler)M_comp (X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add (v_Result);
 				}
 				// A call that was built but failed its checks is dropped. The parser is rewound to
 				// before the "(" so the identifier can be parsed some other way.

@@ -183,6 +183,15 @@ public class Compiler_tests {
     Assert.DoesNotContain("ERROR", Out);
   }
 
+  // The SWAP statement calls the array's Swap, so the built program prints the two items
+  // exchanged.
+  [Fact]
+  public void A_SWAP_statement_exchanges_two_items_of_an_array() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "swap/Swap_program.al4" }).ToArray());
+    Assert.Contains("\n2 1\n", Out);
+    Assert.DoesNotContain("ERROR", Out);
+  }
+
   // A one-line (* *) comment before an IMPORT is skipped, and the import is read.
   [Fact]
   public void An_import_after_a_one_line_comment_is_read() {
