@@ -473,10 +473,11 @@ public virtual void M_Check_actual_parameters_restrictions(ArrayObjHard X_E) {
         // comma follows a clause.
         while (V_i < V_to) {
           if (--AL4_system.global_activity_counter < 0) AL4_system.check_long_operation();                                                     // line 4715
-          // Only RESTRICT and IF can appear here, because M_check_restrictions_syntax already
-          // rejected other keywords. Any other word means the stored position no longer lines up
-          // with the restriction text.
+          // Only RESTRICT, IF and a bare THEN (checked as RESTRICT) can appear here, because
+          // M_check_restrictions_syntax already rejected other keywords. Any other word means the
+          // stored position no longer lines up with the restriction text.
           switch (((C_Parser)((C_Fun)THIS.hard_link.Obj).F_Parse.Obj).Do.M_Ident()) {                                                           // line 4716
+            case "THEN" :
             case "RESTRICT" : {                                                                                                                 // line 4717
               THIS.Do.M_restrict_param(X_E, true);                                                                                              // line 4718
               break;                                                                                                                            // line 4719

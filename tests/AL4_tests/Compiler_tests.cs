@@ -192,6 +192,15 @@ public class Compiler_tests {
     Assert.DoesNotContain("ERROR", Out);
   }
 
+  // A bare THEN clause in a function's restrictions is checked like RESTRICT at each call, so a
+  // call that keeps to it builds and runs.
+  [Fact]
+  public void A_call_keeping_to_a_bare_THEN_restriction_builds_and_runs() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "restrict_then/Restrict_program.al4" }).ToArray());
+    Assert.Contains("\n5\n", Out);
+    Assert.DoesNotContain("ERROR", Out);
+  }
+
   // A one-line (* *) comment before an IMPORT is skipped, and the import is read.
   [Fact]
   public void An_import_after_a_one_line_comment_is_read() {
