@@ -109,6 +109,14 @@ public class Compiler_tests {
     Assert.Contains("ERROR  {Case_overlap} 13/5: The value is already used in another branch: 5 TO 12] :", Out);
   }
 
+  // Each name a STORE modifier gives is kept among the function's names, so a repeated one is
+  // reported.
+  [Fact]
+  public void A_name_given_twice_in_STORE_is_reported() {
+    string Out = Run(Samples(), "store_names/Store_names.al4");
+    Assert.Contains("ERROR  {Store_names} 8/58: Name is already used: calls_done\n", Out);
+  }
+
   [Fact]
   public void A_hello_program_is_written_as_Pascal_built_with_fpc_and_run() {
     string D = Samples();
@@ -185,6 +193,24 @@ public class Compiler_tests {
   public void An_infix_overload_is_chosen_by_the_operand_before_it() {
     string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "overload/Overload_demo.al4" }).ToArray());
     Assert.Contains("\nbbb\n", Out);
+    Assert.DoesNotContain("ERROR", Out);
+  }
+
+  // The SWAP statement calls the array's Swap, so the built program prints the two items
+  // exchanged.
+  [Fact]
+  public void A_SWAP_statement_exchanges_two_items_of_an_array() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "swap/Swap_program.al4" }).ToArray());
+    Assert.Contains("\n2 1\n", Out);
+    Assert.DoesNotContain("ERROR", Out);
+  }
+
+  // A bare THEN clause in a function's restrictions is checked like RESTRICT at each call, so a
+  // call that keeps to it builds and runs.
+  [Fact]
+  public void A_call_keeping_to_a_bare_THEN_restriction_builds_and_runs() {
+    string Out = Run_env(Samples(), Lazarus(), Fpc.Concat(new[] { "/dst", "out", "/r", "restrict_then/Restrict_program.al4" }).ToArray());
+    Assert.Contains("\n5\n", Out);
     Assert.DoesNotContain("ERROR", Out);
   }
 
