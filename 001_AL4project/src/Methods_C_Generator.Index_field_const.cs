@@ -359,15 +359,9 @@ public partial class Methods_C_Generator : AL4.Methods_AL4_object {
          names.Add("byte");
       }
       else if(kind==1){
+         names.Add("Int");
          // Integer arrays use int under F_Int32 and long otherwise, like the items.
-         if(((C_Compiler)(object)((C_Generator)(object)THIS.hard_link.Obj).F_Comp.Obj).F_Int32){
-            names.Add("Int");
-            names.Add("int");
-         }
-         else{
-            names.Add("Int");
-            names.Add("long");
-         };
+         names.Add(((C_Compiler)(object)((C_Generator)(object)THIS.hard_link.Obj).F_Comp.Obj).F_Int32 ? "int" : "long");
       }
       else if(kind==2){
          names.Add("Real");
